@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class EndlessResult : MonoBehaviour
+{
+   static EndlessResult _instance;
+    /// <summary>
+    /// Creating a MonoBehaviour with new gives an object not attached to any GameObject; the usable
+    /// instance is the one set in Awake.
+    /// </summary>
+    public static EndlessResult Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new EndlessResult();
+            }
+            return _instance;
+        }
+    }
+	void Awake () 
+	{
+		_instance = this;
+	}
+	// Use this for initialization
+	void Start () 
+	{
+        // Fills the card once from the user data; SetRank may later overwrite the rank.
+        name.text = UserInfo.AvatarName;
+        rank.text = RankChangeSystem.Instance.LastRank.ToString();
+        
+        head.spriteName = UserInfo.AvatarHead;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+
+    /// <summary>
+    /// Sets the displayed rank regardless of the value read in Start.
+    /// </summary>
+    public void SetRank(int v_rank)
+    {
+        rank.text = v_rank.ToString();
+    }
+
+    [SerializeField]
+	private UILabel name;
+	[SerializeField]
+	private UILabel rank;
+	[SerializeField]
+	private UISprite head;
+        
+}

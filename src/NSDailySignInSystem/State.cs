@@ -1,0 +1,9 @@
+namespace NSDailySignInSystem
+{
+	internal enum State
+	{
+		SameDay,
+		ContinueDay,
+		DeContinueDay
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Net;
+using UnityEngine;
+
+namespace NSGiftTool
+{
+    public class FileDownLoader
+    {
+        string murl;
+
+        FileDownLoader(string url)
+        {
+            this.murl = url;
+        }
+
+        public static FileDownLoader Create(string url)
+        {
+            return new FileDownLoader(url);
+        }
+
+        /// <summary>
+        /// 下载文件
+        /// </summary>
+        /// <param name="callback"></param>
+        /// <param name="timeout"></param>
+        public void DownLoadFile(Action<Stream> callback, int timeout = 5)
+        {
+            var m = WebRequest.Create(murl) as FtpWebRequest;
+            Debug.Log("begin download file : " + m.RequestUri);
+            m.Method = "RETR";
+            var r = m.BeginGetResponse(GetAsyncCallback(callback), m);
+        }
+
+        AsyncCallback GetAsyncCallback(Action<Stream> cb)
+        {
+            return (result) =>
+            {
+                try
+                {
+                    Debug.Log(murl + " is completed : " + result.IsCompleted);
+                    var rq = result.AsyncState as FtpWebRequest;
+                    // Any exception in the request or the callback is logged and swallowed. On
+                    // failure the callback is not invoked.
+                    var response = rq.EndGetResponse(result);
+                    //写入文件
+                    cb(response.GetResponseStream());
+                    //关闭流
+                    response.Close();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e.ToString());
+                }
+            };
+        }
+    }
+}

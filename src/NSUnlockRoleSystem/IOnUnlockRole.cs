@@ -1,0 +1,7 @@
+namespace NSUnlockRoleSystem
+{
+	internal interface IOnUnlockRole
+	{
+		void OnUnlockRole(int roleIndex);
+	}
+}

@@ -1,0 +1,9 @@
+namespace NSWeeklyCollectSystem
+{
+	internal interface IRecordUpdate
+	{
+		void IOnRecordUpdate(int taskIndex, int num);
+
+		void IOnFinish();
+	}
+}

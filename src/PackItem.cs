@@ -1,0 +1,54 @@
+using NSGiftSystem;
+
+/// <summary>
+/// Visitor entry point for gift packs, so one checker object can test both normal and random packs.
+/// </summary>
+public interface IPackItem
+{
+    bool Visit(IPackChacker checker);
+
+    int id { get; set; }
+    string name { get; set; }
+
+    PackType type { get; set; }
+    bool repeat { get; set; }
+
+    BasePrice price { get; set; }
+    string primePrice { get; set; }
+    bool line { get; set; }
+    string salePrice { get; set; }
+
+    BaseItem[] items { get; set; }
+}
+
+/// <summary>
+/// 礼包道具
+/// </summary>
+public class PackItem : IPackItem
+{
+    /// <summary>
+    /// Double dispatch: passes this concrete type so the checker's PackItem overload runs.
+    /// </summary>
+    public bool Visit(IPackChacker checker)
+    {
+        return checker.Visit(this);
+    }
+
+    public int id { get; set; }
+
+    public string name { set; get; }
+
+    public PackType type { set; get; }
+
+    public bool repeat { set; get; }
+
+    public BasePrice price { set; get; }
+
+    public string primePrice { set; get; }
+
+    public bool line { set; get; }
+
+    public string salePrice { set; get; }
+
+    public BaseItem[] items { set; get; }
+}
