@@ -135,11 +135,6 @@ public interface IOneByOne
     void Execute(IteratorOneByOne it);
 }
 
-public interface IPersistenceObject<T>
-{
-    T Value { get; set; }
-}
-
 public interface IPowMgr
 {
     bool hasEnoughPow(int pow);

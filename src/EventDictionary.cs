@@ -54,3 +54,101 @@ public class EventDictionary<ID>
 		}
 	}
 }
+
+public class EventDictionary<ID, T>
+{
+	private Dictionary<ID, Action<T>> mBuffer;
+
+	private EventDictionary()
+	{
+		mBuffer = new Dictionary<ID, Action<T>>();
+	}
+
+	public static EventDictionary<ID, T> Create()
+	{
+		return new EventDictionary<ID, T>();
+	}
+
+	public void RegistEvent(ID id, Action<T> act)
+	{
+		if (mBuffer.ContainsKey(id))
+		{
+#pragma warning disable 67
+			mBuffer[id] = (Action<T>)Delegate.Combine(mBuffer[id], act);
+#pragma warning restore 67
+		}else{
+			mBuffer.Add(id, act);
+		}
+	}
+
+	public void RemoveEvent(ID id, Action<T> act)
+	{
+		if (mBuffer.ContainsKey(id))
+		{
+#pragma warning disable 67
+			mBuffer[id] = (Action<T>)Delegate.Remove(mBuffer[id], act);
+#pragma warning restore 67
+			if(mBuffer[id] == null)
+			{
+				mBuffer.Remove(id);
+			}
+		}
+	}
+
+	public void Execute(ID id, T arg)
+	{
+		if (mBuffer.ContainsKey(id))
+		{
+			mBuffer[id](arg);
+		}
+	}
+}
+
+public class EventDictionary<ID, T1, T2>
+{
+	private Dictionary<ID, Action<T1, T2>> mBuffer;
+
+	private EventDictionary()
+	{
+		mBuffer = new Dictionary<ID, Action<T1, T2>>();
+	}
+
+	public static EventDictionary<ID, T1, T2> Create()
+	{
+		return new EventDictionary<ID, T1, T2>();
+	}
+
+	public void RegistEvent(ID id, Action<T1, T2> act)
+	{
+		if (mBuffer.ContainsKey(id))
+		{
+#pragma warning disable 67
+			mBuffer[id] = (Action<T1, T2>)Delegate.Combine(mBuffer[id], act);
+#pragma warning restore 67
+		}else{
+			mBuffer.Add(id, act);
+		}
+	}
+
+	public void RemoveEvent(ID id, Action<T1, T2> act)
+	{
+		if (mBuffer.ContainsKey(id))
+		{
+#pragma warning disable 67
+			mBuffer[id] = (Action<T1, T2>)Delegate.Remove(mBuffer[id], act);
+#pragma warning restore 67
+			if(mBuffer[id] == null)
+			{
+				mBuffer.Remove(id);
+			}
+		}
+	}
+
+	public void Execute(ID id, T1 arg1, T2 arg2)
+	{
+		if (mBuffer.ContainsKey(id))
+		{
+			mBuffer[id](arg1, arg2);
+		}
+	}
+}

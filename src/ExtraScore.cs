@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Events;
+using static Events;
 
 public class ExtraScore
 {

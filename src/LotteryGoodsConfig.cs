@@ -1,3 +1,4 @@
+using Assets.Scripts.gamelogic.script;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,27 +1,6 @@
 using NSGiftSystem;
 
 /// <summary>
-/// Visitor entry point for gift packs, so one checker object can test both normal and random packs.
-/// </summary>
-public interface IPackItem
-{
-    bool Visit(IPackChacker checker);
-
-    int id { get; set; }
-    string name { get; set; }
-
-    PackType type { get; set; }
-    bool repeat { get; set; }
-
-    BasePrice price { get; set; }
-    string primePrice { get; set; }
-    bool line { get; set; }
-    string salePrice { get; set; }
-
-    BaseItem[] items { get; set; }
-}
-
-/// <summary>
 /// 礼包道具
 /// </summary>
 public class PackItem : IPackItem

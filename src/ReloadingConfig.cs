@@ -1,3 +1,4 @@
+using Assets.Scripts.gamelogic.script;
 using System.Collections.Generic;
 using UnityEngine;
 using System;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.IO;
-using SceneControl;
+using static SceneControl;
 using System.Text;
 using System.Security.Cryptography;
 
