@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+// The start: does what the engine does with the first scene, then reads typed commands.
+public static class Program
+{
+	const int BootFrameLimit = 3000;
+
+	public static int Main(string[] args)
+	{
+		Console.OutputEncoding = Encoding.UTF8;
+		using (GameServerStandIn.StartFromSettings())
+		{
+			Application.loadLevelHandler = LoadLevel;
+			LoadLevel("loading");
+			string line;
+			bool typed = false;
+			while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
+			{
+				typed = true;
+				if (!Run(line.Trim()))
+					break;
+			}
+			if (!typed)
+				RunUntilStarted();
+		}
+		return 0;
+	}
+
+	public static void LoadLevel(string scene)
+	{
+		PlayerLoop.Reset();
+		new GameObject("SceneControl").AddComponent<SceneControl>();
+	}
+
+	public static void RunUntilStarted()
+	{
+		for (int i = 0; i < BootFrameLimit && !Started(); i++)
+			PlayerLoop.RunFrame();
+	}
+
+	static bool Started()
+	{
+		return UIControl.curWindowId == UIWindowId.Home;
+	}
+
+	public static bool Run(string command)
+	{
+		string[] parts = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (parts.Length == 0)
+			return true;
+		string arg = parts.Length > 1 ? parts[1].Trim() : "";
+		switch (parts[0])
+		{
+			case "frames":
+				int n;
+				int.TryParse(arg, out n);
+				for (int i = 0; i < n; i++)
+					PlayerLoop.RunFrame();
+				break;
+			case "click":
+				GameObject go = GameObject.Find(arg);
+				if (go == null || !go.activeInHierarchy)
+					Console.WriteLine("no object at " + arg);
+				else
+					UICamera.Click(go);
+				PlayerLoop.RunFrame();
+				break;
+			case "screen":
+				Console.Write(Screen());
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("commands: frames N, click PATH, screen, quit");
+				break;
+		}
+		return true;
+	}
+
+	public static string Screen()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (UIWidget w in UnityEngine.Object.FindObjectsOfType<UIWidget>().Where(x => x.gameObject.activeInHierarchy && x.enabled))
+		{
+			UILabel label = w as UILabel;
+			UISprite sprite = w as UISprite;
+			string value = label != null ? label.text : sprite != null ? "[" + sprite.spriteName + "]" : "";
+			sb.AppendLine(PathOf(w.transform) + "  " + value);
+		}
+		return sb.ToString();
+	}
+
+	static string PathOf(Transform t)
+	{
+		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+	}
+}
