@@ -56,7 +56,9 @@ namespace UnityEngine {
 
 		public static void Quit() { isQuitRequested = true; }
 		public static void OpenURL(string url) { openedUrls.Add(url); Debug.Log("OpenURL " + url); }
-		public static void LoadLevel(string name) { loadedLevelName = name; if (loadLevelHandler != null) loadLevelHandler(name); }
+		// Inside a frame the level loads when the frame ends; outside one, at once.
+		public static void LoadLevel(string name) { if (PlayerLoop.inFrame) PlayerLoop.pendingLevel = name; else DoLoadLevel(name); }
+		internal static void DoLoadLevel(string name) { loadedLevelName = name; if (loadLevelHandler != null) loadLevelHandler(name); }
 		public static void LoadLevel(int index) { loadedLevel = index; LoadLevel(index.ToString()); }
 		public static void ExternalCall(string f, params object[] args) { }
 		public static bool CanStreamedLevelBeLoaded(string name) { return true; }

@@ -36,11 +36,15 @@ namespace UnityEngine {
 		internal void ReplaceTransform(Transform n) {
 			Transform o = tr;
 			n.CopyFrom(o);
+			n.parentT = o.parentT;
+			if (n.parentT != null) n.parentT.children[n.parentT.children.IndexOf(o)] = n;
+			n.children.AddRange(o.children);
+			foreach (Transform c in n.children) c.parentT = n;
 			components[components.IndexOf(o)] = n; n.go = this; tr = n;
 			o.destroyed = true;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string type) { return AddComponent(Messages.FindType(type)); }
+		public Component AddComponent(string type) { return AddComponent(Messages.FindType(type, typeof(Component))); }
 		public Component AddComponent(Type t) {
 			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type q in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
@@ -115,6 +119,7 @@ namespace UnityEngine {
 
 		public void SendMessage(string m, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) {
 			bool got = false;
+			if (inScene && !activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed && Messages.Has(c, m)) { got = true; Messages.Call(c, m, arg, arg != null); }
 			if (!got && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + m + " has no receiver!");

@@ -145,7 +145,7 @@ namespace UnityEngine {
 			return s;
 		}
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-		public static ScriptableObject CreateInstance(string type) { return CreateInstance(Messages.FindType(type)); }
+		public static ScriptableObject CreateInstance(string type) { return CreateInstance(Messages.FindType(type, typeof(ScriptableObject))); }
 		internal override void DestroyNow() { if (!destroyed) { Messages.Send(this, "OnDisable"); Messages.Send(this, "OnDestroy"); } destroyed = true; }
 	}
 
@@ -180,19 +180,19 @@ namespace UnityEngine {
 			MonoBehaviour mb = o as MonoBehaviour;
 			if (r is IEnumerator && mb != null) mb.StartCoroutine((IEnumerator)r);
 		}
-		public static Type FindType(string name) {
-			Type t;
+		// A type by full or short name across the loaded assemblies, deriving from the given base.
+		public static Type FindType(string name, Type baseType) {
+			Type t = null;
+			string key = baseType.FullName + ":" + name;
 			lock (types) {
-				if (types.TryGetValue(name, out t)) return t;
+				if (types.TryGetValue(key, out t)) return t;
 				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
-					t = a.GetType(name);
-					if (t == null) {
-						try { foreach (Type x in a.GetTypes()) if (x.Name == name || x.FullName == name) { t = x; break; } }
-						catch (ReflectionTypeLoadException) { }
-					}
-					if (t != null) break;
+					Type[] all;
+					try { all = a.GetTypes(); } catch (ReflectionTypeLoadException e) { all = e.Types; }
+					foreach (Type x in all)
+						if (x != null && (x.FullName == name || x.Name == name) && baseType.IsAssignableFrom(x) && (t == null || x.FullName == name)) t = x;
 				}
-				types[name] = t;
+				types[key] = t;
 			}
 			return t;
 		}

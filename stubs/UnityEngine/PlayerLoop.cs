@@ -33,7 +33,16 @@ namespace UnityEngine {
 		static float fixedAcc;
 
 		public static void RunFrame() { RunFrame(1f / 30); }
+		internal static bool inFrame;
+		internal static string pendingLevel;
 		public static void RunFrame(float dt) {
+			inFrame = true;
+			try { Frame(dt); } finally { inFrame = false; }
+			string level = pendingLevel;
+			pendingLevel = null;
+			if (level != null) Application.DoLoadLevel(level);
+		}
+		static void Frame(float dt) {
 			Time.frameCount++;
 			Time.unscaledDeltaTime = dt;
 			Time.unscaledTime += dt;
@@ -84,7 +93,7 @@ namespace UnityEngine {
 			routines.Clear(); invokes.Clear(); doomed.Clear(); Resources.UnloadUnusedAssets();
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.fixedTime = fixedAcc = 0;
 			Time.frameCount = 0; Time.timeScale = 1;
-			Application.isQuitRequested = false;
+			Application.isQuitRequested = false; Application.openedUrls.Clear();
 		}
 
 		static IEnumerable<MonoBehaviour> Live() {

@@ -12,12 +12,18 @@ namespace UnityEngine {
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		// One object per path (a view, asset or text file); art placeholders one per path and type.
 		public static Object Load(string path, Type type) {
-			string key = type.FullName + "|" + path;
 			Object o;
-			if (cache.TryGetValue(key, out o) && Object.Alive(o)) return o;
-			o = Read(path, type);
-			if (o != null) cache[key] = o;
+			if (!cache.TryGetValue(path, out o) || !Object.Alive(o)) {
+				o = Read(path);
+				if (o != null) cache[path] = o;
+			}
+			if (o is GameObject && typeof(Component).IsAssignableFrom(type)) return ((GameObject)o).GetComponent(type);
+			if (o != null) return type.IsInstanceOfType(o) ? o : null;
+			if (type.IsAbstract || type == typeof(GameObject) || type == typeof(TextAsset) || typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type)) return null;
+			string key = path + "|" + type.FullName;
+			if (!cache.TryGetValue(key, out o)) { o = (Object)Activator.CreateInstance(type, true); o.name = Path.GetFileName(path); cache[key] = o; }
 			return o;
 		}
 		public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
@@ -49,26 +55,13 @@ namespace UnityEngine {
 		public static void UnloadAsset(Object o) { foreach (KeyValuePair<string, Object> p in new List<KeyValuePair<string, Object>>(cache)) if (p.Value == (object)o) cache.Remove(p.Key); }
 		public static AsyncOperation UnloadUnusedAssets() { cache.Clear(); return new AsyncOperation(); }
 
-		static Object Read(string path, Type type) {
-			string full = Path.Combine(Application.resourcesFolder, path);
-			string name = Path.GetFileName(path);
-			bool wantGo = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
-			if (wantGo && File.Exists(full + ".prefab.json")) {
-				GameObject g = Views.Prefab(File.ReadAllText(full + ".prefab.json"), name);
-				return type == typeof(Object) || type == typeof(GameObject) ? g : g.GetComponent(type);
-			}
-			if ((type == typeof(Object) || typeof(ScriptableObject).IsAssignableFrom(type)) && File.Exists(full + ".asset.json")) {
-				Object a = Views.Asset(File.ReadAllText(full + ".asset.json"), name);
-				return type.IsInstanceOfType(a) ? a : null;
-			}
-			if (type == typeof(Object) || type == typeof(TextAsset)) {
-				foreach (string e in textExt)
-					if (File.Exists(full + e)) return new TextAsset(File.ReadAllBytes(full + e)) { name = name };
-			}
-			if (type.IsAbstract || type == typeof(Object) || type == typeof(GameObject) || type == typeof(TextAsset) || typeof(Component).IsAssignableFrom(type) || typeof(ScriptableObject).IsAssignableFrom(type)) return null;
-			Object art = (Object)Activator.CreateInstance(type, true);
-			art.name = name;
-			return art;
+		static Object Read(string path) {
+			string full = Path.Combine(Application.resourcesFolder, path), name = Path.GetFileName(path);
+			if (File.Exists(full + ".prefab.json")) return Views.Prefab(File.ReadAllText(full + ".prefab.json"), name);
+			if (File.Exists(full + ".asset.json")) return Views.Asset(File.ReadAllText(full + ".asset.json"), name);
+			foreach (string e in textExt)
+				if (File.Exists(full + e)) return new TextAsset(File.ReadAllBytes(full + e)) { name = name };
+			return null;
 		}
 	}
 	public class AsyncOperation : YieldInstruction { public bool isDone = true; public float progress = 1; public int priority; public bool allowSceneActivation = true; }
@@ -99,7 +92,7 @@ namespace UnityEngine {
 			if (e.TryGetProperty("components", out v))
 				foreach (JsonElement c in v.EnumerateArray()) {
 					string tn = c.GetProperty("type").GetString();
-					Type t = Messages.FindType(tn);
+					Type t = Messages.FindType(tn, typeof(Component));
 					if (t == null || !typeof(Component).IsAssignableFrom(t)) { Debug.LogWarning("View component type not found: " + tn); continue; }
 					Component comp = typeof(Transform).IsAssignableFrom(t) ? g.AddComponent(t) : (Component)Activator.CreateInstance(t, true);
 					if (!(comp is Transform)) g.AddLoaded(comp);
@@ -112,7 +105,7 @@ namespace UnityEngine {
 		public static Object Asset(string json, string name) {
 			using (JsonDocument d = JsonDocument.Parse(json, opts)) {
 				string tn = d.RootElement.GetProperty("type").GetString();
-				Type t = Messages.FindType(tn);
+				Type t = Messages.FindType(tn, typeof(ScriptableObject));
 				if (t == null || !typeof(ScriptableObject).IsAssignableFrom(t)) { Debug.LogWarning("Asset type not found: " + tn); return null; }
 				ScriptableObject s = (ScriptableObject)Activator.CreateInstance(t, true);
 				s.name = name;
@@ -151,7 +144,7 @@ namespace UnityEngine {
 				Transform tr = root.transform.Find(r.GetString());
 				if (tr == null) { Debug.LogWarning("View reference not found: " + r.GetString()); return null; }
 				JsonElement ct;
-				Type want = e.TryGetProperty("type", out ct) ? Messages.FindType(ct.GetString()) : t;
+				Type want = e.TryGetProperty("type", out ct) ? Messages.FindType(ct.GetString(), typeof(Object)) : t;
 				if (want == typeof(GameObject) || want == typeof(Object) || want == typeof(object)) return tr.gameObject;
 				return tr.gameObject.GetComponent(want);
 			}
@@ -216,7 +209,6 @@ namespace UnityEngine {
 			if (s.transform.GetType() != typeof(Transform)) g.ReplaceTransform((Transform)Activator.CreateInstance(s.transform.GetType(), true));
 			g.transform.CopyFrom(s.transform);
 			g.transform.parentT = parent;
-			g.transform.children.Clear();
 			if (parent != null) parent.children.Add(g.transform);
 			map[s.transform] = g.transform;
 			foreach (Component c in s.components) {

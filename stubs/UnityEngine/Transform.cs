@@ -15,10 +15,6 @@ namespace UnityEngine {
 
 		internal virtual void CopyFrom(Transform o) {
 			localPosition = o.localPosition; localRotation = o.localRotation; localScale = o.localScale;
-			parentT = o.parentT;
-			if (parentT != null) parentT.children[parentT.children.IndexOf(o)] = this;
-			children.AddRange(o.children);
-			foreach (Transform c in children) c.parentT = this;
 		}
 		internal List<Transform> Children() { return new List<Transform>(children); }
 		public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
