@@ -66,9 +66,4 @@ namespace UnityEngine {
 	public class AndroidJavaClass : AndroidJavaObject {
 		public AndroidJavaClass(string className) : base(className) { }
 	}
-	public class AndroidJavaProxy {
-		public readonly string javaInterface;
-		public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-	}
-	public static class AndroidJNI { public static void AttachCurrentThread() { } }
 }

@@ -115,14 +115,8 @@ namespace UnityEngine {
 		}
 	}
 
-	public class RuntimeAnimatorController : Object { }
-	public struct AnimatorStateInfo {
-		public int nameHash; public float normalizedTime, length;
-		public bool IsName(string n) { return nameHash == Animator.StringToHash(n); }
-	}
 	public class Animator : Behaviour {
 		public float speed = 1;
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public bool applyRootMotion;
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		string state = "";
@@ -139,6 +133,5 @@ namespace UnityEngine {
 		public void SetTrigger(string n) { values[n] = true; }
 		public void ResetTrigger(string n) { values.Remove(n); }
 		public void Update(float dt) { stateTime += dt * speed; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { nameHash = StringToHash(state), normalizedTime = stateTime }; }
 	}
 }

@@ -5,8 +5,6 @@ using System.IO;
 using System.Text.Json;
 namespace UnityEngine {
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
 	public static class Application {
 		static string resDir;
@@ -21,8 +19,6 @@ namespace UnityEngine {
 		public static int loadedLevel, targetFrameRate = 30;
 		public static bool runInBackground;
 		public static string version = "1.0", bundleIdentifier = "", unityVersion = "4.6.0", companyName = "", productName = "";
-		public static SystemLanguage systemLanguage = SystemLanguage.ChineseSimplified;
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		// GAME_DATA_DIR, else ./data under the current directory.
 		public static string dataFolder {
@@ -60,8 +56,6 @@ namespace UnityEngine {
 		public static void LoadLevel(string name) { if (PlayerLoop.inFrame) PlayerLoop.pendingLevel = name; else DoLoadLevel(name); }
 		internal static void DoLoadLevel(string name) { loadedLevelName = name; if (loadLevelHandler != null) loadLevelHandler(name); }
 		public static void LoadLevel(int index) { loadedLevel = index; LoadLevel(index.ToString()); }
-		public static void ExternalCall(string f, params object[] args) { }
-		public static bool CanStreamedLevelBeLoaded(string name) { return true; }
 	}
 
 	public static class PlayerPrefs {
@@ -114,35 +108,21 @@ namespace UnityEngine {
 		public static void Break() { }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 	public static class Screen {
 		public static int width = 1280, height = 720;
 		public static float dpi = 160;
 		public static bool fullScreen = true, autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
 		public static int sleepTimeout;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 
 	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch {
-		public int fingerId, tapCount;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public TouchPhase phase;
-	}
 	// Input holds what the host feeds it: keys and buttons held, and pressed this frame.
 	public static class Input {
 		public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
-		public static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
 		public static bool multiTouchEnabled = true, anyKey, anyKeyDown;
-		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static int touchCount { get { return touchList.Count; } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
 		public static bool GetKey(KeyCode k) { return keysHeld.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }

@@ -5,14 +5,12 @@ using System.Collections.Generic;
 using System.Reflection;
 namespace UnityEngine {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	[Flags] public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 
 	public class Object {
 		static int nextId;
 		int id = ++nextId;
 		string objName = "";
 		internal bool destroyed;
-		public HideFlags hideFlags;
 		public virtual string name { get { return objName; } set { objName = value; } }
 		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }

@@ -2,12 +2,8 @@
 using System;
 using System.Collections.Generic;
 namespace UnityEngine {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
-	public enum ForceMode { Force, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
 	public class Camera : Behaviour {
 		public static Camera current;
@@ -17,7 +13,6 @@ namespace UnityEngine {
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Color backgroundColor = Color.black;
 		public RenderTexture targetTexture;
 		public float aspect { get { return pixelWidth / pixelHeight; } }
@@ -38,8 +33,6 @@ namespace UnityEngine {
 		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
 		public Vector3 ScreenToViewportPoint(Vector3 s) { Rect r = pixelRect; return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z); }
 		public Vector3 ViewportToScreenPoint(Vector3 v) { Rect r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
-		public Ray ScreenPointToRay(Vector3 s) { Vector3 a = ScreenToWorldPoint(new Vector3(s.x, s.y, nearClipPlane)); return new Ray(a, orthographic ? transform.forward : a - transform.position); }
-		public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
 		public void Render() { }
 	}
 
@@ -86,7 +79,6 @@ namespace UnityEngine {
 	public class Texture : Object {
 		public int width = 64, height = 64, anisoLevel;
 		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode;
 	}
 	public class Texture2D : Texture {
 		Color[] pixels;
@@ -140,9 +132,7 @@ namespace UnityEngine {
 		public int depth;
 		public RenderTexture() { }
 		public RenderTexture(int w, int h, int d) { width = w; height = h; depth = d; }
-		public RenderTexture(int w, int h, int d, RenderTextureFormat f) : this(w, h, d) { }
 		public static RenderTexture GetTemporary(int w, int h, int d = 0) { return new RenderTexture(w, h, d); }
-		public static RenderTexture GetTemporary(int w, int h, int d, RenderTextureFormat f) { return new RenderTexture(w, h, d); }
 		public static void ReleaseTemporary(RenderTexture t) { }
 		public bool Create() { return true; }
 		public void Release() { }
@@ -179,9 +169,7 @@ namespace UnityEngine {
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public Transform[] bones = new Transform[0]; }
 	public class ParticleSystemRenderer : Renderer { public Mesh mesh; }
-	public class LineRenderer : Renderer { public void SetPosition(int i, Vector3 p) { } public void SetVertexCount(int n) { } }
 	public class TextMesh : Component { public string text = ""; public Color color = Color.white; public int fontSize; public float characterSize = 1; }
-	public class Light : Behaviour { public Color color = Color.white; public float intensity = 1, range = 10; }
 
 	public class AudioClip : Object { public float length; public int samples, channels = 1, frequency = 44100; }
 	public class AudioSource : Behaviour {
@@ -199,7 +187,6 @@ namespace UnityEngine {
 		internal override void Tick(float dt) { if (!isPlaying) return; time += dt * pitch; if (clip != null && time >= clip.length) { if (loop) time = 0; else Stop(); } }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 p) { }
 	}
-	public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
 
 	public class ParticleSystem : Component {
 		public struct Particle {
@@ -241,11 +228,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public struct Ray {
-		public Vector3 origin, direction;
-		public Ray(Vector3 o, Vector3 d) { origin = o; direction = d.normalized; }
-		public Vector3 GetPoint(float d) { return origin + direction * d; }
-	}
 	public struct RaycastHit {
 		public Vector3 point, normal;
 		public float distance;
@@ -273,23 +255,8 @@ namespace UnityEngine {
 		bool on = true;
 		public bool enabled { get { return on; } set { on = value; } }
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-		public bool Raycast(Ray r, out RaycastHit hit, float d) { hit = new RaycastHit(); return false; }
 	}
 	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
-	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
-	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2; }
-	public class MeshCollider : Collider { public Mesh sharedMesh; }
-	public class Rigidbody : Component {
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag;
-		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public void AddForce(Vector3 f) { }
-		public void AddForce(Vector3 f, ForceMode m) { }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion r) { transform.rotation = r; }
-	}
-	public class Collision { public Collider collider; public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } } public Transform transform { get { return collider == null ? null : collider.transform; } } }
 	// No physics world: casts hit nothing.
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -297,10 +264,7 @@ namespace UnityEngine {
 		public static bool Raycast(Vector3 o, Vector3 d, float dist, int mask = -1) { return false; }
 		public static bool Raycast(Vector3 o, Vector3 d, out RaycastHit hit) { hit = new RaycastHit(); return false; }
 		public static bool Raycast(Vector3 o, Vector3 d, out RaycastHit hit, float dist, int mask = -1) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Ray r, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-		public static bool Raycast(Ray r, out RaycastHit hit, float dist, int mask = -1) { hit = new RaycastHit(); return false; }
 		public static RaycastHit[] RaycastAll(Vector3 o, Vector3 d, float dist = float.PositiveInfinity, int mask = -1) { return new RaycastHit[0]; }
-		public static RaycastHit[] RaycastAll(Ray r, float dist = float.PositiveInfinity, int mask = -1) { return new RaycastHit[0]; }
 		public static Collider[] OverlapSphere(Vector3 p, float r, int mask = -1) { return new Collider[0]; }
 		public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
 	}
@@ -312,14 +276,12 @@ namespace UnityEngine {
 	}
 	public static class Gizmos {
 		public static Color color = Color.white;
-		public static Matrix4x4 matrix;
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawWireCube(Vector3 c, Vector3 s) { }
 		public static void DrawCube(Vector3 c, Vector3 s) { }
 		public static void DrawWireSphere(Vector3 c, float r) { }
 		public static void DrawSphere(Vector3 c, float r) { }
 	}
-	public struct Matrix4x4 { public static Matrix4x4 identity { get { return new Matrix4x4(); } } }
 	public static class QualitySettings {
 		static int level = 2;
 		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
@@ -333,12 +295,9 @@ namespace UnityEngine {
 		public static bool fog;
 		public static Color fogColor = Color.gray, ambientLight = Color.gray;
 		public static float fogDensity = 0.01f, fogStartDistance, fogEndDistance = 300;
-		public static FogMode fogMode = FogMode.ExponentialSquared;
 		public static Material skybox;
 	}
-	public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
 	public class LightmapData { public Texture2D lightmapFar, lightmapNear; }
-	public static class LightmapSettings { public static LightmapData[] lightmaps = new LightmapData[0]; }
 	public class TextAsset : Object {
 		readonly byte[] data;
 		public TextAsset() : this(new byte[0]) { }

@@ -26,8 +26,6 @@ namespace UnityEngine {
 			if (!cache.TryGetValue(key, out o)) { o = (Object)Activator.CreateInstance(type, true); o.name = Path.GetFileName(path); cache[key] = o; }
 			return o;
 		}
-		public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { asset = Load(path, typeof(T)) }; }
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
 		public static Object[] LoadAll(string path, Type type) {
@@ -65,7 +63,6 @@ namespace UnityEngine {
 		}
 	}
 	public class AsyncOperation : YieldInstruction { public bool isDone = true; public float progress = 1; public int priority; public bool allowSceneActivation = true; }
-	public class ResourceRequest : AsyncOperation { public Object asset; }
 
 	// Builds template objects from view files and copies objects for Instantiate.
 	internal static class Views {
@@ -230,7 +227,7 @@ namespace UnityEngine {
 					if (Serialized(f)) f.SetValue(d, Dup(f.GetValue(s), map, depth));
 		}
 		static bool Serialized(FieldInfo f) {
-			if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) return false;
+			if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) return false;
 			return Storable(f.FieldType);
 		}
 		static bool Storable(Type t) {
