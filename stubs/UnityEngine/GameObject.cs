@@ -28,7 +28,8 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool activeInHierarchy { get { return inScene && self && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return inScene && Chain; } }
+		bool Chain { get { return self && (tr.parent == null || tr.parent.gameObject.Chain); } }
 		public void SetActive(bool value) { if (self != value) { self = value; Refresh(); } }
 		public void SetActiveRecursively(bool value) { foreach (Transform t in GetComponentsInChildren<Transform>(true)) t.gameObject.self = value; Refresh(); }
 
@@ -104,7 +105,7 @@ namespace UnityEngine {
 		public T[] GetComponents<T>() { List<T> r = new List<T>(); foreach (Component c in components) if (c is T) r.Add((T)(object)c); return r.ToArray(); }
 		public Component[] GetComponents(Type t) { List<Component> r = new List<Component>(); foreach (Component c in components) if (t.IsInstanceOfType(c)) r.Add(c); return r.ToArray(); }
 		void Collect(Type t, bool inactive, List<Component> r, bool first) {
-			if (!inactive && !activeInHierarchy && inScene) return;
+			if (!inactive && !Chain) return;
 			foreach (Component c in components) if (t.IsInstanceOfType(c)) { r.Add(c); if (first) return; }
 			foreach (Transform ch in tr.Children()) { if (first && r.Count > 0) return; ch.gameObject.Collect(t, inactive, r, first); }
 		}
@@ -140,13 +141,13 @@ namespace UnityEngine {
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
-		// A name, or a path from a root when it holds '/'; active objects only.
+		// A name, or a path when it holds '/' (from a root when it starts with '/'); active objects only.
 		public static GameObject Find(string name) {
 			string p = name.TrimStart('/');
 			foreach (GameObject g in scene) {
 				if (!g.activeInHierarchy) continue;
 				if (name.IndexOf('/') < 0) { if (g.name == name) return g; continue; }
-				if (g.tr.parent != null) continue;
+				if (name[0] == '/' && g.tr.parent != null) continue;
 				int i = p.IndexOf('/');
 				if (i < 0 ? g.name == p : g.name == p.Substring(0, i)) {
 					Transform t = i < 0 ? g.tr : g.tr.Find(p.Substring(i + 1));

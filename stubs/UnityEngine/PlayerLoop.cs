@@ -93,7 +93,7 @@ namespace UnityEngine {
 			routines.Clear(); invokes.Clear(); doomed.Clear(); Resources.UnloadUnusedAssets();
 			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = Time.fixedTime = fixedAcc = 0;
 			Time.frameCount = 0; Time.timeScale = 1;
-			Application.isQuitRequested = false; Application.openedUrls.Clear();
+			Application.isQuitRequested = false; Application.openedUrls.Clear(); PlayerPrefs.Reload();
 		}
 
 		static IEnumerable<MonoBehaviour> Live() {
