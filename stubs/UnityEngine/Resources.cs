@@ -148,6 +148,7 @@ namespace UnityEngine {
 			if (t.IsEnum) return e.ValueKind == JsonValueKind.String ? Enum.Parse(t, e.GetString()) : Enum.ToObject(t, e.GetInt64());
 			if (t == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
 			if (t == typeof(bool)) return e.GetBoolean();
+			if (t == typeof(LayerMask)) return (LayerMask)e.GetInt32();
 			if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(e.ValueKind == JsonValueKind.String ? (object)e.GetString() : e.GetDouble(), t, System.Globalization.CultureInfo.InvariantCulture);
 			if (e.ValueKind == JsonValueKind.Array) {
 				if (t == typeof(Vector2)) { float[] n = Nums(e); return new Vector2(n[0], n[1]); }
