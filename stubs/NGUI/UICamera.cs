@@ -1,0 +1,79 @@
+// Stand-in for NGUI: UICamera delivers a tap (OnPress true, OnPress false, OnClick) to an object and the generic handler.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public Vector2 delta;
+		public Vector2 totalDelta;
+		public GameObject current;
+		public GameObject pressed;
+	}
+
+	/// <summary>Receives a copy of every notification sent to the touched objects.</summary>
+	public static GameObject genericEventHandler;
+	/// <summary>The touch being processed, or null outside event delivery.</summary>
+	public static MouseOrTouch currentTouch;
+
+	/// <summary>
+	/// Taps the object as a finger would: refused (false) when it is inactive, its collider is off or its
+	/// button is disabled.
+	/// </summary>
+	public static bool Click(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy) return false;
+		Collider c = go.GetComponent<Collider>();
+		if (c != null && !c.enabled) return false;
+		UIButton b = go.GetComponent<UIButton>();
+		if (b != null && !b.isEnabled) return false;
+		currentTouch = new MouseOrTouch();
+		currentTouch.current = go;
+		currentTouch.pressed = go;
+		try
+		{
+			Notify(go, "OnPress", true);
+			Notify(go, "OnPress", false);
+			Notify(go, "OnClick", null);
+		}
+		finally { currentTouch = null; }
+		return true;
+	}
+
+	static void Notify(GameObject go, string message, object arg)
+	{
+		if (go != null && go.activeInHierarchy) Send(go, message, arg);
+		if (genericEventHandler != null && genericEventHandler != go) Send(genericEventHandler, message, arg);
+	}
+
+	static void Send(GameObject go, string message, object arg)
+	{
+		if (arg == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+		else go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public delegate void BoolDelegate(GameObject go, bool state);
+	public delegate void VectorDelegate(GameObject go, Vector2 delta);
+
+	public VoidDelegate onClick;
+	public VoidDelegate onDoubleClick;
+	public BoolDelegate onPress;
+	public VectorDelegate onDrag;
+
+	void OnClick() { if (onClick != null) onClick(gameObject); }
+	void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
+	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+	void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for the Umeng analytics SDK (Umeng.GA): every call is recorded in a list, nothing is sent.
+using System.Collections.Generic;
+
+namespace Umeng.GA
+{
+	public enum PaySource { SMS }
+	public enum BonusSource { 商城, 每日任务 }
+
+	public static class GA
+	{
+		/// <summary>One line per call: the call name and its arguments.</summary>
+		public static readonly List<string> Recorded = new List<string>();
+
+		public static void Event(string eventId, string label = null) { Record("Event", eventId, label); }
+		public static void Pay(double cash, PaySource source, double coin) { Record("Pay", cash, source, coin); }
+		public static void Buy(string item, int amount, double price) { Record("Buy", item, amount, price); }
+		public static void Use(string item, int amount, double price) { Record("Use", item, amount, price); }
+		public static void Bonus(string item, int amount, double price, BonusSource source) { Record("Bonus", item, amount, price, source); }
+
+		static void Record(params object[] parts) { lock (Recorded) Recorded.Add(string.Join(" ", parts)); }
+	}
+}
