@@ -118,3 +118,22 @@ namespace UnityEngine {
 }
 namespace UnityEngine.UI { public partial class MaskableGraphic : UnityEngine.MonoBehaviour { protected virtual void OnFillVBO(System.Collections.Generic.List<UnityEngine.UIVertex> v){} } public partial class ScrollRect : UnityEngine.MonoBehaviour { } }
 namespace UnityEngine.Events { public delegate void UnityAction(); }
+// placeholders the NGUI and other stand-ins use (the engine stand-in provides them)
+namespace UnityEngine {
+  public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+  public static partial class Time { public static float deltaTime, realtimeSinceStartup; public static int frameCount; }
+  public static partial class Mathf { public static float Clamp01(float v) { return v; } public static float Floor(float v) { return v; } public static float Exp(float v) { return v; } }
+  public static partial class Resources { public static T Load<T>(string path) where T : Object { return null; } }
+  public static partial class Screen { public static int width, height; }
+  public partial class TextAsset { public byte[] bytes; }
+  public partial class Collider { public bool enabled; }
+  public partial class Component { public Collider collider; }
+  public sealed partial class GameObject { public bool activeInHierarchy; public void SendMessage(string m, SendMessageOptions o) { } public void SendMessage(string m, object v, SendMessageOptions o) { } }
+  public partial class Transform { public Quaternion localRotation; }
+  public partial class AnimationCurve { public float Evaluate(float t) { return t; } }
+  public partial struct Color { public float a; public static Color white; }
+  public partial struct Vector2 { public float x, y; public Vector2(float x, float y) { this.x = x; this.y = y; } public static Vector2 operator -(Vector2 a, Vector2 b) { return a; } }
+  public partial struct Vector3 { public float x, y, z; public static Vector3 one; public static Vector3 operator +(Vector3 a, Vector3 b) { return a; } public static Vector3 operator -(Vector3 a, Vector3 b) { return a; } public static Vector3 operator *(Vector3 a, float b) { return a; } public float magnitude; public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a; } public static float Distance(Vector3 a, Vector3 b) { return 0; } }
+  public partial struct Vector4 { public float x, y, z, w; public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; } }
+  public partial struct Quaternion { public Vector3 eulerAngles; public static Quaternion Euler(Vector3 e) { return default(Quaternion); } }
+}
