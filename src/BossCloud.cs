@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Debugger = Debugger;
 
 /// <summary>
 /// Plays the "Cloud" clip once on start, stopping any other animation.

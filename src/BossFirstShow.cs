@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debugger = Debugger;
 
 public class BossFirstShow : MonoBehaviour
 {

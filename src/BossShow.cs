@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Debugger = Debugger;
 
 public class BossShow : MonoBehaviour
 {

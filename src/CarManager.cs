@@ -13,6 +13,12 @@ public class CarManager
         HideCarOnStage,         //舞台上的车子都隐藏
     }
 
+    public enum VehicleType
+    {
+        RocketFire = 2,
+        MonsterPet = 5,
+    }
+
     private const string Key_CarStatus = "Key_CarStatus";
     private const string Key_CarBeforeIndex = "Key_CarBeforeIndex";
 

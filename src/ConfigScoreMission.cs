@@ -1,7 +1,6 @@
 using Assets.Scripts.gamelogic.script;
 using System;
 using System.Collections.Generic;
-using Debugger = FishEye.Debugger;
 
 public class ConfigScoreMission : AbstractConfig
 {

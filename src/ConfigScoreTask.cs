@@ -1,7 +1,6 @@
 using Assets.Scripts.gamelogic.script;
 using System.Collections.Generic;
 using FishEye;
-using Debugger = FishEye.Debugger;
 
 public class ConfigScoreTask : AbstractConfig
 {

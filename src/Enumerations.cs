@@ -162,7 +162,14 @@ public enum GuideTipIdentification
     Activity_Collect,        //可抽奖
     competition,        //竞技场
     FriendPush,
-    SwitchSkin               // 可切换皮肤提示
+    SwitchSkin,               // 可切换皮肤提示
+    OpenMission,
+    OpenUpLadder,
+    OpenOldPlayer,
+    OpenSign,
+    OpenExchange,
+    OpenExchangeGift,
+    OpenSingleTimesGift
 };
 #endregion
 
@@ -344,7 +351,8 @@ public enum GoodsType
     Prop = 0,
     Role = 1,
     Pet = 2,
-    Skin = 3
+    Skin = 3,
+    Coin = 4
 }
 
 public enum CamTarget

@@ -28,7 +28,9 @@ public enum PriceType
 	None,
 	Gold,
 	Jewel,
-	Money
+	Money,
+	GOLD = Gold,
+	JEWEL = Jewel
 }
 
 /// <summary>
@@ -137,7 +139,8 @@ public enum ShopType
 	/// <summary>
 	/// Size is a count sentinel (6), not a shop.
 	/// </summary>
-	Size
+	Size,
+	NONE = None
 }
 
 public enum SingleTransformEnum

@@ -1,7 +1,6 @@
 using global::System;
 using global::System.Collections;
 using global::System.Collections.Generic;
-using Debugger = Debugger;
 using Object = UnityEngine.Object;
 using UnityEngine;
 using Random = UnityEngine.Random;

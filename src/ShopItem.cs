@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using FishEye;
-using Debugger = FishEye.Debugger;
 /// <summary>
 /// 商店的按钮信息
 /// </summary>

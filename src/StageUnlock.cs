@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Debugger = Debugger;
 
 /// <summary>
 /// Panel for the stage-based unlock hint; it re-reads the current role's unlock condition whenever

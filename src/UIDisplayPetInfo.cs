@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debugger = Debugger;
 using Game.UI;
 
 /// <summary>

@@ -145,5 +145,11 @@ public enum UIWindowId
 	Pet,
 	Lottery,
 	IntegralMall,
-	Battle
+	Battle,
+	UIDead,
+	Login,
+	Opening,
+	GameOver,
+	Pause,
+	EnterMsgPanel
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Debugger = Debugger;
 
 public class UIRunnerWindow : UIDisplayBase
 {

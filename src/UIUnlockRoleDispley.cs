@@ -1,6 +1,5 @@
 using UnityEngine;
 using Logic;
-using Debugger = Debugger;
 using System;
 
 [Serializable]

@@ -1,37 +1,29 @@
 // temporary type skeleton
 using UnityEngine;
-public partial class Debugger : MonoBehaviour { }
 public partial class UIDisplayBase : MonoBehaviour { protected virtual void Init(){} protected virtual void OnShow(){} protected virtual void OnHide(){} protected virtual void OnUIDestroy(){} }
 public partial class Global : MonoBehaviour { }
 public partial class CommonFunctions : MonoBehaviour { }
 public partial class SimDriving : MonoBehaviour { }
-public partial class PlayerData : MonoBehaviour { }
 public partial class SceneGen : MonoBehaviour { }
 public partial class StageManager : MonoBehaviour { }
 public partial class CurPlayerData : MonoBehaviour { }
-public partial class BaseItem : MonoBehaviour { }
 public partial class RoleManager : MonoBehaviour { }
 public partial class PropManager : MonoBehaviour { }
-public partial class Factory : MonoBehaviour { }
 public partial class SceneManager : MonoBehaviour { }
 public partial class UIDlgMount : MonoBehaviour { }
 public partial class SysConfig : MonoBehaviour { }
 public partial class SoundMgr : MonoBehaviour { }
 public partial class UserInfo : MonoBehaviour { }
-public partial class EventKeys : MonoBehaviour { }
 public partial class HomeMgr : MonoBehaviour { }
-public partial class BasePrice : MonoBehaviour { }
 public partial class PropInfo : MonoBehaviour { }
 public partial class UIWindowMount : MonoBehaviour { }
 public partial class Prop : MonoBehaviour { public enum Type{A} }
 public partial class ExpendMgr : MonoBehaviour { }
-public partial class Int_Int : MonoBehaviour { }
 public partial class JewelMgr : MonoBehaviour { }
 public partial class RoleInfo : MonoBehaviour { }
 public partial class RoleData : MonoBehaviour { }
 public partial class UINewDlg : MonoBehaviour { public virtual void Show(){} public virtual void Hide(){} }
 public partial class Hlw3_NewPrepareWindow : MonoBehaviour { public enum state{A} }
-public partial class GlobalDispatcher : MonoBehaviour { }
 public partial class FriendSystem : MonoBehaviour { }
 public partial class UITipMount : MonoBehaviour { }
 public partial class PurchaseData : MonoBehaviour { }
@@ -40,7 +32,6 @@ public partial class AIInfo : MonoBehaviour { }
 public partial class EffectMusic : MonoBehaviour { }
 public partial class GameNode : MonoBehaviour { }
 public partial class CameraAnim : MonoBehaviour { }
-public partial class ItemTypeTools : MonoBehaviour { }
 public partial class CameraFollowCar : MonoBehaviour { }
 public partial class Role : MonoBehaviour { public enum Type{A} }
 public partial class GuideMgr : MonoBehaviour { }
@@ -89,7 +80,6 @@ public partial class FriendAwardInfo : MonoBehaviour { }
 public partial class UIEffectPlay : MonoBehaviour { }
 public partial class FriendContent : MonoBehaviour { }
 public partial class ConfigGift : MonoBehaviour { }
-public partial class ReadOnlyArr<T> { }
 public partial class EnvironmentSetting : MonoBehaviour { }
 public partial class VersionControl_StoreSale : MonoBehaviour { }
 public partial class UIBossHp_New : MonoBehaviour { }
@@ -164,7 +154,6 @@ public partial class UIPrefabList : MonoBehaviour { }
 public partial class Boss : MonoBehaviour { }
 public partial class RenderCamera : MonoBehaviour { }
 public partial class GuideBtnIdentify : MonoBehaviour { }
-public partial class Event_int : MonoBehaviour { }
 public partial class UIGapTipBtn : MonoBehaviour { }
 public partial class SoundEffComp : MonoBehaviour { }
 public partial class TrainMoveCollider : MonoBehaviour { }
@@ -177,11 +166,8 @@ public partial class ItemArray : MonoBehaviour { }
 public partial class ItemListMgr : MonoBehaviour { }
 public partial class specialsGiftMgr : MonoBehaviour { }
 public partial class CollectManager : MonoBehaviour { }
-namespace Params { public abstract partial class AbsParam<T> : Param { protected T mVal; public AbsParam(T t){mVal=t;} } public partial class Param { public virtual UnityEngine.WWW GetWWW(){return null;} public virtual Int_Int GetInt_Int(){return null;} public virtual System.Action<T0> GetDel_T<T0>(){return null;} } }
 namespace DotaProto { public partial class LadderRowInfo { } public partial class RankAward { } }
-namespace FishEye { public partial class Debugger { } }
 namespace NSArena { public partial class UIAwardButton : MonoBehaviour { } public partial class UILeftTime : MonoBehaviour { } }
-public static partial class Events { public interface IEvent{} public delegate void Listener(IEvent e); public class AbstractEvent{} public class Dispatcher{} public class DispatcherT<K>{} }
 namespace Table { class __Table { } }
 namespace Logic { class __Logic { } }
 namespace DataMemberType { class __DataMemberType { } }

@@ -4,6 +4,7 @@ namespace NSDailySignInSystem
 	{
 		SameDay,
 		ContinueDay,
-		DeContinueDay
+		DeContinueDay,
+		NextDay
 	}
 }

@@ -1,0 +1,23 @@
+namespace FishEye
+{
+    /// <summary>
+    /// Logger of the FishEye code; shares the switch and output of the global Debugger.
+    /// </summary>
+    public static class Debugger
+    {
+        public static void Log(object message)
+        {
+            global::Debugger.Log(message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            global::Debugger.LogWarning(message);
+        }
+
+        public static void LogError(object message)
+        {
+            global::Debugger.LogError(message);
+        }
+    }
+}
