@@ -5,16 +5,6 @@ namespace FishEye
     /// </summary>
     public static class Debugger
     {
-        public static void Log(object message)
-        {
-            global::Debugger.Log(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            global::Debugger.LogWarning(message);
-        }
-
         public static void LogError(object message)
         {
             global::Debugger.LogError(message);
