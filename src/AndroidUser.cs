@@ -152,7 +152,7 @@ public class AndroidUser : 	MonoBehaviour
 
     public IEnumerator getFTPControl()
     {
-        WWW www = new WWW("http://203.0.113.10/app/App/FTPControl.json");
+        WWW www = new WWW(DownloadHost.Url("app/App/FTPControl.json"));
 
         while (!www.isDone)
         {

@@ -30,8 +30,8 @@ public static class Const
     /// <summary>
     /// Both hosts are identical, so the test switch changes nothing until one of them is edited.
     /// </summary>
-    public static string LocalServerHost = "http://" + "203.0.113.10" + "/dalvivo/";
-    public static string OfficialServerHost = "http://" + "203.0.113.10" + "/dalvivo/";
+    public static string LocalServerHost { get { return DownloadHost.Url("dalvivo/"); } }
+    public static string OfficialServerHost { get { return DownloadHost.Url("dalvivo/"); } }
     public static string ServerHost
     {
         get

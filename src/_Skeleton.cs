@@ -6,11 +6,9 @@ public partial class Global : MonoBehaviour { }
 public partial class CommonFunctions : MonoBehaviour { }
 public partial class SimDriving : MonoBehaviour { }
 public partial class PlayerData : MonoBehaviour { }
-public partial class SceneGen : MonoBehaviour { }
 public partial class StageManager : MonoBehaviour { }
 public partial class CurPlayerData : MonoBehaviour { }
 public partial class BaseItem : MonoBehaviour { }
-public partial class RoleManager : MonoBehaviour { }
 public partial class PropManager : MonoBehaviour { }
 public partial class Factory : MonoBehaviour { }
 public partial class SceneManager : MonoBehaviour { }
@@ -27,8 +25,6 @@ public partial class Prop : MonoBehaviour { public enum Type{A} }
 public partial class ExpendMgr : MonoBehaviour { }
 public partial class Int_Int : MonoBehaviour { }
 public partial class JewelMgr : MonoBehaviour { }
-public partial class RoleInfo : MonoBehaviour { }
-public partial class RoleData : MonoBehaviour { }
 public partial class UINewDlg : MonoBehaviour { public virtual void Show(){} public virtual void Hide(){} }
 public partial class Hlw3_NewPrepareWindow : MonoBehaviour { public enum state{A} }
 public partial class GlobalDispatcher : MonoBehaviour { }
@@ -36,13 +32,11 @@ public partial class FriendSystem : MonoBehaviour { }
 public partial class UITipMount : MonoBehaviour { }
 public partial class PurchaseData : MonoBehaviour { }
 public partial class ShopPurchaseMgr : MonoBehaviour { }
-public partial class AIInfo : MonoBehaviour { }
 public partial class EffectMusic : MonoBehaviour { }
 public partial class GameNode : MonoBehaviour { }
 public partial class CameraAnim : MonoBehaviour { }
 public partial class ItemTypeTools : MonoBehaviour { }
 public partial class CameraFollowCar : MonoBehaviour { }
-public partial class Role : MonoBehaviour { public enum Type{A} }
 public partial class GuideMgr : MonoBehaviour { }
 public partial class RoleCollectSystem : MonoBehaviour { }
 public partial class GoldMgr : MonoBehaviour { }
@@ -65,18 +59,15 @@ public partial class GiantBlock : MonoBehaviour { }
 public partial class EnemyBullet : MonoBehaviour { }
 public partial class IAPMgr : MonoBehaviour { }
 public partial class UMengAPI : MonoBehaviour { }
-public partial class LastAIInfo : MonoBehaviour { }
 public partial class ScoreMissionManager : MonoBehaviour { }
 public partial class StageInfo : MonoBehaviour { }
 public partial class DailyActivityRecord : MonoBehaviour { }
-public partial class Avatar : MonoBehaviour { }
 public partial class GameLevel : MonoBehaviour { }
 public partial class SceneStageMissionItem : MonoBehaviour { }
 public partial class IteratorOneByOne : MonoBehaviour { }
 public partial class RankChangeSystem : MonoBehaviour { }
 public partial class NewUITip : MonoBehaviour { }
 public partial class SkillManager : MonoBehaviour { }
-public partial class AssetBundleManager : MonoBehaviour { }
 public partial class AssetLoader : MonoBehaviour { }
 public partial class AwardInfo : MonoBehaviour { }
 public partial class FileVersionMgr : MonoBehaviour { }
@@ -84,7 +75,6 @@ public partial class PacketDispatcher : MonoBehaviour { }
 public partial class RoadClip : MonoBehaviour { }
 public partial class Buy2GetBtn : MonoBehaviour { }
 public partial class VersionCollect : MonoBehaviour { }
-public partial class VersionInfo : MonoBehaviour { }
 public partial class FriendAwardInfo : MonoBehaviour { }
 public partial class UIEffectPlay : MonoBehaviour { }
 public partial class FriendContent : MonoBehaviour { }
@@ -132,7 +122,6 @@ public partial class CDCover : MonoBehaviour { }
 public partial class ShakeTrigger : MonoBehaviour { }
 public partial class SubUIInteractOnEatBossGold : MonoBehaviour { }
 public partial class SubUIInteractOnEatBossJewel : MonoBehaviour { }
-public partial class VersionFile : MonoBehaviour { }
 public partial class VersionControl : MonoBehaviour { }
 public partial class PublicKeys : MonoBehaviour { }
 public partial class TraesureCountRecord : MonoBehaviour { }
@@ -165,7 +154,6 @@ public partial class Boss : MonoBehaviour { }
 public partial class RenderCamera : MonoBehaviour { }
 public partial class GuideBtnIdentify : MonoBehaviour { }
 public partial class Event_int : MonoBehaviour { }
-public partial class UIGapTipBtn : MonoBehaviour { }
 public partial class SoundEffComp : MonoBehaviour { }
 public partial class TrainMoveCollider : MonoBehaviour { }
 public partial class UIReviveSkillEffect : MonoBehaviour { }

@@ -311,7 +311,7 @@ namespace GiftTools
                 // bare relative names.
                 if (PlayerPrefs.GetInt(Key_Local, 0) == 1)
                 {
-                    return "ftp://203.0.113.10/GiftTool/";
+                    return DownloadHost.Url("GiftTool/");
                 }
 
                 return string.Empty;

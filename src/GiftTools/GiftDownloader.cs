@@ -14,7 +14,7 @@ namespace GiftTools
             {
                 if (PlayerPrefs.GetInt("Key_Local", 0) == 1)
                 {
-                    return "ftp://203.0.113.10/Dalvivo/";
+                    return DownloadHost.Url("Dalvivo/");
                 }
                 return string.Empty;
             }

@@ -60,6 +60,7 @@ namespace UnityEngine {
   public partial class Mesh : Object { }
   public partial class AnimationClip : Object { }
   public partial class Sprite : Object { }
+  public partial class AssetBundle : Object { }
   public partial class ScriptableObject : Object { }
   public partial class AnimationState { }
   public partial class AnimationCurve { }

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// The game scene's generator. At start it holds the prefab catalogs: the first use of Instance
+/// makes the "SceneGen" object, whose Awake loads each catalog not already set from
+/// Resources/SceneGen/.
+/// </summary>
+public class SceneGen : MonoBehaviour
+{
+    /// <summary>
+    /// Player data key: set once the opening run has been played.
+    /// </summary>
+    public static readonly string TheFirstEnterGame = "Key_TheFirstEnterGame";
+
+    const string CatalogFolder = "SceneGen/";
+
+    static SceneGen s_instance;
+    public static SceneGen Instance
+    {
+        get
+        {
+            if (!s_instance)
+            {
+                s_instance = FindObjectOfType<SceneGen>();
+                if (!s_instance)
+                {
+                    s_instance = new GameObject("SceneGen").AddComponent<SceneGen>();
+                }
+            }
+            return s_instance;
+        }
+    }
+
+    public RoleList roleList;
+    public PetAccList petAccList;
+    public ConfigflyngMountPrefab flingMountPrefabList;
+    public ConfigCarPrefab carPrefabList;
+    public ReloadingList reloadingList;
+    public RoadPrefabConfig roadPrefabConfig;
+
+    void Awake()
+    {
+        s_instance = this;
+        if (roleList == null) roleList = LoadCatalog<RoleList>("RoleList");
+        if (petAccList == null) petAccList = LoadCatalog<PetAccList>("PetAccList");
+        if (flingMountPrefabList == null) flingMountPrefabList = LoadCatalog<ConfigflyngMountPrefab>("FlyingMountPrefabList");
+        if (carPrefabList == null) carPrefabList = LoadCatalog<ConfigCarPrefab>("CarPrefabList");
+        if (reloadingList == null) reloadingList = LoadCatalog<ReloadingList>("ReloadingList");
+        if (roadPrefabConfig == null) roadPrefabConfig = LoadCatalog<RoadPrefabConfig>("RoadPrefabConfig");
+    }
+
+    /// <summary>
+    /// A missing catalog is logged and replaced by an empty one, so the start goes on.
+    /// </summary>
+    static T LoadCatalog<T>(string name) where T : ScriptableObject, new()
+    {
+        T catalog = Resources.Load<T>(CatalogFolder + name);
+        if (catalog == null)
+        {
+            Debugger.LogError("missing catalog " + CatalogFolder + name);
+            catalog = new T();
+        }
+        return catalog;
+    }
+}
