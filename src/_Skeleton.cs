@@ -4,10 +4,8 @@ public partial class UIDisplayBase : MonoBehaviour { protected virtual void Init
 public partial class Global : MonoBehaviour { }
 public partial class CommonFunctions : MonoBehaviour { }
 public partial class SimDriving : MonoBehaviour { }
-public partial class SceneGen : MonoBehaviour { }
 public partial class StageManager : MonoBehaviour { }
 public partial class CurPlayerData : MonoBehaviour { }
-public partial class RoleManager : MonoBehaviour { }
 public partial class PropManager : MonoBehaviour { }
 public partial class SceneManager : MonoBehaviour { }
 public partial class UIDlgMount : MonoBehaviour { }
@@ -20,20 +18,16 @@ public partial class UIWindowMount : MonoBehaviour { }
 public partial class Prop : MonoBehaviour { public enum Type{A} }
 public partial class ExpendMgr : MonoBehaviour { }
 public partial class JewelMgr : MonoBehaviour { }
-public partial class RoleInfo : MonoBehaviour { }
-public partial class RoleData : MonoBehaviour { }
 public partial class UINewDlg : MonoBehaviour { public virtual void Show(){} public virtual void Hide(){} }
 public partial class Hlw3_NewPrepareWindow : MonoBehaviour { public enum state{A} }
 public partial class FriendSystem : MonoBehaviour { }
 public partial class UITipMount : MonoBehaviour { }
 public partial class PurchaseData : MonoBehaviour { }
 public partial class ShopPurchaseMgr : MonoBehaviour { }
-public partial class AIInfo : MonoBehaviour { }
 public partial class EffectMusic : MonoBehaviour { }
 public partial class GameNode : MonoBehaviour { }
 public partial class CameraAnim : MonoBehaviour { }
 public partial class CameraFollowCar : MonoBehaviour { }
-public partial class Role : MonoBehaviour { public enum Type{A} }
 public partial class GuideMgr : MonoBehaviour { }
 public partial class RoleCollectSystem : MonoBehaviour { }
 public partial class GoldMgr : MonoBehaviour { }
@@ -56,18 +50,15 @@ public partial class GiantBlock : MonoBehaviour { }
 public partial class EnemyBullet : MonoBehaviour { }
 public partial class IAPMgr : MonoBehaviour { }
 public partial class UMengAPI : MonoBehaviour { }
-public partial class LastAIInfo : MonoBehaviour { }
 public partial class ScoreMissionManager : MonoBehaviour { }
 public partial class StageInfo : MonoBehaviour { }
 public partial class DailyActivityRecord : MonoBehaviour { }
-public partial class Avatar : MonoBehaviour { }
 public partial class GameLevel : MonoBehaviour { }
 public partial class SceneStageMissionItem : MonoBehaviour { }
 public partial class IteratorOneByOne : MonoBehaviour { }
 public partial class RankChangeSystem : MonoBehaviour { }
 public partial class NewUITip : MonoBehaviour { }
 public partial class SkillManager : MonoBehaviour { }
-public partial class AssetBundleManager : MonoBehaviour { }
 public partial class AssetLoader : MonoBehaviour { }
 public partial class AwardInfo : MonoBehaviour { }
 public partial class FileVersionMgr : MonoBehaviour { }
@@ -75,7 +66,6 @@ public partial class PacketDispatcher : MonoBehaviour { }
 public partial class RoadClip : MonoBehaviour { }
 public partial class Buy2GetBtn : MonoBehaviour { }
 public partial class VersionCollect : MonoBehaviour { }
-public partial class VersionInfo : MonoBehaviour { }
 public partial class FriendAwardInfo : MonoBehaviour { }
 public partial class UIEffectPlay : MonoBehaviour { }
 public partial class FriendContent : MonoBehaviour { }
@@ -122,7 +112,6 @@ public partial class CDCover : MonoBehaviour { }
 public partial class ShakeTrigger : MonoBehaviour { }
 public partial class SubUIInteractOnEatBossGold : MonoBehaviour { }
 public partial class SubUIInteractOnEatBossJewel : MonoBehaviour { }
-public partial class VersionFile : MonoBehaviour { }
 public partial class VersionControl : MonoBehaviour { }
 public partial class PublicKeys : MonoBehaviour { }
 public partial class TraesureCountRecord : MonoBehaviour { }
@@ -154,7 +143,6 @@ public partial class UIPrefabList : MonoBehaviour { }
 public partial class Boss : MonoBehaviour { }
 public partial class RenderCamera : MonoBehaviour { }
 public partial class GuideBtnIdentify : MonoBehaviour { }
-public partial class UIGapTipBtn : MonoBehaviour { }
 public partial class SoundEffComp : MonoBehaviour { }
 public partial class TrainMoveCollider : MonoBehaviour { }
 public partial class UIReviveSkillEffect : MonoBehaviour { }
