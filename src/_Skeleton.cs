@@ -2,8 +2,6 @@
 using UnityEngine;
 public partial class Debugger : MonoBehaviour { }
 public partial class UIDisplayBase : MonoBehaviour { protected virtual void Init(){} protected virtual void OnShow(){} protected virtual void OnHide(){} protected virtual void OnUIDestroy(){} }
-public partial class Global : MonoBehaviour { }
-public partial class CommonFunctions : MonoBehaviour { }
 public partial class SimDriving : MonoBehaviour { }
 public partial class PlayerData : MonoBehaviour { }
 public partial class SceneGen : MonoBehaviour { }
@@ -15,9 +13,7 @@ public partial class PropManager : MonoBehaviour { }
 public partial class Factory : MonoBehaviour { }
 public partial class SceneManager : MonoBehaviour { }
 public partial class UIDlgMount : MonoBehaviour { }
-public partial class SysConfig : MonoBehaviour { }
 public partial class SoundMgr : MonoBehaviour { }
-public partial class UserInfo : MonoBehaviour { }
 public partial class EventKeys : MonoBehaviour { }
 public partial class HomeMgr : MonoBehaviour { }
 public partial class BasePrice : MonoBehaviour { }
@@ -51,15 +47,11 @@ public partial class UIPrice : MonoBehaviour { }
 public partial class SkillInfo : MonoBehaviour { }
 public partial class Obstacle : MonoBehaviour { }
 public partial class KickBall : MonoBehaviour { }
-public partial class CompileConfig : MonoBehaviour { }
-public partial class PurgeMgr : MonoBehaviour { }
-public partial class ServerTimeSystem : MonoBehaviour { }
 public partial class SmallMonster : MonoBehaviour { }
 public partial class SocketDriver : MonoBehaviour { public class WaitPacket{} }
 public partial class UmengItem : MonoBehaviour { }
 public partial class LoadingUIMgr : MonoBehaviour { }
 public partial class GameNodeMessage : MonoBehaviour { }
-public partial class PluginActive : MonoBehaviour { }
 public partial class TrainBox : MonoBehaviour { }
 public partial class GiantBlock : MonoBehaviour { }
 public partial class EnemyBullet : MonoBehaviour { }
@@ -93,13 +85,11 @@ public partial class ReadOnlyArr<T> { }
 public partial class EnvironmentSetting : MonoBehaviour { }
 public partial class VersionControl_StoreSale : MonoBehaviour { }
 public partial class UIBossHp_New : MonoBehaviour { }
-public partial class UpdateMgr : MonoBehaviour { }
 public partial class ConfigIAP : MonoBehaviour { }
 public partial class TweenPosAxis : MonoBehaviour { }
 public partial class EndlessScore : MonoBehaviour { }
 public partial class ResultWindow : MonoBehaviour { }
 public partial class AndroidTools : MonoBehaviour { }
-public partial class GameSetting : MonoBehaviour { }
 public partial class RandomItemMgr : MonoBehaviour { }
 namespace Braririx { class __x{} }
 public partial class RoleResetSystem : MonoBehaviour { }
@@ -171,7 +161,6 @@ public partial class TrainMoveCollider : MonoBehaviour { }
 public partial class UIReviveSkillEffect : MonoBehaviour { }
 public partial class UITrainWindow : MonoBehaviour { }
 public partial class AvatarMoveAnim : MonoBehaviour { }
-public partial class ThreadCBMgr : MonoBehaviour { }
 public partial class PowMgr : MonoBehaviour { }
 public partial class ItemArray : MonoBehaviour { }
 public partial class ItemListMgr : MonoBehaviour { }
