@@ -14,14 +14,14 @@ public class UIDisplayProp_Num : UIDisplayBase
 
 
     /// <summary>
-    /// If zf is set, refreshes right away. Otherwise the values wait for Init.
+    /// If bInited is set, refreshes right away. Otherwise the values wait for Init.
     /// </summary>
     public void SetParam(int propIndex,int num)
     {
         mPropIndex = propIndex;
         this.num = num;
 
-        if (zf)
+        if (bInited)
         {
             Refresh();
         }

@@ -48,7 +48,7 @@ public class UIFriendAwardItem : UIDisplayBase
 	public void SetParam(Param p)
 	{
 		mParam = p;
-		if (inited)
+		if (bInited)
 			Refresh ();
 	}
 

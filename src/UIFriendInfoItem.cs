@@ -55,7 +55,7 @@ public class UIFriendInfoItem : UIDisplayBase
 	{
 		fInfo = param;
 
-		if (Inited)
+		if (bInited)
 			Refresh( );
 	}
 

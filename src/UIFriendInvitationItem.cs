@@ -48,7 +48,7 @@ public class UIFriendInvitationItem : UIDisplayBase
 	{
 		param = p;
 
-		if (Inited)
+		if (bInited)
 			Refresh();
 	}
 

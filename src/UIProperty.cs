@@ -35,7 +35,7 @@ public class UIProperty : UIDisplayBase {
     public void SetParam(PropertyData p) {
         if (mParam == null) { mParam = new Param(); }
         mParam.property = p;
-        if (zf && IsEnable) {
+        if (bInited && IsEnable) {
             Refresh();
         }
     }
@@ -83,7 +83,7 @@ public class UIProperty : UIDisplayBase {
     }
 
     void handleOnLevUp(PropertyData p) {
-        if (zf && IsEnable) {
+        if (bInited && IsEnable) {
             Refresh();
             int level = mParam.property.data.level;
             // Level 1 right after a level-up means the stat was just unlocked, so the unlock

@@ -157,7 +157,7 @@ public class UIRunnerWindow : UIDisplayBase
 
     private void OnDestroy()
     {
-        if (zf)
+        if (bInited)
         {
             OnEatBossDropGold.Pruge();
             suOnEatBossDropJewel.Pruge();

@@ -38,9 +38,9 @@ public class UISelectRoleModel : UIDisplayBase, IUISelectRoleModel
     public void SetRoleIndex(int iRoleIndex)
     {
         this.roleIndex = iRoleIndex;
-        // Refresh only runs once zf is set; otherwise Init refreshes later, provided a role index
+        // Refresh only runs once bInited is set; otherwise Init refreshes later, provided a role index
         // has been set.
-        if(zf)
+        if(bInited)
         {
             Refresh();
         }

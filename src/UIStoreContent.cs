@@ -91,7 +91,7 @@ public class UIStoreContent : UIDisplayBase,IRePos
         mShopType = shopType;
         mSubType = subType;
 
-        if(zf)
+        if(bInited)
             Refresh();
     }
 

@@ -35,7 +35,7 @@ public class UIStoreLotteryPrefab : UIDisplayBase
     {
         purchaseIndex = index;
         // Before init, the refresh is left to OnShow, which checks for an index greater than 0.
-        if (init)
+        if (bInited)
         {
             Refresh();
         }

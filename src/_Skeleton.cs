@@ -1,7 +1,6 @@
 // temporary type skeleton
 using UnityEngine;
 public partial class Debugger : MonoBehaviour { }
-public partial class UIDisplayBase : MonoBehaviour { protected virtual void Init(){} protected virtual void OnShow(){} protected virtual void OnHide(){} protected virtual void OnUIDestroy(){} }
 public partial class Global : MonoBehaviour { }
 public partial class CommonFunctions : MonoBehaviour { }
 public partial class SimDriving : MonoBehaviour { }
@@ -14,7 +13,6 @@ public partial class RoleManager : MonoBehaviour { }
 public partial class PropManager : MonoBehaviour { }
 public partial class Factory : MonoBehaviour { }
 public partial class SceneManager : MonoBehaviour { }
-public partial class UIDlgMount : MonoBehaviour { }
 public partial class SysConfig : MonoBehaviour { }
 public partial class SoundMgr : MonoBehaviour { }
 public partial class UserInfo : MonoBehaviour { }
@@ -22,18 +20,15 @@ public partial class EventKeys : MonoBehaviour { }
 public partial class HomeMgr : MonoBehaviour { }
 public partial class BasePrice : MonoBehaviour { }
 public partial class PropInfo : MonoBehaviour { }
-public partial class UIWindowMount : MonoBehaviour { }
 public partial class Prop : MonoBehaviour { public enum Type{A} }
 public partial class ExpendMgr : MonoBehaviour { }
 public partial class Int_Int : MonoBehaviour { }
 public partial class JewelMgr : MonoBehaviour { }
 public partial class RoleInfo : MonoBehaviour { }
 public partial class RoleData : MonoBehaviour { }
-public partial class UINewDlg : MonoBehaviour { public virtual void Show(){} public virtual void Hide(){} }
 public partial class Hlw3_NewPrepareWindow : MonoBehaviour { public enum state{A} }
 public partial class GlobalDispatcher : MonoBehaviour { }
 public partial class FriendSystem : MonoBehaviour { }
-public partial class UITipMount : MonoBehaviour { }
 public partial class PurchaseData : MonoBehaviour { }
 public partial class ShopPurchaseMgr : MonoBehaviour { }
 public partial class AIInfo : MonoBehaviour { }
@@ -47,7 +42,6 @@ public partial class GuideMgr : MonoBehaviour { }
 public partial class RoleCollectSystem : MonoBehaviour { }
 public partial class GoldMgr : MonoBehaviour { }
 public partial class FileDownloadMgr : MonoBehaviour { }
-public partial class UIPrice : MonoBehaviour { }
 public partial class SkillInfo : MonoBehaviour { }
 public partial class Obstacle : MonoBehaviour { }
 public partial class KickBall : MonoBehaviour { }
@@ -57,7 +51,6 @@ public partial class ServerTimeSystem : MonoBehaviour { }
 public partial class SmallMonster : MonoBehaviour { }
 public partial class SocketDriver : MonoBehaviour { public class WaitPacket{} }
 public partial class UmengItem : MonoBehaviour { }
-public partial class LoadingUIMgr : MonoBehaviour { }
 public partial class GameNodeMessage : MonoBehaviour { }
 public partial class PluginActive : MonoBehaviour { }
 public partial class TrainBox : MonoBehaviour { }
@@ -74,19 +67,15 @@ public partial class GameLevel : MonoBehaviour { }
 public partial class SceneStageMissionItem : MonoBehaviour { }
 public partial class IteratorOneByOne : MonoBehaviour { }
 public partial class RankChangeSystem : MonoBehaviour { }
-public partial class NewUITip : MonoBehaviour { }
 public partial class SkillManager : MonoBehaviour { }
 public partial class AssetBundleManager : MonoBehaviour { }
 public partial class AssetLoader : MonoBehaviour { }
-public partial class AwardInfo : MonoBehaviour { }
 public partial class FileVersionMgr : MonoBehaviour { }
 public partial class PacketDispatcher : MonoBehaviour { }
 public partial class RoadClip : MonoBehaviour { }
-public partial class Buy2GetBtn : MonoBehaviour { }
 public partial class VersionCollect : MonoBehaviour { }
 public partial class VersionInfo : MonoBehaviour { }
 public partial class FriendAwardInfo : MonoBehaviour { }
-public partial class UIEffectPlay : MonoBehaviour { }
 public partial class FriendContent : MonoBehaviour { }
 public partial class ConfigGift : MonoBehaviour { }
 public partial class ReadOnlyArr<T> { }
@@ -95,7 +84,6 @@ public partial class VersionControl_StoreSale : MonoBehaviour { }
 public partial class UIBossHp_New : MonoBehaviour { }
 public partial class UpdateMgr : MonoBehaviour { }
 public partial class ConfigIAP : MonoBehaviour { }
-public partial class TweenPosAxis : MonoBehaviour { }
 public partial class EndlessScore : MonoBehaviour { }
 public partial class ResultWindow : MonoBehaviour { }
 public partial class AndroidTools : MonoBehaviour { }
@@ -109,9 +97,6 @@ public partial class UnmannedTrigger : MonoBehaviour { }
 public partial class AbstractUIHp : MonoBehaviour { }
 public partial class TrainPart : MonoBehaviour { }
 public partial class PriceControl : MonoBehaviour { }
-public partial class UIItemIconContainer : MonoBehaviour { }
-public partial class MessageResponseBox_Warn : MonoBehaviour { public virtual void Start(){} public virtual MessageResponse GetResponseOption(){return null;} }
-public partial class MessageResponse : MonoBehaviour { }
 public partial class AwardReceiveRecord : MonoBehaviour { }
 public partial class ActivityRecordTable : MonoBehaviour { }
 public partial class ProgressStatistics : MonoBehaviour { }
@@ -119,7 +104,6 @@ public partial class ActiveScore : MonoBehaviour { }
 public partial class ScoreReceiveRecord : MonoBehaviour { }
 public partial class ConfigDailyActivity : MonoBehaviour { }
 public partial class DailyTimer : MonoBehaviour { }
-public partial class ArtNumberStrategyForInt : MonoBehaviour { public virtual void SetFormat(string f){} }
 public partial class GuideEvent : MonoBehaviour { public virtual bool CheckGuideResult(GameObject w){return false;} }
 public partial class StoreSaleItem : MonoBehaviour { }
 public partial class ConfigStoreSale : MonoBehaviour { }
@@ -127,8 +111,6 @@ public partial class EncInt : MonoBehaviour { }
 public partial class StageMissionItem : MonoBehaviour { }
 public partial class GuideCmd : MonoBehaviour { }
 public partial class SubUIRankInfo : MonoBehaviour { }
-public partial class DisplayProp3D : MonoBehaviour { }
-public partial class CDCover : MonoBehaviour { }
 public partial class ShakeTrigger : MonoBehaviour { }
 public partial class SubUIInteractOnEatBossGold : MonoBehaviour { }
 public partial class SubUIInteractOnEatBossJewel : MonoBehaviour { }
@@ -138,31 +120,22 @@ public partial class PublicKeys : MonoBehaviour { }
 public partial class TraesureCountRecord : MonoBehaviour { }
 public partial class BossDroppingItem : MonoBehaviour { }
 public partial class ConfigAward : MonoBehaviour { public class Item{} }
-public partial class CopyrightWindow : MonoBehaviour { }
 public partial class SubUIKickBallTip : MonoBehaviour { }
-public partial class IntToString : MonoBehaviour { }
 public partial class SpeedTimeConfig : MonoBehaviour { }
 public partial class TopRunWindowType : MonoBehaviour { }
 public partial class TrackSetting : MonoBehaviour { }
 public partial class DynamicResources : MonoBehaviour { }
-public partial class TweenLabNum : MonoBehaviour { }
 public partial class PrefabGenerator : MonoBehaviour { }
 public partial class VersionActivity : MonoBehaviour { }
 public partial class ConfigDailyActBox : MonoBehaviour { }
 public partial class DailyActBoxItem : MonoBehaviour { }
 public partial class ConfigSocial : MonoBehaviour { }
-public partial class UIControl : MonoBehaviour { }
-public partial class UIItemIcon : MonoBehaviour { }
 public partial class Test : MonoBehaviour { }
-public partial class NewUIWindow : MonoBehaviour { }
 public partial class BossBehaviour : MonoBehaviour { }
 public partial class BgMusic : MonoBehaviour { }
 public partial class ResultLimitless : MonoBehaviour { }
 public partial class Hlw3_SkillUIManager : MonoBehaviour { }
-public partial class UIParticleSystem : MonoBehaviour { }
-public partial class UIPrefabList : MonoBehaviour { }
 public partial class Boss : MonoBehaviour { }
-public partial class RenderCamera : MonoBehaviour { }
 public partial class GuideBtnIdentify : MonoBehaviour { }
 public partial class Event_int : MonoBehaviour { }
 public partial class UIGapTipBtn : MonoBehaviour { }

@@ -3,8 +3,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 namespace UnityEngine {
-  public static partial class Time { }
-  public static partial class Mathf { }
+  public static partial class Time { public static float deltaTime, realtimeSinceStartup; }
+  public static partial class Mathf { public static int RoundToInt(float f) { return 0; } }
   public static partial class Random { }
   public static partial class Debug { }
   public static partial class Application { }
@@ -14,12 +14,12 @@ namespace UnityEngine {
   public static partial class Input { }
   public static partial class QualitySettings { }
   public static partial class RenderSettings { }
-  public static partial class Resources { }
+  public static partial class Resources { public static T Load<T>(string p) where T : Object { return null; } }
   public static partial class Graphics { }
   public static partial class Gizmos { }
   public static partial class RectTransformUtility { }
   public partial struct Vector2 { }
-  public partial struct Vector3 { }
+  public partial struct Vector3 { public float x, y, z; public static Vector3 back; public static Vector3 operator *(Vector3 a, float d) { return a; } }
   public partial struct Vector4 { }
   public partial struct Quaternion { }
   public partial struct Color { }
@@ -34,7 +34,7 @@ namespace UnityEngine {
   public partial class Animation : Component { }
   public partial class Collider : Component { }
   public partial class Animator : Component { }
-  public partial class Camera : Component { }
+  public partial class Camera : Component { public RenderTexture targetTexture; }
   public partial class Renderer : Component { }
   public partial class AudioSource : Component { }
   public partial class ParticleSystem : Component { public struct Particle{} }
@@ -46,7 +46,7 @@ namespace UnityEngine {
   public partial class ParticleSystemRenderer : Renderer { }
   public partial class RectTransform : Transform { }
   public partial class Texture2D : Texture { }
-  public partial class RenderTexture : Texture { }
+  public partial class RenderTexture : Texture { public RenderTexture(int w, int h, int d) { } public void Release() { } }
   public partial class AndroidJavaClass : AndroidJavaObject { }
   public partial class WaitForSeconds : YieldInstruction { }
   public partial class WaitForEndOfFrame : YieldInstruction { }
@@ -107,13 +107,14 @@ namespace UnityEngine {
     public T GetComponent<T>() { return default(T); }
     public T AddComponent<T>() where T : Component { return default(T); }
     public void SetActive(bool b) { }
-    public bool activeSelf;
+    public bool activeSelf, activeInHierarchy;
   }
   public partial class Transform : Component, IEnumerable {
     public IEnumerator GetEnumerator() { yield break; }
     public Vector3 position, localPosition, localScale;
     public Transform parent;
     public Transform Find(string n) { return null; }
+    public void LookAt(Transform t) { } public void LookAt(Vector3 p) { }
   }
 }
 namespace UnityEngine.UI { public partial class MaskableGraphic : UnityEngine.MonoBehaviour { protected virtual void OnFillVBO(System.Collections.Generic.List<UnityEngine.UIVertex> v){} } public partial class ScrollRect : UnityEngine.MonoBehaviour { } }

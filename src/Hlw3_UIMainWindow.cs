@@ -1,0 +1,62 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The Home window: its buttons open the other windows and dialogs.
+/// </summary>
+public class Hlw3_UIMainWindow : UIDisplayBase
+{
+	[SerializeField]
+	private GameObject btnStart;
+
+	[SerializeField]
+	private GameObject btnStage;
+
+	[SerializeField]
+	private GameObject btnStore;
+
+	[SerializeField]
+	private GameObject btnPet;
+
+	[SerializeField]
+	private GameObject btnBattle;
+
+	[SerializeField]
+	private GameObject btnLottery;
+
+	[SerializeField]
+	private GameObject btnOwnInfo;
+
+	[SerializeField]
+	private LadderButton ladder;
+
+	[SerializeField]
+	private MissionIgniteBtn mission;
+
+	protected override void Init()
+	{
+		Bind(btnStart, delegate { UIWindowMount.ChangeWindow(UIWindowId.PrePlay, null); });
+		Bind(btnStage, delegate { UIWindowMount.ChangeWindow(UIWindowId.StageSelect, null); });
+		Bind(btnStore, delegate { UIWindowMount.ChangeWindow(UIWindowId.StoreWindow, null); });
+		Bind(btnPet, delegate { UIWindowMount.ChangeWindow(UIWindowId.Pet, null); });
+		Bind(btnBattle, delegate { UIWindowMount.ChangeWindow(UIWindowId.Battle, null); });
+		Bind(btnLottery, delegate { UIWindowMount.ChangeWindow(UIWindowId.Lottery, null); });
+		Bind(btnOwnInfo, delegate { UIDlgMount.ShowDlg(UIDlgId.OwnInfo, null); });
+		if (ladder != null)
+		{
+			Bind(ladder.gameObject, ladder.handleOnClick);
+		}
+		if (mission != null)
+		{
+			Bind(mission.gameObject, mission.handleOnClick);
+		}
+	}
+
+	static void Bind(GameObject btn, Action onClick)
+	{
+		if (btn != null)
+		{
+			UIEventListener.Get(btn).onClick = delegate { onClick(); };
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// A price widget: the icon and label of its UIPrice_sub show the price.
+/// </summary>
+public class UIPrice : MonoBehaviour
+{
+	[SerializeField]
+	private UIPrice_sub price = new UIPrice_sub();
+
+	public void setPrice(BasePrice p)
+	{
+		price.setPrice(p);
+	}
+
+	/// <summary>
+	/// Shows the current price of a price id (as SysConfig's IdMap_* hold).
+	/// </summary>
+	public void setPrice(int priceId)
+	{
+		setPrice(PriceControl.Create(priceId).getPrice());
+	}
+}
