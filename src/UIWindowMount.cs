@@ -24,16 +24,12 @@ public class UIWindowMount : MonoBehaviour
 
 	/// <summary>
 	/// Hides the current window and shows the window id with param (loaded by its prefab name in
-	/// UIControl.sWindows on first use). Changing to the shown window shows it again with the new
-	/// param.
+	/// UIControl.sWindows on first use), after UIControl.onWindowChange has had the id. Changing to
+	/// the shown window shows it again with the new param. Null when the window has no prefab.
 	/// </summary>
 	public static NewUIWindow ChangeWindow(UIWindowId id, Params.Param param = null)
 	{
 		Create();
-		if (UIControl.onWindowChange != null)
-		{
-			UIControl.onWindowChange(id);
-		}
 		return s_instance.Change(id, param);
 	}
 
@@ -71,6 +67,10 @@ public class UIWindowMount : MonoBehaviour
 			{
 				return null;
 			}
+		}
+		if (UIControl.onWindowChange != null)
+		{
+			UIControl.onWindowChange(id);
 		}
 		if (current != null)
 		{
