@@ -25,7 +25,8 @@ public class LogoUI : MonoBehaviour
 			return;
 		}
 		GameObject go = s_instance.gameObject;
+		float time = s_instance.fadeTime;
 		s_instance = null;
-		TweenAlpha.Begin(go, go.GetComponent<LogoUI>().fadeTime, 0f).SetOnFinished(() => Destroy(go));
+		TweenAlpha.Begin(go, time, 0f).SetOnFinished(() => Destroy(go));
 	}
 }

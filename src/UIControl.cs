@@ -21,7 +21,7 @@ public class UIControl : MonoBehaviour
 	/// </summary>
 	public static Action<UIWindowId> onWindowChange;
 
-	public static IUIControl control;
+	static IUIControl control;
 
 	bool registed;
 
