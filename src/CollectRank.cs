@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Debugger = Debugger;
-using PacketDispatcher = PacketDispatcher;
 using UnityEngine;
 using DotaProto;
 using ProtoBuf;

@@ -55,7 +55,6 @@ public partial class CompileConfig : MonoBehaviour { }
 public partial class PurgeMgr : MonoBehaviour { }
 public partial class ServerTimeSystem : MonoBehaviour { }
 public partial class SmallMonster : MonoBehaviour { }
-public partial class SocketDriver : MonoBehaviour { public class WaitPacket{} }
 public partial class UmengItem : MonoBehaviour { }
 public partial class LoadingUIMgr : MonoBehaviour { }
 public partial class GameNodeMessage : MonoBehaviour { }
@@ -80,7 +79,6 @@ public partial class AssetBundleManager : MonoBehaviour { }
 public partial class AssetLoader : MonoBehaviour { }
 public partial class AwardInfo : MonoBehaviour { }
 public partial class FileVersionMgr : MonoBehaviour { }
-public partial class PacketDispatcher : MonoBehaviour { }
 public partial class RoadClip : MonoBehaviour { }
 public partial class Buy2GetBtn : MonoBehaviour { }
 public partial class VersionCollect : MonoBehaviour { }
@@ -96,7 +94,6 @@ public partial class UIBossHp_New : MonoBehaviour { }
 public partial class UpdateMgr : MonoBehaviour { }
 public partial class ConfigIAP : MonoBehaviour { }
 public partial class TweenPosAxis : MonoBehaviour { }
-public partial class EndlessScore : MonoBehaviour { }
 public partial class ResultWindow : MonoBehaviour { }
 public partial class AndroidTools : MonoBehaviour { }
 public partial class GameSetting : MonoBehaviour { }
@@ -153,7 +150,6 @@ public partial class DailyActBoxItem : MonoBehaviour { }
 public partial class ConfigSocial : MonoBehaviour { }
 public partial class UIControl : MonoBehaviour { }
 public partial class UIItemIcon : MonoBehaviour { }
-public partial class Test : MonoBehaviour { }
 public partial class NewUIWindow : MonoBehaviour { }
 public partial class BossBehaviour : MonoBehaviour { }
 public partial class BgMusic : MonoBehaviour { }
@@ -178,7 +174,6 @@ public partial class ItemListMgr : MonoBehaviour { }
 public partial class specialsGiftMgr : MonoBehaviour { }
 public partial class CollectManager : MonoBehaviour { }
 namespace Params { public abstract partial class AbsParam<T> : Param { protected T mVal; public AbsParam(T t){mVal=t;} } public partial class Param { public virtual UnityEngine.WWW GetWWW(){return null;} public virtual Int_Int GetInt_Int(){return null;} public virtual System.Action<T0> GetDel_T<T0>(){return null;} } }
-namespace DotaProto { public partial class LadderRowInfo { } public partial class RankAward { } }
 namespace FishEye { public partial class Debugger { } }
 namespace NSArena { public partial class UIAwardButton : MonoBehaviour { } public partial class UILeftTime : MonoBehaviour { } }
 public static partial class Events { public interface IEvent{} public delegate void Listener(IEvent e); public class AbstractEvent{} public class Dispatcher{} public class DispatcherT<K>{} }
