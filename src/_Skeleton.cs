@@ -27,7 +27,6 @@ public partial class SkillInfo : MonoBehaviour { }
 public partial class Obstacle : MonoBehaviour { }
 public partial class KickBall : MonoBehaviour { }
 public partial class SmallMonster : MonoBehaviour { }
-public partial class SocketDriver : MonoBehaviour { public class WaitPacket{} }
 public partial class UmengItem : MonoBehaviour { }
 public partial class GameNodeMessage : MonoBehaviour { }
 public partial class TrainBox : MonoBehaviour { }
@@ -45,7 +44,6 @@ public partial class RankChangeSystem : MonoBehaviour { }
 public partial class SkillManager : MonoBehaviour { }
 public partial class AssetLoader : MonoBehaviour { }
 public partial class FileVersionMgr : MonoBehaviour { }
-public partial class PacketDispatcher : MonoBehaviour { }
 public partial class RoadClip : MonoBehaviour { }
 public partial class VersionCollect : MonoBehaviour { }
 public partial class FriendAwardInfo : MonoBehaviour { }
@@ -55,7 +53,6 @@ public partial class EnvironmentSetting : MonoBehaviour { }
 public partial class VersionControl_StoreSale : MonoBehaviour { }
 public partial class UIBossHp_New : MonoBehaviour { }
 public partial class ConfigIAP : MonoBehaviour { }
-public partial class EndlessScore : MonoBehaviour { }
 public partial class ResultWindow : MonoBehaviour { }
 public partial class AndroidTools : MonoBehaviour { }
 public partial class RandomItemMgr : MonoBehaviour { }
@@ -99,7 +96,6 @@ public partial class VersionActivity : MonoBehaviour { }
 public partial class ConfigDailyActBox : MonoBehaviour { }
 public partial class DailyActBoxItem : MonoBehaviour { }
 public partial class ConfigSocial : MonoBehaviour { }
-public partial class Test : MonoBehaviour { }
 public partial class BossBehaviour : MonoBehaviour { }
 public partial class BgMusic : MonoBehaviour { }
 public partial class ResultLimitless : MonoBehaviour { }
@@ -116,7 +112,6 @@ public partial class ItemArray : MonoBehaviour { }
 public partial class ItemListMgr : MonoBehaviour { }
 public partial class specialsGiftMgr : MonoBehaviour { }
 public partial class CollectManager : MonoBehaviour { }
-namespace DotaProto { public partial class LadderRowInfo { } public partial class RankAward { } }
 namespace NSArena { public partial class UIAwardButton : MonoBehaviour { } public partial class UILeftTime : MonoBehaviour { } }
 namespace Table { class __Table { } }
 namespace Logic { class __Logic { } }
