@@ -4,7 +4,8 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 
-// The start: does what the engine does with the first scene, then reads typed commands.
+// The start: runs the game-server stand-in, does what the engine does with the first scene
+// (the object holding SceneControl), runs frames and reads typed commands.
 public static class Program
 {
 	const int BootFrameLimit = 3000;
@@ -12,7 +13,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		using (GameServerStandIn.StartFromSettings())
+		using (GameServerStandIn.Start(SocketDriver.Port))
 		{
 			Application.loadLevelHandler = LoadLevel;
 			LoadLevel("loading");
@@ -42,9 +43,13 @@ public static class Program
 			PlayerLoop.RunFrame();
 	}
 
+	// Start-up is over once the Home window shows.
 	static bool Started()
 	{
-		return UIControl.curWindowId == UIWindowId.Home;
+		if (UIControl.sWindows == null)
+			return false;
+		GameObject home = GameObject.Find("UIWindowMount/" + UIControl.sWindows[UIWindowId.Home]);
+		return home != null && home.activeInHierarchy;
 	}
 
 	public static bool Run(string command)

@@ -44,12 +44,14 @@ public class Global : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds the components that drive UpdateMgr and ThreadCBMgr each frame.
+	/// Adds the components that drive UpdateMgr and ThreadCBMgr each frame, and the UI control
+	/// that starts the screens once the game has loaded.
 	/// </summary>
 	void Awake()
 	{
 		gameObject.AddComponent<UpdateMgr>();
 		gameObject.AddComponent<ThreadCBMgr>();
+		gameObject.AddComponent<UIControl>();
 	}
 
 	public SceneControl.Game GameName = SceneControl.Game.Dalvivo;
