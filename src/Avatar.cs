@@ -13,4 +13,12 @@ public class Avatar : Role
         m_data = data;
         mId = data.id;
     }
+
+    /// <summary>
+    /// The role's share, in percent, taken off the damage the character suffers in a duel.
+    /// </summary>
+    public int GetFightBuff()
+    {
+        return m_data != null && m_data.roleInfo != null ? m_data.roleInfo.fightBuff : 0;
+    }
 }

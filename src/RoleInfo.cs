@@ -29,6 +29,11 @@ public class RoleInfo
     /// </summary>
     public int scoreMissionLev;
 
+    /// <summary>
+    /// Percent taken off the damage the role suffers in a duel.
+    /// </summary>
+    public int fightBuff;
+
     public UnlockCondition unlockCondition
     {
         get { return new UnlockCondition(unlockType, unlockValue); }

@@ -204,6 +204,14 @@ public class RoleManager
     }
 
     /// <summary>
+    /// The same for a role given by its index (an award's item id).
+    /// </summary>
+    public void OnAvatarPurchased(int roleIndex)
+    {
+        OnAvatarPurchased(RoleData.ID.Create(roleIndex));
+    }
+
+    /// <summary>
     /// The role's character in the scene, made hidden from its model on first use; null for an
     /// unknown role.
     /// </summary>

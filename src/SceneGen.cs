@@ -38,6 +38,18 @@ public class SceneGen : MonoBehaviour
     public ReloadingList reloadingList;
     public RoadPrefabConfig roadPrefabConfig;
 
+    /// <summary>
+    /// Attack prop looks: the flying fireball, its burst on a hit, and the lightning bolt.
+    /// </summary>
+    public GameObject fireBallPrefab;
+    public GameObject fireBallParticle;
+    public GameObject lightingPrefab;
+
+    /// <summary>
+    /// Half the distance between two lanes: objects closer than this in x share a lane.
+    /// </summary>
+    const float HalfLaneWidth = 2f;
+
     void Awake()
     {
         s_instance = this;
@@ -47,6 +59,36 @@ public class SceneGen : MonoBehaviour
         if (carPrefabList == null) carPrefabList = LoadCatalog<ConfigCarPrefab>("CarPrefabList");
         if (reloadingList == null) reloadingList = LoadCatalog<ReloadingList>("ReloadingList");
         if (roadPrefabConfig == null) roadPrefabConfig = LoadCatalog<RoadPrefabConfig>("RoadPrefabConfig");
+        if (fireBallPrefab == null) fireBallPrefab = Resources.Load<GameObject>(CatalogFolder + "Effects/FireBall");
+        if (fireBallParticle == null) fireBallParticle = Resources.Load<GameObject>(CatalogFolder + "Effects/FireBallParticle");
+        if (lightingPrefab == null) lightingPrefab = Resources.Load<GameObject>(CatalogFolder + "Effects/Lightning");
+    }
+
+    /// <summary>
+    /// Removes the obstacle nearest in z to pos among those in pos's lane.
+    /// </summary>
+    public void ClearObstaclesInAvatarRoadPosNearest(Vector3 pos)
+    {
+        GameObject nearest = null;
+        float best = float.MaxValue;
+        foreach (GameObject go in FindObjectsOfType<GameObject>())
+        {
+            if (go.layer != Layer.OBSTACLE)
+            {
+                continue;
+            }
+            Vector3 p = go.transform.position;
+            float dz = Mathf.Abs(p.z - pos.z);
+            if (Mathf.Abs(p.x - pos.x) < HalfLaneWidth && dz < best)
+            {
+                best = dz;
+                nearest = go;
+            }
+        }
+        if (nearest != null)
+        {
+            Destroy(nearest);
+        }
     }
 
     /// <summary>

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// The stages: their table (Resources/Dalvivo/ConfigStage.txt), which of them the player has
+/// played and passed (kept in the player data), and the start and end of a run.
+/// </summary>
+public class StageManager
+{
+	public enum StageType
+	{
+		Normal,
+		Training,
+		Endless,
+		fightAgainst,
+	}
+
+	const string TableName = "ConfigStage";
+	const string Key_PassedStages = "Key_PassedStages";
+	const string Key_PlayedStages = "Key_PlayedStages";
+
+	static StageManager s_instance;
+	public static StageManager Instance
+	{
+		get
+		{
+			if (s_instance == null)
+			{
+				s_instance = new StageManager();
+			}
+			return s_instance;
+		}
+	}
+
+	/// <summary>
+	/// Called with the stage index when a stage starts.
+	/// </summary>
+	public event Action<int> onStageStart;
+
+	/// <summary>
+	/// Called with the stage index and whether it was won when a stage ends.
+	/// </summary>
+	public event Action<int, bool> onStageEnd;
+
+	/// <summary>
+	/// The stage the next startStage runs, as the stage buttons choose it.
+	/// </summary>
+	public int prepareStageIndex;
+
+	Dictionary<int, StageInfo> stages;
+	readonly HashSet<int> passed;
+	readonly HashSet<int> played;
+	bool running;
+
+	StageManager()
+	{
+		passed = ReadSet(Key_PassedStages);
+		played = ReadSet(Key_PlayedStages);
+	}
+
+	/// <summary>
+	/// Null for a stage the table does not list.
+	/// </summary>
+	public StageInfo GetStageInfo(int stageIndex)
+	{
+		if (stages == null)
+		{
+			stages = new Dictionary<int, StageInfo>();
+			foreach (List<string> row in SetupMgr.ReadTable(TableName))
+			{
+				StageInfo info = StageInfo.Parse(row);
+				stages[info.stageIndex] = info;
+			}
+		}
+		StageInfo found;
+		stages.TryGetValue(stageIndex, out found);
+		return found;
+	}
+
+	/// <summary>
+	/// True once the player has won the stage.
+	/// </summary>
+	public bool HasPassedStage(int stageIndex)
+	{
+		return passed.Contains(stageIndex);
+	}
+
+	/// <summary>
+	/// A stage's first run is its training; true once the player has run the stage to its end,
+	/// won or lost.
+	/// </summary>
+	public bool HasStagePassedTrainingSection(int stageIndex)
+	{
+		return played.Contains(stageIndex) || passed.Contains(stageIndex);
+	}
+
+	/// <summary>
+	/// Starts prepareStageIndex: the scene enters the stage, then the listeners are told.
+	/// </summary>
+	public void startStage()
+	{
+		int stageIndex = prepareStageIndex;
+		running = true;
+		SceneManager.Instance.OnStageStart(stageIndex);
+		if (onStageStart != null)
+		{
+			onStageStart(stageIndex);
+		}
+	}
+
+	/// <summary>
+	/// Ends the running stage once: records it as played (and passed when won), saves, then tells
+	/// the listeners. A call while no stage runs changes nothing.
+	/// </summary>
+	public void EndStage(int stageIndex, bool success)
+	{
+		if (!running)
+		{
+			return;
+		}
+		running = false;
+		played.Add(stageIndex);
+		PlayerData.SetString(Key_PlayedStages, SerializeTool.CollectionToString(played, ","));
+		if (success && passed.Add(stageIndex))
+		{
+			PlayerData.SetString(Key_PassedStages, SerializeTool.CollectionToString(passed, ","));
+		}
+		if (onStageEnd != null)
+		{
+			onStageEnd(stageIndex, success);
+		}
+	}
+
+	static HashSet<int> ReadSet(string key)
+	{
+		HashSet<int> set = new HashSet<int>();
+		int[] saved = SerializeTool.ParseToArr(int.Parse, PlayerData.GetString(key, string.Empty), ",");
+		if (saved != null)
+		{
+			set.UnionWith(saved);
+		}
+		return set;
+	}
+}
