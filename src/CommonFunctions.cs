@@ -116,7 +116,7 @@ public static class CommonFunctions
 		}
 		else if (ItemTypeTools.isRoleData(item.type))
 		{
-			RoleManager.Instance.OnAvatarPurchased(item.id);
+			RoleManager.Instance.OnAvatarPurchased(RoleData.ID.Create(item.id));
 			given.Add(item);
 		}
 		else if (ItemTypeTools.isProp(item.type))

@@ -12,12 +12,4 @@ public class UIPrice : MonoBehaviour
 	{
 		price.setPrice(p);
 	}
-
-	/// <summary>
-	/// Shows the current price of a price id (as SysConfig's IdMap_* hold).
-	/// </summary>
-	public void setPrice(int priceId)
-	{
-		setPrice(PriceControl.Create(priceId).getPrice());
-	}
 }

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using NSPropManager;
+
+/// <summary>
+/// The prop catalog (the PropInfo table) and the player's prop stock. A bought prop goes to the
+/// stock its UseType names (start, click, fail stocks are saved in PlayerData; drop boxes last
+/// until opened). Listeners hear of a picked-up prop by its Prop.Type.
+/// </summary>
+public class PropManager
+{
+	static PropManager s_instance;
+
+	public static PropManager Instance
+	{
+		get
+		{
+			if (s_instance == null)
+			{
+				s_instance = new PropManager();
+			}
+			return s_instance;
+		}
+	}
+
+	private Dictionary<int, PropInfo> dictPropInfo = new Dictionary<int, PropInfo>();
+	private PropContainer container = new PropContainer();
+	private EventContainer events = new EventContainer();
+
+	/// <summary>
+	/// Props allowed among the random drops of a run (switched by events and tasks).
+	/// </summary>
+	private HashSet<int> randomEnabled = new HashSet<int>();
+
+	PropManager()
+	{
+		foreach (List<string> row in SetupMgr.ReadTable("PropInfo"))
+		{
+			PropInfo info = PropInfo.Parse(row);
+			if (info != null)
+			{
+				dictPropInfo[info.PropIndex] = info;
+			}
+		}
+		events.SetPropInfo(dictPropInfo);
+		container.LoadPlaerprefs();
+	}
+
+	/// <summary>
+	/// Null, with an error logged, for an index the table does not have.
+	/// </summary>
+	public PropInfo GetPropInfo(int propIndex)
+	{
+		PropInfo info = getPoppInfo(propIndex);
+		if (info == null)
+		{
+			Debugger.LogError("unknown prop index : " + propIndex);
+		}
+		return info;
+	}
+
+	/// <summary>
+	/// Null for an index the table does not have.
+	/// </summary>
+	public PropInfo getPoppInfo(int propIndex)
+	{
+		PropInfo info;
+		dictPropInfo.TryGetValue(propIndex, out info);
+		return info;
+	}
+
+	/// <summary>
+	/// Adds count of the prop to the stock of its use type; false for an unknown prop.
+	/// </summary>
+	public bool OnBuyProp(int propIndex, int count)
+	{
+		PropInfo info = GetPropInfo(propIndex);
+		if (info == null)
+		{
+			return false;
+		}
+		return container.OnBuyProp(info.UseType, propIndex, count);
+	}
+
+	/// <summary>
+	/// Takes one unopened drop box out of the stock; 0 when none is left.
+	/// </summary>
+	public int TakeDropBox()
+	{
+		foreach (KeyValuePair<int, int> box in container.dictDropBoxes)
+		{
+			if (box.Value > 0)
+			{
+				int index = box.Key;
+				container.dictDropBoxes[index] = box.Value - 1;
+				return index;
+			}
+		}
+		return 0;
+	}
+
+	public void RegistEvent(Prop.Type type, Action<PropInfo> cb)
+	{
+		events.RegistEvent(type, cb);
+	}
+
+	public void RemoveEvent(Prop.Type type, Action<PropInfo> cb)
+	{
+		events.RemoveEvent(type, cb);
+	}
+
+	public void SetPropRandomEnable(int propIndex, bool enable)
+	{
+		if (enable)
+		{
+			randomEnabled.Add(propIndex);
+		}
+		else
+		{
+			randomEnabled.Remove(propIndex);
+		}
+	}
+}
