@@ -10,6 +10,7 @@ using RMS;
 #endif
 
 using NSGiftSystem;
+using Mono.Xml;
 
 public class GiftSystem : ISubModule,IOneByOne,IPurge,IUpdate
 {

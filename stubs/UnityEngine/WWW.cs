@@ -71,16 +71,9 @@ namespace UnityEngine {
 		public string text { get { return done && data != null ? Encoding.UTF8.GetString(data) : ""; } }
 		public Texture2D texture { get { Texture2D t = new Texture2D(); t.LoadImage(bytes); return t; } }
 		public AudioClip audioClip { get { return new AudioClip(); } }
-		public AssetBundle assetBundle { get { return done && data != null ? new AssetBundle() : null; } }
+		public AssetBundle assetBundle { get { return done && data != null ? AssetBundle.CreateFromMemoryImmediate(data) : null; } }
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
-	}
-	public class AssetBundle : Object {
-		public Object mainAsset;
-		public Object Load(string n) { return null; }
-		public Object Load(string n, Type t) { return null; }
-		public Object[] LoadAll() { return new Object[0]; }
-		public void Unload(bool all) { }
 	}
 }

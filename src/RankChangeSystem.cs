@@ -1,0 +1,97 @@
+using System;
+using System.Collections;
+using DotaProto;
+
+/// <summary>
+/// Sends the score of a finished endless run to the ladder and keeps the server's answer: the
+/// ranks before and after and the players around the player. A new local best is saved first,
+/// since the upload sends the best score.
+/// </summary>
+public class RankChangeSystem
+{
+    static RankChangeSystem s_instance;
+
+    public static RankChangeSystem Instance
+    {
+        get
+        {
+            if (s_instance == null)
+            {
+                s_instance = new RankChangeSystem();
+            }
+            return s_instance;
+        }
+    }
+
+    /// <summary>
+    /// Raised when the server answered (true) or the upload failed (false).
+    /// </summary>
+    public event Action<bool> OnServerResult;
+
+    public NetWorkState netWorkState { get; protected set; }
+
+    /// <summary>
+    /// The last answer of the ladder server, null until one came.
+    /// </summary>
+    public EndlessScore cacheRank_Endless { get; protected set; }
+
+    /// <summary>
+    /// The rank before the last upload (0 when unknown).
+    /// </summary>
+    public int LastRank { get; protected set; }
+
+    /// <summary>
+    /// Whether the last uploaded run beat the local best score.
+    /// </summary>
+    public bool BeatLocalRecord { get; protected set; }
+
+    RankChangeSystem()
+    {
+        netWorkState = NetWorkState.Fail;
+    }
+
+    /// <summary>
+    /// Uploads the run's score when the stage that ended is the endless one; false for any other
+    /// stage, when nothing is sent.
+    /// </summary>
+    public bool SendToServer(int score)
+    {
+        if (SceneManager.Instance.GetCurrentStageID() != SysConfig.Instance.IdMap_EndlessStageIndex)
+        {
+            return false;
+        }
+
+        LastRank = cacheRank_Endless != null ? cacheRank_Endless.RankAfter : 0;
+        BeatLocalRecord = score > UserInfo.EndlessScore;
+        if (BeatLocalRecord)
+        {
+            UserInfo.SetEndlessScore(score);
+        }
+
+        netWorkState = NetWorkState.Waiting;
+        SceneControl.Instance.StartCoroutine(Upload());
+        return true;
+    }
+
+    IEnumerator Upload()
+    {
+        SocketDriver.WaitPacket waitPacket = new SocketDriver.WaitPacket();
+        yield return SceneControl.Instance.StartCoroutine(NetRoutine.CheckNetEndlessScore_Coroutine(waitPacket));
+
+        EndlessScore answer = waitPacket.Responded ? waitPacket.ResponseProtoData as EndlessScore : null;
+        if (answer != null)
+        {
+            cacheRank_Endless = answer;
+            netWorkState = NetWorkState.Success;
+        }
+        else
+        {
+            netWorkState = NetWorkState.Fail;
+        }
+
+        if (OnServerResult != null)
+        {
+            OnServerResult(answer != null);
+        }
+    }
+}
