@@ -24,10 +24,6 @@ public class ConfigList
 	public ConfigGuideTip cconfigGuideTip;
 	public ConfigCarData carDataList;
 	public RoadClipConfig roadClipConfig;
-	public ConfigAward LogonAward;
-	public ConfigDailyActivity configDailyActivity;
-	public ConfigDailyActBox configDailyBox;
-	public ConfigSocial configSocial;
 
 	/// <summary>
 	/// The table fields, in declaration order.

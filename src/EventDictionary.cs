@@ -102,6 +102,24 @@ public class EventDictionary<ID, T>
 			mBuffer[id](arg);
 		}
 	}
+
+	/// <summary>
+	/// Keeps act as the only action for id, replacing any registered before.
+	/// </summary>
+	public void RegistEventSingle(ID id, Action<T> act)
+	{
+		mBuffer[id] = act;
+	}
+
+	public void ExecuteAndRemove(ID id, T arg)
+	{
+		Action<T> act;
+		if (mBuffer.TryGetValue(id, out act))
+		{
+			mBuffer.Remove(id);
+			act(arg);
+		}
+	}
 }
 
 public class EventDictionary<ID, T1, T2>

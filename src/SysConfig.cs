@@ -28,10 +28,6 @@ public class SysConfig : ScriptableObject, IConfig
 	public List<ExtraScore.ScoreUpgrade> listExtraScoreUpgrade;
 	public float DistanceToScoreRatio = 1f;
 	public int[] ChangeAvatar;
-	public SpeedTimeConfig SpeedTimeConfig;
-	public BossDistanceConfig BossDistanceConfig;
-	public BossDroppingItem BossDefeatDroppingItem;
-	public List<FriendAwardInfo> friendAwardList;
 
 	public void resetData(List<List<string>> data)
 	{

@@ -192,7 +192,7 @@ public class GameServerStandIn : IDisposable
 		switch (optCode)
 		{
 			case OptCode.RequestServerTime_C2S:
-				ServerTime time = new ServerTime();
+				DotaProto.ServerTime time = new DotaProto.ServerTime();
 				time.ServerTimestamp = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 				return time;
 			case OptCode.UpdateAndRequestEndlessScore_C2S:

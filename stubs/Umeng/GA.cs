@@ -12,10 +12,7 @@ namespace Umeng.GA
 		public static readonly List<string> Recorded = new List<string>();
 
 		public static void Event(string eventId, string label = null) { Record("Event", eventId, label); }
-		public static void Pay(double cash, PaySource source, double coin) { Record("Pay", cash, source, coin); }
 		public static void Buy(string item, int amount, double price) { Record("Buy", item, amount, price); }
-		public static void Use(string item, int amount, double price) { Record("Use", item, amount, price); }
-		public static void Bonus(string item, int amount, double price, BonusSource source) { Record("Bonus", item, amount, price, source); }
 
 		static void Record(params object[] parts) { lock (Recorded) Recorded.Add(string.Join(" ", parts)); }
 	}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The game's analytics events, sent through the Umeng SDK.
+/// </summary>
+public static class UMengAPI
+{
+	public static void Pack_success(string packName)
+	{
+		Umeng.GA.GA.Event("Pack_success", packName);
+	}
+}
