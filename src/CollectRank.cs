@@ -335,6 +335,10 @@ public class CollectRank : Singleton<CollectRank> {
         ReloadAssets();
     }
 
+    protected override void Init() {
+        Load();
+    }
+
     /// <summary>
     /// This must run before counting or uploading, because it creates both lists and rebuilds the
     /// lookup maps.

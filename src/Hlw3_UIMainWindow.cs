@@ -33,9 +33,6 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	[SerializeField]
 	private MissionIgniteBtn mission;
 
-	[SerializeField]
-	private UIScoreMissionLev scoreMission;
-
 	protected override void Init()
 	{
 		Bind(btnStart, delegate { UIWindowMount.ChangeWindow(UIWindowId.PrePlay, null); });
@@ -52,10 +49,6 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		if (mission != null)
 		{
 			Bind(mission.gameObject, mission.handleOnClick);
-		}
-		if (scoreMission != null)
-		{
-			Bind(scoreMission.gameObject, scoreMission.handleOnOpen);
 		}
 	}
 

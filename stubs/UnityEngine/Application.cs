@@ -88,7 +88,7 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static bool isDebugBuild { get { return false; } }
+		public static bool isDebugBuild { get { return true; } }
 		public static bool developerConsoleVisible;
 		public static void Log(object m) { Console.WriteLine(m); }
 		public static void Log(object m, Object context) { Log(m); }

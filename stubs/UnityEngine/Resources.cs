@@ -137,7 +137,7 @@ namespace UnityEngine {
 			if (under != null) t = under;
 			JsonElement r;
 			if (e.ValueKind == JsonValueKind.Object && e.TryGetProperty("ref", out r)) {
-				if (root == null) return null;
+				if (root == null) return Resources.Load(r.GetString(), t);
 				Transform tr = root.transform.Find(r.GetString());
 				if (tr == null) { Debug.LogWarning("View reference not found: " + r.GetString()); return null; }
 				JsonElement ct;
