@@ -31,9 +31,10 @@ public static class Program
 		return 0;
 	}
 
+	// Loads the game's one scene: objects kept across loads (DontDestroyOnLoad) stay.
 	public static void LoadLevel(string scene)
 	{
-		PlayerLoop.Reset();
+		PlayerLoop.Reset(true);
 		new GameObject("SceneControl").AddComponent<SceneControl>();
 	}
 
