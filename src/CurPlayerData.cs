@@ -84,4 +84,25 @@ public class CurPlayerData
 				break;
 		}
 	}
+
+	/// <summary>
+	/// The uid of the current role, 0 when there is none; setting an owned role's uid makes it the
+	/// current role.
+	/// </summary>
+	public uint curRoleUid
+	{
+		get
+		{
+			RoleData data = avatarData;
+			return data != null ? RoleManager.ToUid(data.roleIndex) : 0;
+		}
+		set
+		{
+			RoleData.ID id = RoleManager.Instance.GetRoleDataID(value);
+			if (id != null && RoleManager.Instance.IsAvatarPurchased(value))
+			{
+				PlayerData.SetInt(Key_CurRoleIndex, id.iRoleIndex);
+			}
+		}
+	}
 }

@@ -42,4 +42,22 @@ public class HomeMgr : MonoBehaviour
 			transform.GetChild(i).gameObject.SetActive(atHome);
 		}
 	}
+
+	/// <summary>
+	/// The show stands, made under this object on first use.
+	/// </summary>
+	public HomeShowStand curGo
+	{
+		get
+		{
+			HomeShowStand stand = GetComponentInChildren<HomeShowStand>(true);
+			if (!stand)
+			{
+				GameObject go = new GameObject("ShowStand");
+				go.transform.parent = transform;
+				stand = go.AddComponent<HomeShowStand>();
+			}
+			return stand;
+		}
+	}
 }

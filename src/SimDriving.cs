@@ -107,4 +107,35 @@ public class SimDriving : MonoBehaviour
 		stopRun = true;
 		StartCoroutine(UnderAttackParalysis(1f));
 	}
+
+	/// <summary>
+	/// Whether the home stand shows the role and the pet (the pet screen shows the pet alone).
+	/// </summary>
+	public static bool isShowAvatar = true;
+	public static bool isShowPet = true;
+
+	/// <summary>
+	/// The runner's moves, for the pet that follows it.
+	/// </summary>
+	public event System.Action<Params.Param> RoleStartRun;
+	public event System.Action<Params.Param> RoleStartJump;
+	public event System.Action<Params.Param> RoleStartJumpUp;
+	public event System.Action<Params.Param> RoleFalled;
+	public event System.Action<Params.Param> RoleRunHouse;
+	public event System.Action<Params.Param> RoleJumpFromHouse;
+	public event System.Action<Params.Param> RoleStartLeft;
+	public event System.Action<Params.Param> RoleStartRight;
+	public event System.Action<Params.Param> RoleFlyStart;
+	public event System.Action<Params.Param> RoleFlyEnd;
+	public static event System.Action<Params.Param> RoleStartPetShowIn;
+
+	/// <summary>
+	/// Set while the runner rides its flying mount.
+	/// </summary>
+	public bool flying;
+
+	public bool IsFlying()
+	{
+		return flying;
+	}
 }

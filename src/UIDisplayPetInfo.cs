@@ -116,7 +116,7 @@ public class UIDisplayPetInfo : MonoBehaviour
         }
 
 
-        if (PetManager.Instance.isOwnPet(id))
+        if (PetManager.Instance.isOwnPet(id, 1))
         {
             Debug.Log("is own");
 
@@ -128,7 +128,7 @@ public class UIDisplayPetInfo : MonoBehaviour
         else
         {
             Debug.Log("is not own");
-            worth = PetManager.Instance.GetPetInfoIgnoreOwn(id).worth;
+            worth = PetManager.Instance.GetPetInfoIgnoreOwn(id, 1).worth;
             // Any worth type other than Jewel gets the gold icon, matching BuyPet, which prices
             // non-Gold as jewels.
             if (worth.type == WorthType.Jewel)
