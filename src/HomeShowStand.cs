@@ -16,6 +16,10 @@ public class HomeShowStand : MonoBehaviour
 		car = Stand(car, "Car");
 		flyingMount = Stand(flyingMount, "FlyingMount");
 		pet = Stand(pet, "Pet");
+		// Each stand starts with the item its manager shows.
+		ShowCar(Vector3.zero);
+		ShowFlyingMount();
+		ShowPet();
 	}
 
 	void OnEnable()
