@@ -52,6 +52,7 @@ public class Global : MonoBehaviour
 		gameObject.AddComponent<UpdateMgr>();
 		gameObject.AddComponent<ThreadCBMgr>();
 		gameObject.AddComponent<UIControl>();
+		GlobalDispatcher.registEvent(SceneControl.Event_LoadFinish, cb_startSubModules);
 	}
 
 	public SceneControl.Game GameName = SceneControl.Game.Dalvivo;
@@ -131,5 +132,31 @@ public class Global : MonoBehaviour
 		}
 		quitActions.Clear();
 		Application.Quit();
+	}
+
+	SubModuleMgr subModules;
+
+	/// <summary>
+	/// Starts the role systems once the configs and catalogs are loaded; a reload of the game
+	/// tears the running ones down and starts them afresh.
+	/// </summary>
+	void cb_startSubModules(Events.IEvent e)
+	{
+		if (subModules != null)
+		{
+			SwitchRoleSystem.Instance.SetEnable(false);
+			((IPurge)subModules).PrePurge();
+			((IPurge)subModules).Purge();
+		}
+		subModules = new SubModuleMgr();
+		subModules.RegistSubSystem(SwitchRoleSystem.Instance);
+		subModules.RegistSubSystem(UnLockRoleSystem.Instance);
+		subModules.RegistSubSystem(NewRoleTipSystem.Instance);
+		subModules.RegistSubSystem(RoleResetSystem.Instance);
+		subModules.InitSubSystems();
+		subModules.StartSubSystems();
+		SwitchRoleSystem.Instance.SetEnable(true);
+		PropertyMgr.Instance.Init();
+		AccessoryManager.Instance.LoadAccStatus();
 	}
 }

@@ -42,4 +42,29 @@ public class HomeMgr : MonoBehaviour
 			transform.GetChild(i).gameObject.SetActive(atHome);
 		}
 	}
+
+	const string HomePrefab = "SceneGen/Home_01";
+
+	HomeGo mCurGo;
+
+	/// <summary>
+	/// The home scene set under this object, loaded from its view on first use.
+	/// </summary>
+	public HomeGo curGo
+	{
+		get
+		{
+			if (!mCurGo)
+			{
+				mCurGo = GetComponentInChildren<HomeGo>(true);
+			}
+			if (!mCurGo)
+			{
+				GameObject go = Instantiate(Resources.Load<GameObject>(HomePrefab)) as GameObject;
+				go.transform.parent = transform;
+				mCurGo = go.GetComponent<HomeGo>();
+			}
+			return mCurGo;
+		}
+	}
 }

@@ -4,3 +4,5 @@ namespace Table { }
 namespace ConfigData { }
 namespace Assets.Scripts.Game.ClientLog { }
 namespace Game.UI { }
+namespace Logic { }
+namespace Data { }

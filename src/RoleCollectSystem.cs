@@ -1,3 +1,5 @@
+using NSUnlockRoleSystem;
+
 /// <summary>
 /// Role cards: a role unlocked by cards (UnlockType 碎片解锁) names its card prop in
 /// collectPropIndex and needs unlockValue cards. Card counts are kept in PlayerData.
@@ -71,5 +73,45 @@ public class RoleCollectSystem
 			}
 		}
 		return null;
+	}
+
+	/// <summary>
+	/// Called with the new card count, keyed by the card prop.
+	/// </summary>
+	public EventDictionary<int, int> mEvent = EventDictionary<int, int>.Create();
+
+	public int GetCardCount(int propIndex)
+	{
+		return PlayerData.GetInt(Key_CardCount + propIndex, 0);
+	}
+
+	/// <summary>
+	/// Adds collected cards of a role and saves them; once there are enough, the role is given
+	/// and its unlock tip shown (kept until the stage ends when a stage runs). Props that are no
+	/// role card are ignored.
+	/// </summary>
+	public void OnCollectItem(int propIndex, int count)
+	{
+		RoleInfo role = FindRole(propIndex);
+		if (role == null || count <= 0)
+		{
+			return;
+		}
+		int total = GetCardCount(propIndex) + count;
+		PlayerData.SetInt(Key_CardCount + propIndex, total);
+		mEvent.Execute(propIndex, total);
+		if (HasUnlock(propIndex) || total < role.unlockValue)
+		{
+			return;
+		}
+		RoleManager.Instance.OnAvatarPurchased(role.roleIndex);
+		if (SceneManager.IsInStage)
+		{
+			((IOnUnlockRole)UnLockRoleSystem.Instance).OnUnlockRole(role.roleIndex);
+		}
+		else
+		{
+			UITipMount.ShowTip(UITipId.RoleUnlockTip, Params.Factory.Create(role.roleIndex));
+		}
 	}
 }

@@ -58,4 +58,9 @@ public class RoleData
     {
         return roleInfo != null && roleInfo.unlockType == type ? roleInfo.unlockValue : 0;
     }
+
+    /// <summary>
+    /// The role's skills (their skill table indexes).
+    /// </summary>
+    public int[] propertyIndexs { get { return SkillManager.Instance.GetRoleSkillIndexes(roleIndex); } }
 }

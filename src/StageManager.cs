@@ -141,4 +141,13 @@ public class StageManager
 		}
 		return set;
 	}
+
+	/// <summary>
+	/// The stage's type from the table; Normal for a stage the table does not list.
+	/// </summary>
+	public StageType GetStageType(int stageIndex)
+	{
+		StageInfo info = GetStageInfo(stageIndex);
+		return info != null ? info.stageType : StageType.Normal;
+	}
 }

@@ -7,4 +7,9 @@ public static class UMengAPI
 	{
 		Umeng.GA.GA.Event("Pack_success", packName);
 	}
+
+	public static void RoleSkillLevUp(string skillName, int level)
+	{
+		Umeng.GA.GA.Event("RoleSkillLevUp", skillName + "_" + level);
+	}
 }
