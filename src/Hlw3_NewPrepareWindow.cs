@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The prepare window: the current role on its stand with the role row, and tabs for costumes,
-/// cars, flying mounts, pets and the forge. One tab's panel shows at a time.
+/// cars, flying mounts, pets and the forge. One tab's panel shows at a time. A role the player
+/// does not own shows how it is unlocked.
 /// </summary>
-public class Hlw3_NewPrepareWindow : UIDisplayBase
+public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 {
 	/// <summary>
 	/// The tabs, in the order of the window's panels; Max is no tab.
@@ -40,6 +41,12 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase
 	GameObject btnSkill;
 
 	[SerializeField]
+	GameObject unlockPanel;
+
+	[SerializeField]
+	UIUnlockRoleDispley unlock;
+
+	[SerializeField]
 	GameObject btnBack;
 
 	public bool isShow
@@ -63,6 +70,9 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase
 		Instance = this;
 		CurPlayerData.Instance.ShowAvatar();
 		FreshButtonState(state.UNLOCK_CLOTH, true);
+		SwitchRoleSystem.Instance.RegistOnChange(this);
+		unlock.OnShow();
+		tUpdate();
 	}
 
 	protected override void OnHide()
@@ -72,6 +82,29 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase
 			Instance = null;
 		}
 		curState = state.Max;
+		SwitchRoleSystem.Instance.RemoveOnChange(this);
+		unlock.OnHide();
+	}
+
+	public void tOut()
+	{
+	}
+
+	public void tIn()
+	{
+	}
+
+	/// <summary>
+	/// Shows the unlock panel for a role the player does not own.
+	/// </summary>
+	public void tUpdate()
+	{
+		bool owned = RoleManager.Instance.IsAvatarPurchased(CurPlayerData.Instance.curRoleUid);
+		unlockPanel.SetActive(!owned);
+		if (!owned)
+		{
+			unlock.Refresh();
+		}
 	}
 
 	/// <summary>

@@ -50,6 +50,7 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		{
 			Bind(mission.gameObject, mission.handleOnClick);
 		}
+		BindAbout();
 	}
 
 	static void Bind(GameObject btn, Action onClick)
@@ -58,5 +59,13 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		{
 			UIEventListener.Get(btn).onClick = delegate { onClick(); };
 		}
+	}
+
+	[SerializeField]
+	private GameObject btnAbout;
+
+	void BindAbout()
+	{
+		Bind(btnAbout, delegate { UIDlgMount.ShowDlg(UIDlgId.AboutDlg, null); });
 	}
 }

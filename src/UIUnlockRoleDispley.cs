@@ -43,7 +43,7 @@ public class UIUnlockRoleDispley
         stageUnlock.Hide();
         endlessScoreUnlock.Hide();
         // A condition convertible to a price wins over the type checks below.
-        if (priceCondition != null)
+        if (priceCondition != null && priceCondition.priceType != PriceType.None)
         {
             // 解锁条件是价格
             price.gameObject.SetActive(true);

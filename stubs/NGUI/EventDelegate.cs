@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -57,6 +58,7 @@ public class EventDelegate
 	public static bool Remove(List<EventDelegate> list, Callback callback) { return list.RemoveAll(d => d != null && d.mCallback == callback) > 0; }
 	public static bool Remove(List<EventDelegate> list, EventDelegate del) { return list.Remove(del); }
 
+	[Serializable]
 	public class Parameter
 	{
 		public UnityEngine.Object obj;
