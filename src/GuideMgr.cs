@@ -1,21 +1,17 @@
-using UnityEngine;
-
 /// <summary>
-/// The running tutorial guide. A screen reports each step the player has done with OnCmdDone;
-/// when it is the running guide's step, the guide ends and is kept as finished.
+/// The tutorial guides: the one running and the step it waits on. A step reported done for the
+/// running guide moves it on; reports for another guide change nothing.
 /// </summary>
-public class GuideMgr : MonoBehaviour
+public class GuideMgr
 {
-	const string Key_GuideFinish = "Key_GuideFinish_";
-
 	static GuideMgr s_instance;
 	public static GuideMgr Instance
 	{
 		get
 		{
-			if (!s_instance)
+			if (s_instance == null)
 			{
-				s_instance = new GameObject("GuideMgr").AddComponent<GuideMgr>();
+				s_instance = new GuideMgr();
 			}
 			return s_instance;
 		}
@@ -23,18 +19,13 @@ public class GuideMgr : MonoBehaviour
 
 	public GuideId curGuideId = GuideId.None;
 
-	void Awake()
-	{
-		s_instance = this;
-	}
+	int cmdIndex;
 
 	public void OnCmdDone(GuideId id)
 	{
-		if (id == GuideId.None || id != curGuideId)
+		if (id != GuideId.None && id == curGuideId)
 		{
-			return;
+			cmdIndex++;
 		}
-		PlayerData.SetBool(Key_GuideFinish + (int)id, true);
-		curGuideId = GuideId.None;
 	}
 }

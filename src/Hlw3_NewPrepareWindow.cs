@@ -1,109 +1,169 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// The prepare screen that Home's Start opens: a tab per thing the player equips (role, car,
-/// flying mount, pet), each tab showing its panel. curState names the open tab; the selection
-/// rows read it to know which manager a tap acts on.
+/// The prepare window: the current role on its stand with the role row, and tabs for costumes,
+/// cars, flying mounts, pets and the forge. One tab's panel shows at a time. A role the player
+/// does not own shows how it is unlocked.
 /// </summary>
-public class Hlw3_NewPrepareWindow : UIDisplayBase
+public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 {
+	/// <summary>
+	/// The tabs, in the order of the window's panels; Max is no tab.
+	/// </summary>
 	public enum state
 	{
-		btnRole,
+		UNLOCK_CLOTH,
 		btnCars,
 		btnFly,
 		btnPet,
-		UNLOCK_CLOTH,
+		btnForge,
 		Max,
 	}
 
-	public static state curState = state.btnRole;
+	public static Hlw3_NewPrepareWindow Instance { get; private set; }
 
-	public static Hlw3_NewPrepareWindow Instance;
-
-	/// <summary>
-	/// Tab buttons and their panels, indexed by state (role, cars, fly, pet).
-	/// </summary>
-	[SerializeField]
-	private GameObject[] tabs;
-
-	[SerializeField]
-	private GameObject[] panels;
-
-	[SerializeField]
-	private GameObject btnBack;
+	public static state curState = state.Max;
 
 	/// <summary>
-	/// The costume panel of the role tab and its costume icons: a tap on an icon selects it there.
+	/// One panel per tab, indexed by state.
 	/// </summary>
 	[SerializeField]
-	private GameObject reloading;
+	GameObject[] panels;
+
+	/// <summary>
+	/// One button per tab, indexed by state.
+	/// </summary>
+	[SerializeField]
+	GameObject[] tabs;
 
 	[SerializeField]
-	private GameObject[] skinIcons;
+	GameObject btnSkill;
+
+	[SerializeField]
+	GameObject unlockPanel;
+
+	[SerializeField]
+	UIUnlockRoleDispley unlock;
+
+	[SerializeField]
+	GameObject btnBack;
+
+	public bool isShow
+	{
+		get { return isShowing; }
+	}
 
 	protected override void Init()
 	{
-		Instance = this;
 		for (int i = 0; i < tabs.Length; i++)
 		{
-			state tab = (state)i;
-			UIEventListener.Get(tabs[i]).onClick = delegate { FreshButtonState(tab, true); };
+			state s = (state)i;
+			Bind(tabs[i], delegate { FreshButtonState(s, true); });
 		}
-		if (btnBack != null)
-		{
-			UIEventListener.Get(btnBack).onClick = delegate { UIWindowMount.ChangeWindow(UIWindowId.Home, null); };
-		}
-		if (reloading != null)
-		{
-			foreach (GameObject icon in skinIcons)
-			{
-				UIEventListener.Get(icon).onClick = delegate (GameObject go) { reloading.SendMessage("SelectReloading", go); };
-			}
-		}
-		// A tap on an entry of a selection row goes to its row.
-		foreach (UISelectModels row in GetComponentsInChildren<UISelectModels>(true))
-		{
-			foreach (UISelectModel model in row.GetComponentsInChildren<UISelectModel>(true))
-			{
-				UISelectModels r = row;
-				UISelectModel m = model;
-				UIEventListener.Get(m.gameObject).onClick = delegate { r.HandleOnClickModel(m); };
-			}
-		}
+		Bind(btnSkill, delegate { UIDlgMount.ShowDlg(UIDlgId.RoleSkill, null); });
+		Bind(btnBack, delegate { UIWindowMount.ChangeWindow(UIWindowId.Home, null); });
 	}
 
 	protected override void OnShow()
 	{
 		Instance = this;
-		FreshButtonState(state.btnRole, true);
+		CurPlayerData.Instance.ShowAvatar();
+		FreshButtonState(state.UNLOCK_CLOTH, true);
+		SwitchRoleSystem.Instance.RegistOnChange(this);
+		unlock.OnShow();
+		tUpdate();
 	}
 
 	protected override void OnHide()
 	{
-		for (int i = 0; i < panels.Length; i++)
+		if (Instance == this)
 		{
-			panels[i].SetActive(false);
+			Instance = null;
+		}
+		curState = state.Max;
+		SwitchRoleSystem.Instance.RemoveOnChange(this);
+		unlock.OnHide();
+	}
+
+	public void tOut()
+	{
+	}
+
+	public void tIn()
+	{
+	}
+
+	/// <summary>
+	/// Shows the unlock panel for a role the player does not own.
+	/// </summary>
+	public void tUpdate()
+	{
+		bool owned = RoleManager.Instance.IsAvatarPurchased(CurPlayerData.Instance.curRoleUid);
+		unlockPanel.SetActive(!owned);
+		if (!owned)
+		{
+			unlock.Refresh();
 		}
 	}
 
 	/// <summary>
-	/// Opens the tab: curState is set first, then only that tab's panel is shown (none when show
-	/// is false).
+	/// Opens the tab s (with show) and closes the others' panels.
 	/// </summary>
-	public void FreshButtonState(state tab, bool show)
+	public void FreshButtonState(state s, bool show)
 	{
-		curState = tab;
+		curState = show ? s : state.Max;
 		for (int i = 0; i < panels.Length; i++)
 		{
-			if (i != (int)tab || !show)
+			if (panels[i] != null)
 			{
-				panels[i].SetActive(false);
+				panels[i].SetActive(show && i == (int)s);
 			}
 		}
-		if (show && (int)tab < panels.Length)
+	}
+
+	public void AddHlw_bg()
+	{
+		SetDecoration("Hlw_bg", true);
+	}
+
+	public void RemoveHlw_bg()
+	{
+		SetDecoration("Hlw_bg", false);
+	}
+
+	public void RemoveHlw_glass()
+	{
+		SetDecoration("Hlw_glass", false);
+	}
+
+	public void RemoveHlw_eye()
+	{
+		SetDecoration("Hlw_eye", false);
+	}
+
+	public void RemoveHlw_water()
+	{
+		SetDecoration("Hlw_water", false);
+	}
+
+	/// <summary>
+	/// Shows or hides a role's decoration on the home stand; a stand without it changes nothing.
+	/// </summary>
+	static void SetDecoration(string name, bool show)
+	{
+		Transform t = HomeMgr.Instance.curGo.house.transform.Find(name);
+		if (t != null)
 		{
-			panels[(int)tab].SetActive(true);
+			t.gameObject.SetActive(show);
+		}
+	}
+
+	static void Bind(GameObject btn, Action onClick)
+	{
+		if (btn != null)
+		{
+			UIEventListener.Get(btn).onClick = delegate { onClick(); };
 		}
 	}
 }

@@ -43,21 +43,28 @@ public class HomeMgr : MonoBehaviour
 		}
 	}
 
+	const string HomePrefab = "SceneGen/Home_01";
+
+	HomeGo mCurGo;
+
 	/// <summary>
-	/// The show stands, made under this object on first use.
+	/// The home scene set under this object, loaded from its view on first use.
 	/// </summary>
-	public HomeShowStand curGo
+	public HomeGo curGo
 	{
 		get
 		{
-			HomeShowStand stand = GetComponentInChildren<HomeShowStand>(true);
-			if (!stand)
+			if (!mCurGo)
 			{
-				GameObject go = new GameObject("ShowStand");
-				go.transform.parent = transform;
-				stand = go.AddComponent<HomeShowStand>();
+				mCurGo = GetComponentInChildren<HomeGo>(true);
 			}
-			return stand;
+			if (!mCurGo)
+			{
+				GameObject go = Instantiate(Resources.Load<GameObject>(HomePrefab)) as GameObject;
+				go.transform.parent = transform;
+				mCurGo = go.GetComponent<HomeGo>();
+			}
+			return mCurGo;
 		}
 	}
 }

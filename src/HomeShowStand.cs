@@ -1,21 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// The show stands of the home scene: the car, the flying mount and the pet that the prepare
-/// screen previews. Each stand holds one model, rebuilt when its manager shows another item: the
+/// Fills the home set's stands (HomeGo.car, flyingMount, pet) that the prepare screen previews.
+/// Each stand holds one model, rebuilt when its manager shows another item: the
 /// car under "car", the mount under "flyingMount", the pet as the pet stand's first child.
 /// </summary>
 public class HomeShowStand : MonoBehaviour
 {
-	public GameObject car;
-	public GameObject flyingMount;
-	public GameObject pet;
+	GameObject car;
+	GameObject flyingMount;
+	GameObject pet;
 
 	void Awake()
 	{
-		car = Stand(car, "Car");
-		flyingMount = Stand(flyingMount, "FlyingMount");
-		pet = Stand(pet, "Pet");
+		HomeGo stands = GetComponent<HomeGo>();
+		car = stands.car;
+		flyingMount = stands.flyingMount;
+		pet = stands.pet;
 		// Each stand starts with the item its manager shows.
 		ShowCar(Vector3.zero);
 		ShowFlyingMount();
@@ -34,17 +35,6 @@ public class HomeShowStand : MonoBehaviour
 		CarManager.Instance.carEventDict.RemoveEvent(CarManager.CarEventID.showCar, ShowCar);
 		FlyingMountMgr.Instance.eventDict.RemoveEvent(FlyingMountMgr.EventCode.ShowFlyingMountOnStage, ShowFlyingMount);
 		PetManager.Instance.eventDict.RemoveEvent(PetManager.EventCode.ShowPetOnStage, ShowPet);
-	}
-
-	GameObject Stand(GameObject go, string name)
-	{
-		if (go == null)
-		{
-			go = new GameObject(name);
-			go.transform.parent = transform;
-			go.SetActive(false);
-		}
-		return go;
 	}
 
 	void ShowCar(Vector3 pos)

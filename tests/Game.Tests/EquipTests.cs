@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Equipment (H4-H7): buying and choosing pets, cars and flying mounts from Home's windows.
+// Equipment (H3-H7): buying and choosing costumes, pets, cars and flying mounts from Home's windows.
 public class EquipTests : IDisposable
 {
 	const string Prep = "UIWindowMount/Hlw3_NewPrepareWindow/";
@@ -27,6 +27,24 @@ public class EquipTests : IDisposable
 	}
 
 	[Fact]
+	public void CostumeChosenOnTheRoleTabIsBoughtWithJewelsAndSaved()
+	{
+		Home(0, 60);
+		int role = 1, skin = 1002;
+		CurPlayerData.Instance.curRoleUid = RoleManager.ToUid(role);
+		Click("UIWindowMount/Hlw3_UIMainWindow/Start");
+		Assert.False(ReloadingSys.Instance.isOwnReloading(role, skin));
+		Click(Prep + "Role/Reloading/Icon1");
+		Assert.Equal(skin, ReloadingSys.Instance.getCurReload(role));
+		Assert.Contains("Role/Reloading/Buy/PayLabel  50", Program.Screen());
+		Click(Prep + "Role/Reloading/Buy");
+		Assert.Equal(10, JewelMgr.Instance.jewel);
+		Assert.True(ReloadingSys.Instance.isOwnReloading(role, skin));
+		Assert.Equal(role + ":" + skin + "_" + skin + ",;", PlayerData.GetString("ReloadingStatus"));
+		Assert.Contains("Role/Reloading/Owned  Owned", Program.Screen());
+	}
+
+	[Fact]
 	public void PetWindowBuysTheShownPetAndMakesItCurrent()
 	{
 		Home(0, 100);
@@ -45,7 +63,7 @@ public class EquipTests : IDisposable
 	{
 		Home(0, 100);
 		Click("UIWindowMount/Hlw3_UIMainWindow/Start");
-		Click(Prep + "Tabs/Cars");
+		Click(Prep + "TabCars");
 		Click(Prep + "Cars/Row/Sprite1");
 		Assert.Contains("Cars/Info/Buy/PayLabel  100", Program.Screen());
 		Click(Prep + "Cars/Info/Buy");
@@ -67,7 +85,7 @@ public class EquipTests : IDisposable
 	{
 		Home(1000, 0);
 		Click("UIWindowMount/Hlw3_UIMainWindow/Start");
-		Click(Prep + "Tabs/Fly");
+		Click(Prep + "TabFly");
 		int mount = FlyingMountMgr.Instance.CurFlyingMountIndex;
 		Assert.Equal(1, FlyingMountMgr.Instance.GetOwnFlyingMountLev(mount));
 		Click(Prep + "Fly/Info/Upper");
