@@ -158,5 +158,6 @@ public class Global : MonoBehaviour
 		SwitchRoleSystem.Instance.SetEnable(true);
 		PropertyMgr.Instance.Init();
 		AccessoryManager.Instance.LoadAccStatus();
+		CarManager.Instance.LoadCarStatus();
 	}
 }

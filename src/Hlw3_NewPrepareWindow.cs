@@ -71,7 +71,6 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 		CurPlayerData.Instance.ShowAvatar();
 		FreshButtonState(state.UNLOCK_CLOTH, true);
 		SwitchRoleSystem.Instance.RegistOnChange(this);
-		unlock.OnShow();
 		tUpdate();
 	}
 
@@ -83,11 +82,24 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 		}
 		curState = state.Max;
 		SwitchRoleSystem.Instance.RemoveOnChange(this);
-		unlock.OnHide();
+		tOut();
 	}
 
+	/// <summary>
+	/// The unlock panel listens for the progress of the role it shows while it shows it.
+	/// </summary>
+	bool unlockListening;
+
+	/// <summary>
+	/// Before the role changes: stops listening for the outgoing role's progress.
+	/// </summary>
 	public void tOut()
 	{
+		if (unlockListening)
+		{
+			unlockListening = false;
+			unlock.OnHide();
+		}
 	}
 
 	public void tIn()
@@ -99,6 +111,11 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 	/// </summary>
 	public void tUpdate()
 	{
+		if (!unlockListening)
+		{
+			unlockListening = true;
+			unlock.OnShow();
+		}
 		bool owned = RoleManager.Instance.IsAvatarPurchased(CurPlayerData.Instance.curRoleUid);
 		unlockPanel.SetActive(!owned);
 		if (!owned)

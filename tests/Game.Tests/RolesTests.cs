@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Home, roles and equipment (H1, H2, H8-H11), from Home's buttons through the prepare window and
+// the player-info dialog.
+public class RolesTests : IDisposable
+{
+	const string Prepare = "UIWindowMount/Hlw3_NewPrepareWindow/";
+
+	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
+
+	public void Dispose()
+	{
+		server.Dispose();
+	}
+
+	static void Home()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+	}
+
+	static void OpenPrepare()
+	{
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("frames 2");
+	}
+
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 900 && !done(); i++)
+			PlayerLoop.RunFrame();
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void TappingARoleInTheRowMakesItCurrentAndSavesAnOwnedOne()
+	{
+		Home();
+		RoleManager.Instance.OnAvatarPurchased(2);
+		OpenPrepare();
+		Program.Run("click " + Prepare + "Role/Sprite0");
+		RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == 1);
+		Program.Run("frames 15");
+		Program.Run("click " + Prepare + "Role/Right");
+		RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == 2);
+		Assert.Equal(2, PlayerData.GetInt("Key_CurRoleIndex"));
+		Assert.Equal(RoleManager.ToUid(2), CurPlayerData.Instance.selectedUid);
+		Assert.True(CurPlayerData.Instance.avatar.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CollectingARolesCardsShowsProgressThenUnlocksItWithATip()
+	{
+		Home();
+		OpenPrepare();
+		Program.Run("click " + Prepare + "Role/Sprite3");
+		RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  0/3"));
+		RoleCollectSystem.Instance.OnCollectItem(601, 2);
+		Assert.Contains("Unlock/Card/Proc  2/3", Program.Screen());
+
+		RoleCollectSystem.Instance.OnCollectItem(601, 1);
+		Program.Run("frames 2");
+		string screen = Program.Screen();
+		Assert.True(RoleManager.Instance.IsAvatarPurchased(RoleManager.ToUid(4)));
+		Assert.Equal(4, CurPlayerData.Instance.avatarDataId.iRoleIndex);
+		Assert.Contains("RoleUnlockTip/Name  成功解锁四娃", screen);
+		Assert.DoesNotContain("Unlock/Card", screen);
+	}
+
+	[Fact]
+	public void ForgingTheLastRocketPartSpendsMaterialsAndGivesTheCar()
+	{
+		Home();
+		ComponentMgr parts = ComponentMgr.Instance;
+		parts.AddComponentCarLevel(ComponentMgr.ComponentCarType.CarRocket, 3 - parts.carRocketLevel);
+		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
+			parts.AddComponent(t, 50);
+		int wood = parts.woodNum;
+		OpenPrepare();
+		Program.Run("click " + Prepare + "TabForge");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Forge/Rocket/Start");
+		Assert.Equal(4, parts.carRocketLevel);
+		Assert.Equal(wood - 40, parts.woodNum);
+		RunUntil(() => Program.Screen().Contains("Forge/Rocket/ToCar"));
+		Assert.Equal(4, PlayerData.GetInt("keyCar_Roctet"));
+		Assert.True(CarManager.Instance.isOwnCar(2, 1));
+	}
+
+	[Fact]
+	public void UpgradingASkillChargesCoinsAndRaisesItsLevel()
+	{
+		Home();
+		CurPlayerData.Instance.setCurPlayer(1);
+		int level = SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101);
+		PlayerData.SetInt("GoldCoin", 1000);
+		OpenPrepare();
+		Program.Run("click " + Prepare + "Skill");
+		Program.Run("frames 2");
+		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
+		Assert.Equal(level + 1, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+		Assert.True(GoldMgr.Instance.coin < 1000);
+
+		PlayerData.SetInt("GoldCoin", 0);
+		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
+		Assert.Equal(level + 1, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+	}
+
+	[Fact]
+	public void AccessoriesAreAddedOncePerRoleAndSurviveAReload()
+	{
+		Home();
+		List<int> changed = new List<int>();
+		AccessoryManager.Instance.eventDict.RegistEvent(AccessoryManager.EventCode.ChangeAcc, changed.AddRange);
+		AccessoryManager.Instance.addAcc(3, 2);
+		AccessoryManager.Instance.addAcc(3, 2);
+		AccessoryManager.Instance.addAcc(3, 999);
+		AccessoryManager.Instance.LoadAccStatus();
+		Assert.Equal(new[] { 2 }, AccessoryManager.Instance.dicAcc[3]);
+		Assert.Equal(new[] { 2, 2 }, changed);
+		AccessoryManager.Instance.eventDict.RemoveEvent(AccessoryManager.EventCode.ChangeAcc, changed.AddRange);
+	}
+
+	[Fact]
+	public void PlayerInfoChoosesAHeadAndAboutShowsTheVersion()
+	{
+		Home();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/OwnInfo");
+		Program.Run("frames 2");
+		Program.Run("click UIDlgMount/UIOwnInfoDlg/Heads/Head5");
+		Assert.Equal("head_5", UserInfo.AvatarHead);
+		Assert.Equal("head_5", PlayerData.GetString("UserInfo_AvatarHead"));
+		Assert.Contains("UIOwnInfoDlg/Head  [head_5]", Program.Screen());
+		Program.Run("click UIDlgMount/UIOwnInfoDlg/Close");
+		Assert.DoesNotContain("UIOwnInfoDlg", Program.Screen());
+
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/About");
+		Program.Run("frames 1");
+		Assert.Contains("AboutDlg/Normal/Version  v", Program.Screen());
+	}
+}
