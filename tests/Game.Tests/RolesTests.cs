@@ -141,4 +141,34 @@ public class RolesTests : IDisposable
 		Program.Run("frames 1");
 		Assert.Contains("AboutDlg/Normal/Version  v", Program.Screen());
 	}
+
+	[Fact]
+	public void ReachingAScoreMissionLevelUnlocksItsRoleOnce()
+	{
+		Home();
+		EventDispatchers.Dispatch(EventKeys.EventKey_ScoreMissionFinish, Events.create(2));
+		Assert.False(RoleManager.Instance.IsAvatarPurchased(RoleManager.ToUid(6)));
+		EventDispatchers.Dispatch(EventKeys.EventKey_ScoreMissionFinish, Events.create(3));
+		Program.Run("frames 2");
+		Assert.True(RoleManager.Instance.IsAvatarPurchased(RoleManager.ToUid(6)));
+		Assert.Contains("RoleUnlockTip/Name  成功解锁六娃", Program.Screen());
+	}
+
+	[Fact]
+	public void TheDaysFirstEndlessRunLendsARoleThePlayerLacks()
+	{
+		Home();
+		StageManager.Instance.prepareStageIndex = 1000;
+		StageManager.Instance.startStage();
+		try
+		{
+			Assert.True(CurPlayerData.Instance.isRecommendRole);
+			Assert.False(RoleManager.Instance.IsAvatarPurchased(CurPlayerData.Instance.curRoleUid));
+		}
+		finally
+		{
+			StageManager.Instance.EndStage(1000, false);
+		}
+		Assert.Equal(DateTime.Today.ToShortDateString(), PlayerData.GetString("ExperienceRole_Time"));
+	}
 }
