@@ -18,10 +18,14 @@ public class StartTests : IDisposable
 		Program.Run("frames " + n);
 	}
 
+	// Frames run faster than real time; the short sleep gives the server stand-in time to answer.
 	static void RunUntil(Func<bool> done)
 	{
 		for (int i = 0; i < 600 && !done(); i++)
+		{
 			PlayerLoop.RunFrame();
+			System.Threading.Thread.Sleep(2);
+		}
 		Assert.True(done());
 	}
 
