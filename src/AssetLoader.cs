@@ -6,7 +6,7 @@ using UnityEngine;
 /// that name when there is one, else the prefab built into Resources. loadedGameObject is null
 /// when neither exists.
 /// </summary>
-public class AssetLoader
+public class AssetLoader : System.IDisposable
 {
     public GameObject loadedGameObject { get; protected set; }
 
@@ -25,5 +25,13 @@ public class AssetLoader
         {
             Debugger.LogError("asset not found : " + assetName);
         }
+    }
+
+    /// <summary>
+    /// Lets go of the loaded object.
+    /// </summary>
+    public void Dispose()
+    {
+        loadedGameObject = null;
     }
 }

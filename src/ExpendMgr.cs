@@ -82,4 +82,44 @@ public class ExpendMgr
 		}
 		CommonFunctions.CallAction(cb, paid);
 	}
+
+	/// <summary>
+	/// Of the gem purchases listed, the first that gives at least need gems, else the one that
+	/// gives the most; null when none of them is known.
+	/// </summary>
+	public PurchaseData GetMatchedIap(int[] purchaseIndexes, int need)
+	{
+		PurchaseData best = null;
+		foreach (int index in purchaseIndexes)
+		{
+			PurchaseData data = ShopPurchaseMgr.Instance.getPurchData(index);
+			if (data == null)
+			{
+				continue;
+			}
+			if (data.item.num >= need)
+			{
+				return data;
+			}
+			if (best == null || data.item.num > best.item.num)
+			{
+				best = data;
+			}
+		}
+		return best;
+	}
+
+	/// <summary>
+	/// Buys the gem purchase matched to need; cb tells whether it was paid.
+	/// </summary>
+	public void BuyJewelByNum(int need, Action<bool> cb)
+	{
+		PurchaseData data = GetMatchedIap(AndroidUtil.Instance.getRevivePayList(), need);
+		if (data == null)
+		{
+			CommonFunctions.CallAction(cb, false);
+			return;
+		}
+		ShopPurchaseMgr.Instance.BuyProp(data.purchaseIndex, (paid, items) => CommonFunctions.CallAction(cb, paid), false);
+	}
 }

@@ -120,4 +120,13 @@ public class PropManager
 			randomEnabled.Remove(propIndex);
 		}
 	}
+
+	/// <summary>
+	/// How many of the prop the stock holds; 0 for an unknown prop.
+	/// </summary>
+	public int getPropNum(int propIndex)
+	{
+		PropInfo info = getPoppInfo(propIndex);
+		return info == null ? 0 : container.GetPropNum(info.UseType, propIndex);
+	}
 }

@@ -7,4 +7,32 @@ public static class UMengAPI
 	{
 		Umeng.GA.GA.Event("Pack_success", packName);
 	}
+
+	public static void IAP_Lottery_Show()
+	{
+		Umeng.GA.GA.Event("IAP_Lottery_Show");
+	}
+
+	public static void IAP_Lottery_Success(int purchaseIndex)
+	{
+		Umeng.GA.GA.Event("IAP_Lottery_Success", purchaseIndex.ToString());
+	}
+
+	public static void Revive_LessJewel_Show()
+	{
+		Umeng.GA.GA.Event("Revive_LessJewel_Show");
+	}
+
+	public static void Revive_LessJewel_Ok()
+	{
+		Umeng.GA.GA.Event("Revive_LessJewel_Ok");
+	}
+
+	/// <summary>
+	/// The revive price at the time and the gems that were missing.
+	/// </summary>
+	public static void Revive_LessJewel_OK_Success(BasePrice price, int needNum)
+	{
+		Umeng.GA.GA.Event("Revive_LessJewel_OK_Success", (price == null ? 0 : price.val) + "," + needNum);
+	}
 }
