@@ -27,6 +27,9 @@ public class PayPlugin
 		return new PayPlugin();
 	}
 
+	/// <summary>The plugin object, its listener as set before.</summary>
+	public static PayPlugin Instance() { return new PayPlugin(); }
+
 	/// <summary>As the Java side does: the listener gets "paycode|result" in OnPayResult.</summary>
 	static void Answer(string paycode)
 	{
