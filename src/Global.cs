@@ -132,4 +132,28 @@ public class Global : MonoBehaviour
 		quitActions.Clear();
 		Application.Quit();
 	}
+
+	/// <summary>
+	/// The game's sub-modules (store sales, gift packs): inited and started once, when the config
+	/// tables have first loaded, updated every frame.
+	/// </summary>
+	public SubModuleMgr subModuleMgr;
+
+	void Start()
+	{
+		GlobalDispatcher.registEvent(SceneControl.Event_LoadFinish, cb_startSubModules);
+	}
+
+	void cb_startSubModules(Events.IEvent e)
+	{
+		if (subModuleMgr != null)
+		{
+			return;
+		}
+		subModuleMgr = new SubModuleMgr();
+		subModuleMgr.RegistSubSystem(StoreSaleSystem.Instance);
+		subModuleMgr.RegistSubSystem(GiftSystem.Instance);
+		subModuleMgr.InitSubSystems();
+		subModuleMgr.StartSubSystems();
+	}
 }
