@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The store and money jobs (M1-M7), from Home through the game's own windows and dialogs.
+public class StoreTests : IDisposable
+{
+	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
+
+	public StoreTests()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+	}
+
+	public void Dispose()
+	{
+		server.Dispose();
+	}
+
+	static void Coins(int n) { PlayerData.SetInt("GoldCoin", n); }
+	static void Jewels(int n) { PlayerData.SetInt("Jewel", n); }
+
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++)
+			PlayerLoop.RunFrame();
+		Assert.True(done());
+	}
+
+	static List<bool> Answers(out Action<bool> cb)
+	{
+		List<bool> answers = new List<bool>();
+		cb = answers.Add;
+		return answers;
+	}
+
+	[Fact]
+	public void StoreBuysAPropWithCoinsAndAnRmbItemStaysUnpaid()
+	{
+		Coins(1000);
+		int magnets = PropManager.Instance.getPropNum(101);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Assert.Equal(800, GoldMgr.Instance.coin);
+		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
+		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
+
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
+		int jewels = JewelMgr.Instance.jewel;
+		List<BaseItem> given = new List<BaseItem>();
+		bool? paid = null;
+		ShopPurchaseMgr.Instance.BuyProp(105, (b, items) => paid = b, false);
+		Assert.False(paid);
+		Assert.Equal(jewels, JewelMgr.Instance.jewel);
+	}
+
+	[Fact]
+	public void LotterySpinChargesCoinsAndGrantsAnItem()
+	{
+		Coins(6000);
+		Jewels(0);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Lottery");
+		Program.Run("click UIWindowMount/UILotteryWindow/Start");
+		Assert.Equal(1000, GoldMgr.Instance.coin);
+		RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
+
+		Program.Run("click UIWindowMount/UILotteryWindow/Start");
+		Assert.Contains("Not enough to spin", Program.Screen());
+	}
+
+	[Fact]
+	public void LotteryShopListsItsRowsAndChecksThePhoneNumber()
+	{
+		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
+		PlayerLoop.RunFrame();
+		Assert.Contains("Row(Clone)/Name  Ten treasure boxes", Program.Screen());
+		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
+		phone.SetActive(true);
+		UIInput input = phone.GetComponentInChildren<UIInput>();
+		input.value = "1234";
+		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
+		Assert.Contains("Not a phone number", Program.Screen());
+		input.value = "13812345678";
+		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
+		Assert.Contains("Phone number sent", Program.Screen());
+		Assert.False(phone.activeSelf);
+		Assert.False(PhoneNumberCheck.Check("15412345678"));
+	}
+
+	[Fact]
+	public void SaleLimitCountsBuysUntilTheItemIsOffSale()
+	{
+		Assert.True(StoreSaleSystem.Instance.enable);
+		Assert.True(StoreSaleSystem.Instance.LeftTime(2) > TimeSpan.Zero);
+		Assert.Equal(TimeSpan.MinValue, StoreSaleSystem.Instance.LeftTime(1));
+		Coins(10000);
+		int before = StoreSaleSystem.Instance.GetRecordNum(2);
+		while (StoreSaleSystem.Instance.IsValidOnSale(2))
+			ShopPurchaseMgr.Instance.BuyProp(2, null, false);
+		Assert.Equal(2, StoreSaleSystem.Instance.GetRecordNum(2));
+		Assert.True(before < 2);
+
+		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
+		PlayerLoop.RunFrame();
+		UITexture box = GameObject.Find("UIDlgMount/UIStoreBoxDisplay/Box1").GetComponent<UITexture>();
+		RunUntil(() => box.mainTexture != null);
+		Assert.Equal("storeBox1Sale", box.mainTexture.name);
+	}
+
+	[Fact]
+	public void GiftPacksPopOnExitAndBuyWithCoinsOrStayUnpaid()
+	{
+		Assert.True(GiftSystem.Instance.Enable);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Exit");
+		string screen = Program.Screen();
+		Assert.Contains("NodePackDlg/Title  Gift packs", screen);
+		Program.Run("click UIDlgMount/DinDin_ExitDlg/Cancel");
+
+		PackChannel channel = GiftSystem.Instance.GetChannelConfig(CompileConfig.Instance.customChannel);
+		Action<bool> cb;
+		List<bool> answers = Answers(out cb);
+		GiftSystem.Instance.BuyPack(channel.GetPackItem(1), (b, items) => cb(b));
+		Coins(600);
+		int sprints = PropManager.Instance.getPropNum(102);
+		GiftSystem.Instance.BuyPack(channel.GetPackItem(2), (b, items) => cb(b));
+		Assert.Equal(new[] { false, true }, answers);
+		Assert.Equal(sprints + 2, PropManager.Instance.getPropNum(102));
+		Assert.Contains("name=\"Runner pack\"", GiftSystem.Instance.ToString());
+	}
+
+	[Fact]
+	public void CarrierOrderAnswersUnpaidAndExitQuitsOnlyOnOk()
+	{
+		Action<bool> cb;
+		List<bool> answers = Answers(out cb);
+		PayUtil.Instance.Order(3, cb);
+		Assert.Equal(new[] { false }, answers);
+
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Exit");
+		Program.Run("click UIDlgMount/DinDin_ExitDlg/Cancel");
+		Assert.False(Application.isQuitRequested);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Exit");
+		Program.Run("click UIDlgMount/DinDin_ExitDlg/Ok");
+		Assert.True(Application.isQuitRequested);
+		Application.isQuitRequested = false;
+	}
+
+	[Fact]
+	public void SkillConsumableDialogBuysWithGems()
+	{
+		Jewels(5);
+		int charges = PropManager.Instance.getPropNum(301);
+		UIDlgMount.ShowDlg(UIDlgId.BuySkillCustomable, null);
+		PlayerLoop.RunFrame();
+		Assert.Contains("BuySkillCustomableDlg/Name  Skill charge", Program.Screen());
+		Program.Run("click UIDlgMount/BuySkillCustomableDlg/Buy");
+		Assert.Equal(3, JewelMgr.Instance.jewel);
+		Assert.Equal(charges + 1, PropManager.Instance.getPropNum(301));
+		Assert.Contains("BuySkillCustomableDlg/Num  " + (charges + 1), Program.Screen());
+	}
+}
