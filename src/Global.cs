@@ -134,7 +134,7 @@ public class Global : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The game's sub-modules (store sales, gift packs): inited and started once, when the config
+	/// The game's sub-modules (store sales, gift packs, revive prices): inited and started once, when the config
 	/// tables have first loaded, updated every frame.
 	/// </summary>
 	public SubModuleMgr subModuleMgr;
@@ -153,6 +153,7 @@ public class Global : MonoBehaviour
 		subModuleMgr = new SubModuleMgr();
 		subModuleMgr.RegistSubSystem(StoreSaleSystem.Instance);
 		subModuleMgr.RegistSubSystem(GiftSystem.Instance);
+		subModuleMgr.RegistSubSystem(ReviveSystem.Instance);
 		subModuleMgr.InitSubSystems();
 		subModuleMgr.StartSubSystems();
 	}

@@ -70,6 +70,11 @@ public class SceneManager
 		stageScore = 0f;
 		StageScore_AfterBuff = 0f;
 		IsInStage = true;
+		reviveTimes = 0;
+		if (onStageStart != null)
+		{
+			onStageStart(stageID);
+		}
 	}
 
 	/// <summary>
@@ -84,5 +89,21 @@ public class SceneManager
 		stageScore = RunningScore_BeforeBuff;
 		StageScore_AfterBuff = stageScore;
 		IsInStage = false;
+		if (onStageFinish != null)
+		{
+			onStageFinish(currentStageID, success);
+		}
 	}
+
+	/// <summary>
+	/// Called with the stage ID when a stage starts, and with the stage ID and its success when it
+	/// finishes.
+	/// </summary>
+	public event Action<int> onStageStart;
+	public event Action<int, bool> onStageFinish;
+
+	/// <summary>
+	/// How often the runner was revived in the running stage.
+	/// </summary>
+	public int reviveTimes;
 }

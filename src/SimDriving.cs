@@ -107,4 +107,18 @@ public class SimDriving : MonoBehaviour
 		stopRun = true;
 		StartCoroutine(UnderAttackParalysis(1f));
 	}
+
+	/// <summary>
+	/// Dispatched when the runner falls and may be revived.
+	/// </summary>
+	public static readonly string Event_Revive = "Event_Revive";
+
+	/// <summary>
+	/// Gets the runner up again where it fell; counted in the stage's revives.
+	/// </summary>
+	public void Revive(bool byMoney)
+	{
+		stopRun = false;
+		SceneManager.Instance.reviveTimes++;
+	}
 }

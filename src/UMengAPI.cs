@@ -35,4 +35,9 @@ public static class UMengAPI
 	{
 		Umeng.GA.GA.Event("Revive_LessJewel_OK_Success", (price == null ? 0 : price.val) + "," + needNum);
 	}
+
+	public static void Revive(BasePrice price)
+	{
+		Umeng.GA.GA.Event("Revive", price == null ? "0" : price.val.ToString());
+	}
 }

@@ -5,4 +5,5 @@ public static class UmengItem
 {
 	public const string Pack = "Pack";
 	public const string TenTreasure = "TenTreasure";
+	public const string Revive = "Revive";
 }

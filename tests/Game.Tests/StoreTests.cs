@@ -161,4 +161,26 @@ public class StoreTests : IDisposable
 		Assert.Equal(charges + 1, PropManager.Instance.getPropNum(301));
 		Assert.Contains("BuySkillCustomableDlg/Num  " + (charges + 1), Program.Screen());
 	}
+
+	[Fact]
+	public void JewelShortageDialogStaysOnUnpaidBillingAndClosesWithFalse()
+	{
+		Jewels(3);
+		Action<bool> cb;
+		List<bool> answers = Answers(out cb);
+		ExpendMgr.instance.Buy("Revive", BasePrice.Create(PriceType.Jewel, 10), cb);
+		PlayerLoop.RunFrame();
+		string screen = Program.Screen();
+		Assert.Contains("Hlw3_LessJewelDlg/BuyNum  6 yuan for 60 gems", screen);
+		Assert.DoesNotContain("Hlw3_LessJewelDlg/Close", screen);
+
+		Program.Run("click UIDlgMount/Hlw3_LessJewelDlg/Ok");
+		Assert.Empty(answers);
+		Assert.Contains("Hlw3_LessJewelDlg", Program.Screen());
+		Program.Run("frames 180");
+		Program.Run("click UIDlgMount/Hlw3_LessJewelDlg/Close");
+		Assert.Equal(new[] { false }, answers);
+		Assert.Equal(3, JewelMgr.Instance.jewel);
+		Assert.DoesNotContain("Hlw3_LessJewelDlg", Program.Screen());
+	}
 }
