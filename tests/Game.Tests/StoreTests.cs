@@ -76,7 +76,7 @@ public class StoreTests : IDisposable
 	{
 		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
 		PlayerLoop.RunFrame();
-		Assert.Contains("Row(Clone)/Name  Ten treasure boxes", Program.Screen());
+		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
 		phone.SetActive(true);
 		UIInput input = phone.GetComponentInChildren<UIInput>();
@@ -182,5 +182,23 @@ public class StoreTests : IDisposable
 		Assert.Equal(new[] { false }, answers);
 		Assert.Equal(3, JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("Hlw3_LessJewelDlg", Program.Screen());
+	}
+
+	[Fact]
+	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
+	{
+		Jewels(100);
+		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
+		Assert.Equal(97, JewelMgr.Instance.jewel);
+		PlayerLoop.RunFrame();
+		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
+		Program.Run("frames 20");
+		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");
+		Program.Run("frames 60");
+		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
+		Program.Run("frames 40");
+		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
+		Assert.Equal(7, JewelMgr.Instance.jewel);
+		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
