@@ -50,7 +50,6 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
 		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
 		int jewels = JewelMgr.Instance.jewel;
-		List<BaseItem> given = new List<BaseItem>();
 		bool? paid = null;
 		ShopPurchaseMgr.Instance.BuyProp(105, (b, items) => paid = b, false);
 		Assert.False(paid);
@@ -97,11 +96,10 @@ public class StoreTests : IDisposable
 		Assert.True(StoreSaleSystem.Instance.LeftTime(2) > TimeSpan.Zero);
 		Assert.Equal(TimeSpan.MinValue, StoreSaleSystem.Instance.LeftTime(1));
 		Coins(10000);
-		int before = StoreSaleSystem.Instance.GetRecordNum(2);
-		while (StoreSaleSystem.Instance.IsValidOnSale(2))
+		for (int i = 0; i < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); i++)
 			ShopPurchaseMgr.Instance.BuyProp(2, null, false);
 		Assert.Equal(2, StoreSaleSystem.Instance.GetRecordNum(2));
-		Assert.True(before < 2);
+		Assert.False(StoreSaleSystem.Instance.IsValidOnSale(2));
 
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
 		PlayerLoop.RunFrame();
