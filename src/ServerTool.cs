@@ -22,9 +22,10 @@ public class ServerTool:MonoBehaviour
 {
 	public static ServerTool Instance;
 	private ScheduleObject msch=ScheduleObject.Create();
-	public static string setqqPath = "http://game.example/setqq";
+	// The contact service lives on the download server (DownloadHost).
+	public static string setqqPath { get { return DownloadHost.Url("setqq"); } }
 
-    public static string taskquery = "http://game.example/taskquery";
+    public static string taskquery { get { return DownloadHost.Url("taskquery"); } }
 	
 	
 	void Awake()

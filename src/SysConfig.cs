@@ -28,6 +28,7 @@ public class SysConfig : ScriptableObject, IConfig
 	public List<ExtraScore.ScoreUpgrade> listExtraScoreUpgrade;
 	public float DistanceToScoreRatio = 1f;
 	public int[] ChangeAvatar;
+	public List<FriendAwardInfo> friendAwardList;
 
 	public void resetData(List<List<string>> data)
 	{

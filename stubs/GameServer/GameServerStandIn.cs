@@ -10,13 +10,21 @@ using ProtoBuf;
 
 /// <summary>
 /// Speaks SocketDriver's frames. Players are known by the Handshake each connection sends first;
-/// scores, mission ids, collect counts and contact details are kept in memory. Events run only
-/// when set with SetArena / AddCollectEvent, and the clock decides whether each is ranking or
-/// awarding.
+/// scores, mission ids, collect counts, contact details, friends and invitations are kept in
+/// memory. Events run only when set with SetArena / AddCollectEvent, and the clock decides
+/// whether each is ranking or awarding.
 /// </summary>
 public class GameServerStandIn : IDisposable
 {
 	const int Neighbours = 3;
+
+	/// <summary>
+	/// The friend award rule: the score mission ids that pay a tier, in order, then one more tier
+	/// paid once per RunsPerFriendAward runs of the friend.
+	/// </summary>
+	public int[] FriendAwardLevels = { 5, 10 };
+	public int RunsPerFriendAward = 50;
+	public int FriendLimit = 50;
 
 	class Player
 	{
@@ -27,6 +35,26 @@ public class GameServerStandIn : IDisposable
 		public int EndlessRole;
 		public int RunningTimes;
 		public int MissionID;
+		public string SocialID = string.Empty;
+		public bool AcceptReco = true;
+		public readonly Dictionary<string, FriendLink> Friends = new Dictionary<string, FriendLink>();
+		public readonly List<string> Invitations = new List<string>();
+		/// <summary>
+		/// Best endless score of each day, and the days whose ladder award was claimed.
+		/// </summary>
+		public readonly Dictionary<DateTime, int> DayScores = new Dictionary<DateTime, int>();
+		public readonly HashSet<DateTime> DayAwarded = new HashSet<DateTime>();
+	}
+
+	/// <summary>
+	/// A friend's progress when the friendship began and when its award was last paid.
+	/// </summary>
+	class FriendLink
+	{
+		public int InitMissionID;
+		public int InitRunningTimes;
+		public int LastAwardMissionID;
+		public int LastAwardRunningTimes;
 	}
 
 	class Entry
@@ -45,6 +73,7 @@ public class GameServerStandIn : IDisposable
 	readonly Dictionary<int, Dictionary<string, Entry>> arenaEntries = new Dictionary<int, Dictionary<string, Entry>>();
 	readonly Dictionary<int, Dictionary<string, Entry>> collectEntries = new Dictionary<int, Dictionary<string, Entry>>();
 	readonly List<CollectRankInfo> collectEvents = new List<CollectRankInfo>();
+	readonly List<RankAward> yesterdayAwards = new List<RankAward>();
 	ArenaInfo arena;
 	int guests;
 
@@ -78,6 +107,18 @@ public class GameServerStandIn : IDisposable
 		lock (sync)
 		{
 			arena = info;
+		}
+	}
+
+	/// <summary>
+	/// The award bands of yesterday's endless ladder, none by default.
+	/// </summary>
+	public void SetYesterdayAwards(IEnumerable<RankAward> awards)
+	{
+		lock (sync)
+		{
+			yesterdayAwards.Clear();
+			yesterdayAwards.AddRange(awards);
 		}
 	}
 
@@ -183,6 +224,7 @@ public class GameServerStandIn : IDisposable
 		{
 			player.AvatarName = info.AvatarName ?? string.Empty;
 			player.Role = info.Role;
+			player.SocialID = info.SocialID ?? string.Empty;
 		}
 		return player;
 	}
@@ -204,6 +246,7 @@ public class GameServerStandIn : IDisposable
 				return mission;
 			case OptCode.UploadSingleScore_C2S:
 				player.EndlessScore = Math.Max(player.EndlessScore, ((UploadSingleScore)request).Score);
+				RecordDay(player, ((UploadSingleScore)request).Score);
 				return null;
 			case OptCode.TestRequest_C2S:
 				TestRequest test = (TestRequest)request;
@@ -261,8 +304,294 @@ public class GameServerStandIn : IDisposable
 					EntryOf(collectEntries, count.EventID, player).Score = count.CollectCount;
 				}
 				return null;
+			case OptCode.QuerySocialInfo_C2S:
+				QuerySocialInfo query = (QuerySocialInfo)request;
+				Player found = players.Values.FirstOrDefault(p => p.SocialID == query.targetSocialID || p.UserID == query.targetSocialID);
+				query.result = found != null ? Respond_S2C.Succeeded : Respond_S2C.UserInexistent;
+				query.socialInfo = found != null ? Social(found) : null;
+				return query;
+			case OptCode.InviteFriendRequest_C2S:
+				InviteFriendRequest invite = (InviteFriendRequest)request;
+				invite.result = Invite(player, invite.targetUserID);
+				return invite;
+			case OptCode.RespondFriendInvitation_C2S:
+				return RespondInvitation(player, (RespondFriendInvitation)request);
+			case OptCode.RemoveFriend_C2S:
+				RemoveFriend remove = (RemoveFriend)request;
+				Player other;
+				remove.result = Respond_S2C.Failed;
+				if (player.Friends.Remove(remove.targetUserID) && players.TryGetValue(remove.targetUserID, out other))
+				{
+					other.Friends.Remove(player.UserID);
+					remove.result = Respond_S2C.Succeeded;
+				}
+				return remove;
+			case OptCode.RequestFriendList_C2S:
+				return FriendList(player);
+			case OptCode.FetchFriendAward_C2S:
+				return FriendAward(player, (FetchFriendAward)request);
+			case OptCode.RequestRecoFriends_C2S:
+				return Reco(player, (RequestRecoFriends)request);
+			case OptCode.AcceptRecoFriends_C2S:
+				AcceptRecoFriends accept = (AcceptRecoFriends)request;
+				player.AcceptReco = accept.accept;
+				accept.result = Respond_S2C.Succeeded;
+				return accept;
+			case OptCode.RequestCatchingList_C2S:
+				return Catching(player);
+			case OptCode.RequestYesterdayRankAward_C2S:
+				return YesterdayAward(player, (YesterdayRankAwardRequest)request);
 		}
 		return null;
+	}
+
+	static SocialInfo Social(Player player)
+	{
+		SocialInfo info = new SocialInfo();
+		info.UserID = player.UserID;
+		info.SocialID = player.SocialID;
+		info.AvatarName = player.AvatarName;
+		info.Role = player.Role;
+		return info;
+	}
+
+	Respond_S2C Invite(Player player, string targetUserID)
+	{
+		Player target;
+		if (targetUserID == player.UserID)
+		{
+			return Respond_S2C.CannotInviteSelf;
+		}
+		if (string.IsNullOrEmpty(targetUserID) || !players.TryGetValue(targetUserID, out target))
+		{
+			return Respond_S2C.UserInexistent;
+		}
+		if (player.Friends.ContainsKey(targetUserID))
+		{
+			return Respond_S2C.AlreadyFriend;
+		}
+		if (player.Friends.Count >= FriendLimit)
+		{
+			return Respond_S2C.MyFriendCountLimit;
+		}
+		if (!target.Invitations.Contains(player.UserID))
+		{
+			target.Invitations.Add(player.UserID);
+		}
+		return Respond_S2C.Succeeded;
+	}
+
+	/// <summary>
+	/// An accepted invitation makes both players friends, each starting from the other's progress
+	/// of now.
+	/// </summary>
+	RespondFriendInvitation RespondInvitation(Player player, RespondFriendInvitation request)
+	{
+		Player inviter;
+		request.result = Respond_S2C.Failed;
+		if (!player.Invitations.Remove(request.targetUserID) || !players.TryGetValue(request.targetUserID, out inviter))
+		{
+			return request;
+		}
+		if (request.agree)
+		{
+			if (player.Friends.ContainsKey(inviter.UserID))
+			{
+				request.result = Respond_S2C.AlreadyFriend;
+				return request;
+			}
+			if (player.Friends.Count >= FriendLimit)
+			{
+				request.result = Respond_S2C.MyFriendCountLimit;
+				return request;
+			}
+			player.Friends[inviter.UserID] = NewLink(inviter);
+			inviter.Friends[player.UserID] = NewLink(player);
+			inviter.Invitations.Remove(player.UserID);
+			request.newFriendInfo = Friend(inviter, player.Friends[inviter.UserID]);
+		}
+		request.result = Respond_S2C.Succeeded;
+		return request;
+	}
+
+	static FriendLink NewLink(Player friend)
+	{
+		FriendLink link = new FriendLink();
+		link.InitMissionID = link.LastAwardMissionID = friend.MissionID;
+		link.InitRunningTimes = link.LastAwardRunningTimes = friend.RunningTimes;
+		return link;
+	}
+
+	static FriendInfo Friend(Player friend, FriendLink link)
+	{
+		FriendInfo info = new FriendInfo();
+		info.BasicInfo = Social(friend);
+		info.Score = friend.EndlessScore;
+		info.CurrentMissionID = friend.MissionID;
+		info.CurrentRunningTimes = friend.RunningTimes;
+		info.InitMissionID = link.InitMissionID;
+		info.InitRunningTimes = link.InitRunningTimes;
+		info.LastAwardMissionID = link.LastAwardMissionID;
+		info.LastAwardRunningTimes = link.LastAwardRunningTimes;
+		return info;
+	}
+
+	/// <summary>
+	/// The player and the friends, best endless score first; pending invitations in arrival order.
+	/// </summary>
+	RequestFriendList FriendList(Player player)
+	{
+		RequestFriendList reply = new RequestFriendList();
+		List<FriendInfo> rows = new List<FriendInfo>();
+		rows.Add(Friend(player, NewLink(player)));
+		foreach (KeyValuePair<string, FriendLink> pair in player.Friends)
+		{
+			rows.Add(Friend(players[pair.Key], pair.Value));
+		}
+		reply.friendList.AddRange(rows.OrderByDescending(f => f.Score).ThenBy(f => f.BasicInfo.UserID, StringComparer.Ordinal));
+		foreach (string id in player.Invitations)
+		{
+			reply.invitationList.Add(Social(players[id]));
+		}
+		return reply;
+	}
+
+	/// <summary>
+	/// Pays the first mission tier the friend reached since the last award; past the mission tiers,
+	/// one run tier for every RunsPerFriendAward runs.
+	/// </summary>
+	FetchFriendAward FriendAward(Player player, FetchFriendAward request)
+	{
+		FriendLink link;
+		request.result = Respond_S2C.Failed;
+		if (!player.Friends.TryGetValue(request.targetUserID, out link))
+		{
+			return request;
+		}
+		Player friend = players[request.targetUserID];
+		for (int i = 0; i < FriendAwardLevels.Length; i++)
+		{
+			if (link.LastAwardMissionID < FriendAwardLevels[i])
+			{
+				if (friend.MissionID >= FriendAwardLevels[i])
+				{
+					link.LastAwardMissionID = FriendAwardLevels[i];
+					Paid(request, i + 1, 1, friend, link);
+				}
+				return request;
+			}
+		}
+		int count = (friend.RunningTimes - link.LastAwardRunningTimes) / RunsPerFriendAward;
+		if (count > 0)
+		{
+			link.LastAwardRunningTimes += count * RunsPerFriendAward;
+			Paid(request, FriendAwardLevels.Length + 1, count, friend, link);
+		}
+		return request;
+	}
+
+	static void Paid(FetchFriendAward request, int ladder, int count, Player friend, FriendLink link)
+	{
+		request.result = Respond_S2C.Succeeded;
+		request.AwardLadder = ladder;
+		request.AwardCount = count;
+		request.friendInfo = Friend(friend, link);
+	}
+
+	/// <summary>
+	/// Players who are not yet friends and take recommendations, best endless score first; none
+	/// once the player has TargetFriendsLimit friends.
+	/// </summary>
+	RequestRecoFriends Reco(Player player, RequestRecoFriends request)
+	{
+		if (player.Friends.Count >= request.TargetFriendsLimit)
+		{
+			return request;
+		}
+		List<KeyValuePair<string, int>> ladder = EndlessLadder();
+		IEnumerable<Player> others = players.Values
+			.Where(p => p != player && p.AcceptReco && !player.Friends.ContainsKey(p.UserID))
+			.OrderByDescending(p => p.EndlessScore).ThenBy(p => p.UserID, StringComparer.Ordinal)
+			.Take(Math.Max(0, request.RequestCount));
+		foreach (Player other in others)
+		{
+			LadderRowInfo row = NewRow(other, RankOf(ladder, other.UserID), other.EndlessScore);
+			row.Role = other.EndlessRole;
+			request.RecoList.Add(row);
+		}
+		return request;
+	}
+
+	/// <summary>
+	/// The rivals just above the player: on the running arena, on the endless ladder and among
+	/// the friends.
+	/// </summary>
+	CatchingListFromServer Catching(Player player)
+	{
+		CatchingListFromServer reply = new CatchingListFromServer();
+		List<KeyValuePair<string, int>> ladder = EndlessLadder();
+		int rank = RankOf(ladder, player.UserID);
+		int above = rank > 0 ? rank - 2 : ladder.Count - 1;
+		if (above >= 0)
+		{
+			reply.FromLadder = Row(ladder, above, true);
+		}
+		Dictionary<string, Entry> entries;
+		if (arena != null && IsRanking(arena.StartTime, arena.RankEndTime) && arenaEntries.TryGetValue(arena.EventID, out entries))
+		{
+			List<KeyValuePair<string, int>> arenaLadder = Sorted(entries);
+			int arenaRank = RankOf(arenaLadder, player.UserID);
+			int arenaAbove = arenaRank > 0 ? arenaRank - 2 : arenaLadder.Count - 1;
+			if (arenaAbove >= 0)
+			{
+				reply.FromArena = Row(arenaLadder, arenaAbove);
+			}
+		}
+		Player friend = player.Friends.Keys.Select(id => players[id])
+			.Where(p => p.EndlessScore > player.EndlessScore)
+			.OrderBy(p => p.EndlessScore).FirstOrDefault();
+		if (friend != null)
+		{
+			reply.FromFriends = NewRow(friend, RankOf(ladder, friend.UserID), friend.EndlessScore);
+			reply.FromFriends.Role = friend.EndlessRole;
+		}
+		return reply;
+	}
+
+	static void RecordDay(Player player, int score)
+	{
+		DateTime today = DateTime.Today;
+		int best;
+		player.DayScores.TryGetValue(today, out best);
+		player.DayScores[today] = Math.Max(best, score);
+	}
+
+	/// <summary>
+	/// Pays, once, the band of the player's rank among yesterday's best runs.
+	/// </summary>
+	YesterdayRankAwardRequest YesterdayAward(Player player, YesterdayRankAwardRequest request)
+	{
+		DateTime yesterday = DateTime.Today.AddDays(-1);
+		request.RewardResult = Respond_S2C.Failed;
+		List<KeyValuePair<string, int>> ladder = Sorted(players.Values
+			.Where(p => p.DayScores.ContainsKey(yesterday))
+			.Select(p => new KeyValuePair<string, int>(p.UserID, p.DayScores[yesterday])).ToList());
+		int rank = RankOf(ladder, player.UserID);
+		RankAward award = yesterdayAwards.OrderBy(a => a.UpRank).FirstOrDefault(a => rank <= a.UpRank);
+		if (rank <= 0 || award == null)
+		{
+			return request;
+		}
+		if (!player.DayAwarded.Add(yesterday))
+		{
+			request.RewardResult = Respond_S2C.AlreadyRewarded;
+			return request;
+		}
+		request.RewardResult = Respond_S2C.Succeeded;
+		request.RewardRank = rank;
+		request.RewardJewel = award.Jewel;
+		request.RewardCoin = award.Coin;
+		return request;
 	}
 
 	/// <summary>
