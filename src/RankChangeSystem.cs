@@ -61,6 +61,7 @@ public class RankChangeSystem
             return false;
         }
 
+        lastScore = score;
         LastRank = cacheRank_Endless != null ? cacheRank_Endless.RankAfter : 0;
         BeatLocalRecord = score > UserInfo.EndlessScore;
         if (BeatLocalRecord)
@@ -89,9 +90,37 @@ public class RankChangeSystem
             netWorkState = NetWorkState.Fail;
         }
 
+        if (Arena.QueryState() == Arena.State.Ranking)
+        {
+            yield return SceneControl.Instance.StartCoroutine(UploadArena());
+        }
+
         if (OnServerResult != null)
         {
             OnServerResult(answer != null);
         }
     }
+
+    /// <summary>
+    /// The arena's answer to the last upload of its score, null until one came.
+    /// </summary>
+    public UploadArenaScore cacheRank_Arena { get; protected set; }
+
+    /// <summary>
+    /// While an arena ranks, the run also counts there: its best score is uploaded and the
+    /// arena's ladder around the player kept.
+    /// </summary>
+    IEnumerator UploadArena()
+    {
+        Arena.instance.UpdateScore(lastScore);
+        SocketDriver.WaitPacket waitPacket = new SocketDriver.WaitPacket();
+        yield return SceneControl.Instance.StartCoroutine(Arena.instance.UploadArenaScore_Coroutine(waitPacket));
+        UploadArenaScore answer = waitPacket.Responded ? waitPacket.ResponseProtoData as UploadArenaScore : null;
+        if (answer != null && answer.result == Respond_S2C.Succeeded)
+        {
+            cacheRank_Arena = answer;
+        }
+    }
+
+    int lastScore;
 }

@@ -634,6 +634,10 @@ public class GameServerStandIn : IDisposable
 		List<KeyValuePair<string, int>> ladder = Sorted(arenaEntries[info.EventID]);
 		request.result = Respond_S2C.Succeeded;
 		request.newRank = RankOf(ladder, player.UserID);
+		if (request.newRank <= 0)
+		{
+			return request;
+		}
 		request.SelfRanking = Row(ladder, request.newRank - 1);
 		Around(ladder, request.newRank, request.UpperRankPlayers, request.LowerRankPlayers);
 		return request;
