@@ -199,4 +199,139 @@ public class OnlineTests : IDisposable
 		global::Arena.instance.QueryArenaEvent();
 		RunUntil(() => global::Arena.ActiveEvent == null);
 	}
+
+	[Fact]
+	public void FestivalPickupsReachTheServerAndItsLadderOpensFromHome()
+	{
+		CollectRankInfo info = new CollectRankInfo();
+		info.EventID = 31;
+		info.StartTime = At(DateTime.Now.AddDays(-1));
+		info.RankEndTime = At(DateTime.Now.AddDays(1));
+		info.AwardEndTime = At(DateTime.Now.AddDays(2));
+		info.Headline = "Lantern festival";
+		info.Intro = "";
+		info.RefAsset = "";
+		info.PropIndex = 402;
+		info.RankDisplayCount = 10;
+		server.AddCollectEvent(info);
+		Home();
+		RunUntil(() => CollectRank.instance.GetCollectInfo(31) != null);
+
+		CollectRank.instance.OnSpecialCollectItem(402, 3);
+		CollectRank.instance.UploadAddCollectCount();
+		Program.Run("frames 10");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Festival/Button");
+		RunUntil(() => Program.Screen().Contains("FestivalDlg/Content/MyCount  3"));
+		string screen = Program.Screen();
+		Assert.Contains("FestivalDlg/Content/Name  Lantern festival", screen);
+		Assert.Contains("FestivalDlg/Content/MyRank  My rank: 1", screen);
+		Program.Run("click UIDlgMount/FestivalDlg/Close");
+		Assert.DoesNotContain("FestivalDlg", Program.Screen());
+	}
+
+	[Fact]
+	public void FriendsInviteAcceptAndRemoveThroughTheFriendTab()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-o4", "S-O4", "Rival"))
+		{
+			InviteFriendRequest invite = new InviteFriendRequest();
+			invite.targetUserID = UserInfo.UserID;
+			Assert.Equal(Respond_S2C.Succeeded, rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite).result);
+
+			string tab = "UIWindowMount/DinDin_UITopRun/Content/FriendContent(Clone)/";
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
+			RunUntil(() => FriendSystem.instance.listInvitation != null && FriendSystem.instance.listInvitation.Count == 1);
+			Program.Run("click " + tab + "Invitations");
+			Program.Run("frames 2");
+			Assert.Contains("UIFriendInvitationDlg/Scroll/Row(Clone)/Name  Rival", Program.Screen());
+
+			UIFriendInvitationDlg dlg = UnityEngine.Object.FindObjectOfType<UIFriendInvitationDlg>();
+			UIFriendInvitationItem row = UnityEngine.Object.FindObjectsOfType<UIFriendInvitationItem>().First(r => r.gameObject.activeInHierarchy);
+			dlg.handleOnAgree(row);
+			RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+
+			// A long press on the friend's row asks, and OK removes the friend on the server too.
+			UIFriendInfoItem friend = UnityEngine.Object.FindObjectsOfType<UIFriendInfoItem>()
+				.First(r => r.gameObject.activeInHierarchy && r.transform.Find("Name").GetComponent<UILabel>().text == "Rival");
+			friend.gameObject.SendMessage("OnPress", true);
+			Program.Run("frames 40");
+			Program.Run("click UIDlgMount/SelectDlg/Ok");
+			RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			Assert.DoesNotContain(rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).friendList, f => f.BasicInfo.UserID == UserInfo.UserID);
+
+			// Found again by social id and invited back.
+			Program.Run("click " + tab + "Friends/Scroll/Add");
+			Program.Run("frames 2");
+			UIInput input = GameObject.Find("UIDlgMount/UIAddFriendDlg/Input").GetComponent<UIInput>();
+			input.value = "S-O4";
+			input.Submit();
+			RunUntil(() => Program.Screen().Contains("UIAddFriendDlg/User/Name  Rival"));
+			Program.Run("click UIDlgMount/UIAddFriendDlg/User/Invite");
+			RunUntil(() => Program.Screen().Contains("Invitation sent"));
+			Assert.Equal(UserInfo.UserID, rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).invitationList.Single().UserID);
+		}
+	}
+
+	[Fact]
+	public void ContactDetailsGoToTheContactServerAndShareAsksTheShareSdk()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		List<string> posted = new List<string>();
+		HttpListener http = new HttpListener();
+		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		http.Start();
+		Thread serve = new Thread(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext ctx = http.GetContext();
+					string body = new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd();
+					lock (posted) posted.Add(ctx.Request.Url.AbsolutePath + "?" + body);
+					byte[] answer = Encoding.UTF8.GetBytes(ctx.Request.Url.AbsolutePath == "/taskquery" ? "0" : "ok");
+					ctx.Response.OutputStream.Write(answer, 0, answer.Length);
+					ctx.Response.Close();
+				}
+			}
+			catch (Exception)
+			{
+			}
+		});
+		serve.IsBackground = true;
+		serve.Start();
+		string before = Environment.GetEnvironmentVariable(DownloadHost.EnvName);
+		Environment.SetEnvironmentVariable(DownloadHost.EnvName, "http://127.0.0.1:" + port + "/");
+		try
+		{
+			Home();
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			string contact = "UIWindowMount/DinDin_UITopRun/Content/LadderContent(Clone)/Contact";
+			GameObject.Find(contact + "/QQ").GetComponent<UIInput>().value = "12345";
+			Program.Run("click " + contact + "/Send");
+			RunUntil(() => GameObject.Find(contact) == null);
+			lock (posted)
+			{
+				posted.RemoveAll(p => !p.StartsWith("/taskquery?") && !p.StartsWith("/setqq?"));
+				Assert.StartsWith("/taskquery?", posted[0]);
+				Assert.StartsWith("/setqq?", posted[1]);
+				Assert.Contains("qq=12345", posted[1]);
+			}
+			Assert.Equal("12345", PlayerData.GetString("PlayerQQ", string.Empty));
+
+			SocialSystem.Init();
+			SocialSystem.Share();
+			Assert.Contains("SetWechatAppIdAndSecret wx-local-app local-secret", Social.Recorded);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable(DownloadHost.EnvName, before);
+			http.Stop();
+		}
+	}
 }
