@@ -195,6 +195,24 @@ public class OnlineTests : IDisposable
 		RunUntil(() => JewelMgr.Instance.jewel == jewels + 30);
 		Assert.True(global::Arena.LadderInfo.AwardInfo.Awarded);
 		Assert.Contains("Content/Got", Program.Screen());
+
+		// A rank with a real prize fills in the contact form instead.
+		ArenaInfo prize = Arena(7, DateTime.Now.AddMinutes(-1));
+		prize.RealAwardUpRank = 2;
+		server.SetArena(prize);
+		global::Arena.instance.QueryArenaEvent();
+		RunUntil(() => global::Arena.ActiveEvent.RealAwardUpRank == 2);
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/Content/Get");
+		GameObject form = GameObject.Find("UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/PlayerInfo(Clone)");
+		form.transform.Find("Name").GetComponent<UIInput>().value = "Li Lei";
+		form.transform.Find("Phone").GetComponent<UIInput>().value = "13800000000";
+		Program.Run("frames 1");
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/PlayerInfo(Clone)/Submit");
+		RunUntil(() => Program.Screen().Contains("Contact details sent"));
+		Assert.Equal("13800000000", global::Arena.LadderInfo.AwardInfo.PhoneNumber);
 		server.SetArena(null);
 		global::Arena.instance.QueryArenaEvent();
 		RunUntil(() => global::Arena.ActiveEvent == null);
