@@ -352,4 +352,26 @@ public class OnlineTests : IDisposable
 			http.Stop();
 		}
 	}
+
+	[Fact]
+	public void AFriendsMissionProgressPaysItsAwardOnce()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-award", "S-AW", "Climber"))
+		{
+			InviteFriendRequest invite = new InviteFriendRequest();
+			invite.targetUserID = UserInfo.UserID;
+			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
+			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-award", true, null));
+			UpdateScoreMissionID mission = new UpdateScoreMissionID();
+			mission.ID = 6;
+			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
+		}
+		List<int[]> paid = new List<int[]>();
+		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-award", (res, lev, count) => paid.Add(new[] { (int)res, lev, count })));
+		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-award", (res, lev, count) => paid.Add(new[] { (int)res, lev, count })));
+		Assert.Equal(new[] { (int)Respond_S2C.Succeeded, 1, 1 }, paid[0]);
+		Assert.Equal((int)Respond_S2C.Failed, paid[1][0]);
+		Assert.Equal(5, FriendSystem.instance.listFriendInfo.Single(f => f.BasicInfo.UserID == "rival-award").LastAwardMissionID);
+	}
 }
