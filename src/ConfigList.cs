@@ -24,6 +24,7 @@ public class ConfigList
 	public ConfigGuideTip cconfigGuideTip;
 	public ConfigCarData carDataList;
 	public RoadClipConfig roadClipConfig;
+	public ConfigAward LogonAward;
 
 	/// <summary>
 	/// The table fields, in declaration order.

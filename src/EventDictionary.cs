@@ -168,5 +168,44 @@ public class EventDictionary<ID, T1, T2>
 		{
 			mBuffer[id](arg1, arg2);
 		}
+		ExecuteWithId(id, arg1, arg2);
+	}
+
+	/// <summary>
+	/// Handlers that are also told the id; Execute calls them after the plain ones.
+	/// </summary>
+	private Dictionary<ID, Action<ID, T1, T2>> mIdBuffer = new Dictionary<ID, Action<ID, T1, T2>>();
+
+	public void RegistEvent(ID id, Action<ID, T1, T2> act)
+	{
+		Action<ID, T1, T2> cur;
+		mIdBuffer.TryGetValue(id, out cur);
+		mIdBuffer[id] = cur + act;
+	}
+
+	public void RemoveEvent(ID id, Action<ID, T1, T2> act)
+	{
+		Action<ID, T1, T2> cur;
+		if (mIdBuffer.TryGetValue(id, out cur))
+		{
+			cur -= act;
+			if (cur == null)
+			{
+				mIdBuffer.Remove(id);
+			}
+			else
+			{
+				mIdBuffer[id] = cur;
+			}
+		}
+	}
+
+	void ExecuteWithId(ID id, T1 arg1, T2 arg2)
+	{
+		Action<ID, T1, T2> act;
+		if (mIdBuffer.TryGetValue(id, out act))
+		{
+			act(id, arg1, arg2);
+		}
 	}
 }

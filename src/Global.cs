@@ -132,4 +132,32 @@ public class Global : MonoBehaviour
 		quitActions.Clear();
 		Application.Quit();
 	}
+
+	/// <summary>
+	/// The game's sub-modules (score missions, sign-in, guide tips, weekly collect, notices):
+	/// inited and started once, when the config tables have first loaded, updated every frame.
+	/// </summary>
+	public SubModuleMgr subModuleMgr;
+
+	void Start()
+	{
+		GlobalDispatcher.registEvent(SceneControl.Event_LoadFinish, cb_startSubModules);
+	}
+
+	void cb_startSubModules(Events.IEvent e)
+	{
+		if (subModuleMgr != null)
+		{
+			return;
+		}
+		subModuleMgr = new SubModuleMgr();
+		subModuleMgr.RegistSubSystem(StatisticTrigger.Instance);
+		subModuleMgr.RegistSubSystem(ScoreMissionSystem.Instance);
+		subModuleMgr.RegistSubSystem(DailySignInSystem.Instance);
+		subModuleMgr.RegistSubSystem(GuideTipSystem.Instance);
+		subModuleMgr.RegistSubSystem(WeeklyCollectSystem.Instance);
+		subModuleMgr.RegistSubSystem(NotifySystem.Instance);
+		subModuleMgr.InitSubSystems();
+		subModuleMgr.StartSubSystems();
+	}
 }

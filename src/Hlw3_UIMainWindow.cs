@@ -33,6 +33,12 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	[SerializeField]
 	private MissionIgniteBtn mission;
 
+	[SerializeField]
+	private UIScoreMissionLev scoreMission;
+
+	[SerializeField]
+	private UISignTrigger signTrigger;
+
 	protected override void Init()
 	{
 		Bind(btnStart, delegate { UIWindowMount.ChangeWindow(UIWindowId.PrePlay, null); });
@@ -49,6 +55,14 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		if (mission != null)
 		{
 			Bind(mission.gameObject, mission.handleOnClick);
+		}
+		if (scoreMission != null)
+		{
+			Bind(scoreMission.gameObject, scoreMission.handleOnOpen);
+		}
+		if (signTrigger != null)
+		{
+			Bind(signTrigger.gameObject, signTrigger.handleOnClick);
 		}
 	}
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The player's place in the chain of score missions; the mission id is saved in PlayerData.
 /// </summary>
@@ -50,6 +52,35 @@ public class ScoreMissionManager
                 return;
             }
             PlayerData.SetInt(Key_ScoreMissionID, id);
+        }
+
+        int taskListMissionID = -1;
+        List<IScoreTaskRecord> _taskList;
+
+        /// <summary>
+        /// The current mission's tasks, each with its progress from the mission statistic; made
+        /// again when the mission changes.
+        /// </summary>
+        public List<IScoreTaskRecord> taskList
+        {
+            get
+            {
+                ScoreMission mission = CurrentScoreMission;
+                if (mission == null)
+                {
+                    return null;
+                }
+                if (_taskList == null || taskListMissionID != mission.ID)
+                {
+                    taskListMissionID = mission.ID;
+                    _taskList = new List<IScoreTaskRecord>();
+                    foreach (ScoreTask task in mission.listScoreTaskInfo)
+                    {
+                        _taskList.Add(new ScoreTaskRecord(task));
+                    }
+                }
+                return _taskList;
+            }
         }
     }
 }

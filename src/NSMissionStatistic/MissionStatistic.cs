@@ -223,6 +223,11 @@ public class MissionStatistic:IStatisticUpateDelegate, IStatistic
                 strategy = StatisticStrategy.StatisticAdd_index;
                 break;
             default:
+                if (type > StatisticType.ScoreBegin)
+                {
+                    strategy = type.ToString().StartsWith("Single") || type == StatisticType.StageStarNum ? StatisticStrategy.StatisticMax : StatisticStrategy.StatisticAdd;
+                    break;
+                }
                 Debugger.LogError("error type : " + type);
                 break;
         }
@@ -412,7 +417,7 @@ namespace NSMissionStatistic
                 {
                     continue;
                 }
-                var newRecord = mFactory(mDirty, SerializeTool.ParseToDict_i_i(eachArr[1], ",", ";"));
+                IRecordWithIndex newRecord = mFactory(mDirty, SerializeTool.ParseToDict_i_i(eachArr[1], ",", ";"));
                 record[type] = newRecord;
                 eventDict.RegistEvent(type, newRecord.handleOnStatistic);
             }
