@@ -39,6 +39,9 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	[SerializeField]
 	private UISignTrigger signTrigger;
 
+	[SerializeField]
+	private GameObject btnWeekly;
+
 	protected override void Init()
 	{
 		Bind(btnStart, delegate { UIWindowMount.ChangeWindow(UIWindowId.PrePlay, null); });
@@ -64,6 +67,7 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		{
 			Bind(signTrigger.gameObject, signTrigger.handleOnClick);
 		}
+		Bind(btnWeekly, delegate { UIDlgMount.ShowDlg(UIDlgId.WeeklyCollectDlg, null); });
 	}
 
 	static void Bind(GameObject btn, Action onClick)
