@@ -157,6 +157,7 @@ public class Global : MonoBehaviour
 		subModuleMgr.RegistSubSystem(GuideTipSystem.Instance);
 		subModuleMgr.RegistSubSystem(WeeklyCollectSystem.Instance);
 		subModuleMgr.RegistSubSystem(NotifySystem.Instance);
+		subModuleMgr.RegistSubSystem(NotifyActSystem.Instance);
 		subModuleMgr.InitSubSystems();
 		subModuleMgr.StartSubSystems();
 	}

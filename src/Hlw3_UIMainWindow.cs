@@ -42,6 +42,8 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	[SerializeField]
 	private GameObject btnWeekly;
 
+	static bool noticeShown;
+
 	protected override void Init()
 	{
 		Bind(btnStart, delegate { UIWindowMount.ChangeWindow(UIWindowId.PrePlay, null); });
@@ -68,6 +70,12 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 			Bind(signTrigger.gameObject, signTrigger.handleOnClick);
 		}
 		Bind(btnWeekly, delegate { UIDlgMount.ShowDlg(UIDlgId.WeeklyCollectDlg, null); });
+		if (!noticeShown)
+		{
+			// The notices (text and activity picture) show once a run, when Home first opens.
+			noticeShown = true;
+			EventDispatchers.Dispatch(EventKeys.EventKey_Notify, null);
+		}
 	}
 
 	static void Bind(GameObject btn, Action onClick)
