@@ -135,7 +135,8 @@ public class Global : MonoBehaviour
 
 	/// <summary>
 	/// The game's sub-modules (score missions, sign-in, guide tips, weekly collect, notices):
-	/// inited and started once, when the config tables have first loaded, updated every frame.
+	/// made, inited and started each time the config tables have loaded (a reload purges the old
+	/// ones first), updated every frame.
 	/// </summary>
 	public SubModuleMgr subModuleMgr;
 
@@ -146,9 +147,18 @@ public class Global : MonoBehaviour
 
 	void cb_startSubModules(Events.IEvent e)
 	{
-		if (subModuleMgr != null)
+		if (subModuleMgr == null)
 		{
-			return;
+			// The notice dialog listens to this instance from the first load on (the UI control
+			// binds it once), so it lives for the whole run.
+			NotifySystem.Instance.Init();
+			NotifySystem.Instance.Start();
+		}
+		else
+		{
+			// A reload of the scene starts them afresh, as a restart of the game does.
+			((IPurge)subModuleMgr).PrePurge();
+			((IPurge)subModuleMgr).Purge();
 		}
 		subModuleMgr = new SubModuleMgr();
 		subModuleMgr.RegistSubSystem(StatisticTrigger.Instance);
@@ -156,7 +166,6 @@ public class Global : MonoBehaviour
 		subModuleMgr.RegistSubSystem(DailySignInSystem.Instance);
 		subModuleMgr.RegistSubSystem(GuideTipSystem.Instance);
 		subModuleMgr.RegistSubSystem(WeeklyCollectSystem.Instance);
-		subModuleMgr.RegistSubSystem(NotifySystem.Instance);
 		subModuleMgr.RegistSubSystem(NotifyActSystem.Instance);
 		subModuleMgr.InitSubSystems();
 		subModuleMgr.StartSubSystems();

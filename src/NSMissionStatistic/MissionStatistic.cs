@@ -478,6 +478,11 @@ namespace NSMissionStatistic
 
         }
 
+        public override string ToString()
+        {
+            return _curCount.ToString();
+        }
+
         public void handleOnStatistic(StatisticType type,int itemId, int val)
         {
             if (_curCount < val)
@@ -509,6 +514,11 @@ namespace NSMissionStatistic
         {
             get { return _curCount; }
 
+        }
+
+        public override string ToString()
+        {
+            return _curCount.ToString();
         }
 
         public void handleOnStatistic(StatisticType type, int itemId, int val)
