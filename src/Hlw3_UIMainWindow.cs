@@ -40,7 +40,7 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	private UISignTrigger signTrigger;
 
 	[SerializeField]
-	private GameObject btnWeekly;
+	private UIButton btnWeekly;
 
 	static bool noticeShown;
 
@@ -69,7 +69,11 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		{
 			Bind(signTrigger.gameObject, signTrigger.handleOnClick);
 		}
-		Bind(btnWeekly, delegate { UIDlgMount.ShowDlg(UIDlgId.WeeklyCollectDlg, null); });
+		if (btnWeekly != null)
+		{
+			// A UIButton delegate, so the guide tip over it can pass the click on when it is done.
+			EventDelegate.Add(btnWeekly.onClick, delegate { UIDlgMount.ShowDlg(UIDlgId.WeeklyCollectDlg, null); });
+		}
 		if (!noticeShown)
 		{
 			// The notices (text and activity picture) show once a run, when Home first opens.

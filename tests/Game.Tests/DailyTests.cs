@@ -91,4 +91,37 @@ public class DailyTests : IDisposable
 		Program.Run("click UIDlgMount/Notice/Ok");
 		Assert.DoesNotContain("Notice/Text", Program.Screen());
 	}
+
+	[Fact]
+	public void GuideTipShowsOnceThenPassesTheClickOn()
+	{
+		Home();
+		string tip = "UIWindowMount/Hlw3_UIMainWindow/Weekly/GuideTip/";
+		Assert.Contains(tip + "New  [new]", Program.Screen());
+
+		Program.Run("click " + tip + "New Game Object");
+		Assert.Contains("GuideTip_Weekly/Text", Program.Screen());
+		Program.Run("click UIDlgMount/GuideTip_Weekly/Ok");
+		Program.Run("frames 1");
+		string screen = Program.Screen();
+		Assert.Contains("UIWeeklyMissionDlg/Title", screen);
+		Assert.DoesNotContain(tip, screen);
+		Assert.False(GuideTipSystem.Instance.CheckActivity(GuideTipIdentification.WeeklyMission));
+	}
+
+	[Fact]
+	public void GuideRunsItsStepsThenStaysFinished()
+	{
+		GuideMgr guide = GuideMgr.Instance;
+		guide.BeginGuide(GuideId.Bridge);
+		Assert.Equal(GuideId.Bridge, guide.curGuideId);
+		guide.OnCmdDone(GuideId.Forge);
+		Assert.Equal(0, guide.CurCmdIndex());
+		for (int i = 0; i < 4; i++)
+			guide.OnCmdDone(GuideId.Bridge);
+		Assert.Equal(GuideId.None, guide.curGuideId);
+		Assert.True(guide.isGuideFinish(GuideId.Bridge));
+		guide.BeginGuide(GuideId.Bridge);
+		Assert.Equal(GuideId.None, guide.curGuideId);
+	}
 }
