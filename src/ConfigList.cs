@@ -25,6 +25,8 @@ public class ConfigList
 	public ConfigCarData carDataList;
 	public RoadClipConfig roadClipConfig;
 	public ConfigAward LogonAward;
+	public ConfigDailyActivity configDailyActivity;
+	public ConfigDailyActBox configDailyBox;
 
 	/// <summary>
 	/// The table fields, in declaration order.

@@ -134,9 +134,9 @@ public class Global : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The game's sub-modules (score missions, sign-in, guide tips, weekly collect, notices):
-	/// made, inited and started each time the config tables have loaded (a reload purges the old
-	/// ones first), updated every frame.
+	/// The game's sub-modules (score missions, sign-in, daily tasks, guide tips, weekly collect,
+	/// activity notice): made, inited and started each time the config tables have loaded (a
+	/// reload purges the old ones first), updated every frame.
 	/// </summary>
 	public SubModuleMgr subModuleMgr;
 
@@ -164,6 +164,7 @@ public class Global : MonoBehaviour
 		subModuleMgr.RegistSubSystem(StatisticTrigger.Instance);
 		subModuleMgr.RegistSubSystem(ScoreMissionSystem.Instance);
 		subModuleMgr.RegistSubSystem(DailySignInSystem.Instance);
+		subModuleMgr.RegistSubSystem(DailyActivitySystem.Instance);
 		subModuleMgr.RegistSubSystem(GuideTipSystem.Instance);
 		subModuleMgr.RegistSubSystem(WeeklyCollectSystem.Instance);
 		subModuleMgr.RegistSubSystem(NotifyActSystem.Instance);

@@ -7,4 +7,12 @@ public static class UMengAPI
 	{
 		Umeng.GA.GA.Event("Pack_success", packName);
 	}
+
+	/// <summary>
+	/// A bonus given to the player: the item, how many and where it came from.
+	/// </summary>
+	public static void BounsGold(int propIndex, int num, Umeng.GA.BonusSource source)
+	{
+		Umeng.GA.GA.Event("Bonus", propIndex + "," + num + "," + source);
+	}
 }

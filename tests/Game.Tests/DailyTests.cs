@@ -124,4 +124,26 @@ public class DailyTests : IDisposable
 		guide.BeginGuide(GuideId.Bridge);
 		Assert.Equal(GuideId.None, guide.curGuideId);
 	}
+
+	[Fact]
+	public void DailyTaskAwardAndActivenessBoxAreTakenOnce()
+	{
+		Home();
+		DailyActivitySystem daily = DailyActivitySystem.Instance;
+		DailyActivityRecord task = daily.GetByActivityIndex(2);
+		int before = daily.curActiveness;
+		StatisticTrigger.Instance.Trigger(task.dailyAct.type, task.dailyAct.countRequest);
+		Assert.Equal(task.dailyAct.countRequest, daily.GetByActivityIndex(2).curProcess);
+		Assert.True(daily.GetFinishedCount() >= 1);
+
+		BaseItem award = daily.GetAward(2);
+		Assert.Equal(task.dailyAct.award.id, award.id);
+		Assert.Equal(before + task.activeness, daily.curActiveness);
+		Assert.Null(daily.GetByActivityIndex(2));
+		Assert.Null(daily.GetAward(2));
+
+		Assert.NotEmpty(daily.GetBoxAward(1));
+		Assert.True(daily.HasGotBox(1));
+		Assert.Empty(daily.GetBoxAward(1));
+	}
 }
