@@ -4,3 +4,4 @@ namespace Table { }
 namespace ConfigData { }
 namespace Assets.Scripts.Game.ClientLog { }
 namespace Game.UI { }
+namespace Logic { }
