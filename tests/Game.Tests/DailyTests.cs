@@ -133,16 +133,19 @@ public class DailyTests : IDisposable
 		DailyActivityRecord task = daily.GetByActivityIndex(2);
 		int before = daily.curActiveness;
 		StatisticTrigger.Instance.Trigger(task.dailyAct.type, task.dailyAct.countRequest);
-		Assert.Equal(task.dailyAct.countRequest, daily.GetByActivityIndex(2).curProcess);
-		Assert.True(daily.GetFinishedCount() >= 1);
 
-		BaseItem award = daily.GetAward(2);
-		Assert.Equal(task.dailyAct.award.id, award.id);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Mission");
+		Program.Run("frames 1");
+		string window = "UIWindowMount/Hlw3_MissionWindow/Daily/";
+		Assert.Contains("2: " + task.dailyAct.type + " " + task.dailyAct.countRequest + "/", Program.Screen());
+		Program.Run("click " + window + "Get");
+		string screen = Program.Screen();
+		Assert.Contains("DinDin_AwardInfoListDlg/Items  ", screen);
+		Assert.Contains("2: [taken]", screen);
 		Assert.Equal(before + task.activeness, daily.curActiveness);
-		Assert.Null(daily.GetByActivityIndex(2));
 		Assert.Null(daily.GetAward(2));
 
-		Assert.NotEmpty(daily.GetBoxAward(1));
+		Program.Run("click " + window + "Box");
 		Assert.True(daily.HasGotBox(1));
 		Assert.Empty(daily.GetBoxAward(1));
 	}
