@@ -25,6 +25,9 @@ public class ConfigList
 	public ConfigCarData carDataList;
 	public RoadClipConfig roadClipConfig;
 	public ConfigSocial configSocial;
+	public ConfigAward LogonAward;
+	public ConfigDailyActivity configDailyActivity;
+	public ConfigDailyActBox configDailyBox;
 
 	/// <summary>
 	/// The table fields, in declaration order.

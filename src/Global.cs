@@ -135,15 +135,23 @@ public class Global : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The game's sub-modules (role systems, store sales, gift packs, revive prices), started once the
-	/// configs and catalogs are loaded; a reload of the game tears the running ones down and starts
-	/// them afresh.
+	/// The game's sub-modules (role systems, store sales, gift packs, revive prices, score missions,
+	/// sign-in, daily tasks, guide tips, weekly collect, activity notice), made, inited and started
+	/// each time the configs and catalogs have loaded (a reload purges the old ones first), updated
+	/// every frame.
 	/// </summary>
 	public SubModuleMgr subModuleMgr;
 
 	void cb_startSubModules(Events.IEvent e)
 	{
-		if (subModuleMgr != null)
+		if (subModuleMgr == null)
+		{
+			// The notice dialog listens to this instance from the first load on (the UI control
+			// binds it once), so it lives for the whole run.
+			NotifySystem.Instance.Init();
+			NotifySystem.Instance.Start();
+		}
+		else
 		{
 			SwitchRoleSystem.Instance.SetEnable(false);
 			((IPurge)subModuleMgr).PrePurge();
@@ -157,6 +165,13 @@ public class Global : MonoBehaviour
 		subModuleMgr.RegistSubSystem(StoreSaleSystem.Instance);
 		subModuleMgr.RegistSubSystem(GiftSystem.Instance);
 		subModuleMgr.RegistSubSystem(ReviveSystem.Instance);
+		subModuleMgr.RegistSubSystem(StatisticTrigger.Instance);
+		subModuleMgr.RegistSubSystem(ScoreMissionSystem.Instance);
+		subModuleMgr.RegistSubSystem(DailySignInSystem.Instance);
+		subModuleMgr.RegistSubSystem(DailyActivitySystem.Instance);
+		subModuleMgr.RegistSubSystem(GuideTipSystem.Instance);
+		subModuleMgr.RegistSubSystem(WeeklyCollectSystem.Instance);
+		subModuleMgr.RegistSubSystem(NotifyActSystem.Instance);
 		subModuleMgr.InitSubSystems();
 		subModuleMgr.StartSubSystems();
 		SwitchRoleSystem.Instance.SetEnable(true);

@@ -33,6 +33,17 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	[SerializeField]
 	private MissionIgniteBtn mission;
 
+	[SerializeField]
+	private UIScoreMissionLev scoreMission;
+
+	[SerializeField]
+	private UISignTrigger signTrigger;
+
+	[SerializeField]
+	private UIButton btnWeekly;
+
+	static bool noticeShown;
+
 	protected override void Init()
 	{
 		Bind(btnStart, delegate { UIWindowMount.ChangeWindow(UIWindowId.PrePlay, null); });
@@ -49,6 +60,25 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		if (mission != null)
 		{
 			Bind(mission.gameObject, mission.handleOnClick);
+		}
+		if (scoreMission != null)
+		{
+			Bind(scoreMission.gameObject, scoreMission.handleOnOpen);
+		}
+		if (signTrigger != null)
+		{
+			Bind(signTrigger.gameObject, signTrigger.handleOnClick);
+		}
+		if (btnWeekly != null)
+		{
+			// A UIButton delegate, so the guide tip over it can pass the click on when it is done.
+			EventDelegate.Add(btnWeekly.onClick, delegate { UIDlgMount.ShowDlg(UIDlgId.WeeklyCollectDlg, null); });
+		}
+		if (!noticeShown)
+		{
+			// The notices (text and activity picture) show once a run, when Home first opens.
+			noticeShown = true;
+			EventDispatchers.Dispatch(EventKeys.EventKey_Notify, null);
 		}
 		BindAbout();
 	}

@@ -223,6 +223,11 @@ public class MissionStatistic:IStatisticUpateDelegate, IStatistic
                 strategy = StatisticStrategy.StatisticAdd_index;
                 break;
             default:
+                if (type > StatisticType.ScoreBegin)
+                {
+                    strategy = type.ToString().StartsWith("Single") || type == StatisticType.StageStarNum ? StatisticStrategy.StatisticMax : StatisticStrategy.StatisticAdd;
+                    break;
+                }
                 Debugger.LogError("error type : " + type);
                 break;
         }
@@ -412,7 +417,7 @@ namespace NSMissionStatistic
                 {
                     continue;
                 }
-                var newRecord = mFactory(mDirty, SerializeTool.ParseToDict_i_i(eachArr[1], ",", ";"));
+                IRecordWithIndex newRecord = mFactory(mDirty, SerializeTool.ParseToDict_i_i(eachArr[1], ",", ";"));
                 record[type] = newRecord;
                 eventDict.RegistEvent(type, newRecord.handleOnStatistic);
             }
@@ -473,6 +478,11 @@ namespace NSMissionStatistic
 
         }
 
+        public override string ToString()
+        {
+            return _curCount.ToString();
+        }
+
         public void handleOnStatistic(StatisticType type,int itemId, int val)
         {
             if (_curCount < val)
@@ -504,6 +514,11 @@ namespace NSMissionStatistic
         {
             get { return _curCount; }
 
+        }
+
+        public override string ToString()
+        {
+            return _curCount.ToString();
         }
 
         public void handleOnStatistic(StatisticType type, int itemId, int val)

@@ -75,6 +75,7 @@ public class GameServerStandIn : IDisposable
 	readonly List<CollectRankInfo> collectEvents = new List<CollectRankInfo>();
 	readonly List<RankAward> yesterdayAwards = new List<RankAward>();
 	ArenaInfo arena;
+	bool disposed;
 	int guests;
 
 	/// <summary>
@@ -135,6 +136,7 @@ public class GameServerStandIn : IDisposable
 		listener.Stop();
 		lock (sync)
 		{
+			disposed = true;
 			foreach (TcpClient client in clients)
 			{
 				client.Close();
@@ -152,6 +154,11 @@ public class GameServerStandIn : IDisposable
 				TcpClient client = listener.AcceptTcpClient();
 				lock (sync)
 				{
+					if (disposed)
+					{
+						client.Close();
+						return;
+					}
 					clients.Add(client);
 				}
 				Thread serve = new Thread(() => Serve(client));

@@ -9,7 +9,7 @@ public class EquipTests : IDisposable
 
 	public void Dispose()
 	{
-		server.Dispose();
+		TestSetup.Stop(server);
 	}
 
 	static void Home(int coins, int jewels)

@@ -18,7 +18,7 @@ public class OnlineTests : IDisposable
 
 	public void Dispose()
 	{
-		server.Dispose();
+		TestSetup.Stop(server);
 	}
 
 	// Another player: its own connection, each request answered before the next.
@@ -67,18 +67,11 @@ public class OnlineTests : IDisposable
 		}
 	}
 
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 600 && !done(); i++)
-			PlayerLoop.RunFrame();
-		Assert.True(done());
-	}
-
 	static void Run(System.Collections.IEnumerator routine)
 	{
 		bool finished = false;
 		SceneControl.Instance.StartCoroutine(Then(routine, () => finished = true));
-		RunUntil(() => finished);
+		TestSetup.RunUntil(() => finished);
 	}
 
 	static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action done)
@@ -91,7 +84,7 @@ public class OnlineTests : IDisposable
 	{
 		Program.LoadLevel("loading");
 		Program.RunUntilStarted();
-		RunUntil(() => SocketDriver.instance.IsConnected());
+		TestSetup.RunUntil(() => SocketDriver.instance.IsConnected());
 	}
 
 	static TimeConfig At(DateTime t)
@@ -164,7 +157,7 @@ public class OnlineTests : IDisposable
 	{
 		server.SetArena(Arena(7, DateTime.Now.AddDays(1)));
 		Home();
-		RunUntil(() => global::Arena.QueryState() == global::Arena.State.Ranking);
+		TestSetup.RunUntil(() => global::Arena.QueryState() == global::Arena.State.Ranking);
 		using (Rival rival = new Rival("rival-o2", "S-O2", "Rival"))
 		{
 			UploadArenaScore score = new UploadArenaScore();
@@ -176,7 +169,7 @@ public class OnlineTests : IDisposable
 		Run(global::Arena.instance.UploadArenaScore_Coroutine(new SocketDriver.WaitPacket()));
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
-		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/MyCount  300"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/MyCount  300"));
 		string screen = Program.Screen();
 		Assert.Contains("Content/MyRank  My rank: 2", screen);
 		Assert.Contains("Content/Name  Spring arena", screen);
@@ -186,13 +179,13 @@ public class OnlineTests : IDisposable
 		// The ranking ends: rank 2 takes its band once.
 		server.SetArena(Arena(7, DateTime.Now.AddMinutes(-1)));
 		global::Arena.instance.QueryArenaEvent();
-		RunUntil(() => global::Arena.QueryState() == global::Arena.State.Awarding);
+		TestSetup.RunUntil(() => global::Arena.QueryState() == global::Arena.State.Awarding);
 		Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
-		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
 		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/Content/Get");
-		RunUntil(() => JewelMgr.Instance.jewel == jewels + 30);
+		TestSetup.RunUntil(() => JewelMgr.Instance.jewel == jewels + 30);
 		Assert.True(global::Arena.LadderInfo.AwardInfo.Awarded);
 		Assert.Contains("Content/Got", Program.Screen());
 
@@ -201,21 +194,21 @@ public class OnlineTests : IDisposable
 		prize.RealAwardUpRank = 2;
 		server.SetArena(prize);
 		global::Arena.instance.QueryArenaEvent();
-		RunUntil(() => global::Arena.ActiveEvent.RealAwardUpRank == 2);
+		TestSetup.RunUntil(() => global::Arena.ActiveEvent.RealAwardUpRank == 2);
 		Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
-		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
 		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/Content/Get");
 		GameObject form = GameObject.Find("UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/PlayerInfo(Clone)");
 		form.transform.Find("Name").GetComponent<UIInput>().value = "Li Lei";
 		form.transform.Find("Phone").GetComponent<UIInput>().value = "13800000000";
 		Program.Run("frames 1");
 		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/PlayerInfo(Clone)/Submit");
-		RunUntil(() => Program.Screen().Contains("Contact details sent"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("Contact details sent"));
 		Assert.Equal("13800000000", global::Arena.LadderInfo.AwardInfo.PhoneNumber);
 		server.SetArena(null);
 		global::Arena.instance.QueryArenaEvent();
-		RunUntil(() => global::Arena.ActiveEvent == null);
+		TestSetup.RunUntil(() => global::Arena.ActiveEvent == null);
 	}
 
 	[Fact]
@@ -233,13 +226,18 @@ public class OnlineTests : IDisposable
 		info.RankDisplayCount = 10;
 		server.AddCollectEvent(info);
 		Home();
-		RunUntil(() => CollectRank.instance.GetCollectInfo(31) != null);
+		TestSetup.RunUntil(() => CollectRank.listActive != null && CollectRank.listActive.Exists(i => i.EventID == 31));
 
 		CollectRank.instance.OnSpecialCollectItem(402, 3);
 		CollectRank.instance.UploadAddCollectCount();
-		Program.Run("frames 10");
+		TestSetup.RunUntil(delegate
+		{
+			Run(CollectRank.instance.QueryCollectLadder_Coroutine(31, r => { }));
+			CollectRankLadderInfo ladder = CollectRank.instance.GetLadderInfo(31);
+			return ladder != null && ladder.Me != null && ladder.Me.Score == 3;
+		});
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Festival/Button");
-		RunUntil(() => Program.Screen().Contains("FestivalDlg/Content/MyCount  3"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("FestivalDlg/Content/MyCount  3"));
 		string screen = Program.Screen();
 		Assert.Contains("FestivalDlg/Content/Name  Lantern festival", screen);
 		Assert.Contains("FestivalDlg/Content/MyRank  My rank: 1", screen);
@@ -260,7 +258,7 @@ public class OnlineTests : IDisposable
 			string tab = "UIWindowMount/DinDin_UITopRun/Content/FriendContent(Clone)/";
 			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
 			Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
-			RunUntil(() => FriendSystem.instance.listInvitation != null && FriendSystem.instance.listInvitation.Count == 1);
+			TestSetup.RunUntil(() => FriendSystem.instance.listInvitation != null && FriendSystem.instance.listInvitation.Count == 1);
 			Program.Run("click " + tab + "Invitations");
 			Program.Run("frames 2");
 			Assert.Contains("UIFriendInvitationDlg/Scroll/Row(Clone)/Name  Rival", Program.Screen());
@@ -268,7 +266,7 @@ public class OnlineTests : IDisposable
 			UIFriendInvitationDlg dlg = UnityEngine.Object.FindObjectOfType<UIFriendInvitationDlg>();
 			UIFriendInvitationItem row = UnityEngine.Object.FindObjectsOfType<UIFriendInvitationItem>().First(r => r.gameObject.activeInHierarchy);
 			dlg.handleOnAgree(row);
-			RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
 
 			// A long press on the friend's row asks, and OK removes the friend on the server too.
 			UIFriendInfoItem friend = UnityEngine.Object.FindObjectsOfType<UIFriendInfoItem>()
@@ -276,7 +274,7 @@ public class OnlineTests : IDisposable
 			friend.gameObject.SendMessage("OnPress", true);
 			Program.Run("frames 40");
 			Program.Run("click UIDlgMount/SelectDlg/Ok");
-			RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			TestSetup.RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
 			Assert.DoesNotContain(rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).friendList, f => f.BasicInfo.UserID == UserInfo.UserID);
 
 			// Found again by social id and invited back.
@@ -285,9 +283,9 @@ public class OnlineTests : IDisposable
 			UIInput input = GameObject.Find("UIDlgMount/UIAddFriendDlg/Input").GetComponent<UIInput>();
 			input.value = "S-O4";
 			input.Submit();
-			RunUntil(() => Program.Screen().Contains("UIAddFriendDlg/User/Name  Rival"));
+			TestSetup.RunUntil(() => Program.Screen().Contains("UIAddFriendDlg/User/Name  Rival"));
 			Program.Run("click UIDlgMount/UIAddFriendDlg/User/Invite");
-			RunUntil(() => Program.Screen().Contains("Invitation sent"));
+			TestSetup.RunUntil(() => Program.Screen().Contains("Invitation sent"));
 			Assert.Equal(UserInfo.UserID, rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).invitationList.Single().UserID);
 		}
 	}
@@ -332,7 +330,7 @@ public class OnlineTests : IDisposable
 			string contact = "UIWindowMount/DinDin_UITopRun/Content/LadderContent(Clone)/Contact";
 			GameObject.Find(contact + "/QQ").GetComponent<UIInput>().value = "12345";
 			Program.Run("click " + contact + "/Send");
-			RunUntil(() => GameObject.Find(contact) == null);
+			TestSetup.RunUntil(() => GameObject.Find(contact) == null);
 			lock (posted)
 			{
 				posted.RemoveAll(p => !p.StartsWith("/taskquery?") && !p.StartsWith("/setqq?"));

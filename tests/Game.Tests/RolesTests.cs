@@ -13,7 +13,7 @@ public class RolesTests : IDisposable
 
 	public void Dispose()
 	{
-		server.Dispose();
+		TestSetup.Stop(server);
 	}
 
 	static void Home()
@@ -28,13 +28,6 @@ public class RolesTests : IDisposable
 		Program.Run("frames 2");
 	}
 
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 900 && !done(); i++)
-			PlayerLoop.RunFrame();
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void TappingARoleInTheRowMakesItCurrentAndSavesAnOwnedOne()
 	{
@@ -42,10 +35,10 @@ public class RolesTests : IDisposable
 		RoleManager.Instance.OnAvatarPurchased(2);
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Role/Sprite0");
-		RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == 1);
+		TestSetup.RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == 1);
 		Program.Run("frames 15");
 		Program.Run("click " + Prepare + "Role/Right");
-		RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == 2);
+		TestSetup.RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == 2);
 		Assert.Equal(2, PlayerData.GetInt("Key_CurRoleIndex"));
 		Assert.Equal(RoleManager.ToUid(2), CurPlayerData.Instance.selectedUid);
 		Assert.True(CurPlayerData.Instance.avatar.gameObject.activeSelf);
@@ -57,7 +50,7 @@ public class RolesTests : IDisposable
 		Home();
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Role/Sprite3");
-		RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  0/3"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  0/3"));
 		RoleCollectSystem.Instance.OnCollectItem(601, 2);
 		Assert.Contains("Unlock/Card/Proc  2/3", Program.Screen());
 
@@ -85,7 +78,7 @@ public class RolesTests : IDisposable
 		Program.Run("click " + Prepare + "Forge/Rocket/Start");
 		Assert.Equal(4, parts.carRocketLevel);
 		Assert.Equal(wood - 40, parts.woodNum);
-		RunUntil(() => Program.Screen().Contains("Forge/Rocket/ToCar"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("Forge/Rocket/ToCar"));
 		Assert.Equal(4, PlayerData.GetInt("keyCar_Roctet"));
 		Assert.True(CarManager.Instance.isOwnCar(2, 1));
 	}

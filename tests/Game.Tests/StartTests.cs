@@ -10,23 +10,12 @@ public class StartTests : IDisposable
 
 	public void Dispose()
 	{
-		server.Dispose();
+		TestSetup.Stop(server);
 	}
 
 	static void Frames(int n)
 	{
 		Program.Run("frames " + n);
-	}
-
-	// Frames run faster than real time; the short sleep gives the server stand-in time to answer.
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 600 && !done(); i++)
-		{
-			PlayerLoop.RunFrame();
-			System.Threading.Thread.Sleep(2);
-		}
-		Assert.True(done());
 	}
 
 	[Fact]
@@ -36,7 +25,7 @@ public class StartTests : IDisposable
 		// local one.
 		Program.LoadLevel("loading");
 		UserInfo.SetEndlessScore(500);
-		RunUntil(() => UserInfo.EndlessScore == 0);
+		TestSetup.RunUntil(() => UserInfo.EndlessScore == 0);
 
 		Assert.NotNull(Global.Instance.configList.configPet.GetPetInfo(1, 1));
 		Assert.NotEmpty(SceneGen.Instance.roleList.dictNamePrefab);
@@ -44,19 +33,19 @@ public class StartTests : IDisposable
 		Assert.Contains(1, RoleManager.Instance.allAvatarIndexList);
 		Assert.True(RoleManager.Instance.IsAvatarPurchased(RoleManager.ToUid(RoleManager.Instance.GetDefaultRoleIndex())));
 		Assert.NotNull(UIControl.sWindows);
-		RunUntil(() => ServerTimeSystem.Instance.HasServerTime);
+		TestSetup.RunUntil(() => ServerTimeSystem.Instance.HasServerTime);
 	}
 
 	[Fact]
 	public void StartFlowGoesFromTheStoryThroughCopyrightToHomeByClicks()
 	{
 		Program.LoadLevel("loading");
-		RunUntil(() => Program.Screen().Contains("BeginStory/Page1"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("BeginStory/Page1"));
 		Program.Run("click BeginStory");
 		Program.Run("click BeginStory");
 		Assert.Contains("BeginStory/Page3", Program.Screen());
 		Program.Run("click BeginStory");
-		RunUntil(() => Program.Screen().Contains("UIWindowMount/CopyRightWindow/Copyright"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("UIWindowMount/CopyRightWindow/Copyright"));
 		Program.Run("click UIWindowMount/CopyRightWindow");
 		string home = Program.Screen();
 		Assert.Contains("UIWindowMount/Hlw3_UIMainWindow/Title  Home", home);

@@ -16,18 +16,11 @@ public class StoreTests : IDisposable
 
 	public void Dispose()
 	{
-		server.Dispose();
+		TestSetup.Stop(server);
 	}
 
 	static void Coins(int n) { PlayerData.SetInt("GoldCoin", n); }
 	static void Jewels(int n) { PlayerData.SetInt("Jewel", n); }
-
-	static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 600 && !done(); i++)
-			PlayerLoop.RunFrame();
-		Assert.True(done());
-	}
 
 	static List<bool> Answers(out Action<bool> cb)
 	{
@@ -64,7 +57,7 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Lottery");
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
-		RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
+		TestSetup.RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
 
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
@@ -104,7 +97,7 @@ public class StoreTests : IDisposable
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
 		PlayerLoop.RunFrame();
 		UITexture box = GameObject.Find("UIDlgMount/UIStoreBoxDisplay/Box1").GetComponent<UITexture>();
-		RunUntil(() => box.mainTexture != null);
+		TestSetup.RunUntil(() => box.mainTexture != null);
 		Assert.Equal("storeBox1Sale", box.mainTexture.name);
 	}
 

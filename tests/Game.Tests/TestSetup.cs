@@ -21,4 +21,27 @@ static class TestSetup
 		l.Stop();
 		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
 	}
+
+	// Runs frames until done, for up to 10 s of real time: frames run faster than real time, and
+	// the servers on this machine answer in real time.
+	public static void RunUntil(Func<bool> done)
+	{
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		while (!done() && clock.Elapsed.TotalSeconds < 10)
+		{
+			UnityEngine.PlayerLoop.RunFrame();
+			System.Threading.Thread.Sleep(1);
+		}
+		Assert.True(done());
+	}
+
+	// Stops a test's game server and waits until the game's client has seen its connection close,
+	// so the next test's start connects to that test's own server.
+	public static void Stop(GameServerStandIn server)
+	{
+		server.Dispose();
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		while (SocketDriver.instance.IsConnected() && clock.Elapsed.TotalSeconds < 5)
+			System.Threading.Thread.Sleep(1);
+	}
 }
