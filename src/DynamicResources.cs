@@ -38,6 +38,8 @@ public static class DynamicResources
         if (sStrategy == null)
         {
             sStrategy = new Strategy();
+            // A restart of the game checks the version again.
+            PurgeMgr.Regist(PurgeDelegate.Create(() => sStrategy = null));
             FileVersionMgr.Instance.CheckVersion_Version(sStrategy);
         }
         FileDownloadMgr.Download(new Uri(LocalPath(fileName)).AbsoluteUri, (res, www) =>

@@ -4,9 +4,9 @@ using NSFileVersionMgr;
 /// The game's version file: "key=version" lines on the download server (Version.txt) and the copy
 /// of the versions already taken (Version.txt in the persistent folder). Each IVersionStrategy is
 /// told whether the server, the local copy or the built-in data is newest for its key. The server
-/// file is fetched once, when Instance is first used.
+/// file is fetched when Instance is first used, and again after a purge (a restart of the game).
 /// </summary>
-public class FileVersionMgr
+public class FileVersionMgr : IPurge
 {
     const string LocalFile = "Version.txt";
     const string ServerFile = "Version.txt";
@@ -31,6 +31,7 @@ public class FileVersionMgr
     {
         mVersion = new FileVersionMgr_Private(LocalFile, ServerFile);
         mVersion.Init();
+        PurgeMgr.Regist(this);
     }
 
     /// <summary>
@@ -47,5 +48,14 @@ public class FileVersionMgr
     public void WriteLocalVersion_Version(IVersionStrategy v)
     {
         mVersion.WriteLocalVersion(v);
+    }
+
+    public void PrePurge()
+    {
+    }
+
+    public void Purge()
+    {
+        s_instance = null;
     }
 }

@@ -21,8 +21,8 @@ namespace GiftTools
         }
 
         /// <summary>
-        /// Reports 0 with the file text on success. Reports 1 when the error contains FTP reply 550
-        /// (file unavailable), meaning no config for that version. Reports 2 for any other error or
+        /// Reports 0 with the file text on success. Reports 1 when the error contains HTTP status 404
+        /// (file not found), meaning no config for that version. Reports 2 for any other error or
         /// a timeout.
         /// </summary>
         public GiftDownloader(string version, Action<int, string> onResult)
@@ -37,7 +37,7 @@ namespace GiftTools
                         onResult(0, www.text);
                         break;
                     case DownloadResult.Error:
-                        if (www.error.Contains("550"))
+                        if (www.error.Contains("404"))
                         {
                             onResult(1, string.Empty);
                         }

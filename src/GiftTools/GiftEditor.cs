@@ -149,9 +149,17 @@ namespace GiftTools
 
 
         /// <summary>
-        /// Root config table. Null until CreateEmptyHashTable runs.
+        /// Root config table. Null until CreateEmptyHashTable or Load runs.
         /// </summary>
         public Hashtable json { get; protected set; }
+
+        /// <summary>
+        /// Takes a config downloaded from the file server (giftConfig.json) as the table shown.
+        /// </summary>
+        public void Load(string text)
+        {
+            json = MiniJSON.jsonDecode(text) as Hashtable;
+        }
     }
 
 }

@@ -84,6 +84,8 @@ namespace GiftTools
 				// Flag 0 shows the downloaded settings, 1 offers to create empty ones, and 2
 				// reports a failure. Both failure paths return to version selection.
 				case 0:
+					GiftEditor.Instance.Load (txt);
+					GiftEditor.Instance.CurrentVersion = selected;
 					EditorState.Instance.ChangeState (State.ViewState);
 					break;
 				case 1:

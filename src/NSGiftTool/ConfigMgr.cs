@@ -37,9 +37,8 @@ namespace NSGiftTool
 
         ConfigMgr()
         {
-            // The server base comes from a localization key, so the language must be set before
-            // the first Instance.
-            url = Localization.Get("URL_Path_Test");
+            // The file server is the download server.
+            url = DownloadHost.BaseUrl;
             md5FullPath = url + DirName + "/" + fileName;
             // Local checksum cache file. LoadLocalMd5 and UpdateLocalMD5 both use this path and
             // must stay in step.

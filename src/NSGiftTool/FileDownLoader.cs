@@ -26,9 +26,8 @@ namespace NSGiftTool
         /// <param name="timeout"></param>
         public void DownLoadFile(Action<Stream> callback, int timeout = 5)
         {
-            var m = WebRequest.Create(murl) as FtpWebRequest;
+            var m = WebRequest.Create(murl);
             Debug.Log("begin download file : " + m.RequestUri);
-            m.Method = "RETR";
             var r = m.BeginGetResponse(GetAsyncCallback(callback), m);
         }
 
@@ -39,7 +38,7 @@ namespace NSGiftTool
                 try
                 {
                     Debug.Log(murl + " is completed : " + result.IsCompleted);
-                    var rq = result.AsyncState as FtpWebRequest;
+                    var rq = result.AsyncState as WebRequest;
                     // Any exception in the request or the callback is logged and swallowed. On
                     // failure the callback is not invoked.
                     var response = rq.EndGetResponse(result);

@@ -29,8 +29,7 @@ namespace NSGiftTool
         void Start()
         {
             go.SetActive(true);
-            // Set before ConfigMgr.Instance is first used, because its constructor reads the
-            // server URL from Localization.
+            // The tool's texts are Chinese.
             Localization.language = "Dalvivo/Chinese";
             ConfigMgr.Instance.CheckAndUpdate((bool b, string err) =>
             {
