@@ -13,6 +13,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		if (args.Length > 0 && args[0] == "gifttool")
+			return GiftToolMain();
 		using (GameServerStandIn.Start(SocketDriver.Port))
 		{
 			Application.loadLevelHandler = LoadLevel;
@@ -78,10 +80,13 @@ public static class Program
 			case "screen":
 				Console.Write(Screen());
 				break;
+			case "select":
+				Select(arg);
+				break;
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: frames N, click PATH, screen, quit");
+				Console.WriteLine("commands: frames N, click PATH, select PATH VALUE, screen, quit");
 				break;
 		}
 		return true;
@@ -103,5 +108,54 @@ public static class Program
 	static string PathOf(Transform t)
 	{
 		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+	}
+
+	// Picks VALUE in the popup list at PATH, as a tap on that entry would.
+	static void Select(string arg)
+	{
+		int sp = arg.LastIndexOf(' ');
+		GameObject go = sp > 0 ? GameObject.Find(arg.Substring(0, sp)) : null;
+		UIPopupList list = go != null && go.activeInHierarchy ? go.GetComponent<UIPopupList>() : null;
+		string value = sp > 0 ? arg.Substring(sp + 1) : "";
+		if (list == null)
+			Console.WriteLine("no popup list at " + arg);
+		else if (!list.items.Contains(value))
+			Console.WriteLine("entries: " + string.Join(", ", list.items));
+		else
+			list.value = value;
+		PlayerLoop.RunFrame();
+	}
+
+	// The gift tool, a second program: its scene is the view GiftTool/GiftTool (the object holding
+	// GiftToolLogin, the editor and its dialogs). Its file server is the local one (Key_Local), the
+	// download server.
+	public static void StartGiftTool()
+	{
+		PlayerLoop.Reset(true);
+		PlayerPrefs.SetInt(GiftTools.ConfigUpdateMgr.Key_Local, 1);
+		UnityEngine.Object.Instantiate(Resources.Load<GameObject>("GiftTool/GiftTool")).name = "GiftTool";
+	}
+
+	// Start-up of the tool is over once the configs are synced and its loading label is hidden.
+	static bool GiftToolStarted()
+	{
+		GameObject loading = GameObject.Find("GiftTool/Login/Loading");
+		return loading == null || !loading.activeSelf;
+	}
+
+	static int GiftToolMain()
+	{
+		StartGiftTool();
+		string line;
+		bool typed = false;
+		while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
+		{
+			typed = true;
+			if (!Run(line.Trim()))
+				break;
+		}
+		for (int i = 0; i < BootFrameLimit && !typed && !GiftToolStarted(); i++)
+			PlayerLoop.RunFrame();
+		return 0;
 	}
 }

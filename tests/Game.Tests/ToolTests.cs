@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Versioned downloads (S4) and the gift tool (T1) against a download server serving a temporary folder.
+public class ToolTests : IDisposable
+{
+	readonly string root = Path.Combine(Path.GetTempPath(), "dl-" + Guid.NewGuid().ToString("N"));
+	readonly HttpListener listener = new HttpListener();
+	readonly string oldUrl = Environment.GetEnvironmentVariable(DownloadHost.EnvName);
+
+	public ToolTests()
+	{
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		string url = "http://127.0.0.1:" + port + "/";
+		listener.Prefixes.Add(url);
+		listener.Start();
+		new Thread(Serve) { IsBackground = true }.Start();
+		Environment.SetEnvironmentVariable(DownloadHost.EnvName, url);
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable(DownloadHost.EnvName, oldUrl);
+		listener.Close();
+	}
+
+	void Serve()
+	{
+		try
+		{
+			while (true)
+			{
+				HttpListenerContext c = listener.GetContext();
+				string path = Path.Combine(root, c.Request.Url.AbsolutePath.Replace("//", "/").TrimStart('/'));
+				if (File.Exists(path))
+				{
+					byte[] bytes = File.ReadAllBytes(path);
+					c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				}
+				else
+					c.Response.StatusCode = 404;
+				c.Response.Close();
+			}
+		}
+		catch (Exception) { }
+	}
+
+	void Put(string path, string text)
+	{
+		path = Path.Combine(root, path);
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllText(path, text);
+	}
+
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 3000 && !done(); i++)
+		{
+			PlayerLoop.RunFrame();
+			Thread.Sleep(1);
+		}
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void NewerServerFilesAreFetchedAndStored()
+	{
+		string game = "dalvivo/Dalvivo_Android/";
+		Put(game + "Version.txt", "Notify=2\nDynamic=2\n");
+		Put(game + "Notify.txt", "Server notice");
+		Put(game + CompileConfig.Instance.bundleVersion + "/Dynamic/packs.xml", "<packs/>");
+		Put(game + "AssetBundles/version.txt", "notify_act.unity3d=5\n");
+		Put(game + "AssetBundles/notify_act.unity3d",
+			"{\"name\":\"notify_act\",\"components\":[{\"type\":\"VersionActivity\",\"fields\":{\"valid\":true}}]}");
+		PurgeMgr.Purge();
+		Program.LoadLevel("loading");
+		NotifyActSystem.Instance.Init();
+		NotifyActSystem.Instance.Start();
+		string notice = null;
+		NotifySystem.Instance.RefreshNotify += t => notice = t;
+		NotifySystem.Instance.Start();
+		bool changed = false;
+		DynamicResources.OnFinish += c => changed |= c;
+		DynamicResources.Load("packs.xml", null);
+
+		RunUntil(() => notice == "Server notice" && changed && NotifyActSystem.Instance.enable);
+		Assert.Equal("<packs/>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "Dynamic", "packs.xml")));
+		Assert.Contains("Notify=2", TextReadAndWrite.ConvertBytesToString(TextReadAndWrite.LoadFromPersistenPath("Version.txt")));
+	}
+
+	[Fact]
+	public void GiftToolSyncsConfigsAndCreatesAMissingVersion()
+	{
+		Put("GiftTools/md5.json", "{\"v1/Dynamic/packs.xml\":\"a1\"}");
+		Put("GiftTools/v1/Dynamic/packs.xml", "<packs/>");
+		Put("GiftTool/md5.json", "{\"1.0.json\":\"m1\",\"2.0.json\":\"m2\"}");
+		Put("GiftTool/1.0.json", "{}");
+		Put("GiftTool/2.0.json", "{}");
+		Program.StartGiftTool();
+		GameObject loading = GameObject.Find("GiftTool/Login/Loading");
+		RunUntil(() => !loading.activeSelf);
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "GiftTools/v1/Dynamic/packs.xml")));
+
+		Program.Run("click GiftTool/Login/Open");
+		UIPopupList versions = GameObject.Find("GiftTool/Editor/Version").GetComponent<UIPopupList>();
+		RunUntil(() => versions.items.Count == 2);
+		Program.Run("select GiftTool/Editor/Version 2.0");
+		RunUntil(() => Program.Screen().Contains("GiftTool/Select/Dlg/Text"));
+		Program.Run("click GiftTool/Select/Dlg/Ok");
+		Assert.Contains("Gift(Clone)/Name  新手礼包", Program.Screen());
+		Assert.Equal("2.0", GiftTools.GiftEditor.Instance.CurrentVersion);
+	}
+}
