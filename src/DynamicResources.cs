@@ -20,6 +20,7 @@ public static class DynamicResources
 
     static readonly List<string> sFiles = new List<string>();
     static Strategy sStrategy;
+    static FileVersionMgr sCheckedBy;
 
     /// <summary>
     /// Hands the live copy of the file to cb as a finished WWW (succ false when there is none).
@@ -35,12 +36,12 @@ public static class DynamicResources
         {
             CopyBuiltIn(fileName);
         }
-        if (sStrategy == null)
+        // Checked once per fetch of the version file (a restart of the game fetches it again).
+        if (sStrategy == null || sCheckedBy != FileVersionMgr.Instance)
         {
             sStrategy = new Strategy();
-            // A restart of the game checks the version again.
-            PurgeMgr.Regist(PurgeDelegate.Create(() => sStrategy = null));
-            FileVersionMgr.Instance.CheckVersion_Version(sStrategy);
+            sCheckedBy = FileVersionMgr.Instance;
+            sCheckedBy.CheckVersion_Version(sStrategy);
         }
         FileDownloadMgr.Download(new Uri(LocalPath(fileName)).AbsoluteUri, (res, www) =>
         {

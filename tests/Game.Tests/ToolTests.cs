@@ -80,18 +80,26 @@ public class ToolTests : IDisposable
 		Put(game + "AssetBundles/version.txt", "notify_act.unity3d=5\n");
 		Put(game + "AssetBundles/notify_act.unity3d",
 			"{\"name\":\"notify_act\",\"components\":[{\"type\":\"VersionActivity\",\"fields\":{\"valid\":true}}]}");
-		PurgeMgr.Purge();
+		// Fresh checks, as after a restart, leaving the other managers as they are.
+		FileVersionMgr.Instance.Purge();
+		NotifyActSystem.Instance.PrePurge();
+		NotifyActSystem.Instance.Purge();
+		NotifySystem.Instance.PrePurge();
 		Program.LoadLevel("loading");
 		NotifyActSystem.Instance.Init();
 		NotifyActSystem.Instance.Start();
 		string notice = null;
-		NotifySystem.Instance.RefreshNotify += t => notice = t;
+		Action<string> onText = t => notice = t;
+		NotifySystem.Instance.RefreshNotify += onText;
 		NotifySystem.Instance.Start();
 		bool changed = false;
-		DynamicResources.OnFinish += c => changed |= c;
+		Action<bool> onDynamic = c => changed |= c;
+		DynamicResources.OnFinish += onDynamic;
 		DynamicResources.Load("packs.xml", null);
 
 		RunUntil(() => notice == "Server notice" && changed && NotifyActSystem.Instance.enable);
+		NotifySystem.Instance.RefreshNotify -= onText;
+		DynamicResources.OnFinish -= onDynamic;
 		Assert.Equal("<packs/>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "Dynamic", "packs.xml")));
 		Assert.Contains("Notify=2", TextReadAndWrite.ConvertBytesToString(TextReadAndWrite.LoadFromPersistenPath("Version.txt")));
 	}
