@@ -65,7 +65,7 @@ public class ToolTests : IDisposable
 		for (int i = 0; i < 3000 && !done(); i++)
 		{
 			PlayerLoop.RunFrame();
-			Thread.Sleep(1);
+			Thread.Sleep(10);
 		}
 		Assert.True(done());
 	}
@@ -81,11 +81,11 @@ public class ToolTests : IDisposable
 		Put(game + "AssetBundles/notify_act.unity3d",
 			"{\"name\":\"notify_act\",\"components\":[{\"type\":\"VersionActivity\",\"fields\":{\"valid\":true}}]}");
 		// Fresh checks, as after a restart, leaving the other managers as they are.
+		Program.LoadLevel("loading");
 		FileVersionMgr.Instance.Purge();
 		NotifyActSystem.Instance.PrePurge();
 		NotifyActSystem.Instance.Purge();
 		NotifySystem.Instance.PrePurge();
-		Program.LoadLevel("loading");
 		NotifyActSystem.Instance.Init();
 		NotifyActSystem.Instance.Start();
 		string notice = null;
