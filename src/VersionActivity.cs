@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The main object of the notify_act bundle: the activity notice picture and whether the notice is
-/// on. A bundle with valid false turns the notice off.
+/// The content of the notify_act bundle: whether the activity notice is on, and its picture.
 /// </summary>
 public class VersionActivity : MonoBehaviour
 {
