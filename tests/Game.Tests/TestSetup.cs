@@ -1,11 +1,25 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("ByName", "Game.Tests")]
+
+// Runs the test classes one after another in name order, so a run is the same every time (the
+// game's state lives in statics, as in the engine).
+public class ByName : ITestCollectionOrderer
+{
+	public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+	{
+		return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+	}
+}
 
 // Gives the test run its own data folder and a free port for the game-server stand-in.
 static class TestSetup
@@ -13,8 +27,7 @@ static class TestSetup
 	[ModuleInitializer]
 	internal static void Init()
 	{
-		string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", NewDataFolder());
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 		l.Start();
 		int port = ((IPEndPoint)l.LocalEndpoint).Port;
@@ -43,5 +56,10 @@ static class TestSetup
 		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 		while (SocketDriver.instance.IsConnected() && clock.Elapsed.TotalSeconds < 5)
 			System.Threading.Thread.Sleep(1);
+	}
+
+	public static string NewDataFolder()
+	{
+		return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	}
 }
