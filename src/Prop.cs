@@ -66,4 +66,14 @@ public class Prop : MonoBehaviour
 		Fireball,
 		CowDung,
 	}
+
+	/// <summary>
+	/// The prop's row in the prop table; the runner picks it up when it reaches it in its lane.
+	/// </summary>
+	public int propIndex;
+
+	/// <summary>
+	/// Set when a skill knocked the prop down from where it floated; it can still be picked up.
+	/// </summary>
+	public bool IsDropProp;
 }

@@ -120,4 +120,63 @@ public class PropManager
 			randomEnabled.Remove(propIndex);
 		}
 	}
+
+	// ---- props in a run ----
+
+	/// <summary>
+	/// How many of the prop the player has in stock.
+	/// </summary>
+	public int getPropNum(int propIndex)
+	{
+		PropInfo info = getPoppInfo(propIndex);
+		return info != null ? container.GetPropNum(info.UseType, propIndex) : 0;
+	}
+
+	/// <summary>
+	/// The props lying on the road between the two z values.
+	/// </summary>
+	public List<Prop> GetPropsBetween(float fromZ, float toZ)
+	{
+		List<Prop> props = new List<Prop>();
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+		{
+			foreach (Prop prop in clip.GetComponentsInChildren<Prop>())
+			{
+				float z = prop.transform.position.z;
+				if (z >= fromZ && z <= toZ)
+				{
+					props.Add(prop);
+				}
+			}
+		}
+		return props;
+	}
+
+	/// <summary>
+	/// The runner picked up a prop: its listeners hear of it, then it works at once.
+	/// </summary>
+	public void OnEatProp(int propIndex)
+	{
+		if (getPoppInfo(propIndex) == null)
+		{
+			Debugger.LogError("unknown prop index : " + propIndex);
+			return;
+		}
+		events.handleOnCB(propIndex);
+		IgniteProp(propIndex, 1);
+	}
+
+	IPropFunctions functions;
+
+	/// <summary>
+	/// Runs the prop's effect count times over (PropFunctions, by its Prop.Type).
+	/// </summary>
+	public void IgniteProp(int propIndex, int count)
+	{
+		if (functions == null)
+		{
+			functions = PropFunctonFactory.Create(dictPropInfo);
+		}
+		functions.IgniteProp(propIndex, count);
+	}
 }

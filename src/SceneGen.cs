@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -103,5 +104,230 @@ public class SceneGen : MonoBehaviour
             catalog = new T();
         }
         return catalog;
+    }
+
+    // ---- the run's road: the runner, the road clips ahead of it and the finish ----
+
+    /// <summary>
+    /// The x of the three lanes, left to right.
+    /// </summary>
+    public static readonly Vector3[] listLane = { new Vector3(-4f, 0f, 0f), Vector3.zero, new Vector3(4f, 0f, 0f) };
+
+    /// <summary>
+    /// Road kept ahead of the runner, and behind it before clips are removed.
+    /// </summary>
+    const float RoadAhead = 150f;
+    const float RoadBehind = 40f;
+
+    /// <summary>
+    /// Seconds the runner waits at the start of an endless run.
+    /// </summary>
+    public float PlayerRunningDelay;
+
+    /// <summary>
+    /// Set when the day time changes: the next clip is the time's transition road.
+    /// </summary>
+    public bool GameTimeTrans;
+
+    /// <summary>
+    /// Set while a road fork, or the slide back to the middle after it, is ahead.
+    /// </summary>
+    public bool IsDivergence;
+    public bool IsRoadSetMid;
+
+    /// <summary>
+    /// Where the last placed clip ends: the next one starts there.
+    /// </summary>
+    public Vector3 PrevEndPos;
+
+    /// <summary>
+    /// The trigger that slides the road back to the middle after a side branch.
+    /// </summary>
+    public GameObject RoadSetMidTriggerPrefab;
+
+    /// <summary>
+    /// z of the finish line; the stage is won when the runner passes it.
+    /// </summary>
+    public float FinishZ { get; private set; }
+
+    List<RoadClip> roadClips = new List<RoadClip>();
+    bool trackOver;
+    bool finishPending;
+
+    public List<RoadClip> GetRoadClips()
+    {
+        roadClips.RemoveAll(c => !c);
+        return roadClips;
+    }
+
+    /// <summary>
+    /// The clip under the runner, null when there is none.
+    /// </summary>
+    public RoadClip GetCurrentRoadClip()
+    {
+        float z = SimDriving.Position.z;
+        foreach (RoadClip clip in GetRoadClips())
+        {
+            if (z >= clip.StartZ && z < clip.EndZ)
+            {
+                return clip;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The height of the road under the runner.
+    /// </summary>
+    public float GetCurrentHeight()
+    {
+        RoadClip clip = GetCurrentRoadClip();
+        return clip ? clip.transform.position.y : 0f;
+    }
+
+    /// <summary>
+    /// The speed of the road setting the runner is on (the first setting's before the road).
+    /// </summary>
+    public float GetCurrentRoadClipSpeed()
+    {
+        List<TrackSetting.RoadSetting> settings = TrackSetting.Instance.listRoadSetting;
+        RoadClip clip = GetCurrentRoadClip();
+        int index = clip ? clip.RoadSettingIndex : 0;
+        if (index < 0 || index >= settings.Count)
+        {
+            return settings.Count > 0 ? settings[0].fSpeed : 10f;
+        }
+        return settings[index].fSpeed;
+    }
+
+    /// <summary>
+    /// Sets up a new run: the old road goes, the current role's character becomes the runner at
+    /// the start, and the first clips are laid. A stage's track ends at a finish line; the endless
+    /// track goes on.
+    /// </summary>
+    public SimDriving PrepareRun(int stageIndex)
+    {
+        ClearRoad();
+        CurPlayerData.Instance.SetState(CurPlayerData.State.Show);
+        SimDriving runner = SimDriving.Instance;
+        if (!runner)
+        {
+            RoleData data = CurPlayerData.Instance.avatarData;
+            Avatar avatar = data != null ? RoleManager.Instance.FetchAvatar(data.id) : null;
+            GameObject go = avatar ? avatar.gameObject : new GameObject("Runner");
+            go.SetActive(true);
+            runner = go.GetComponent<SimDriving>();
+            if (!runner)
+            {
+                runner = go.AddComponent<SimDriving>();
+            }
+        }
+        runner.ResetRun(Vector3.zero);
+        PrevEndPos = Vector3.zero;
+        FinishZ = float.MaxValue;
+        trackOver = finishPending = false;
+        GameTimeTrans = IsDivergence = IsRoadSetMid = false;
+        StageInfo info = StageManager.Instance.GetStageInfo(stageIndex);
+        bool endless = info != null && info.stageType == StageManager.StageType.Endless;
+        if (!PrefabGenerator.Instance.Begin(endless, OnTrackFinish))
+        {
+            trackOver = true;
+        }
+        UpdateRoad(0f);
+        return runner;
+    }
+
+    /// <summary>
+    /// Lays clips up to RoadAhead in front of z, removes those far behind, and wins the stage once
+    /// the runner is past the finish line.
+    /// </summary>
+    public void UpdateRoad(float z)
+    {
+        while (!trackOver && PrevEndPos.z < z + RoadAhead)
+        {
+            GameObject prefab = GameTimeTrans ? FetchTransRoad() : PrefabGenerator.Instance.FetchNext(PrevEndPos);
+            if (!prefab)
+            {
+                trackOver = true;
+                break;
+            }
+            PlaceClip(prefab);
+            if (finishPending)
+            {
+                finishPending = false;
+                FinishZ = PrevEndPos.z;
+            }
+        }
+        foreach (RoadClip clip in GetRoadClips().ToArray())
+        {
+            if (clip.EndZ < z - RoadBehind)
+            {
+                roadClips.Remove(clip);
+                Destroy(clip.gameObject);
+            }
+        }
+        if (SceneManager.IsInStage && z >= FinishZ)
+        {
+            FinishZ = float.MaxValue;
+            StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
+        }
+    }
+
+    void PlaceClip(GameObject prefab)
+    {
+        GameObject go = Instantiate(prefab, PrevEndPos, Quaternion.identity) as GameObject;
+        go.SetActive(true);
+        RoadClip clip = go.GetComponent<RoadClip>();
+        if (!clip)
+        {
+            clip = go.AddComponent<RoadClip>();
+        }
+        foreach (Obstacle ob in go.GetComponentsInChildren<Obstacle>())
+        {
+            ob.gameObject.layer = Layer.OBSTACLE;
+        }
+        foreach (Prop prop in go.GetComponentsInChildren<Prop>())
+        {
+            prop.gameObject.layer = Layer.PROP;
+        }
+        roadClips.Add(clip);
+        PrevEndPos = new Vector3(PrevEndPos.x, PrevEndPos.y, clip.EndZ);
+    }
+
+    /// <summary>
+    /// The last road setting is complete: the finish is at the end of the clip now being placed.
+    /// </summary>
+    void OnTrackFinish()
+    {
+        trackOver = true;
+        finishPending = true;
+        PrefabGenerator.Instance.Stop();
+    }
+
+    /// <summary>
+    /// A clip of the day time's transition road.
+    /// </summary>
+    GameObject FetchTransRoad()
+    {
+        GameTimeTrans = false;
+        int index;
+        int roadID = GameTime.Instance ? GameTime.Instance.GetTransRoadIndex() : TrackSetting.TransRoadIDStart;
+        if (!TrackSetting.Instance.dictRoadIDIndex.TryGetValue(roadID, out index))
+        {
+            return PrefabGenerator.Instance.FetchNext(PrevEndPos);
+        }
+        bool ending;
+        string name = Global.Instance.roadClipMgr.ChooseInGroup(TrackSetting.Instance.listRoadSetting[index].iClipGroup, out ending, PrevEndPos);
+        GameObject prefab = name.Length > 0 ? Global.Instance.roadMgr.FetchRoadPrefab(name) : null;
+        return prefab ? prefab : PrefabGenerator.Instance.FetchNext(PrevEndPos);
+    }
+
+    public void ClearRoad()
+    {
+        foreach (RoadClip clip in GetRoadClips())
+        {
+            Destroy(clip.gameObject);
+        }
+        roadClips.Clear();
     }
 }

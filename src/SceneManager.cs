@@ -16,6 +16,7 @@ public class SceneManager
 			if (s_instance == null)
 			{
 				s_instance = new SceneManager();
+				s_instance.RegistRunListeners();
 			}
 			return s_instance;
 		}
@@ -51,7 +52,7 @@ public class SceneManager
 			{
 				return stageScore;
 			}
-			return Mathf.Max(0f, SimDriving.Position.z - startZ) * SysConfig.Instance.DistanceToScoreRatio;
+			return Distance * SysConfig.Instance.DistanceToScoreRatio + extraScore;
 		}
 	}
 
@@ -70,6 +71,11 @@ public class SceneManager
 		stageScore = 0f;
 		StageScore_AfterBuff = 0f;
 		IsInStage = true;
+		ResetRun();
+		if (onStageStart != null)
+		{
+			onStageStart(stageID);
+		}
 	}
 
 	/// <summary>
@@ -84,5 +90,227 @@ public class SceneManager
 		stageScore = RunningScore_BeforeBuff;
 		StageScore_AfterBuff = stageScore;
 		IsInStage = false;
+		FinishRun();
+		if (onStageFinish != null)
+		{
+			onStageFinish(currentStageID, success);
+		}
+	}
+
+	// ---- the run: gold, energy, extra score and the props' timed effects ----
+
+	/// <summary>
+	/// Energy the skill gauge holds when full.
+	/// </summary>
+	public const float EnergyThreshold = 50f;
+
+	/// <summary>
+	/// Called with the stage ID when a stage starts, and with it and the outcome when it finishes.
+	/// </summary>
+	public event Action<int> onStageStart;
+	public event Action<int, bool> onStageFinish;
+
+	/// <summary>
+	/// Called with the run's gold when a pickup adds to it.
+	/// </summary>
+	public event Action<int> onGoldChange;
+
+	/// <summary>
+	/// Gold picked up in this run.
+	/// </summary>
+	public int GoldCoinEarned { get; private set; }
+
+	/// <summary>
+	/// Revives used in this run; stages started since the program began.
+	/// </summary>
+	public int reviveTimes;
+	public int playTimes;
+
+	float extraScore;
+	float energy;
+	int goldTimesFull;
+	int scorePropBuff;
+	int attackBuff;
+	int defenseBuff;
+	int fullHPBuff;
+	float doubleGoldUntil;
+	float doubleScoreUntil;
+	float lockEnergyUntil;
+	float multiThroughUntil;
+
+	void RegistRunListeners()
+	{
+		GameNodeMessage.Instance.RegistOneByOne(GameNode.StartFighting, new NSSceneManager.StartGameListener());
+		ISubModule revive = ReviveSystem.Instance;
+		revive.Init();
+		revive.Start();
+	}
+
+	void ResetRun()
+	{
+		extraScore = 0f;
+		energy = 0f;
+		GoldCoinEarned = 0;
+		reviveTimes = 0;
+		goldTimesFull = 1;
+		scorePropBuff = attackBuff = defenseBuff = fullHPBuff = 0;
+		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;
+		playTimes++;
+	}
+
+	void FinishRun()
+	{
+		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;
+	}
+
+	/// <summary>
+	/// Metres run since the stage started (the finished stage's distance after it).
+	/// </summary>
+	public float Distance
+	{
+		get
+		{
+			if (!IsInStage)
+			{
+				return stageDistance;
+			}
+			stageDistance = Mathf.Max(0f, SimDriving.Position.z - startZ);
+			return stageDistance;
+		}
+	}
+	float stageDistance;
+
+	public StageManager.StageType GetCurrentStageType()
+	{
+		StageInfo info = StageManager.Instance.GetStageInfo(currentStageID);
+		return info != null ? info.stageType : StageManager.StageType.Normal;
+	}
+
+	/// <summary>
+	/// Each picked-up coin counts this many times: 2 while double gold runs, times the run's gold
+	/// multiplier.
+	/// </summary>
+	public int PropGoldTimes
+	{
+		get { return goldTimesFull * (Time.time < doubleGoldUntil ? 2 : 1); }
+	}
+
+	/// <summary>
+	/// Prop score counts twice while the double score prop runs.
+	/// </summary>
+	public int PropScoreTimes
+	{
+		get { return Time.time < doubleScoreUntil ? 2 : 1; }
+	}
+
+	/// <summary>
+	/// Adds gold without telling the gold display.
+	/// </summary>
+	public void AddGoldCoin(int num)
+	{
+		GoldCoinEarned += num * PropGoldTimes;
+	}
+
+	/// <summary>
+	/// Adds picked-up gold: each coin also fills the skill gauge by one.
+	/// </summary>
+	public void AddGoldCoinWithEvent(int num)
+	{
+		AddGoldCoin(num);
+		AddEnergy(num);
+		if (onGoldChange != null)
+		{
+			onGoldChange(GoldCoinEarned);
+		}
+	}
+
+	public void AddScore(int score, ScoreSource source)
+	{
+		if (!IsInStage)
+		{
+			return;
+		}
+		int times = source == ScoreSource.Prop ? PropScoreTimes : 1;
+		extraScore += score * times * (100 + scorePropBuff) / 100f;
+	}
+
+	public float Energy
+	{
+		get { return Time.time < lockEnergyUntil ? EnergyThreshold : energy; }
+	}
+
+	public float GetCurrentEnergyThreshold()
+	{
+		return EnergyThreshold;
+	}
+
+	public void AddEnergy(int value)
+	{
+		energy = Mathf.Clamp(energy + value, 0f, EnergyThreshold);
+	}
+
+	public void ClearEnergy()
+	{
+		energy = 0f;
+		lockEnergyUntil = 0f;
+	}
+
+	public void StartDoubleGoldProp(float seconds)
+	{
+		doubleGoldUntil = Time.time + seconds;
+	}
+
+	public void StartGoldTimes_Full(int times)
+	{
+		goldTimesFull = Mathf.Max(1, times);
+	}
+
+	public void StartDoubleScoreProp(float seconds)
+	{
+		doubleScoreUntil = Time.time + seconds;
+	}
+
+	/// <summary>
+	/// The gauge stays full for the given seconds.
+	/// </summary>
+	public void StartLockEnergy(float seconds)
+	{
+		lockEnergyUntil = Time.time + seconds;
+	}
+
+	/// <summary>
+	/// For the given seconds the runner goes through obstacles.
+	/// </summary>
+	public void StartPropMultiThroughAttack(float seconds)
+	{
+		multiThroughUntil = Time.time + seconds;
+	}
+
+	public bool IsMultiThrough
+	{
+		get { return Time.time < multiThroughUntil; }
+	}
+
+	/// <summary>
+	/// Percent added to the score the run's props and awards give.
+	/// </summary>
+	public void AddScorePropBuff(int percent)
+	{
+		scorePropBuff += percent;
+	}
+
+	public void AddAttackForCurrentStage(int value)
+	{
+		attackBuff += value;
+	}
+
+	public void AddDefenseForCurrentStage(int value)
+	{
+		defenseBuff += value;
+	}
+
+	public void AddFullHPForCurrentStage(int value)
+	{
+		fullHPBuff += value;
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -50,6 +52,7 @@ public class SimDriving : MonoBehaviour
 			transform.position += Vector3.forward * (runSpeed * Time.deltaTime);
 		}
 		Position = transform.position;
+		UpdateRun();
 	}
 
 	public Avatar GetAvatar()
@@ -106,5 +109,373 @@ public class SimDriving : MonoBehaviour
 		}
 		stopRun = true;
 		StartCoroutine(UnderAttackParalysis(1f));
+	}
+
+	// ---- the run: start, speed, lanes, pickups, obstacles, death and revive, prop effects ----
+
+	/// <summary>
+	/// Dispatched (GlobalDispatcher) when the runner falls and a revive may be offered, and when it
+	/// gets up again by itself (a revive with its effect).
+	/// </summary>
+	public const string Event_Revive = "SimDriving_Revive";
+	public const string Event_AutoRevive = "SimDriving_AutoRevive";
+
+	/// <summary>
+	/// Dispatched when the role skill's time is over.
+	/// </summary>
+	public const string Event_DalvivoSkillEnd = "Event_DalvivoSkillEnd";
+
+	/// <summary>
+	/// Seconds the role skill lasts, and the delay before it starts once fired.
+	/// </summary>
+	public float skillPeriod = 8f;
+	public float skillIgniteDelay = 0.5f;
+
+	/// <summary>
+	/// Half the width of a lane: a pickup or obstacle this close in x is in the runner's lane.
+	/// </summary>
+	const float HalfLane = 2f;
+
+	/// <summary>
+	/// The magnet pulls in pickups this far ahead, in every lane.
+	/// </summary>
+	const float MagnetRange = 10f;
+
+	/// <summary>
+	/// Called once the runner really starts running, after the start delay.
+	/// </summary>
+	public event Action RealStart;
+
+	/// <summary>
+	/// While the role skill lasts, its timer; null otherwise.
+	/// </summary>
+	public SkillTimer DalvivoSkillTimer { get; private set; }
+
+	/// <summary>
+	/// True between firing the role skill and its start.
+	/// </summary>
+	public bool IsIgnitingSkill { get; private set; }
+
+	public bool IsDead { get; private set; }
+
+	public bool IsFlying { get { return Time.time < flyUntil; } }
+
+	public Transform mTrans { get { return transform; } }
+
+	PlayerSpeed playerSpeed = new PlayerSpeed();
+	int laneIndex = 1;
+	float lastZ;
+	bool oneshotShield;
+	float magnetUntil;
+	float flyUntil;
+	float spurtUntil;
+	float bigSizeUntil;
+
+	/// <summary>
+	/// Puts the runner at the start of a new run, in the middle lane.
+	/// </summary>
+	public void ResetRun(Vector3 startPos)
+	{
+		transform.position = startPos;
+		CheckPosIdx();
+		UpdateStaticPosition(startPos, true);
+		lastZ = startPos.z;
+		playerSpeed.Reset();
+		runSpeed = playerSpeed.GetCurrentSpeed();
+		IsDead = false;
+		stopRun = false;
+		IsIgnitingSkill = false;
+		DalvivoSkillTimer = null;
+		oneshotShield = false;
+		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
+	}
+
+	/// <summary>
+	/// Holds the runner for delay seconds, then lets it run.
+	/// </summary>
+	public IEnumerator StartRunning_Coroutine(float delay)
+	{
+		stopRun = true;
+		if (delay > 0f)
+		{
+			yield return new WaitForSeconds(delay);
+		}
+		stopRun = false;
+		if (RealStart != null)
+		{
+			RealStart();
+		}
+	}
+
+	/// <summary>
+	/// The schedule's (or the road's) speed; twice that while sprinting.
+	/// </summary>
+	public void CheckNewSpeed()
+	{
+		float speed = playerSpeed.GetCurrentSpeed();
+		runSpeed = Time.time < spurtUntil ? speed * 2f : speed;
+	}
+
+	public float GetCurrentSpeed()
+	{
+		return runSpeed;
+	}
+
+	public float GetCurrentGroundSpeed()
+	{
+		return stopRun || IsDead ? 0f : runSpeed;
+	}
+
+	public int GetCurrentLane()
+	{
+		return laneIndex;
+	}
+
+	/// <summary>
+	/// The lane nearest to the runner's x.
+	/// </summary>
+	public void CheckPosIdx()
+	{
+		float best = float.MaxValue;
+		for (int i = 0; i < SceneGen.listLane.Length; i++)
+		{
+			float d = Mathf.Abs(SceneGen.listLane[i].x - transform.position.x);
+			if (d < best)
+			{
+				best = d;
+				laneIndex = i;
+			}
+		}
+	}
+
+	public void UpdateStaticPosition(Vector3 pos, bool force)
+	{
+		if (force || !stopRun)
+		{
+			Position = pos;
+		}
+	}
+
+	void UpdateRun()
+	{
+		if (!SceneManager.IsInStage || IsDead)
+		{
+			lastZ = transform.position.z;
+			return;
+		}
+		playerSpeed.UpdateTimer();
+		if (!SysConfig.Instance.SpeedTimeConfig.Effective || Time.time < spurtUntil)
+		{
+			CheckNewSpeed();
+		}
+		if (DalvivoSkillTimer != null)
+		{
+			DalvivoSkillTimer.Update();
+		}
+		float z = transform.position.z;
+		if (GameTime.Instance)
+		{
+			GameTime.Instance.CheckGameTimeTrans(SceneManager.Instance.Distance);
+		}
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+		{
+			if (!clip || clip.StartZ > z + MagnetRange || clip.EndZ < lastZ)
+			{
+				continue;
+			}
+			foreach (Prop prop in clip.GetComponentsInChildren<Prop>())
+			{
+				if (IsReached(prop.transform.position, z) || (Time.time < magnetUntil && prop.transform.position.z > lastZ && prop.transform.position.z <= z + MagnetRange))
+				{
+					Destroy(prop.gameObject);
+					PropManager.Instance.OnEatProp(prop.propIndex);
+				}
+			}
+			foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
+			{
+				if (!ob.IsFlyAway && IsReached(ob.transform.position, z))
+				{
+					HitObstacle(ob);
+					if (IsDead)
+					{
+						break;
+					}
+				}
+			}
+			if (IsDead)
+			{
+				break;
+			}
+		}
+		lastZ = z;
+		SceneGen.Instance.UpdateRoad(z);
+	}
+
+	/// <summary>
+	/// In the runner's lane and passed in this frame.
+	/// </summary>
+	bool IsReached(Vector3 pos, float z)
+	{
+		return Mathf.Abs(pos.x - transform.position.x) < HalfLane && pos.z > lastZ && pos.z <= z;
+	}
+
+	/// <summary>
+	/// Sprinting, flying, big, in the skill's time or going through: the obstacle is knocked
+	/// away. A shield is used up on it. Otherwise the runner falls.
+	/// </summary>
+	void HitObstacle(Obstacle ob)
+	{
+		if (Time.time < spurtUntil || IsFlying || Time.time < bigSizeUntil || DalvivoSkillTimer != null || SceneManager.Instance.IsMultiThrough)
+		{
+			ob.FlyAway(Role.AttackSource.Avatar);
+			return;
+		}
+		if (oneshotShield)
+		{
+			oneshotShield = false;
+			ob.FlyAway(Role.AttackSource.Avatar);
+			return;
+		}
+		Die();
+	}
+
+	/// <summary>
+	/// The runner falls and stops; the revive offer decides whether the run goes on.
+	/// </summary>
+	public void Die()
+	{
+		if (IsDead)
+		{
+			return;
+		}
+		IsDead = true;
+		stopRun = true;
+		GlobalDispatcher.dispatchEvent(Event_Revive);
+	}
+
+	/// <summary>
+	/// Gets up and runs on; the obstacles just ahead in the lane are cleared first. With effect the
+	/// revive is shown (Event_AutoRevive).
+	/// </summary>
+	public void Revive(bool effect)
+	{
+		if (!IsDead)
+		{
+			return;
+		}
+		float z = transform.position.z;
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+		{
+			foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
+			{
+				Vector3 p = ob.transform.position;
+				if (p.z >= z - 1f && p.z <= z + runSpeed * 2f)
+				{
+					ob.FlyAway(Role.AttackSource.Avatar);
+				}
+			}
+		}
+		SceneManager.Instance.reviveTimes++;
+		IsDead = false;
+		stopRun = false;
+		if (effect)
+		{
+			GlobalDispatcher.dispatchEvent(Event_AutoRevive);
+		}
+	}
+
+	/// <summary>
+	/// Fires the role skill: free when byProp, else only with a full gauge, which it empties. Not
+	/// while it already lasts.
+	/// </summary>
+	public void IgniteDefaultSkill(bool byProp, bool immediate)
+	{
+		if (DalvivoSkillTimer != null || IsIgnitingSkill || IsDead)
+		{
+			return;
+		}
+		SceneManager mgr = SceneManager.Instance;
+		if (!byProp && mgr.Energy < mgr.GetCurrentEnergyThreshold())
+		{
+			return;
+		}
+		mgr.ClearEnergy();
+		if (immediate)
+		{
+			StartSkill();
+		}
+		else
+		{
+			StartCoroutine(IgniteSkill_Coroutine());
+		}
+	}
+
+	IEnumerator IgniteSkill_Coroutine()
+	{
+		IsIgnitingSkill = true;
+		yield return new WaitForSeconds(skillIgniteDelay);
+		IsIgnitingSkill = false;
+		StartSkill();
+	}
+
+	void StartSkill()
+	{
+		DalvivoSkillTimer = new SkillTimer(null, skillPeriod, delegate
+		{
+			DalvivoSkillTimer = null;
+			GlobalDispatcher.dispatchEvent(Event_DalvivoSkillEnd);
+		});
+	}
+
+	public void StartMagnetHolding(float seconds)
+	{
+		magnetUntil = Time.time + seconds;
+	}
+
+	public void StartFlyTime(float seconds, bool withEffect, bool byMount)
+	{
+		flyUntil = Time.time + seconds;
+	}
+
+	public void startSpurt(float seconds, bool withEffect)
+	{
+		spurtUntil = Time.time + seconds;
+	}
+
+	public void StartBigSize(float seconds)
+	{
+		bigSizeUntil = Time.time + seconds;
+	}
+
+	public void IgniteOneshotShield()
+	{
+		oneshotShield = true;
+	}
+
+	/// <summary>
+	/// Knocks away every obstacle up to range metres ahead.
+	/// </summary>
+	public void IgniteBigBomb(float range)
+	{
+		float z = transform.position.z;
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+		{
+			foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
+			{
+				float dz = ob.transform.position.z - z;
+				if (dz >= 0f && dz <= range)
+				{
+					ob.FlyAway(Role.AttackSource.Avatar);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The summoned attacker clears the nearest obstacle in the runner's lane.
+	/// </summary>
+	public void OnPropSummonAttackObject()
+	{
+		SceneGen.Instance.ClearObstaclesInAvatarRoadPosNearest(transform.position);
 	}
 }

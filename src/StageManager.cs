@@ -101,6 +101,7 @@ public class StageManager
 	{
 		int stageIndex = prepareStageIndex;
 		running = true;
+		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
 		if (onStageStart != null)
 		{

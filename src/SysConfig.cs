@@ -33,4 +33,9 @@ public class SysConfig : ScriptableObject, IConfig
 	{
 		SetupMgr.FillFields(this, data);
 	}
+
+	/// <summary>
+	/// The runner's speed schedule.
+	/// </summary>
+	public SpeedTimeConfig SpeedTimeConfig = new SpeedTimeConfig();
 }

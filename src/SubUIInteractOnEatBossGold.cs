@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// The run window's popup when the runner picks up gold a boss dropped: each event (its key set in
+/// the view) shows one popup under the junction.
+/// </summary>
+[System.Serializable]
+public class SubUIInteractOnEatBossGold : SubUIInteractOnEvent
+{
+	protected override void OnEventCB(Events.IEvent e)
+	{
+		CreateSubUI();
+	}
+}
