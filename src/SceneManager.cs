@@ -313,4 +313,10 @@ public class SceneManager
 	{
 		fullHPBuff += value;
 	}
+
+	/// <summary>
+	/// Runs started since the current role was last given to the player; the random role
+	/// picks a new role at set counts of it.
+	/// </summary>
+	public int playTimes;
 }
