@@ -121,10 +121,9 @@ public class SceneManager
 	public int GoldCoinEarned { get; private set; }
 
 	/// <summary>
-	/// Revives used in this run; stages started since the program began.
+	/// Revives used in this run.
 	/// </summary>
 	public int reviveTimes;
-	public int playTimes;
 
 	float extraScore;
 	float energy;
@@ -155,7 +154,6 @@ public class SceneManager
 		goldTimesFull = 1;
 		scorePropBuff = attackBuff = defenseBuff = fullHPBuff = 0;
 		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;
-		playTimes++;
 	}
 
 	void FinishRun()
