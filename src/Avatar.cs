@@ -21,4 +21,20 @@ public class Avatar : Role
     {
         return m_data != null && m_data.roleInfo != null ? m_data.roleInfo.fightBuff : 0;
     }
+
+	/// <summary>
+	/// The character's health in a run.
+	/// </summary>
+	public float HP = 100f;
+	public float MaxHP = 100f;
+
+	public void AddHPPercent(int percent)
+	{
+		AddHPDirectly((int)(MaxHP * percent / 100f));
+	}
+
+	public void AddHPDirectly(int value)
+	{
+		HP = Mathf.Clamp(HP + value, 0f, MaxHP);
+	}
 }

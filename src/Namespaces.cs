@@ -6,3 +6,7 @@ namespace Assets.Scripts.Game.ClientLog { }
 namespace Game.UI { }
 namespace Logic { }
 namespace Data { }
+namespace dataCenter.stage { }
+namespace dataCenter.config { }
+namespace dataCenter.player.inventory { }
+namespace dataCenter.player.player_info { }

@@ -248,4 +248,17 @@ public class RoleManager
     {
         PlayerData.SetString(Key_OwnedRoles, SerializeTool.CollectionToString(owned, ","));
     }
+
+	/// <summary>
+	/// The character of the current role (the runner in a run).
+	/// </summary>
+	public Avatar GetActiveAvatar()
+	{
+		if (SimDriving.Instance && SimDriving.Instance.GetAvatar())
+		{
+			return SimDriving.Instance.GetAvatar();
+		}
+		RoleData data = CurPlayerData.Instance.avatarData;
+		return data != null ? FetchAvatar(data.id) : null;
+	}
 }

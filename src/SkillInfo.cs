@@ -62,4 +62,18 @@ public class SkillInfo
 	{
 		return level >= GetMaxLevel();
 	}
+
+	/// <summary>
+	/// What kind of bonus or role skill this is; the skill table does not give one (None).
+	/// </summary>
+	public enum Type
+	{
+		None,
+		NumStart,
+		AddHPQuality_Num,
+		Dalvivo_BlackHole,
+		Dalvivo_HeadFlying,
+	}
+
+	public Type type;
 }

@@ -102,4 +102,32 @@ public class SkillManager
 	{
 		return Key_SkillLevel + (roleUid & 0xFFFF) + "_" + skillIndex;
 	}
+
+	/// <summary>
+	/// The current role's skill values added up by skill type (0 for a type it has none of).
+	/// </summary>
+	public Dictionary<SkillInfo.Type, int> dictSkillSynthesis
+	{
+		get
+		{
+			Dictionary<SkillInfo.Type, int> dict = new Dictionary<SkillInfo.Type, int>();
+			foreach (SkillInfo.Type t in System.Enum.GetValues(typeof(SkillInfo.Type)))
+			{
+				dict[t] = 0;
+			}
+			RoleData data = CurPlayerData.Instance.avatarData;
+			if (data != null)
+			{
+				foreach (int skill in GetRoleSkillIndexes(data.roleInfo.roleIndex))
+				{
+					SkillInfo info = GetSkillInfo(skill, GetRoleSkillLevel(RoleManager.ToUid(data.roleInfo.roleIndex), skill));
+					if (info != null)
+					{
+						dict[info.type] += (int)info.Value;
+					}
+				}
+			}
+			return dict;
+		}
+	}
 }

@@ -12,4 +12,12 @@ public static class UMengAPI
 	{
 		Umeng.GA.GA.Event("RoleSkillLevUp", skillName + "_" + level);
 	}
+
+	/// <summary>
+	/// A revive bought in a run, with its price.
+	/// </summary>
+	public static void Revive(BasePrice price)
+	{
+		Umeng.GA.GA.Event("Revive", price.priceType + ":" + price.val);
+	}
 }
