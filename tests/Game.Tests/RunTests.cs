@@ -35,7 +35,34 @@ public class RunTests : IDisposable
 		Assert.True(SceneManager.Instance.Distance > 20f);
 		Assert.True(SceneManager.Instance.GoldCoinEarned > 0);
 		string screen = Program.Screen();
-		Console.WriteLine(screen);
 		Assert.Contains("ScoreGold/Gold  " + SceneManager.Instance.GoldCoinEarned, screen);
+	}
+
+	[Fact]
+	public void AFallOffersARevivePaidInGemsOrEndsTheStage()
+	{
+		StartStage(102);
+		JewelMgr.Instance.AddJewel(100);
+		int jewels = JewelMgr.Instance.jewel;
+		Program.Run("frames 30");
+		SimDriving.Instance.Die();
+		Program.Run("frames 2");
+		Assert.Contains("Hlw3_NewReviveDlg/Revive", Program.Screen());
+
+		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/Revive");
+		Program.Run("frames 2");
+		Assert.False(SimDriving.Instance.IsDead);
+		Assert.Equal(jewels - SysConfig.Instance.IdMap_Revive[0].val, JewelMgr.Instance.jewel);
+		Assert.DoesNotContain("Hlw3_NewReviveDlg", Program.Screen());
+		float z = SimDriving.Position.z;
+		Program.Run("frames 10");
+		Assert.True(SimDriving.Position.z > z);
+
+		SimDriving.Instance.Die();
+		Program.Run("frames 2");
+		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
+		Program.Run("frames 60");
+		Assert.False(SceneManager.IsInStage);
+		Assert.Contains("Hlw3_NewResultWindow", Program.Screen());
 	}
 }
