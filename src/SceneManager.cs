@@ -88,7 +88,7 @@ public class SceneManager
 			return;
 		}
 		stageScore = RunningScore_BeforeBuff;
-		StageScore_AfterBuff = stageScore;
+		StageScore_AfterBuff = stageScore * Mathf.Max(1, StageScoreBuff()) * (100 + StagePetBuff()) / 100f;
 		IsInStage = false;
 		FinishRun();
 		if (onStageFinish != null)
@@ -156,9 +156,54 @@ public class SceneManager
 		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;
 	}
 
+	/// <summary>
+	/// The run's gold, with its buffs, goes to the player's coins.
+	/// </summary>
 	void FinishRun()
 	{
 		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;
+		GoldMgr.Instance.AddCoins(GoldCoinEarnedAfterFinalBuff);
+	}
+
+	/// <summary>
+	/// The finished stage's score before its buffs.
+	/// </summary>
+	public float StageScore_BeforeBuff
+	{
+		get { return stageScore; }
+	}
+
+	/// <summary>
+	/// The score multiplier the extra-score roulette reached.
+	/// </summary>
+	public int StageScoreBuff()
+	{
+		return ExtraScore.Instance.ExtraScoreTimes;
+	}
+
+	/// <summary>
+	/// The current pet's score bonus, in percent (none before the pets are loaded).
+	/// </summary>
+	public int StagePetBuff()
+	{
+		PetInfo pet = PetManager.Instance.dicPets != null ? PetManager.Instance.getPetInfo() : null;
+		return pet != null ? pet.ScoreBuffPercent : 0;
+	}
+
+	/// <summary>
+	/// The run's gold, doubled for a player who bought double gold for ever.
+	/// </summary>
+	public int GoldCoinEarnedAfterStageGoldBuff
+	{
+		get { return GoldCoinEarned * (PersisitentAttribute.Instance.HasPersistentAttr(PersistentFlags.PersistentDoubleGolds) ? 2 : 1); }
+	}
+
+	/// <summary>
+	/// The gold the player gets for the run.
+	/// </summary>
+	public int GoldCoinEarnedAfterFinalBuff
+	{
+		get { return GoldCoinEarnedAfterStageGoldBuff; }
 	}
 
 	/// <summary>

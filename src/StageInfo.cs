@@ -20,4 +20,54 @@ public class StageInfo
 		info.name = row.Count > 2 ? row[2] : string.Empty;
 		return info;
 	}
+
+	/// <summary>
+	/// One of the stage's three star missions (Resources/Dalvivo/StageStarMission.txt: stage, type,
+	/// count): reach the finish, a score, a number of coins, or materials.
+	/// </summary>
+	public class StarMission
+	{
+		public enum Type
+		{
+			Finish,
+			Score,
+			Gold,
+			Component,
+		}
+
+		public Type type;
+		public int Count;
+
+		public int missonCount
+		{
+			get { return Count; }
+		}
+	}
+
+	static Dictionary<int, List<StarMission>> s_missions;
+
+	public List<StarMission> listStarMission
+	{
+		get
+		{
+			if (s_missions == null)
+			{
+				s_missions = new Dictionary<int, List<StarMission>>();
+				foreach (List<string> row in SetupMgr.ReadTable("StageStarMission"))
+				{
+					int stage = int.Parse(row[0]);
+					if (!s_missions.ContainsKey(stage))
+					{
+						s_missions[stage] = new List<StarMission>();
+					}
+					StarMission m = new StarMission();
+					m.type = (StarMission.Type)System.Enum.Parse(typeof(StarMission.Type), row[1]);
+					m.Count = int.Parse(row[2]);
+					s_missions[stage].Add(m);
+				}
+			}
+			List<StarMission> list;
+			return s_missions.TryGetValue(stageIndex, out list) ? list : new List<StarMission>();
+		}
+	}
 }

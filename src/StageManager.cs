@@ -103,6 +103,7 @@ public class StageManager
 		running = true;
 		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
+		SceneStageMissionItem.OnStageStart(stageIndex);
 		if (onStageStart != null)
 		{
 			onStageStart(stageIndex);
@@ -126,6 +127,7 @@ public class StageManager
 		{
 			PlayerData.SetString(Key_PassedStages, SerializeTool.CollectionToString(passed, ","));
 		}
+		SceneStageMissionItem.OnStageEnd(stageIndex, success);
 		if (onStageEnd != null)
 		{
 			onStageEnd(stageIndex, success);
