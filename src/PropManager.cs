@@ -179,4 +179,15 @@ public class PropManager
 		}
 		functions.IgniteProp(propIndex, count);
 	}
+
+	/// <summary>
+	/// The run starts: one of each start prop in stock, and the pending random prop, take effect.
+	/// </summary>
+	public void IgniteStageStartProps()
+	{
+		foreach (int propIndex in container.IgniteStageStartProps())
+		{
+			IgniteProp(propIndex, 1);
+		}
+	}
 }

@@ -65,4 +65,30 @@ public class RunTests : IDisposable
 		Assert.False(SceneManager.IsInStage);
 		Assert.Contains("Hlw3_NewResultWindow", Program.Screen());
 	}
+
+	[Fact]
+	public void StartPropsInStockWorkAsTheRunStartsAndRoadPropsWhenPickedUp()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		PropManager.Instance.OnBuyProp(101, 1);
+		int magnets = PropManager.Instance.getPropNum(101);
+		StageManager.Instance.prepareStageIndex = 102;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		Assert.Equal(magnets - 1, PropManager.Instance.getPropNum(101));
+
+		// With the magnet on, coins come in from every lane ahead, not just the runner's.
+		Program.Run("frames 45");
+		int inLaneOnly = 0;
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+			foreach (Prop p in clip.GetComponentsInChildren<Prop>())
+				if (p.transform.position.z < SimDriving.Position.z && Mathf.Abs(p.transform.position.x) > 2f)
+					inLaneOnly++;
+		Assert.Equal(0, inLaneOnly);
+		Assert.True(SceneManager.Instance.GoldCoinEarned > 0);
+
+		int gold = SceneManager.Instance.GoldCoinEarned;
+		PropManager.Instance.OnEatProp(2);
+		Assert.Equal(gold + 1, SceneManager.Instance.GoldCoinEarned);
+	}
 }
