@@ -10,3 +10,4 @@ namespace dataCenter.stage { }
 namespace dataCenter.config { }
 namespace dataCenter.player.inventory { }
 namespace dataCenter.player.player_info { }
+namespace DataMemberType { }

@@ -162,6 +162,11 @@ public class SimDriving : MonoBehaviour
 
 	public Transform mTrans { get { return transform; } }
 
+	/// <summary>
+	/// Set while the run counts for score (from the start of a stage's run).
+	/// </summary>
+	public bool IsInRealScoreMode;
+
 	PlayerSpeed playerSpeed = new PlayerSpeed();
 	int laneIndex = 1;
 	float lastZ;
@@ -187,6 +192,7 @@ public class SimDriving : MonoBehaviour
 		IsIgnitingSkill = false;
 		DalvivoSkillTimer = null;
 		oneshotShield = false;
+		IsInRealScoreMode = true;
 		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
 	}
 

@@ -104,6 +104,7 @@ public class StageManager
 		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
 		SceneStageMissionItem.OnStageStart(stageIndex);
+		ExtraScore.Instance.ResetStage();
 		PropManager.Instance.IgniteStageStartProps();
 		if (onStageStart != null)
 		{
