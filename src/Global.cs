@@ -134,29 +134,34 @@ public class Global : MonoBehaviour
 		Application.Quit();
 	}
 
-	SubModuleMgr subModules;
-
 	/// <summary>
-	/// Starts the role systems once the configs and catalogs are loaded; a reload of the game
-	/// tears the running ones down and starts them afresh.
+	/// The game's sub-modules (role systems, store sales, gift packs, revive prices), started once the
+	/// configs and catalogs are loaded; a reload of the game tears the running ones down and starts
+	/// them afresh.
 	/// </summary>
+	public SubModuleMgr subModuleMgr;
+
 	void cb_startSubModules(Events.IEvent e)
 	{
-		if (subModules != null)
+		if (subModuleMgr != null)
 		{
 			SwitchRoleSystem.Instance.SetEnable(false);
-			((IPurge)subModules).PrePurge();
-			((IPurge)subModules).Purge();
+			((IPurge)subModuleMgr).PrePurge();
+			((IPurge)subModuleMgr).Purge();
 		}
-		subModules = new SubModuleMgr();
-		subModules.RegistSubSystem(SwitchRoleSystem.Instance);
-		subModules.RegistSubSystem(UnLockRoleSystem.Instance);
-		subModules.RegistSubSystem(NewRoleTipSystem.Instance);
-		subModules.RegistSubSystem(RoleResetSystem.Instance);
-		subModules.InitSubSystems();
-		subModules.StartSubSystems();
+		subModuleMgr = new SubModuleMgr();
+		subModuleMgr.RegistSubSystem(SwitchRoleSystem.Instance);
+		subModuleMgr.RegistSubSystem(UnLockRoleSystem.Instance);
+		subModuleMgr.RegistSubSystem(NewRoleTipSystem.Instance);
+		subModuleMgr.RegistSubSystem(RoleResetSystem.Instance);
+		subModuleMgr.RegistSubSystem(StoreSaleSystem.Instance);
+		subModuleMgr.RegistSubSystem(GiftSystem.Instance);
+		subModuleMgr.RegistSubSystem(ReviveSystem.Instance);
+		subModuleMgr.InitSubSystems();
+		subModuleMgr.StartSubSystems();
 		SwitchRoleSystem.Instance.SetEnable(true);
 		PropertyMgr.Instance.Init();
 		AccessoryManager.Instance.LoadAccStatus();
+		CarManager.Instance.LoadCarStatus();
 	}
 }

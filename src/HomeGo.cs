@@ -18,4 +18,11 @@ public class HomeGo : MonoBehaviour
 	/// Decoration hidden while the forge is open; may be absent.
 	/// </summary>
 	public GameObject r_dalvivo_open01;
+
+	/// <summary>
+	/// The stands of the car, the flying mount and the pet that the prepare screen previews.
+	/// </summary>
+	public GameObject car;
+	public GameObject flyingMount;
+	public GameObject pet;
 }

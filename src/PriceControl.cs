@@ -1,11 +1,11 @@
 /// <summary>
-/// A price that rises with each use: the nth use costs the nth price of the list, and once the
-/// list is used up its last price stays. Reset goes back to a given step.
+/// A price that rises with each use: the n-th use pays the n-th price of the list, and uses past
+/// the end pay the last one. Reset starts counting again.
 /// </summary>
 public class PriceControl
 {
-	BasePrice[] prices;
-	int step;
+	private BasePrice[] prices;
+	private int used;
 
 	public static PriceControl Create(BasePrice[] prices)
 	{
@@ -15,7 +15,7 @@ public class PriceControl
 	}
 
 	/// <summary>
-	/// The price of the next use; null when there are no prices.
+	/// Null when the list is empty.
 	/// </summary>
 	public BasePrice getPrice()
 	{
@@ -23,16 +23,16 @@ public class PriceControl
 		{
 			return null;
 		}
-		return prices[step < prices.Length ? step : prices.Length - 1];
+		return prices[used < prices.Length ? used : prices.Length - 1];
 	}
 
 	public void UseIt()
 	{
-		step++;
+		used++;
 	}
 
-	public void Reset(int toStep)
+	public void Reset(int uses)
 	{
-		step = toStep;
+		used = uses;
 	}
 }

@@ -121,16 +121,16 @@ public class PropManager
 		}
 	}
 
-	// ---- props in a run ----
-
 	/// <summary>
-	/// How many of the prop the player has in stock.
+	/// How many of the prop the stock holds; 0 for an unknown prop.
 	/// </summary>
 	public int getPropNum(int propIndex)
 	{
 		PropInfo info = getPoppInfo(propIndex);
-		return info != null ? container.GetPropNum(info.UseType, propIndex) : 0;
+		return info == null ? 0 : container.GetPropNum(info.UseType, propIndex);
 	}
+
+	// ---- props in a run ----
 
 	/// <summary>
 	/// The props lying on the road between the two z values.

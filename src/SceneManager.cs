@@ -140,9 +140,6 @@ public class SceneManager
 	void RegistRunListeners()
 	{
 		GameNodeMessage.Instance.RegistOneByOne(GameNode.StartFighting, new NSSceneManager.StartGameListener());
-		ISubModule revive = ReviveSystem.Instance;
-		revive.Init();
-		revive.Start();
 	}
 
 	void ResetRun()

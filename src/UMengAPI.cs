@@ -13,11 +13,36 @@ public static class UMengAPI
 		Umeng.GA.GA.Event("RoleSkillLevUp", skillName + "_" + level);
 	}
 
+	public static void IAP_Lottery_Show()
+	{
+		Umeng.GA.GA.Event("IAP_Lottery_Show");
+	}
+
+	public static void IAP_Lottery_Success(int purchaseIndex)
+	{
+		Umeng.GA.GA.Event("IAP_Lottery_Success", purchaseIndex.ToString());
+	}
+
+	public static void Revive_LessJewel_Show()
+	{
+		Umeng.GA.GA.Event("Revive_LessJewel_Show");
+	}
+
+	public static void Revive_LessJewel_Ok()
+	{
+		Umeng.GA.GA.Event("Revive_LessJewel_Ok");
+	}
+
 	/// <summary>
-	/// A revive bought in a run, with its price.
+	/// The revive price at the time and the gems that were missing.
 	/// </summary>
+	public static void Revive_LessJewel_OK_Success(BasePrice price, int needNum)
+	{
+		Umeng.GA.GA.Event("Revive_LessJewel_OK_Success", (price == null ? 0 : price.val) + "," + needNum);
+	}
+
 	public static void Revive(BasePrice price)
 	{
-		Umeng.GA.GA.Event("Revive", price.priceType + ":" + price.val);
+		Umeng.GA.GA.Event("Revive", price == null ? "0" : price.val.ToString());
 	}
 }

@@ -58,6 +58,7 @@ public class EventDelegate
 	public static bool Remove(List<EventDelegate> list, Callback callback) { return list.RemoveAll(d => d != null && d.mCallback == callback) > 0; }
 	public static bool Remove(List<EventDelegate> list, EventDelegate del) { return list.Remove(del); }
 
+	[Serializable]
 	public class Parameter
 	{
 		public UnityEngine.Object obj;

@@ -1,0 +1,377 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using DotaProto;
+using ProtoBuf;
+using UnityEngine;
+using Xunit;
+
+// The online jobs (O1-O5): the game against the game-server stand-in, with other players
+// speaking to the stand-in over their own connections.
+public class OnlineTests : IDisposable
+{
+	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
+
+	public void Dispose()
+	{
+		server.Dispose();
+	}
+
+	// Another player: its own connection, each request answered before the next.
+	class Rival : IDisposable
+	{
+		readonly TcpClient client = new TcpClient();
+		readonly NetworkStream stream;
+
+		public Rival(string id, string socialID, string name)
+		{
+			client.Connect(IPAddress.Loopback, SocketDriver.Port);
+			stream = client.GetStream();
+			SocialInfo me = new SocialInfo();
+			me.UserID = id;
+			me.SocialID = socialID;
+			me.AvatarName = name;
+			me.Role = 1;
+			Send(OptCode.Handshake, me);
+		}
+
+		public void Send(OptCode code, IExtensible body)
+		{
+			byte[] frame = SocketDriver.Frame(code, body);
+			stream.Write(frame, 0, frame.Length);
+		}
+
+		public T Ask<T>(OptCode code, IExtensible body) where T : class
+		{
+			Send(code, body);
+			OptCode got;
+			byte[] reply;
+			Assert.True(SocketDriver.ReadFrame(stream, out got, out reply));
+			Assert.Equal(code, got);
+			return SocketDriver.Parse(got, reply) as T;
+		}
+
+		// Waits until the server has handled everything sent before.
+		public void Sync()
+		{
+			Ask<DotaProto.ServerTime>(OptCode.RequestServerTime_C2S, null);
+		}
+
+		public void Dispose()
+		{
+			client.Close();
+		}
+	}
+
+	static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++)
+			PlayerLoop.RunFrame();
+		Assert.True(done());
+	}
+
+	static void Run(System.Collections.IEnumerator routine)
+	{
+		bool finished = false;
+		SceneControl.Instance.StartCoroutine(Then(routine, () => finished = true));
+		RunUntil(() => finished);
+	}
+
+	static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action done)
+	{
+		yield return SceneControl.Instance.StartCoroutine(routine);
+		done();
+	}
+
+	static void Home()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		RunUntil(() => SocketDriver.instance.IsConnected());
+	}
+
+	static TimeConfig At(DateTime t)
+	{
+		TimeConfig c = new TimeConfig();
+		c.year = t.Year; c.month = t.Month; c.day = t.Day; c.hour = t.Hour; c.min = t.Minute; c.sec = t.Second;
+		return c;
+	}
+
+	static ArenaInfo Arena(int id, DateTime rankEnd)
+	{
+		ArenaInfo info = new ArenaInfo();
+		info.EventID = id;
+		info.StartTime = At(DateTime.Now.AddDays(-1));
+		info.RankEndTime = At(rankEnd);
+		info.AwardEndTime = At(DateTime.Now.AddDays(2));
+		info.Headline = "Spring arena";
+		info.Intro = "";
+		info.RealAwardUpRank = 1;
+		info.RankDisplayCount = 10;
+		RankAward award = new RankAward();
+		award.UpRank = 5;
+		award.Jewel = 30;
+		award.RealAwardName = "";
+		info.Award.Add(award);
+		return info;
+	}
+
+	[Fact]
+	public void EndlessScoreClimbsTheLadderAndTheRivalsToCatchComeFromIt()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-o1", "S-O1", "Rival"))
+		{
+			UploadSingleScore best = new UploadSingleScore();
+			best.Score = 1000;
+			rival.Send(OptCode.UploadSingleScore_C2S, best);
+			rival.Sync();
+		}
+		Run(NetRoutine.UploadSingleScore_Coroutine(800));
+		SocketDriver.WaitPacket wait = new SocketDriver.WaitPacket();
+		Run(NetRoutine.CheckNetEndlessScore_Coroutine(wait));
+
+		EndlessScore ladder = (EndlessScore)wait.ResponseProtoData;
+		Assert.Equal(800, UserInfo.EndlessScore);
+		Assert.Equal(2, ladder.RankAfter);
+		Assert.Equal("Rival", ladder.UpperRankPlayers.Single().AvatarName);
+
+		List<CatchingList.CatchingInfo> shown = new List<CatchingList.CatchingInfo>();
+		Events.Listener listen = e => shown.Add(e.getObject() as CatchingList.CatchingInfo);
+		GlobalDispatcher.registEvent(CatchingList.Key_ShowNextCatching, listen);
+		try
+		{
+			Run(CatchingList.Instance.Request_Coroutine());
+			CatchingList.Instance.ShowNext();
+			CatchingList.Instance.ShowNext();
+		}
+		finally
+		{
+			GlobalDispatcher.removeEvent(CatchingList.Key_ShowNextCatching, listen);
+		}
+		Assert.Equal(CatchingList.CatchingSource.SelfRecord, shown[0].source);
+		Assert.Equal(CatchingList.CatchingSource.GlobalLadder, shown[1].source);
+		Assert.Equal(1000, shown[1].info.Score);
+		Assert.Null(shown[2]);
+	}
+
+	[Fact]
+	public void ArenaLadderShowsFromHomeAndItsAwardIsClaimedOnce()
+	{
+		server.SetArena(Arena(7, DateTime.Now.AddDays(1)));
+		Home();
+		RunUntil(() => global::Arena.QueryState() == global::Arena.State.Ranking);
+		using (Rival rival = new Rival("rival-o2", "S-O2", "Rival"))
+		{
+			UploadArenaScore score = new UploadArenaScore();
+			score.EventID = 7;
+			score.ArenaScore = 500;
+			rival.Ask<UploadArenaScore>(OptCode.UploadArenaScore_C2S, score);
+		}
+		global::Arena.instance.UpdateScore(300);
+		Run(global::Arena.instance.UploadArenaScore_Coroutine(new SocketDriver.WaitPacket()));
+
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/MyCount  300"));
+		string screen = Program.Screen();
+		Assert.Contains("Content/MyRank  My rank: 2", screen);
+		Assert.Contains("Content/Name  Spring arena", screen);
+		Assert.Contains("Row(Clone)/Name  Rival", screen);
+		Assert.DoesNotContain("Content/Get", screen);
+
+		// The ranking ends: rank 2 takes its band once.
+		server.SetArena(Arena(7, DateTime.Now.AddMinutes(-1)));
+		global::Arena.instance.QueryArenaEvent();
+		RunUntil(() => global::Arena.QueryState() == global::Arena.State.Awarding);
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
+		int jewels = JewelMgr.Instance.jewel;
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/Content/Get");
+		RunUntil(() => JewelMgr.Instance.jewel == jewels + 30);
+		Assert.True(global::Arena.LadderInfo.AwardInfo.Awarded);
+		Assert.Contains("Content/Got", Program.Screen());
+
+		// A rank with a real prize fills in the contact form instead.
+		ArenaInfo prize = Arena(7, DateTime.Now.AddMinutes(-1));
+		prize.RealAwardUpRank = 2;
+		server.SetArena(prize);
+		global::Arena.instance.QueryArenaEvent();
+		RunUntil(() => global::Arena.ActiveEvent.RealAwardUpRank == 2);
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/Get"));
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/Content/Get");
+		GameObject form = GameObject.Find("UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/PlayerInfo(Clone)");
+		form.transform.Find("Name").GetComponent<UIInput>().value = "Li Lei";
+		form.transform.Find("Phone").GetComponent<UIInput>().value = "13800000000";
+		Program.Run("frames 1");
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Content/ArenaContent(Clone)/PlayerInfo(Clone)/Submit");
+		RunUntil(() => Program.Screen().Contains("Contact details sent"));
+		Assert.Equal("13800000000", global::Arena.LadderInfo.AwardInfo.PhoneNumber);
+		server.SetArena(null);
+		global::Arena.instance.QueryArenaEvent();
+		RunUntil(() => global::Arena.ActiveEvent == null);
+	}
+
+	[Fact]
+	public void FestivalPickupsReachTheServerAndItsLadderOpensFromHome()
+	{
+		CollectRankInfo info = new CollectRankInfo();
+		info.EventID = 31;
+		info.StartTime = At(DateTime.Now.AddDays(-1));
+		info.RankEndTime = At(DateTime.Now.AddDays(1));
+		info.AwardEndTime = At(DateTime.Now.AddDays(2));
+		info.Headline = "Lantern festival";
+		info.Intro = "";
+		info.RefAsset = "";
+		info.PropIndex = 402;
+		info.RankDisplayCount = 10;
+		server.AddCollectEvent(info);
+		Home();
+		RunUntil(() => CollectRank.instance.GetCollectInfo(31) != null);
+
+		CollectRank.instance.OnSpecialCollectItem(402, 3);
+		CollectRank.instance.UploadAddCollectCount();
+		Program.Run("frames 10");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Festival/Button");
+		RunUntil(() => Program.Screen().Contains("FestivalDlg/Content/MyCount  3"));
+		string screen = Program.Screen();
+		Assert.Contains("FestivalDlg/Content/Name  Lantern festival", screen);
+		Assert.Contains("FestivalDlg/Content/MyRank  My rank: 1", screen);
+		Program.Run("click UIDlgMount/FestivalDlg/Close");
+		Assert.DoesNotContain("FestivalDlg", Program.Screen());
+	}
+
+	[Fact]
+	public void FriendsInviteAcceptAndRemoveThroughTheFriendTab()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-o4", "S-O4", "Rival"))
+		{
+			InviteFriendRequest invite = new InviteFriendRequest();
+			invite.targetUserID = UserInfo.UserID;
+			Assert.Equal(Respond_S2C.Succeeded, rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite).result);
+
+			string tab = "UIWindowMount/DinDin_UITopRun/Content/FriendContent(Clone)/";
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
+			RunUntil(() => FriendSystem.instance.listInvitation != null && FriendSystem.instance.listInvitation.Count == 1);
+			Program.Run("click " + tab + "Invitations");
+			Program.Run("frames 2");
+			Assert.Contains("UIFriendInvitationDlg/Scroll/Row(Clone)/Name  Rival", Program.Screen());
+
+			UIFriendInvitationDlg dlg = UnityEngine.Object.FindObjectOfType<UIFriendInvitationDlg>();
+			UIFriendInvitationItem row = UnityEngine.Object.FindObjectsOfType<UIFriendInvitationItem>().First(r => r.gameObject.activeInHierarchy);
+			dlg.handleOnAgree(row);
+			RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+
+			// A long press on the friend's row asks, and OK removes the friend on the server too.
+			UIFriendInfoItem friend = UnityEngine.Object.FindObjectsOfType<UIFriendInfoItem>()
+				.First(r => r.gameObject.activeInHierarchy && r.transform.Find("Name").GetComponent<UILabel>().text == "Rival");
+			friend.gameObject.SendMessage("OnPress", true);
+			Program.Run("frames 40");
+			Program.Run("click UIDlgMount/SelectDlg/Ok");
+			RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			Assert.DoesNotContain(rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).friendList, f => f.BasicInfo.UserID == UserInfo.UserID);
+
+			// Found again by social id and invited back.
+			Program.Run("click " + tab + "Friends/Scroll/Add");
+			Program.Run("frames 2");
+			UIInput input = GameObject.Find("UIDlgMount/UIAddFriendDlg/Input").GetComponent<UIInput>();
+			input.value = "S-O4";
+			input.Submit();
+			RunUntil(() => Program.Screen().Contains("UIAddFriendDlg/User/Name  Rival"));
+			Program.Run("click UIDlgMount/UIAddFriendDlg/User/Invite");
+			RunUntil(() => Program.Screen().Contains("Invitation sent"));
+			Assert.Equal(UserInfo.UserID, rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).invitationList.Single().UserID);
+		}
+	}
+
+	[Fact]
+	public void ContactDetailsGoToTheContactServerAndShareAsksTheShareSdk()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		int port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		List<string> posted = new List<string>();
+		HttpListener http = new HttpListener();
+		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		http.Start();
+		Thread serve = new Thread(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext ctx = http.GetContext();
+					string body = new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd();
+					lock (posted) posted.Add(ctx.Request.Url.AbsolutePath + "?" + body);
+					byte[] answer = Encoding.UTF8.GetBytes(ctx.Request.Url.AbsolutePath == "/taskquery" ? "0" : "ok");
+					ctx.Response.OutputStream.Write(answer, 0, answer.Length);
+					ctx.Response.Close();
+				}
+			}
+			catch (Exception)
+			{
+			}
+		});
+		serve.IsBackground = true;
+		serve.Start();
+		string before = Environment.GetEnvironmentVariable(DownloadHost.EnvName);
+		Environment.SetEnvironmentVariable(DownloadHost.EnvName, "http://127.0.0.1:" + port + "/");
+		try
+		{
+			Home();
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			string contact = "UIWindowMount/DinDin_UITopRun/Content/LadderContent(Clone)/Contact";
+			GameObject.Find(contact + "/QQ").GetComponent<UIInput>().value = "12345";
+			Program.Run("click " + contact + "/Send");
+			RunUntil(() => GameObject.Find(contact) == null);
+			lock (posted)
+			{
+				posted.RemoveAll(p => !p.StartsWith("/taskquery?") && !p.StartsWith("/setqq?"));
+				Assert.StartsWith("/taskquery?", posted[0]);
+				Assert.StartsWith("/setqq?", posted[1]);
+				Assert.Contains("qq=12345", posted[1]);
+			}
+			Assert.Equal("12345", PlayerData.GetString("PlayerQQ", string.Empty));
+
+			SocialSystem.Init();
+			SocialSystem.Share();
+			Assert.Contains("SetWechatAppIdAndSecret wx-local-app local-secret", Social.Recorded);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable(DownloadHost.EnvName, before);
+			http.Stop();
+		}
+	}
+
+	[Fact]
+	public void AFriendsMissionProgressPaysItsAwardOnce()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-award", "S-AW", "Climber"))
+		{
+			InviteFriendRequest invite = new InviteFriendRequest();
+			invite.targetUserID = UserInfo.UserID;
+			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
+			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-award", true, null));
+			UpdateScoreMissionID mission = new UpdateScoreMissionID();
+			mission.ID = 6;
+			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
+		}
+		List<int[]> paid = new List<int[]>();
+		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-award", (res, lev, count) => paid.Add(new[] { (int)res, lev, count })));
+		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-award", (res, lev, count) => paid.Add(new[] { (int)res, lev, count })));
+		Assert.Equal(new[] { (int)Respond_S2C.Succeeded, 1, 1 }, paid[0]);
+		Assert.Equal((int)Respond_S2C.Failed, paid[1][0]);
+		Assert.Equal(5, FriendSystem.instance.listFriendInfo.Single(f => f.BasicInfo.UserID == "rival-award").LastAwardMissionID);
+	}
+}
