@@ -63,6 +63,7 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 		}
 		Bind(btnSkill, delegate { UIDlgMount.ShowDlg(UIDlgId.RoleSkill, null); });
 		Bind(btnBack, delegate { UIWindowMount.ChangeWindow(UIWindowId.Home, null); });
+		Bind(btnStart, OnHandleBtnStart);
 	}
 
 	protected override void OnShow()
@@ -182,5 +183,40 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 		{
 			UIEventListener.Get(btn).onClick = delegate { onClick(); };
 		}
+	}
+
+	[SerializeField]
+	GameObject btnStart;
+
+	/// <summary>
+	/// Runs with the current role, which must be owned (or the recommended trial role): the stage
+	/// chosen on the map, else the endless run once it is open, else the first stage not yet won.
+	/// </summary>
+	void OnHandleBtnStart()
+	{
+		if (!CurPlayerData.Instance.isRecommendRole && !RoleManager.Instance.IsAvatarPurchased(CurPlayerData.Instance.curRoleUid))
+		{
+			return;
+		}
+		Global.Instance.fightAgainst = false;
+		StageManager stages = StageManager.Instance;
+		if (stages.GetStageInfo(stages.prepareStageIndex) == null)
+		{
+			SysConfig config = SysConfig.Instance;
+			if (stages.HasPassedStage(config.IdMap_Unlick_Endless))
+			{
+				stages.prepareStageIndex = config.IdMap_EndlessStageIndex;
+			}
+			else
+			{
+				int stage = config.TrainingStageID;
+				while (stages.HasPassedStage(stage) && stages.GetStageInfo(stage + 1) != null)
+				{
+					stage++;
+				}
+				stages.prepareStageIndex = stage;
+			}
+		}
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
 	}
 }

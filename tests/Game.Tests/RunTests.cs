@@ -26,10 +26,18 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
-	public void StartGateRunsTheStageAndScoreGoldAndDistanceGrow()
+	public void HomeStartRunsAStageAndScoreGoldAndDistanceGrow()
 	{
-		StartStage(102);
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+		Program.Run("frames 1");
+		StageManager.Instance.prepareStageIndex = 102;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		Program.Run("frames 1");
 		Assert.True(SceneManager.IsInStage);
+		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
 		Assert.Contains("Hlw3_UIRunnerWindow", Program.Screen());
 		Program.Run("frames 120");
 		Assert.True(SceneManager.Instance.Distance > 20f);
