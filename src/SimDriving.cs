@@ -453,6 +453,10 @@ public class SimDriving : MonoBehaviour
 		StartSkill();
 	}
 
+	/// <summary>
+	/// The skill lasts skillPeriod; the role's skill object (SceneGen/Skills/Skill_Role<index>,
+	/// if the role has one) starts at the runner and clears the road ahead while it lasts.
+	/// </summary>
 	void StartSkill()
 	{
 		DalvivoSkillTimer = new SkillTimer(null, skillPeriod, delegate
@@ -460,7 +464,18 @@ public class SimDriving : MonoBehaviour
 			DalvivoSkillTimer = null;
 			GlobalDispatcher.dispatchEvent(Event_DalvivoSkillEnd);
 		});
+		Avatar avatar = GetAvatar();
+		int roleIndex = avatar && avatar.m_data != null ? avatar.m_data.roleInfo.roleIndex : 0;
+		GameObject prefab = Resources.Load<GameObject>(SkillFolder + roleIndex);
+		if (prefab)
+		{
+			GameObject skill = Instantiate(prefab, transform.position, Quaternion.identity) as GameObject;
+			skill.transform.parent = transform;
+			skill.SetActive(true);
+		}
 	}
+
+	const string SkillFolder = "SceneGen/Skills/Skill_Role";
 
 	public void StartMagnetHolding(float seconds)
 	{

@@ -99,4 +99,23 @@ public class RunTests : IDisposable
 		PropManager.Instance.OnEatProp(2);
 		Assert.Equal(gold + 1, SceneManager.Instance.GoldCoinEarned);
 	}
+
+	[Fact]
+	public void TheRoleSkillClearsTheRoadAheadWhileItLasts()
+	{
+		StartStage(102);
+		Program.Run("frames 20");
+		SimDriving runner = SimDriving.Instance;
+		SceneManager.Instance.AddEnergy((int)SceneManager.EnergyThreshold);
+		runner.IgniteDefaultSkill(false, true);
+		Assert.NotNull(runner.DalvivoSkillTimer);
+		Assert.Equal(0f, SceneManager.Instance.Energy);
+		Assert.NotNull(runner.GetComponentInChildren<DawaSkillGuo>());
+
+		// The skill knocks obstacles away, so the runner does not fall while it lasts.
+		Program.Run("frames 200");
+		Assert.False(runner.IsDead);
+		Program.Run("frames 60");
+		Assert.Null(runner.DalvivoSkillTimer);
+	}
 }
