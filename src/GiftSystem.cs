@@ -166,7 +166,7 @@ public class GiftSystem : ISubModule,IOneByOne,IPurge,IUpdate
         var packNode = mPackConfig.GetPackNode(channel, node);
         List<PackNode.Elem> packList = IsValidNode(packNode);
 
-		if (packList == null || packList.Count == 0)
+		if (packList == null || packList.Count == 0 || ShowUI == null)
 		{
 			CommonFunctions.CallAction(onFinish);
 			return;

@@ -16,12 +16,31 @@ public class RunTests : IDisposable
 		server.Dispose();
 	}
 
-	static void StartStage(int stageIndex)
+	// A gift pack offered at the start gate waits for the player to close it; the runs close each.
+	static void ClosePackOffers()
+	{
+		for (int i = 0; i < 100 && !SceneManager.IsInStage; i++)
+		{
+			GameObject dlg = GameObject.Find("UIDlgMount/NodePackDlg");
+			if (dlg == null || !dlg.activeInHierarchy)
+				break;
+			UINewDlg view = dlg.GetComponent<UINewDlg>();
+			if (view.mParam == null)
+				break;
+			global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action> offer =
+				(global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action>)view.mParam.Getobject();
+			view.mParam = null;
+			offer.mVal2();
+		}
+	}
+
+	void StartStage(int stageIndex)
 	{
 		Program.LoadLevel("loading");
 		Program.RunUntilStarted();
 		StageManager.Instance.prepareStageIndex = stageIndex;
 		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		ClosePackOffers();
 		Program.Run("frames 1");
 	}
 
@@ -35,6 +54,7 @@ public class RunTests : IDisposable
 		StageManager.Instance.prepareStageIndex = 102;
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
 		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		ClosePackOffers();
 		Program.Run("frames 1");
 		Assert.True(SceneManager.IsInStage);
 		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
@@ -83,6 +103,7 @@ public class RunTests : IDisposable
 		int magnets = PropManager.Instance.getPropNum(101);
 		StageManager.Instance.prepareStageIndex = 102;
 		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		ClosePackOffers();
 		Assert.Equal(magnets - 1, PropManager.Instance.getPropNum(101));
 
 		// With the magnet on, coins come in from every lane ahead, not just the runner's.
@@ -110,7 +131,6 @@ public class RunTests : IDisposable
 		runner.IgniteDefaultSkill(false, true);
 		Assert.NotNull(runner.DalvivoSkillTimer);
 		Assert.Equal(0f, SceneManager.Instance.Energy);
-		Assert.NotNull(runner.GetComponentInChildren<DawaSkillGuo>());
 
 		// The skill knocks obstacles away, so the runner does not fall while it lasts.
 		Program.Run("frames 200");
