@@ -129,4 +129,65 @@ public class PropManager
 		PropInfo info = getPoppInfo(propIndex);
 		return info == null ? 0 : container.GetPropNum(info.UseType, propIndex);
 	}
+
+	// ---- props in a run ----
+
+	/// <summary>
+	/// The props lying on the road between the two z values.
+	/// </summary>
+	public List<Prop> GetPropsBetween(float fromZ, float toZ)
+	{
+		List<Prop> props = new List<Prop>();
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+		{
+			foreach (Prop prop in clip.GetComponentsInChildren<Prop>())
+			{
+				float z = prop.transform.position.z;
+				if (z >= fromZ && z <= toZ)
+				{
+					props.Add(prop);
+				}
+			}
+		}
+		return props;
+	}
+
+	/// <summary>
+	/// The runner picked up a prop: its listeners hear of it, then it works at once.
+	/// </summary>
+	public void OnEatProp(int propIndex)
+	{
+		if (getPoppInfo(propIndex) == null)
+		{
+			Debugger.LogError("unknown prop index : " + propIndex);
+			return;
+		}
+		events.handleOnCB(propIndex);
+		IgniteProp(propIndex, 1);
+	}
+
+	IPropFunctions functions;
+
+	/// <summary>
+	/// Runs the prop's effect count times over (PropFunctions, by its Prop.Type).
+	/// </summary>
+	public void IgniteProp(int propIndex, int count)
+	{
+		if (functions == null)
+		{
+			functions = PropFunctonFactory.Create(dictPropInfo);
+		}
+		functions.IgniteProp(propIndex, count);
+	}
+
+	/// <summary>
+	/// The run starts: one of each start prop in stock, and the pending random prop, take effect.
+	/// </summary>
+	public void IgniteStageStartProps()
+	{
+		foreach (int propIndex in container.IgniteStageStartProps())
+		{
+			IgniteProp(propIndex, 1);
+		}
+	}
 }

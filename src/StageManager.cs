@@ -101,7 +101,11 @@ public class StageManager
 	{
 		int stageIndex = prepareStageIndex;
 		running = true;
+		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
+		SceneStageMissionItem.OnStageStart(stageIndex);
+		ExtraScore.Instance.ResetStage();
+		PropManager.Instance.IgniteStageStartProps();
 		if (onStageStart != null)
 		{
 			onStageStart(stageIndex);
@@ -125,6 +129,7 @@ public class StageManager
 		{
 			PlayerData.SetString(Key_PassedStages, SerializeTool.CollectionToString(passed, ","));
 		}
+		SceneStageMissionItem.OnStageEnd(stageIndex, success);
 		if (onStageEnd != null)
 		{
 			onStageEnd(stageIndex, success);

@@ -1,0 +1,141 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Running a stage (R1, R2, R5, R6): from the start gate through the run to its end.
+public class RunTests : IDisposable
+{
+	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
+
+	public void Dispose()
+	{
+		if (SceneManager.IsInStage)
+		{
+			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		}
+		server.Dispose();
+	}
+
+	// A gift pack offered at the start gate waits for the player to close it; the runs close each.
+	static void ClosePackOffers()
+	{
+		for (int i = 0; i < 100 && !SceneManager.IsInStage; i++)
+		{
+			GameObject dlg = GameObject.Find("UIDlgMount/NodePackDlg");
+			if (dlg == null || !dlg.activeInHierarchy)
+				break;
+			UINewDlg view = dlg.GetComponent<UINewDlg>();
+			if (view.mParam == null)
+				break;
+			global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action> offer =
+				(global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action>)view.mParam.Getobject();
+			view.mParam = null;
+			offer.mVal2();
+		}
+	}
+
+	void StartStage(int stageIndex)
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		StageManager.Instance.prepareStageIndex = stageIndex;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		ClosePackOffers();
+		Program.Run("frames 1");
+	}
+
+	[Fact]
+	public void HomeStartRunsAStageAndScoreGoldAndDistanceGrow()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+		Program.Run("frames 1");
+		StageManager.Instance.prepareStageIndex = 102;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		ClosePackOffers();
+		Program.Run("frames 1");
+		Assert.True(SceneManager.IsInStage);
+		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
+		Assert.Contains("Hlw3_UIRunnerWindow", Program.Screen());
+		Program.Run("frames 120");
+		Assert.True(SceneManager.Instance.Distance > 20f);
+		Assert.True(SceneManager.Instance.GoldCoinEarned > 0);
+		string screen = Program.Screen();
+		Assert.Contains("ScoreGold/Gold  " + SceneManager.Instance.GoldCoinEarned, screen);
+	}
+
+	[Fact]
+	public void AFallOffersARevivePaidInGemsOrEndsTheStage()
+	{
+		StartStage(102);
+		JewelMgr.Instance.AddJewel(100);
+		int jewels = JewelMgr.Instance.jewel;
+		Program.Run("frames 30");
+		SimDriving.Instance.Die();
+		Program.Run("frames 2");
+		Assert.Contains("Hlw3_NewReviveDlg/Revive", Program.Screen());
+
+		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/Revive");
+		Program.Run("frames 2");
+		Assert.False(SimDriving.Instance.IsDead);
+		Assert.Equal(jewels - SysConfig.Instance.IdMap_Revive[0].val, JewelMgr.Instance.jewel);
+		Assert.DoesNotContain("Hlw3_NewReviveDlg", Program.Screen());
+		float z = SimDriving.Position.z;
+		Program.Run("frames 10");
+		Assert.True(SimDriving.Position.z > z);
+
+		SimDriving.Instance.Die();
+		Program.Run("frames 2");
+		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
+		Program.Run("frames 60");
+		Assert.False(SceneManager.IsInStage);
+		Assert.Contains("Hlw3_NewResultWindow", Program.Screen());
+	}
+
+	[Fact]
+	public void StartPropsInStockWorkAsTheRunStartsAndRoadPropsWhenPickedUp()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		PropManager.Instance.OnBuyProp(101, 1);
+		int magnets = PropManager.Instance.getPropNum(101);
+		StageManager.Instance.prepareStageIndex = 102;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		ClosePackOffers();
+		Assert.Equal(magnets - 1, PropManager.Instance.getPropNum(101));
+
+		// With the magnet on, coins come in from every lane ahead, not just the runner's.
+		Program.Run("frames 45");
+		int inLaneOnly = 0;
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+			foreach (Prop p in clip.GetComponentsInChildren<Prop>())
+				if (p.transform.position.z < SimDriving.Position.z && Mathf.Abs(p.transform.position.x) > 2f)
+					inLaneOnly++;
+		Assert.Equal(0, inLaneOnly);
+		Assert.True(SceneManager.Instance.GoldCoinEarned > 0);
+
+		int gold = SceneManager.Instance.GoldCoinEarned;
+		PropManager.Instance.OnEatProp(2);
+		Assert.Equal(gold + 1, SceneManager.Instance.GoldCoinEarned);
+	}
+
+	[Fact]
+	public void TheRoleSkillClearsTheRoadAheadWhileItLasts()
+	{
+		StartStage(102);
+		Program.Run("frames 20");
+		SimDriving runner = SimDriving.Instance;
+		SceneManager.Instance.AddEnergy((int)SceneManager.EnergyThreshold);
+		runner.IgniteDefaultSkill(false, true);
+		Assert.NotNull(runner.DalvivoSkillTimer);
+		Assert.Equal(0f, SceneManager.Instance.Energy);
+
+		// The skill knocks obstacles away, so the runner does not fall while it lasts.
+		Program.Run("frames 200");
+		Assert.False(runner.IsDead);
+		Program.Run("frames 60");
+		Assert.Null(runner.DalvivoSkillTimer);
+	}
+}
