@@ -39,6 +39,10 @@ public class CurPlayerData
 		get
 		{
 			RoleManager roles = RoleManager.Instance;
+			if (mChosen != int.MinValue && roles.GetRoleData(RoleManager.ToUid(mChosen)) != null)
+			{
+				return roles.GetRoleData(RoleManager.ToUid(mChosen));
+			}
 			uint uid = roles.GetAvatarUidByIndex(PlayerData.GetInt(Key_CurRoleIndex, roles.GetDefaultRoleIndex()));
 			if (uid == 0)
 			{
@@ -83,5 +87,125 @@ public class CurPlayerData
 				mAvatar = null;
 				break;
 		}
+	}
+
+	/// <summary>
+	/// The role chosen in this run of the program, owned or not (a preview or a trial role);
+	/// int.MinValue until one is chosen.
+	/// </summary>
+	int mChosen = int.MinValue;
+
+	/// <summary>
+	/// The trial role offered for the next run; -1 when there is none.
+	/// </summary>
+	public int iRecommendRole = -1;
+
+	/// <summary>
+	/// Called with the uid of the role that has just become the current role.
+	/// </summary>
+	public event System.Action<uint> Del_OnSetCurRole;
+
+	/// <summary>
+	/// The current role's character, made on first use.
+	/// </summary>
+	public Avatar avatar
+	{
+		get
+		{
+			RoleData data = avatarData;
+			if (data == null)
+			{
+				return null;
+			}
+			if (!mAvatar || mAvatar.mId == null || mAvatar.mId.iRoleIndex != data.roleIndex)
+			{
+				mAvatar = RoleManager.Instance.FetchAvatar(data.id);
+			}
+			return mAvatar;
+		}
+	}
+
+	public RoleData.ID avatarDataId
+	{
+		get { return avatarData.id; }
+	}
+
+	/// <summary>
+	/// The uid of the current role, owned or not; setting it makes that role current.
+	/// </summary>
+	public uint curRoleUid
+	{
+		get { return RoleManager.ToUid(avatarData.roleIndex); }
+		set
+		{
+			RoleData.ID id = RoleManager.Instance.GetRoleDataID(value);
+			if (id != null)
+			{
+				setCurPlayer(id.iRoleIndex);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The uid of the owned role the player last chose, the one kept in the player data.
+	/// </summary>
+	public uint selectedUid
+	{
+		get
+		{
+			RoleManager roles = RoleManager.Instance;
+			uint uid = roles.GetAvatarUidByIndex(PlayerData.GetInt(Key_CurRoleIndex, roles.GetDefaultRoleIndex()));
+			return uid != 0 ? uid : roles.GetAvatarUidByIndex(roles.GetDefaultRoleIndex());
+		}
+	}
+
+	/// <summary>
+	/// True while the current role is the trial role offered for this run.
+	/// </summary>
+	public bool isRecommendRole
+	{
+		get { return iRecommendRole >= 0 && avatarData != null && avatarData.roleIndex == iRecommendRole; }
+	}
+
+	/// <summary>
+	/// Makes the role current; an owned role is also saved as the player's choice. Unknown roles
+	/// change nothing.
+	/// </summary>
+	public void setCurPlayer(int roleIndex)
+	{
+		uint uid = RoleManager.ToUid(roleIndex);
+		if (RoleManager.Instance.GetRoleData(uid) == null)
+		{
+			return;
+		}
+		mChosen = roleIndex;
+		if (RoleManager.Instance.IsAvatarPurchased(uid))
+		{
+			PlayerData.SetInt(Key_CurRoleIndex, roleIndex);
+		}
+		if (Del_OnSetCurRole != null)
+		{
+			Del_OnSetCurRole(uid);
+		}
+	}
+
+	public void ShowAvatar()
+	{
+		SetState(State.Show);
+	}
+
+	public void HideAvatar()
+	{
+		SetState(State.Hide);
+	}
+
+	public void SetRecommendRole(int roleIndex)
+	{
+		iRecommendRole = roleIndex;
+	}
+
+	public void ResetRecommendRole()
+	{
+		iRecommendRole = -1;
 	}
 }

@@ -36,4 +36,15 @@ public class GoldMgr
 		PlayerData.SetInt(Key_Coin, have - num);
 		return true;
 	}
+
+	/// <summary>
+	/// Gives num coins (nothing for num below 1).
+	/// </summary>
+	public void AddCoins(int num)
+	{
+		if (num > 0)
+		{
+			PlayerData.SetInt(Key_Coin, coin + num);
+		}
+	}
 }

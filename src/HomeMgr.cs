@@ -42,4 +42,40 @@ public class HomeMgr : MonoBehaviour
 			transform.GetChild(i).gameObject.SetActive(atHome);
 		}
 	}
+
+	const string HomePrefab = "SceneGen/Home_01";
+
+	HomeGo mCurGo;
+
+	/// <summary>
+	/// The home scene set under this object, loaded from its view on first use.
+	/// </summary>
+	public HomeGo curGo
+	{
+		get
+		{
+			if (!mCurGo)
+			{
+				mCurGo = GetComponentInChildren<HomeGo>(true);
+			}
+			if (!mCurGo)
+			{
+				GameObject go = Instantiate(Resources.Load<GameObject>(HomePrefab)) as GameObject;
+				go.transform.parent = transform;
+				mCurGo = go.GetComponent<HomeGo>();
+			}
+			return mCurGo;
+		}
+	}
+
+	/// <summary>
+	/// True when the chosen stage is one of the later stages (111 to 120), whose home set is the
+	/// second one.
+	/// </summary>
+	public bool isHlw3Home { get; private set; }
+
+	public void ChangeHome(bool hlw3)
+	{
+		isHlw3Home = hlw3;
+	}
 }

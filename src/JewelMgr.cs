@@ -36,4 +36,15 @@ public class JewelMgr
 		PlayerData.SetInt(Key_Jewel, have - num);
 		return true;
 	}
+
+	/// <summary>
+	/// Gives num gems (nothing for num below 1).
+	/// </summary>
+	public void AddJewel(int num)
+	{
+		if (num > 0)
+		{
+			PlayerData.SetInt(Key_Jewel, jewel + num);
+		}
+	}
 }

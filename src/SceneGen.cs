@@ -104,4 +104,23 @@ public class SceneGen : MonoBehaviour
         }
         return catalog;
     }
+
+    /// <summary>
+    /// The bend of the world that the curved-world shader reads; zero while the stage map shows.
+    /// </summary>
+    public Vector3 CurveDirection
+    {
+        get { return mCurveDirection; }
+        set
+        {
+            mCurveDirection = value;
+            Shader.SetGlobalVector("_CurveDirection", new Vector4(value.x, value.y, value.z, 0));
+        }
+    }
+    Vector3 mCurveDirection = new Vector3(-1, 0, 0);
+
+    /// <summary>
+    /// True while the stage select window is open.
+    /// </summary>
+    public bool IsShowWin_StageSelect;
 }

@@ -85,4 +85,10 @@ public class SceneManager
 		StageScore_AfterBuff = stageScore;
 		IsInStage = false;
 	}
+
+	/// <summary>
+	/// Runs started since the current role was last given to the player; the random role
+	/// picks a new role at set counts of it.
+	/// </summary>
+	public int playTimes;
 }

@@ -107,4 +107,12 @@ public class SimDriving : MonoBehaviour
 		stopRun = true;
 		StartCoroutine(UnderAttackParalysis(1f));
 	}
+
+	/// <summary>
+	/// How far along the road the runner is.
+	/// </summary>
+	public float PosZ
+	{
+		get { return Position.z; }
+	}
 }

@@ -20,4 +20,40 @@ public class StageInfo
 		info.name = row.Count > 2 ? row[2] : string.Empty;
 		return info;
 	}
+
+	/// <summary>
+	/// A material granted for three stars (Resources/Dalvivo/StageStarPrizes.txt: stage, type, count).
+	/// </summary>
+	public class StarPrizes
+	{
+		public ComponentMgr.ComponentType prizesType;
+		public int prizesCount;
+	}
+
+	static Dictionary<int, List<StarPrizes>> s_prizes;
+
+	public List<StarPrizes> listStarPrizes
+	{
+		get
+		{
+			if (s_prizes == null)
+			{
+				s_prizes = new Dictionary<int, List<StarPrizes>>();
+				foreach (List<string> row in SetupMgr.ReadTable("StageStarPrizes"))
+				{
+					int stage = int.Parse(row[0]);
+					if (!s_prizes.ContainsKey(stage))
+					{
+						s_prizes[stage] = new List<StarPrizes>();
+					}
+					StarPrizes p = new StarPrizes();
+					p.prizesType = (ComponentMgr.ComponentType)System.Enum.Parse(typeof(ComponentMgr.ComponentType), row[1]);
+					p.prizesCount = int.Parse(row[2]);
+					s_prizes[stage].Add(p);
+				}
+			}
+			List<StarPrizes> list;
+			return s_prizes.TryGetValue(stageIndex, out list) ? list : new List<StarPrizes>();
+		}
+	}
 }

@@ -141,4 +141,50 @@ public class StageManager
 		}
 		return set;
 	}
+
+	const string Key_BuildBridge = "Key_BuildBridge";
+
+	/// <summary>
+	/// The stage last chosen on the stage map; the map opens centred on it.
+	/// </summary>
+	public int mapStageIndex = 101;
+
+	/// <summary>
+	/// Set when a won stage lets the map marker walk on to the next stage; the map clears it.
+	/// </summary>
+	public bool IsEnterNextStage;
+
+	/// <summary>
+	/// IsAwardStage: a stage won with three stars granted its materials; IsSuccessStage: the map
+	/// has played the unlock effect for it.
+	/// </summary>
+	public bool IsSuccessStage;
+	public bool IsAwardStage;
+
+	/// <summary>
+	/// Bridge pieces built so far (saved); stages 11 to 20 open once all 11 are built.
+	/// </summary>
+	public int BuildBridge
+	{
+		get { return PlayerData.GetInt(Key_BuildBridge, 0); }
+		set { PlayerData.SetInt(Key_BuildBridge, value); }
+	}
+
+	const string Key_BattleGoldSuccess = "Key_BattleGoldSuccessCount";
+	const string Key_BattleJewelSuccess = "Key_BattleJewelSuccessCount";
+
+	/// <summary>
+	/// Battles won against a rival in the gold and in the jewel match (saved).
+	/// </summary>
+	public int BattleGoldSuccessCount
+	{
+		get { return PlayerData.GetInt(Key_BattleGoldSuccess, 0); }
+		set { PlayerData.SetInt(Key_BattleGoldSuccess, value); }
+	}
+
+	public int BattleJewelSuccessCount
+	{
+		get { return PlayerData.GetInt(Key_BattleJewelSuccess, 0); }
+		set { PlayerData.SetInt(Key_BattleJewelSuccess, value); }
+	}
 }
