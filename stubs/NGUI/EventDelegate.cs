@@ -4,11 +4,14 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 	public MonoBehaviour target;
 	public string methodName;
+	/// <summary>Arguments set in the view, one per parameter of the method.</summary>
+	public Parameter[] parameters;
 	Callback mCallback;
 
 	public EventDelegate() { }
@@ -27,7 +30,8 @@ public class EventDelegate
 		for (int i = 0; i < ps.Length; i++)
 		{
 			Type t = ps[i].ParameterType;
-			args[i] = t.IsInstanceOfType(sender) ? sender : (t.IsValueType ? Activator.CreateInstance(t) : null);
+			object given = parameters != null && i < parameters.Length && parameters[i] != null ? parameters[i].obj : null;
+			args[i] = t.IsInstanceOfType(given) ? given : t.IsInstanceOfType(sender) ? sender : (t.IsValueType ? Activator.CreateInstance(t) : null);
 		}
 		m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
 		return true;
@@ -53,4 +57,9 @@ public class EventDelegate
 
 	public static bool Remove(List<EventDelegate> list, Callback callback) { return list.RemoveAll(d => d != null && d.mCallback == callback) > 0; }
 	public static bool Remove(List<EventDelegate> list, EventDelegate del) { return list.Remove(del); }
+
+	public class Parameter
+	{
+		public UnityEngine.Object obj;
+	}
 }
