@@ -101,6 +101,8 @@ public class SceneControl : MonoBehaviour
         yield return StartCoroutine( Global.Instance.setupMgr.StartLoadingConfigList_Coroutine());
 
 		RoleManager.Instance.GeneratorAvatarList();
+		// What the player owns and wears: costumes, pets, cars and flying mounts.
+		ReloadingSys.Instance.LoadReStatus();
 		
 		// Each catalog deserializes on its own frame to spread the loading cost across frames.
 		yield return null;

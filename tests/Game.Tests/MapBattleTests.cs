@@ -45,4 +45,46 @@ public class MapBattleTests : IDisposable
 		}
 	}
 
+
+	[Fact]
+	public void BattleMatchPaysItsEntryFindsARivalAndStartsTheFight()
+	{
+		Home();
+		Global.Instance.fightAgainst = false;
+		GoldMgr.Instance.AddCoins(1000);
+		int coins = GoldMgr.Instance.coin;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Battle");
+		Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Gold/Match");
+		Assert.Equal(coins - 1000, GoldMgr.Instance.coin);
+		Assert.Contains("Match(Clone)/Title  Gold match (1000 gold)", Program.Screen());
+
+		// The rival shows within 30 s, then both loading bars fill and the fight stage starts.
+		for (int i = 0; i < 3000 && !Global.Instance.fightAgainst; i++)
+			PlayerLoop.RunFrame();
+		Assert.True(Global.Instance.fightAgainst);
+		Assert.Equal(SysConfig.Instance.IdMap_FightAgainstStageIndex, StageManager.Instance.prepareStageIndex);
+		Assert.NotEqual(string.Empty, AIInfo.curAIInfo.ButtleAIName);
+	}
+
+	[Fact]
+	public void PendingBattleResultPaysOnceWhenTheBattleWindowOpens()
+	{
+		Home();
+		LastAIInfo last = AIInfo.lastAIInfo;
+		AIInfo.curAIInfo.Hp_AI = 0;
+		last.IsGoldPlace = false;
+		last.PlayerScore = 100;
+		last.ButtleGoldCollect = 30;
+		last.BattleGoldCount = 4000;
+		last.BattleJewlCount = 2;
+		last.BattleResultStateLast = LastAIInfo.WaitResultState.WaitShow;
+		int coins = GoldMgr.Instance.coin, jewels = JewelMgr.Instance.jewel, wins = StageManager.Instance.BattleJewelSuccessCount;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Battle");
+		Program.Run("frames 2");
+		Assert.Contains("ResultLast(Clone)/S/Gold  4030", Program.Screen());
+		Assert.Equal(coins + 4030, GoldMgr.Instance.coin);
+		Assert.Equal(jewels + 2, JewelMgr.Instance.jewel);
+		Assert.Equal(wins + 1, StageManager.Instance.BattleJewelSuccessCount);
+		Assert.Equal(LastAIInfo.WaitResultState.None, last.BattleResultStateLast);
+	}
 }
