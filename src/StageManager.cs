@@ -101,6 +101,7 @@ public class StageManager
 	{
 		int stageIndex = prepareStageIndex;
 		running = true;
+		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
 		if (onStageStart != null)
 		{
@@ -140,6 +141,15 @@ public class StageManager
 			set.UnionWith(saved);
 		}
 		return set;
+	}
+
+	/// <summary>
+	/// The stage's type from the table; Normal for a stage the table does not list.
+	/// </summary>
+	public StageType GetStageType(int stageIndex)
+	{
+		StageInfo info = GetStageInfo(stageIndex);
+		return info != null ? info.stageType : StageType.Normal;
 	}
 
 	const string Key_BuildBridge = "Key_BuildBridge";
