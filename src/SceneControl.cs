@@ -103,6 +103,7 @@ public class SceneControl : MonoBehaviour
 		RoleManager.Instance.GeneratorAvatarList();
 		// What the player owns and wears: costumes, pets, cars and flying mounts.
 		ReloadingSys.Instance.LoadReStatus();
+		BossManager.Instance.Load();
 		
 		// Each catalog deserializes on its own frame to spread the loading cost across frames.
 		yield return null;

@@ -349,4 +349,48 @@ public class SceneGen : MonoBehaviour
     /// True while the stage select window is open.
     /// </summary>
     public bool IsShowWin_StageSelect;
+
+    /// <summary>
+    /// The boss the next boss road brings (BossManager picks it), and where the last boss road
+    /// ends; a fleeing boss stops dropping items near that end.
+    /// </summary>
+    public BossConfig nextBossConfig { get; private set; }
+    public float lastInterveneBossEndZ;
+
+    public void PrepareBossConfig(BossConfig boss)
+    {
+        nextBossConfig = boss;
+    }
+
+    /// <summary>
+    /// Drops a pickup of the prop at pos onto the road clip there, so the runner can pick it up;
+    /// randomLane moves it onto one of the lanes.
+    /// </summary>
+    public Prop PlaceDroppingItem(Vector3 pos, int propIndex, bool randomLane)
+    {
+        RoadClip clip = null;
+        foreach (RoadClip c in GetRoadClips())
+        {
+            if (pos.z >= c.StartZ && pos.z < c.EndZ)
+            {
+                clip = c;
+            }
+        }
+        if (!clip)
+        {
+            return null;
+        }
+        if (randomLane)
+        {
+            pos.x = listLane[Random.Range(0, listLane.Length)].x;
+        }
+        GameObject go = new GameObject("DropProp_" + propIndex);
+        go.layer = Layer.PROP;
+        go.transform.parent = clip.transform;
+        go.transform.position = pos;
+        Prop prop = go.AddComponent<Prop>();
+        prop.propIndex = propIndex;
+        prop.IsDropProp = true;
+        return prop;
+    }
 }

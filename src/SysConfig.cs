@@ -38,4 +38,10 @@ public class SysConfig : ScriptableObject, IConfig
 	/// The runner's speed schedule.
 	/// </summary>
 	public SpeedTimeConfig SpeedTimeConfig = new SpeedTimeConfig();
+
+	/// <summary>
+	/// Where bosses come, and what a beaten boss drops.
+	/// </summary>
+	public BossDistanceConfig BossDistanceConfig = new BossDistanceConfig();
+	public BossDroppingItem BossDefeatDroppingItem = new BossDroppingItem();
 }

@@ -87,4 +87,43 @@ public class MapBattleTests : IDisposable
 		Assert.Equal(wins + 1, StageManager.Instance.BattleJewelSuccessCount);
 		Assert.Equal(LastAIInfo.WaitResultState.None, last.BattleResultStateLast);
 	}
+
+	[Fact]
+	public void BossComesInOrderAndABeatenBossDropsItemsAndGold()
+	{
+		Home();
+		StageManager.Instance.prepareStageIndex = 102;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		Program.Run("frames 30");
+		try
+		{
+			BossManager bosses = BossManager.Instance;
+			int next = bosses.nextBossid;
+			Assert.True(bosses.CheckBossOnDistance(0));
+			Assert.Same(Global.Instance.configList.configBossList.GetBossConfig(next), SceneGen.Instance.nextBossConfig);
+			bosses.OnBossKilled();
+			Assert.Equal(Math.Min(next + 1, Global.Instance.configList.configBossList.BossCount - 1), bosses.nextBossid);
+
+			// The beaten boss flees ahead of the runner, dropping pickups onto the road.
+			BossDroppingItem drop = SysConfig.Instance.BossDefeatDroppingItem;
+			drop.listItem.ForEach(item => item.Weight = item.PropIndex == 1 ? 1 : 0);
+			SceneGen.Instance.lastInterveneBossEndZ = SimDriving.Position.z + 1000f;
+			GameObject boss = new GameObject("Boss");
+			boss.transform.position = SimDriving.Position + new Vector3(0, 2, 20);
+			boss.AddComponent<BossDeathEffect>().StayPeriod = 0f;
+			int coins = SceneManager.Instance.GoldCoinEarned;
+			GameObject gold = new GameObject("BossGold");
+			gold.transform.position = SimDriving.Position + new Vector3(0, 0, 3);
+			gold.AddComponent<BossHurtGold>();
+			Program.Run("frames 45");
+			Assert.Contains(UnityEngine.Object.FindObjectsOfType<Prop>(), p => p.IsDropProp && p.propIndex == 1);
+			Assert.True(boss.transform.position.z > SimDriving.Position.z);
+			Assert.True(SceneManager.Instance.GoldCoinEarned >= coins + 10);
+			Assert.True(gold == null);
+		}
+		finally
+		{
+			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		}
+	}
 }
