@@ -64,6 +64,19 @@ public class MapBattleTests : IDisposable
 		Assert.True(Global.Instance.fightAgainst);
 		Assert.Equal(SysConfig.Instance.IdMap_FightAgainstStageIndex, StageManager.Instance.prepareStageIndex);
 		Assert.NotEqual(string.Empty, AIInfo.curAIInfo.ButtleAIName);
+
+		// The rival has not fallen by the end: the result waits, to be told later in the battle window.
+		Program.Run("frames 30");
+		AIInfo.lastAIInfo.BattleResultStateLast = LastAIInfo.WaitResultState.None;
+		AIInfo.curAIInfo.Hp_AI = AIInfo.MaxHp;
+		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
+		Program.Run("frames 30");
+		const string result = "UIWindowMount/Hlw3_NewResultWindow/Panel/ResultFightAgainst(Clone)/W/";
+		Assert.Contains(result + "Hint", Program.Screen());
+		Assert.Equal(LastAIInfo.WaitResultState.WaitTime, AIInfo.lastAIInfo.BattleResultStateLast);
+		Program.Run("click " + result + "Continue");
+		Program.Run("frames 2");
+		Assert.Contains("UIWindowMount/Hlw3_UIBattleWindow/Gold/Match", Program.Screen());
 	}
 
 	[Fact]
