@@ -29,4 +29,14 @@ public class EnvironmentSetting : MonoBehaviour
 	{
 		curEnvironment = index;
 	}
+
+	/// <summary>
+	/// True while the sky of a boss entrance shows.
+	/// </summary>
+	public bool isBossSky;
+
+	public void OnbossShowSky()
+	{
+		isBossSky = true;
+	}
 }

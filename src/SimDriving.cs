@@ -486,4 +486,82 @@ public class SimDriving : MonoBehaviour
 	{
 		get { return Position.z; }
 	}
+
+	// ---- bosses: forward modes, accelerate strips, the boss entrance ----
+
+	public enum ForwardMode
+	{
+		Idle,
+		Run,
+		Accelerate,
+	}
+
+	public ForwardMode forwardMode { get; private set; } = ForwardMode.Run;
+
+	/// <summary>
+	/// Set by an accelerate strip: the runner sprints, and with IsBeforeAccelerate (the strip
+	/// before a boss) it charges the boss for BossAttackTime seconds. pos_x is where it entered.
+	/// </summary>
+	public bool IsAccelerate;
+	public bool IsBeforeAccelerate;
+	public float BossAttackTime;
+	public float pos_x;
+
+	/// <summary>
+	/// False while a scripted move (the boss entrance) holds the runner; steering waits for it.
+	/// </summary>
+	public bool IsControllable { get; private set; } = true;
+
+	public Animation anim
+	{
+		get
+		{
+			Animation a = GetComponent<Animation>();
+			return a ? a : gameObject.AddComponent<Animation>();
+		}
+	}
+
+	/// <summary>
+	/// Idle holds the runner in place; Run runs on; Accelerate sprints for the boss charge time
+	/// (3 s when none is set).
+	/// </summary>
+	public void SwitchForwardMode(ForwardMode mode, bool withEffect = true)
+	{
+		forwardMode = mode;
+		stopRun = mode == ForwardMode.Idle;
+		if (mode == ForwardMode.Accelerate)
+		{
+			startSpurt(BossAttackTime > 0f ? BossAttackTime : 3f, withEffect);
+			CheckNewSpeed();
+		}
+	}
+
+	public void OnShowAccelerateEff()
+	{
+		UITipMount.ShowTip(UITipId.Accelerate, null);
+	}
+
+	public void SetControllable(bool controllable)
+	{
+		IsControllable = controllable;
+	}
+
+	/// <summary>
+	/// Plays a scripted clip on the runner's model, from its start when restart is set.
+	/// </summary>
+	public void OnPlayAnim_fei(string clip, bool restart, bool crossFade)
+	{
+		if (restart)
+		{
+			anim.Stop();
+		}
+		if (crossFade)
+		{
+			anim.CrossFade(clip);
+		}
+		else
+		{
+			anim.Play(clip);
+		}
+	}
 }

@@ -133,6 +133,20 @@ public class MapBattleTests : IDisposable
 			Assert.True(boss.transform.position.z > SimDriving.Position.z);
 			Assert.True(SceneManager.Instance.GoldCoinEarned >= coins + 10);
 			Assert.True(gold == null);
+
+			// The boss entrance holds the runner until its clip ends, then lets it run on.
+			float z = SimDriving.Position.z;
+			shanshenmiao_door door = new GameObject("TempleDoor").AddComponent<shanshenmiao_door>();
+			door.door = door.gameObject.AddComponent<TweenRotation>();
+			door.door1 = door.gameObject.AddComponent<TweenRotation>();
+			new GameObject("BossShow").AddComponent<BossShow>();
+			BossShow.Instance.ShowAnim();
+			Assert.Equal(SimDriving.ForwardMode.Idle, SimDriving.Instance.forwardMode);
+			Assert.False(SimDriving.Instance.IsControllable);
+			Program.Run("frames 3");
+			Assert.Equal(SimDriving.ForwardMode.Run, SimDriving.Instance.forwardMode);
+			Assert.True(SimDriving.Instance.IsControllable);
+			Assert.True(SimDriving.Position.z > z);
 		}
 		finally
 		{
