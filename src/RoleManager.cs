@@ -261,4 +261,16 @@ public class RoleManager
 		RoleData data = CurPlayerData.Instance.avatarData;
 		return data != null ? FetchAvatar(data.id) : null;
 	}
+
+	/// <summary>
+	/// The boss shown on the road now (its id and level); 0 when none.
+	/// </summary>
+	public int shownBossId { get; private set; }
+	public int shownBossLevel { get; private set; }
+
+	public void ShowBoss(int bossId, int level)
+	{
+		shownBossId = bossId;
+		shownBossLevel = level;
+	}
 }

@@ -9,6 +9,7 @@ public class MapBattleTests : IDisposable
 
 	public void Dispose()
 	{
+		Global.Instance.fightAgainst = false;
 		server.Dispose();
 	}
 
@@ -147,6 +148,13 @@ public class MapBattleTests : IDisposable
 			Assert.Equal(SimDriving.ForwardMode.Run, SimDriving.Instance.forwardMode);
 			Assert.True(SimDriving.Instance.IsControllable);
 			Assert.True(SimDriving.Position.z > z);
+
+			// The first boss flies in; its health bar shows 4 s later.
+			new GameObject("BossFirstShow").AddComponent<BossFirstShow>().OnShejingfeiFinish();
+			Assert.Equal(2101, RoleManager.Instance.shownBossId);
+			Assert.False(UIBossHp_New.Instance.gameObject.activeSelf);
+			Program.Run("frames 125");
+			Assert.True(UIBossHp_New.Instance.gameObject.activeSelf);
 		}
 		finally
 		{
