@@ -67,4 +67,15 @@ public class HomeMgr : MonoBehaviour
 			return mCurGo;
 		}
 	}
+
+	/// <summary>
+	/// True when the chosen stage is one of the later stages (111 to 120), whose home set is the
+	/// second one.
+	/// </summary>
+	public bool isHlw3Home { get; private set; }
+
+	public void ChangeHome(bool hlw3)
+	{
+		isHlw3Home = hlw3;
+	}
 }

@@ -106,6 +106,7 @@ public class SceneControl : MonoBehaviour
 		PetManager.Instance.LoadPetStatus();
 		CarManager.Instance.LoadCarStatus();
 		FlyingMountMgr.Instance.LoadFlyingMountStatus();
+		BossManager.Instance.Load();
 		
 		// Each catalog deserializes on its own frame to spread the loading cost across frames.
 		yield return null;

@@ -1,0 +1,164 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The stage map (R8), the AI battle (R7) and the bosses (R4), from Home's buttons.
+public class MapBattleTests : IDisposable
+{
+	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
+
+	public void Dispose()
+	{
+		Global.Instance.fightAgainst = false;
+		server.Dispose();
+	}
+
+	static void Home()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+	}
+
+	[Fact]
+	public void StageMapOpensAStageAndBuildsTheBridgeFromMaterials()
+	{
+		Home();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
+		const string map = "UIWindowMount/Hlw3_StageSelectWindow/Map/";
+		Assert.Contains(map + "Buttons/button20", Program.Screen());
+		Program.Run("click " + map + "Buttons/button1");
+		Assert.Contains(map + "Center/Start", Program.Screen());
+		Assert.Equal(101, StageManager.Instance.prepareStageIndex);
+
+		// A bridge piece takes its recipe's materials, then is saved and announced.
+		int built = StageManager.Instance.BuildBridge;
+		ComponentMgr mgr = ComponentMgr.Instance;
+		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
+			mgr.AddComponent(t, 60);
+		int wood = mgr.woodNum;
+		Program.Run("click " + map + "BuildBridge");
+		Program.Run("frames 70");
+		if (built < 11)
+		{
+			Assert.Equal(built + 1, StageManager.Instance.BuildBridge);
+			Assert.Equal(wood - mgr.GetMixInfo(7, built + 1).listMixComponent[0].Count, mgr.woodNum);
+			Assert.Contains("ForgeHint(Clone)/Text  Bridge piece " + (built + 1) + " of 11 built", Program.Screen());
+		}
+	}
+
+
+	[Fact]
+	public void BattleMatchPaysItsEntryFindsARivalAndStartsTheFight()
+	{
+		Home();
+		Global.Instance.fightAgainst = false;
+		GoldMgr.Instance.AddCoins(1000);
+		int coins = GoldMgr.Instance.coin;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Battle");
+		Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Gold/Match");
+		Assert.Equal(coins - 1000, GoldMgr.Instance.coin);
+		Assert.Contains("Match(Clone)/Title  Gold match (1000 gold)", Program.Screen());
+
+		// The rival shows within 30 s, then both loading bars fill and the fight stage starts.
+		for (int i = 0; i < 3000 && !Global.Instance.fightAgainst; i++)
+			PlayerLoop.RunFrame();
+		Assert.True(Global.Instance.fightAgainst);
+		Assert.Equal(SysConfig.Instance.IdMap_FightAgainstStageIndex, StageManager.Instance.prepareStageIndex);
+		Assert.NotEqual(string.Empty, AIInfo.curAIInfo.ButtleAIName);
+
+		// The rival has not fallen by the end: the result waits, to be told later in the battle window.
+		Program.Run("frames 30");
+		AIInfo.lastAIInfo.BattleResultStateLast = LastAIInfo.WaitResultState.None;
+		AIInfo.curAIInfo.Hp_AI = AIInfo.MaxHp;
+		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
+		Program.Run("frames 30");
+		const string result = "UIWindowMount/Hlw3_NewResultWindow/Panel/ResultFightAgainst(Clone)/W/";
+		Assert.Contains(result + "Hint", Program.Screen());
+		Assert.Equal(LastAIInfo.WaitResultState.WaitTime, AIInfo.lastAIInfo.BattleResultStateLast);
+		Program.Run("click " + result + "Continue");
+		Program.Run("frames 2");
+		Assert.Contains("UIWindowMount/Hlw3_UIBattleWindow/Gold/Match", Program.Screen());
+	}
+
+	[Fact]
+	public void PendingBattleResultPaysOnceWhenTheBattleWindowOpens()
+	{
+		Home();
+		LastAIInfo last = AIInfo.lastAIInfo;
+		AIInfo.curAIInfo.Hp_AI = 0;
+		last.IsGoldPlace = false;
+		last.PlayerScore = 100;
+		last.ButtleGoldCollect = 30;
+		last.BattleGoldCount = 4000;
+		last.BattleJewlCount = 2;
+		last.BattleResultStateLast = LastAIInfo.WaitResultState.WaitShow;
+		int coins = GoldMgr.Instance.coin, jewels = JewelMgr.Instance.jewel, wins = StageManager.Instance.BattleJewelSuccessCount;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Battle");
+		Program.Run("frames 2");
+		Assert.Contains("ResultLast(Clone)/S/Gold  4030", Program.Screen());
+		Assert.Equal(coins + 4030, GoldMgr.Instance.coin);
+		Assert.Equal(jewels + 2, JewelMgr.Instance.jewel);
+		Assert.Equal(wins + 1, StageManager.Instance.BattleJewelSuccessCount);
+		Assert.Equal(LastAIInfo.WaitResultState.None, last.BattleResultStateLast);
+	}
+
+	[Fact]
+	public void BossComesInOrderAndABeatenBossDropsItemsAndGold()
+	{
+		Home();
+		StageManager.Instance.prepareStageIndex = 102;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		Program.Run("frames 30");
+		try
+		{
+			BossManager bosses = BossManager.Instance;
+			int next = bosses.nextBossid;
+			Assert.True(bosses.CheckBossOnDistance(0));
+			Assert.Same(Global.Instance.configList.configBossList.GetBossConfig(next), SceneGen.Instance.nextBossConfig);
+			bosses.OnBossKilled();
+			Assert.Equal(Math.Min(next + 1, Global.Instance.configList.configBossList.BossCount - 1), bosses.nextBossid);
+
+			// The beaten boss flees ahead of the runner, dropping pickups onto the road.
+			BossDroppingItem drop = SysConfig.Instance.BossDefeatDroppingItem;
+			drop.listItem.ForEach(item => item.Weight = item.PropIndex == 1 ? 1 : 0);
+			SceneGen.Instance.lastInterveneBossEndZ = SimDriving.Position.z + 1000f;
+			GameObject boss = new GameObject("Boss");
+			boss.transform.position = SimDriving.Position + new Vector3(0, 2, 20);
+			boss.AddComponent<BossDeathEffect>().StayPeriod = 0f;
+			int coins = SceneManager.Instance.GoldCoinEarned;
+			GameObject gold = new GameObject("BossGold");
+			gold.transform.position = SimDriving.Position + new Vector3(0, 0, 3);
+			gold.AddComponent<BossHurtGold>();
+			Program.Run("frames 45");
+			Assert.Contains(UnityEngine.Object.FindObjectsOfType<Prop>(), p => p.IsDropProp && p.propIndex == 1);
+			Assert.True(boss.transform.position.z > SimDriving.Position.z);
+			Assert.True(SceneManager.Instance.GoldCoinEarned >= coins + 10);
+			Assert.True(gold == null);
+
+			// The boss entrance holds the runner until its clip ends, then lets it run on.
+			float z = SimDriving.Position.z;
+			shanshenmiao_door door = new GameObject("TempleDoor").AddComponent<shanshenmiao_door>();
+			door.door = door.gameObject.AddComponent<TweenRotation>();
+			door.door1 = door.gameObject.AddComponent<TweenRotation>();
+			new GameObject("BossShow").AddComponent<BossShow>();
+			BossShow.Instance.ShowAnim();
+			Assert.Equal(SimDriving.ForwardMode.Idle, SimDriving.Instance.forwardMode);
+			Assert.False(SimDriving.Instance.IsControllable);
+			Program.Run("frames 3");
+			Assert.Equal(SimDriving.ForwardMode.Run, SimDriving.Instance.forwardMode);
+			Assert.True(SimDriving.Instance.IsControllable);
+			Assert.True(SimDriving.Position.z > z);
+
+			// The first boss flies in; its health bar shows 4 s later.
+			new GameObject("BossFirstShow").AddComponent<BossFirstShow>().OnShejingfeiFinish();
+			Assert.Equal(2101, RoleManager.Instance.shownBossId);
+			Assert.False(UIBossHp_New.Instance.gameObject.activeSelf);
+			Program.Run("frames 125");
+			Assert.True(UIBossHp_New.Instance.gameObject.activeSelf);
+		}
+		finally
+		{
+			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		}
+	}
+}
