@@ -4,4 +4,3 @@ namespace BestHTTP { static class Present { } }
 namespace Junfine.Debuger { static class Present { } }
 namespace XUtliPoolLib.Utils { static class Present { } }
 namespace smallGame.Billing { static class Present { } }
-namespace DataMemberType { static class Present { } }
