@@ -219,4 +219,20 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 		}
 		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
 	}
+
+	/// <summary>
+	/// Shows or hides the drawing of the role's Hlw_02 decoration on the home stand; a stand
+	/// without it changes nothing.
+	/// </summary>
+	public void ChangeHlw_02Render(bool show)
+	{
+		Transform t = HomeMgr.Instance.curGo.house.transform.Find("Hlw_02");
+		if (t != null)
+		{
+			foreach (Renderer r in t.GetComponentsInChildren<Renderer>(true))
+			{
+				r.enabled = show;
+			}
+		}
+	}
 }

@@ -393,4 +393,42 @@ public class SceneGen : MonoBehaviour
         prop.IsDropProp = true;
         return prop;
     }
+
+    /// <summary>
+    /// Set while the runner is on the day time's transition road.
+    /// </summary>
+    public bool IsInGameTimeTrans;
+
+    /// <summary>
+    /// Most clips one boss road may take, so a broken road setting cannot lay road for ever.
+    /// </summary>
+    const int MaxBossRoadClips = 64;
+
+    /// <summary>
+    /// Lays the next boss's road (its road settings from StartRoadIndex to EndRoadIndex, road
+    /// IDs) from pos on; the usual road goes on after it. lastInterveneBossEndZ is where it ends.
+    /// </summary>
+    public void OnGenerateBossRoad(Vector3 pos)
+    {
+        PrevEndPos = pos;
+        BossConfig boss = nextBossConfig;
+        Dictionary<int, int> ids = TrackSetting.Instance.dictRoadIDIndex;
+        if (boss == null || !ids.ContainsKey(boss.StartRoadIndex) || !ids.ContainsKey(boss.EndRoadIndex))
+        {
+            Debugger.LogError("no boss road to lay");
+            return;
+        }
+        bool done = false;
+        InterveneRoadGen gen = new InterveneRoadGen(boss.StartRoadIndex, boss.EndRoadIndex, false, delegate { done = true; });
+        for (int i = 0; i < MaxBossRoadClips && !done; i++)
+        {
+            GameObject prefab = gen.FetchNewRoadPrefab(true, PrevEndPos);
+            if (!prefab)
+            {
+                break;
+            }
+            PlaceClip(prefab);
+        }
+        lastInterveneBossEndZ = PrevEndPos.z;
+    }
 }

@@ -308,6 +308,7 @@ public class SceneManager
 	public void StartDoubleScoreProp(float seconds)
 	{
 		doubleScoreUntil = Time.time + seconds;
+		OnDoubleScoreStart();
 	}
 
 	/// <summary>
@@ -359,4 +360,43 @@ public class SceneManager
 	/// picks a new role at set counts of it.
 	/// </summary>
 	public int playTimes;
+
+	/// <summary>
+	/// Dispatched (GlobalDispatcher) when the double score prop starts, and when its time is over.
+	/// </summary>
+	public const string Event_DoubleScore_Start = "Event_DoubleScore_Start";
+	public const string Event_DoubleScore_Finish = "Event_DoubleScore_Finish";
+
+	/// <summary>
+	/// The score rate the run shows: 1 plus what the extra-score roulette added.
+	/// </summary>
+	public int ExtraScoreRate
+	{
+		get { return 1 + ExtraScore.Instance.ExtraScoreTimes; }
+	}
+
+	bool doubleScoreRunning;
+
+	/// <summary>
+	/// Tells of the start, and of the finish once the (maybe prolonged) double score time is over.
+	/// </summary>
+	void OnDoubleScoreStart()
+	{
+		GlobalDispatcher.dispatchEvent(Event_DoubleScore_Start);
+		if (!doubleScoreRunning)
+		{
+			doubleScoreRunning = true;
+			Global.Instance.StartCoroutine(WaitDoubleScoreFinish());
+		}
+	}
+
+	System.Collections.IEnumerator WaitDoubleScoreFinish()
+	{
+		while (Time.time < doubleScoreUntil)
+		{
+			yield return null;
+		}
+		doubleScoreRunning = false;
+		GlobalDispatcher.dispatchEvent(Event_DoubleScore_Finish);
+	}
 }

@@ -614,4 +614,88 @@ public class SimDriving : MonoBehaviour
 			anim.Play(clip);
 		}
 	}
+
+	// ---- road pieces: unmanned cars, cobwebs, caves, cannons, the role's hands ----
+
+	/// <summary>
+	/// Set while an unmanned car drives just ahead of the runner: the runner may jump onto it.
+	/// </summary>
+	public bool getOpenJumpCarMode { get; set; }
+
+	/// <summary>
+	/// Called when the runner starts to slide down.
+	/// </summary>
+	public event System.Action RoleSartDown;
+
+	/// <summary>
+	/// Set while the runner is in a cave; a role's lamp lights then.
+	/// </summary>
+	public bool InCave;
+
+	/// <summary>
+	/// Seconds a cobweb holds the runner before it falls, and seconds a cannon keeps it in the air.
+	/// </summary>
+	public float cobWebHoldTime = 0.5f;
+	public float lipaoFlyTime = 1.5f;
+
+	/// <summary>
+	/// Caught in a cobweb: the runner stops, is held for cobWebHoldTime, then falls.
+	/// </summary>
+	public IEnumerator CobWebDie()
+	{
+		stopRun = true;
+		yield return new WaitForSeconds(cobWebHoldTime);
+		Die();
+	}
+
+	/// <summary>
+	/// A cannon throws the runner up: it goes over the road for lipaoFlyTime.
+	/// </summary>
+	public void SetLipaoV()
+	{
+		StartFlyTime(lipaoFlyTime, true, false);
+	}
+
+	/// <summary>
+	/// The end of a road without rails: the cars the runner carries show again, without their
+	/// showcase rail.
+	/// </summary>
+	public void ShowCar()
+	{
+		foreach (Car car in GetComponentsInChildren<Car>(true))
+		{
+			car.gameObject.SetActive(true);
+			car.SetShowRailVisible(false);
+		}
+	}
+
+	/// <summary>
+	/// The role model's hand bones, where hand effects sit; the runner itself when the model has none.
+	/// </summary>
+	public Transform leftHandPos
+	{
+		get { return FindBone(transform, "Bip001 L Hand") ?? transform; }
+	}
+
+	public Transform rightHandPos
+	{
+		get { return FindBone(transform, "Bip001 R Hand") ?? transform; }
+	}
+
+	static Transform FindBone(Transform root, string name)
+	{
+		foreach (Transform child in root)
+		{
+			if (child.name == name)
+			{
+				return child;
+			}
+			Transform found = FindBone(child, name);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
 }
