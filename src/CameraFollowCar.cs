@@ -44,4 +44,40 @@ public class CameraFollowCar : MonoBehaviour
 	{
 		isWaiting = true;
 	}
+
+	float vibrateTime;
+	float vibrateLeft;
+	float vibrateStrength;
+	Vector3 vibrateOffset;
+
+	/// <summary>
+	/// Shakes the camera for time seconds, strength units at first and fading to nothing.
+	/// </summary>
+	public void VibrateCamera(float time, float strength)
+	{
+		vibrateTime = vibrateLeft = time;
+		vibrateStrength = strength;
+	}
+
+	/// <summary>
+	/// After a role skill the camera stops shaking and follows the car again.
+	/// </summary>
+	public void OnSkillEnd()
+	{
+		isWaiting = false;
+		vibrateLeft = 0;
+	}
+
+	void LateUpdate()
+	{
+		transform.localPosition -= vibrateOffset;
+		vibrateOffset = Vector3.zero;
+		if (vibrateLeft > 0)
+		{
+			vibrateLeft -= Time.deltaTime;
+			Vector2 shake = Random.insideUnitCircle * vibrateStrength * Mathf.Max(vibrateLeft, 0) / vibrateTime;
+			vibrateOffset = new Vector3(shake.x, shake.y, 0);
+			transform.localPosition += vibrateOffset;
+		}
+	}
 }

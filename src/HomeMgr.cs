@@ -78,4 +78,9 @@ public class HomeMgr : MonoBehaviour
 	{
 		isHlw3Home = hlw3;
 	}
+
+	/// <summary>
+	/// The temple door of the home set with the two spirits behind it; the opening run opens it.
+	/// </summary>
+	public Door_HomeInfo door_homeinfo;
 }

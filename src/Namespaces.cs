@@ -11,3 +11,5 @@ namespace dataCenter.config { }
 namespace dataCenter.player.inventory { }
 namespace dataCenter.player.player_info { }
 namespace DataMemberType { }
+namespace Braririx { }
+namespace Hlw3.Skill { }

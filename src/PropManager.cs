@@ -190,4 +190,21 @@ public class PropManager
 			IgniteProp(propIndex, 1);
 		}
 	}
+
+	const string PropModelFolder = "SceneGen/Props/";
+
+	/// <summary>
+	/// Loads each prop's model once before the first run, so the first drop of a prop does not wait
+	/// for the load; props without a model file are skipped.
+	/// </summary>
+	public void InitResources()
+	{
+		foreach (PropInfo info in dictPropInfo.Values)
+		{
+			if (!string.IsNullOrEmpty(info.PropModelName))
+			{
+				UnityEngine.Resources.Load<UnityEngine.GameObject>(PropModelFolder + info.PropModelName);
+			}
+		}
+	}
 }

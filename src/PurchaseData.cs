@@ -43,4 +43,22 @@ public class PurchaseData
 			return null;
 		}
 	}
+
+	/// <summary>
+	/// The store row style for what the purchase gives: a prop, a random box, a gift pack of
+	/// several items, or the plain row for anything else.
+	/// </summary>
+	public PurchaseShowType ShowType
+	{
+		get
+		{
+			switch (item.type)
+			{
+				case ItemType.Prop: return PurchaseShowType.Prop;
+				case ItemType.Random: return PurchaseShowType.Box;
+				case ItemType.ItemList: return PurchaseShowType.Gift;
+				default: return PurchaseShowType.Normal;
+			}
+		}
+	}
 }

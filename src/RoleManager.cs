@@ -273,4 +273,12 @@ public class RoleManager
 		shownBossId = bossId;
 		shownBossLevel = level;
 	}
+
+	/// <summary>
+	/// The role enters a new stage: no boss is on the road yet.
+	/// </summary>
+	public void OnEnterStage()
+	{
+		ShowBoss(0, 0);
+	}
 }

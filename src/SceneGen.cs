@@ -393,4 +393,29 @@ public class SceneGen : MonoBehaviour
         prop.IsDropProp = true;
         return prop;
     }
+
+    /// <summary>
+    /// The camera that shows the role model behind the windows; store dialogs hide it while open.
+    /// </summary>
+    public GameObject camera_Role;
+
+    /// <summary>
+    /// True while a dialog covers the game.
+    /// </summary>
+    public bool IsShowDlg;
+
+    public bool IsShowDlg_UIStoreDlg;
+
+    /// <summary>
+    /// True while a common-skill or level-up dialog is open, so closing the store leaves IsShowDlg set.
+    /// </summary>
+    public bool IsShowDLg_CommonSkill_Or_Levup_Dlg;
+
+    public void SetCameraRoleVisible(bool visible)
+    {
+        if (camera_Role)
+        {
+            camera_Role.SetActive(visible);
+        }
+    }
 }

@@ -614,4 +614,46 @@ public class SimDriving : MonoBehaviour
 			anim.Play(clip);
 		}
 	}
+
+	/// <summary>
+	/// Set once a role skill's camera part is over.
+	/// </summary>
+	public bool IsSkillEnd_camera;
+
+	/// <summary>
+	/// The gourd on the back of the runner's model; null when the model has none.
+	/// </summary>
+	public GameObject BackHulu
+	{
+		get
+		{
+			RoleMountObj mount = GetComponentInChildren<RoleMountObj>();
+			return mount ? mount.BackHulu : null;
+		}
+	}
+
+	/// <summary>
+	/// The skill animation reaches its hit: the skill starts, and the black hole holds the run
+	/// until the animation ends (StartBlackHole).
+	/// </summary>
+	public void OnSkill(SkillInfo info)
+	{
+		IsSkillEnd_camera = false;
+		if (DalvivoSkillTimer == null)
+		{
+			StartSkill();
+		}
+		if (info.type == SkillInfo.Type.Dalvivo_BlackHole)
+		{
+			stopRun = true;
+		}
+	}
+
+	/// <summary>
+	/// The black hole pulls in every pickup ahead while the skill lasts.
+	/// </summary>
+	public void StartBlackHole()
+	{
+		StartMagnetHolding(skillPeriod);
+	}
 }

@@ -130,4 +130,29 @@ public class SkillManager
 			return dict;
 		}
 	}
+
+	/// <summary>
+	/// The current role's skills at the levels it has raised them to, in table order; empty when
+	/// there is no current role.
+	/// </summary>
+	public List<SkillInfo> SpecialAttackSkillInfo
+	{
+		get
+		{
+			List<SkillInfo> list = new List<SkillInfo>();
+			RoleData data = CurPlayerData.Instance.avatarData;
+			if (data != null)
+			{
+				foreach (int skill in GetRoleSkillIndexes(data.roleInfo.roleIndex))
+				{
+					SkillInfo info = GetSkillInfo(skill, GetRoleSkillLevel(RoleManager.ToUid(data.roleInfo.roleIndex), skill));
+					if (info != null)
+					{
+						list.Add(info);
+					}
+				}
+			}
+			return list;
+		}
+	}
 }

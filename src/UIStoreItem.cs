@@ -4,7 +4,7 @@ using UnityEngine;
 /// Abstract restatement of UIStoreItemHeigh so subclasses must supply height, position and
 /// visibility.
 /// </summary>
-public abstract class UIStoreItem : UIStoreItemHeigh
+public abstract class UIStoreItem : MonoBehaviour, UIStoreItemHeigh
 {
 	public abstract int Heigh
 	{
@@ -17,5 +17,21 @@ public abstract class UIStoreItem : UIStoreItemHeigh
 
 	public virtual void OnRefresh()
 	{
+	}
+
+	protected PurchaseData purchase;
+	protected IRePos owner;
+	protected bool isOnSale;
+
+	/// <summary>
+	/// Shows the purchase (isOnSale marks a discounted offer); owner lays the list out again when
+	/// the row changes size.
+	/// </summary>
+	public void SetParam(PurchaseData purchase, IRePos owner, bool isOnSale)
+	{
+		this.purchase = purchase;
+		this.owner = owner;
+		this.isOnSale = isOnSale;
+		OnRefresh();
 	}
 }
