@@ -19,18 +19,24 @@ public static class Program
 		{
 			Application.loadLevelHandler = LoadLevel;
 			LoadLevel("loading");
-			string line;
-			bool typed = false;
-			while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
-			{
-				typed = true;
-				if (!Run(line.Trim()))
-					break;
-			}
-			if (!typed)
+			if (!ReadCommands())
 				RunUntilStarted();
 		}
 		return 0;
+	}
+
+	// Runs the typed commands until quit or the end of the input; false when nothing was typed.
+	static bool ReadCommands()
+	{
+		string line;
+		bool typed = false;
+		while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
+		{
+			typed = true;
+			if (!Run(line.Trim()))
+				break;
+		}
+		return typed;
 	}
 
 	// Loads the game's one scene: objects kept across loads (DontDestroyOnLoad) stay.
@@ -146,14 +152,7 @@ public static class Program
 	static int GiftToolMain()
 	{
 		StartGiftTool();
-		string line;
-		bool typed = false;
-		while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
-		{
-			typed = true;
-			if (!Run(line.Trim()))
-				break;
-		}
+		bool typed = ReadCommands();
 		for (int i = 0; i < BootFrameLimit && !typed && !GiftToolStarted(); i++)
 			PlayerLoop.RunFrame();
 		return 0;
