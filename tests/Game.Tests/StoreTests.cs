@@ -109,6 +109,8 @@ public class StoreTests : IDisposable
 		string screen = Program.Screen();
 		Assert.Contains("NodePackDlg/Title  Gift packs", screen);
 		Program.Run("click UIDlgMount/DinDin_ExitDlg/Cancel");
+		Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Assert.DoesNotContain("NodePackDlg", Program.Screen());
 
 		PackChannel channel = GiftSystem.Instance.GetChannelConfig(CompileConfig.Instance.customChannel);
 		Action<bool> cb;
