@@ -91,7 +91,7 @@ public class PackToXml
     public static SecurityElement ToXml(Int_Int randomItem)
     {
         SecurityElement e = new SecurityElement(PackTags.RandomItem);
-        e.AddAttribute(PackTags.PackItemID, randomItem.i1.ToString());
+        e.AddAttribute(PackTags.RandomItemID, randomItem.i1.ToString());
         e.AddAttribute(PackTags.RandomItemRate, randomItem.i2.ToString());
         return e;
     }
@@ -102,8 +102,7 @@ public class PackToXml
         e.AddAttribute(PackTags.PackItemID, packCha.id.ToString());
         e.AddAttribute(PackTags.PackItemName, packCha.name);
         e.AddAttribute(PackTags.PackItemType, packCha.type.ToString());
-        // bool.ToString writes "True" or "False" here.
-        e.AddAttribute(PackTags.PackItemRepeat, packCha.repeat.ToString());
+        e.AddAttribute(PackTags.PackItemRepeat, packCha.repeat ? "1" : "0");
         // A pack without a price gets both price attributes as empty strings. An empty priceType
         // is what PackParse treats as "no price".
         if (packCha.price == null)
@@ -117,7 +116,7 @@ public class PackToXml
             e.AddAttribute(PackTags.PackItemPrice, packCha.price.val.ToString());
         }
         e.AddAttribute(PackTags.PackItemPrimePrice, packCha.primePrice);
-        e.AddAttribute(PackTags.PackItemLine, packCha.line.ToString());
+        e.AddAttribute(PackTags.PackItemLine, packCha.line ? "1" : "0");
         e.AddAttribute(PackTags.PackItemSalePrice, packCha.salePrice);
 
         if (packCha.items != null) 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -122,6 +123,13 @@ public class StoreTests : IDisposable
 		Assert.Equal(new[] { false, true }, answers);
 		Assert.Equal(sprints + 2, PropManager.Instance.getPropNum(102));
 		Assert.Contains("name=\"Runner pack\"", GiftSystem.Instance.ToString());
+
+		// The config written back reads in again as it was.
+		Mono.Xml.SecurityParser xml = new Mono.Xml.SecurityParser();
+		xml.LoadXml(GiftSystem.Instance.ToString());
+		PackChannel again = PackParse.Parse(xml.ToXml()).channels[channel.channel];
+		Assert.Equal(channel.pack.Select(p => p.repeat + "," + p.line), again.pack.Select(p => p.repeat + "," + p.line));
+		Assert.Equal(channel.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)), again.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)));
 	}
 
 	[Fact]
