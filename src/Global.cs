@@ -150,6 +150,7 @@ public class Global : MonoBehaviour
 			// binds it once), so it lives for the whole run.
 			NotifySystem.Instance.Init();
 			NotifySystem.Instance.Start();
+			SocialSystem.Init();
 		}
 		else
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the frame loop the host drives, Time, coroutines, Invoke and delayed Destroy.
+// Stand-in for the Unity engine: the frame loop the host drives (cameras' image effects included), Time, coroutines, Invoke and delayed Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,6 +67,7 @@ namespace UnityEngine {
 			Resume(Phase.Update);
 			Starts();
 			Each("LateUpdate");
+			Render();
 			Resume(Phase.End);
 			Sweep();
 			Input.keysDown.Clear(); Input.keysUp.Clear();
@@ -106,6 +107,17 @@ namespace UnityEngine {
 		}
 		static void Starts() {
 			foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Messages.Send(b, "Start"); }
+		}
+		// Each enabled camera renders: the enabled behaviours on its object get OnRenderImage with blank screen-sized images.
+		static void Render() {
+			Type[] sig = { typeof(RenderTexture), typeof(RenderTexture) };
+			foreach (MonoBehaviour b in Live()) {
+				Camera cam = b.GetComponent<Camera>();
+				System.Reflection.MethodInfo m = b.GetType().GetMethod("OnRenderImage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, sig, null);
+				if (cam == null || !cam.enabled || m == null) continue;
+				try { m.Invoke(b, new object[] { new RenderTexture(Screen.width, Screen.height, 24), new RenderTexture(Screen.width, Screen.height, 24) }); }
+				catch (System.Reflection.TargetInvocationException x) { Debug.LogException(x.InnerException ?? x); }
+			}
 		}
 		static void Each(string m) {
 			foreach (MonoBehaviour b in Live()) if (b.started && Messages.Has(b, m)) Messages.Call(b, m, null, false);

@@ -69,7 +69,8 @@ namespace UnityEngine {
 		public void SetVector(string n, Vector4 v) { props[n] = v; }
 		public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
 		public void SetTexture(string n, Texture t) { props[n] = t; }
-		public Texture GetTexture(string n) { return Get<Texture>(n, null); }
+		// A texture never set reads as a blank placeholder (of the default size).
+		public Texture GetTexture(string n) { return Get<Texture>(n, null) ?? new Texture { name = n }; }
 		public void SetTextureScale(string n, Vector2 v) { props[n + "_ST"] = v; }
 		public Vector2 GetTextureScale(string n) { return Get(n + "_ST", Vector2.one); }
 		public void SetTextureOffset(string n, Vector2 v) { props[n + "_Off"] = v; }

@@ -340,9 +340,13 @@ public class OnlineTests : IDisposable
 			}
 			Assert.Equal("12345", PlayerData.GetString("PlayerQQ", string.Empty));
 
-			SocialSystem.Init();
-			SocialSystem.Share();
+			string capture = Application.persistentDataPath + "/capture.png";
+			System.IO.File.Delete(capture);
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Content/LadderContent(Clone)/Share");
+			PlayerLoop.RunFrame();
 			Assert.Contains("SetWechatAppIdAndSecret wx-local-app local-secret", Social.Recorded);
+			Assert.Equal(new byte[] { 137, 80, 78, 71 }, System.IO.File.ReadAllBytes(capture).Take(4));
+			Assert.Contains("DirectShare WEIXIN_CIRCLE  " + capture, Social.Recorded);
 		}
 		finally
 		{
