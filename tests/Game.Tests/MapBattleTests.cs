@@ -66,10 +66,21 @@ public class MapBattleTests : IDisposable
 		Assert.Equal(SysConfig.Instance.IdMap_FightAgainstStageIndex, StageManager.Instance.prepareStageIndex);
 		Assert.NotEqual(string.Empty, AIInfo.curAIInfo.ButtleAIName);
 
-		// The rival has not fallen by the end: the result waits, to be told later in the battle window.
+		// The rival races ahead on the road and both lose health as the fight goes on.
 		Program.Run("frames 30");
+		AvatarAI rival = AvatarAI.Instance;
+		Assert.NotNull(rival);
+		float z = AvatarAI.Position.z, hp = rival.Hp_AI;
+		Program.Run("frames 60");
+		Assert.True(AvatarAI.Position.z > z + 20f);
+		Assert.True(rival.Hp_AI < hp);
+		Assert.Contains("MiniMap/AI/Score  " + rival.DistanceScore, Program.Screen());
+
+		// The rival has not fallen by the end and the player scored more: the result waits, to be told
+		// later in the battle window.
 		AIInfo.lastAIInfo.BattleResultStateLast = LastAIInfo.WaitResultState.None;
 		AIInfo.curAIInfo.Hp_AI = AIInfo.MaxHp;
+		AIInfo.curAIInfo.AIScore = 0;
 		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
 		Program.Run("frames 30");
 		const string result = "UIWindowMount/Hlw3_NewResultWindow/Panel/ResultFightAgainst(Clone)/W/";
