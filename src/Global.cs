@@ -178,6 +178,5 @@ public class Global : MonoBehaviour
 		SwitchRoleSystem.Instance.SetEnable(true);
 		PropertyMgr.Instance.Init();
 		AccessoryManager.Instance.LoadAccStatus();
-		CarManager.Instance.LoadCarStatus();
 	}
 }
