@@ -159,6 +159,12 @@ public class Global : MonoBehaviour
 			((IPurge)subModuleMgr).Purge();
 		}
 		subModuleMgr = new SubModuleMgr();
+		// The stored tables load first, before any other sub-module reads or writes them.
+		subModuleMgr.RegistSubSystem(IntEncrptSystem.Instance);
+		subModuleMgr.RegistSubSystem(PersisitentAttribute.Instance);
+		subModuleMgr.RegistSubSystem(CollectAndOpenTreasure.Instance);
+		subModuleMgr.RegistSubSystem(GlobalSchedule.Instance);
+		subModuleMgr.RegistSubSystem(UIChangeTransSystem.Instance);
 		subModuleMgr.RegistSubSystem(SwitchRoleSystem.Instance);
 		subModuleMgr.RegistSubSystem(UnLockRoleSystem.Instance);
 		subModuleMgr.RegistSubSystem(NewRoleTipSystem.Instance);

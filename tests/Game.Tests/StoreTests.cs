@@ -23,6 +23,12 @@ public class StoreTests : IDisposable
 	static void Coins(int n) { PlayerData.SetInt("GoldCoin", n); }
 	static void Jewels(int n) { PlayerData.SetInt("Jewel", n); }
 
+	// The gems among awarded items (prop 402), which are paid at once.
+	static int Gems(IEnumerable<BaseItem> items)
+	{
+		return items.Where(i => i.id == 402).Sum(i => i.num);
+	}
+
 	static List<bool> Answers(out Action<bool> cb)
 	{
 		List<bool> answers = new List<bool>();
@@ -51,6 +57,26 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void CoinsAwardedAsAnItemArePaidAndBoughtStockSurvivesARestart()
+	{
+		Coins(0);
+		CommonFunctions.DispatchAward(BaseItem.Create(ItemType.Prop, 1, 400));
+		Assert.Equal(400, GoldMgr.Instance.coin);
+		int magnets = PropManager.Instance.getPropNum(101);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Assert.Equal(0, GoldMgr.Instance.coin);
+		PlayerData.CheckSave();
+
+		// A new process starts with no table of stored counts in memory.
+		IntEncrptSystem.Instance.Purge();
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		Assert.Equal(magnets + 2, PropManager.Instance.getPropNum(101));
+	}
+
+	[Fact]
 	public void LotterySpinChargesCoinsAndGrantsAnItem()
 	{
 		Coins(6000);
@@ -59,7 +85,11 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
 		TestSetup.RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
+		string prize = GameObject.Find("UIDlgMount/DinDin_AwardInfoListDlg/Items").GetComponent<UILabel>().text;
+		Assert.Equal(1000 + (prize.StartsWith("Coins x") ? int.Parse(prize.Substring(7)) : 0), GoldMgr.Instance.coin);
 
+		Coins(1000);
+		Jewels(0);
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
 	}
@@ -189,8 +219,9 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Assert.Equal(97, JewelMgr.Instance.jewel);
+		List<BaseItem> box = null;
+		ShopPurchaseMgr.Instance.BuyProp(13, (b, items) => box = items, false);
+		Assert.Equal(97 + Gems(box), JewelMgr.Instance.jewel);
 		PlayerLoop.RunFrame();
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
@@ -198,8 +229,11 @@ public class StoreTests : IDisposable
 		Program.Run("frames 60");
 		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
 		Program.Run("frames 40");
+		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		Assert.Equal(7, JewelMgr.Instance.jewel);
+		NewUITip tip = GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>();
+		List<TreasureContent> tens = ((UIBuyRandomItemSuccessTip.Param)tip.mParam.Getobject()).list;
+		Assert.Equal(jewels - 90 + Gems(tens.Select(c => c.item)), JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
