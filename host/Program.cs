@@ -4,8 +4,8 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 
-// The start: runs the game-server stand-in, does what the engine does with the first scene
-// (the object holding SceneControl), runs frames and reads typed commands.
+// The start: runs the game-server and download-server stand-ins, does what the engine does with
+// the first scene (the object holding SceneControl), runs frames and reads typed commands.
 public static class Program
 {
 	const int BootFrameLimit = 3000;
@@ -16,6 +16,7 @@ public static class Program
 		if (args.Length > 0 && args[0] == "gifttool")
 			return GiftToolMain();
 		using (GameServerStandIn.Start(SocketDriver.Port))
+		using (StartDownloadServer())
 		{
 			Application.loadLevelHandler = LoadLevel;
 			LoadLevel("loading");
@@ -151,10 +152,19 @@ public static class Program
 
 	static int GiftToolMain()
 	{
-		StartGiftTool();
-		bool typed = ReadCommands();
-		for (int i = 0; i < BootFrameLimit && !typed && !GiftToolStarted(); i++)
-			PlayerLoop.RunFrame();
+		using (StartDownloadServer())
+		{
+			StartGiftTool();
+			bool typed = ReadCommands();
+			for (int i = 0; i < BootFrameLimit && !typed && !GiftToolStarted(); i++)
+				PlayerLoop.RunFrame();
+		}
 		return 0;
+	}
+
+	// The download-server stand-in at the port of DownloadHost; null when another program runs it.
+	public static DownloadServerStandIn StartDownloadServer()
+	{
+		return DownloadServerStandIn.Start(new Uri(DownloadHost.BaseUrl).Port, DownloadServerStandIn.Folder);
 	}
 }

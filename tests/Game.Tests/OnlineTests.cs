@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using DotaProto;
 using ProtoBuf;
 using UnityEngine;
@@ -291,54 +289,26 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void ContactDetailsGoToTheContactServerAndShareAsksTheShareSdk()
+	public void ContactDetailsAreStoredOnTheContactServerOnceAndShareAsksTheShareSdk()
 	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		List<string> posted = new List<string>();
-		HttpListener http = new HttpListener();
-		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		http.Start();
-		Thread serve = new Thread(() =>
+		using (Program.StartDownloadServer())
 		{
-			try
-			{
-				while (true)
-				{
-					HttpListenerContext ctx = http.GetContext();
-					string body = new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd();
-					lock (posted) posted.Add(ctx.Request.Url.AbsolutePath + "?" + body);
-					byte[] answer = Encoding.UTF8.GetBytes(ctx.Request.Url.AbsolutePath == "/taskquery" ? "0" : "ok");
-					ctx.Response.OutputStream.Write(answer, 0, answer.Length);
-					ctx.Response.Close();
-				}
-			}
-			catch (Exception)
-			{
-			}
-		});
-		serve.IsBackground = true;
-		serve.Start();
-		string before = Environment.GetEnvironmentVariable(DownloadHost.EnvName);
-		Environment.SetEnvironmentVariable(DownloadHost.EnvName, "http://127.0.0.1:" + port + "/");
-		try
-		{
+			string stored = System.IO.Path.Combine(DownloadServerStandIn.Folder, "setqq.txt");
 			Home();
 			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
 			string contact = "UIWindowMount/DinDin_UITopRun/Content/LadderContent(Clone)/Contact";
 			GameObject.Find(contact + "/QQ").GetComponent<UIInput>().value = "12345";
 			Program.Run("click " + contact + "/Send");
 			TestSetup.RunUntil(() => GameObject.Find(contact) == null);
-			lock (posted)
-			{
-				posted.RemoveAll(p => !p.StartsWith("/taskquery?") && !p.StartsWith("/setqq?"));
-				Assert.StartsWith("/taskquery?", posted[0]);
-				Assert.StartsWith("/setqq?", posted[1]);
-				Assert.Contains("qq=12345", posted[1]);
-			}
+			Assert.Contains("qq=12345", System.IO.File.ReadAllLines(stored).Single());
 			Assert.Equal("12345", PlayerData.GetString("PlayerQQ", string.Empty));
+
+			// The server holds this award's details, so a second send stores nothing more.
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			Program.Run("click " + contact + "/Send");
+			TestSetup.RunUntil(() => GameObject.Find(contact) == null);
+			Assert.Single(System.IO.File.ReadAllLines(stored));
 
 			string capture = Application.persistentDataPath + "/capture.png";
 			System.IO.File.Delete(capture);
@@ -347,11 +317,6 @@ public class OnlineTests : IDisposable
 			Assert.Contains("SetWechatAppIdAndSecret wx-local-app local-secret", Social.Recorded);
 			Assert.Equal(new byte[] { 137, 80, 78, 71 }, System.IO.File.ReadAllBytes(capture).Take(4));
 			Assert.Contains("DirectShare WEIXIN_CIRCLE  " + capture, Social.Recorded);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable(DownloadHost.EnvName, before);
-			http.Stop();
 		}
 	}
 

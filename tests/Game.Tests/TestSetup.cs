@@ -21,18 +21,26 @@ public class ByName : ITestCollectionOrderer
 	}
 }
 
-// Gives the test run its own data folder and a free port for the game-server stand-in.
+// Gives the test run its own data and download folders and free ports for the game-server and
+// download-server stand-ins.
 static class TestSetup
 {
 	[ModuleInitializer]
 	internal static void Init()
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", NewDataFolder());
+		Environment.SetEnvironmentVariable(DownloadServerStandIn.FolderEnvName, NewDataFolder());
+		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", FreePort().ToString());
+		Environment.SetEnvironmentVariable(DownloadHost.EnvName, "http://127.0.0.1:" + FreePort() + "/");
+	}
+
+	static int FreePort()
+	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 		l.Start();
 		int port = ((IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
+		return port;
 	}
 
 	// Runs frames until done, for up to 10 s of real time: frames run faster than real time, and

@@ -1,60 +1,30 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Versioned downloads (S4) and the gift tool (T1) against a download server serving a temporary folder.
+// Versioned downloads (S4) and the gift tool (T1) against the download-server stand-in serving a temporary folder.
 public class ToolTests : IDisposable
 {
 	readonly string root = Path.Combine(Path.GetTempPath(), "dl-" + Guid.NewGuid().ToString("N"));
-	readonly HttpListener listener = new HttpListener();
-	readonly string oldUrl = Environment.GetEnvironmentVariable(DownloadHost.EnvName);
+	readonly string oldRoot = Environment.GetEnvironmentVariable(DownloadServerStandIn.FolderEnvName);
 	readonly string oldData = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+	readonly DownloadServerStandIn server;
 
 	public ToolTests()
 	{
 		// Downloads go to a data folder of this class's own, so other tests keep the built-in files.
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", TestSetup.NewDataFolder());
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		string url = "http://127.0.0.1:" + port + "/";
-		listener.Prefixes.Add(url);
-		listener.Start();
-		new Thread(Serve) { IsBackground = true }.Start();
-		Environment.SetEnvironmentVariable(DownloadHost.EnvName, url);
+		Environment.SetEnvironmentVariable(DownloadServerStandIn.FolderEnvName, root);
+		server = Program.StartDownloadServer();
 	}
 
 	public void Dispose()
 	{
-		Environment.SetEnvironmentVariable(DownloadHost.EnvName, oldUrl);
+		Environment.SetEnvironmentVariable(DownloadServerStandIn.FolderEnvName, oldRoot);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldData);
-		listener.Close();
-	}
-
-	void Serve()
-	{
-		try
-		{
-			while (true)
-			{
-				HttpListenerContext c = listener.GetContext();
-				string path = Path.Combine(root, c.Request.Url.AbsolutePath.Replace("//", "/").TrimStart('/'));
-				if (File.Exists(path))
-				{
-					byte[] bytes = File.ReadAllBytes(path);
-					c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-				}
-				else
-					c.Response.StatusCode = 404;
-				c.Response.Close();
-			}
-		}
-		catch (Exception) { }
+		server.Dispose();
 	}
 
 	void Put(string path, string text)
