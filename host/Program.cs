@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
 
@@ -15,7 +17,7 @@ public static class Program
 		Console.OutputEncoding = Encoding.UTF8;
 		if (args.Length > 0 && args[0] == "gifttool")
 			return GiftToolMain();
-		using (GameServerStandIn.Start(SocketDriver.Port))
+		using (StartGameServer())
 		{
 			Application.loadLevelHandler = LoadLevel;
 			LoadLevel("loading");
@@ -23,6 +25,21 @@ public static class Program
 				RunUntilStarted();
 		}
 		return 0;
+	}
+
+	// The game-server stand-in on its port; null when another program already serves there: this one
+	// joins that server.
+	static GameServerStandIn StartGameServer()
+	{
+		try
+		{
+			return GameServerStandIn.Start(SocketDriver.Port);
+		}
+		catch (SocketException e) when (e.SocketErrorCode == SocketError.AddressAlreadyInUse)
+		{
+			Console.WriteLine("game server already on port " + SocketDriver.Port + ": joining it");
+			return null;
+		}
 	}
 
 	// Runs the typed commands until quit or the end of the input; false when nothing was typed.
@@ -76,11 +93,26 @@ public static class Program
 					PlayerLoop.RunFrame();
 				break;
 			case "click":
-				GameObject go = GameObject.Find(arg);
-				if (go == null || !go.activeInHierarchy)
+			case "press":
+				GameObject go = At(arg);
+				if (go == null)
 					Console.WriteLine("no object at " + arg);
-				else
+				else if (parts[0] == "click")
 					UICamera.Click(go);
+				else
+					UICamera.Press(go);
+				PlayerLoop.RunFrame();
+				break;
+			case "release":
+				UICamera.Release();
+				PlayerLoop.RunFrame();
+				break;
+			case "type":
+				Type(arg);
+				break;
+			case "pause":
+			case "resume":
+				PlayerLoop.SendApplicationPause(parts[0] == "pause");
 				PlayerLoop.RunFrame();
 				break;
 			case "screen":
@@ -92,7 +124,7 @@ public static class Program
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: frames N, click PATH, select PATH VALUE, screen, quit");
+				Console.WriteLine("commands: frames N, click PATH, press PATH, release, type PATH TEXT, select PATH VALUE, pause, resume, screen, quit");
 				break;
 		}
 		return true;
@@ -111,17 +143,75 @@ public static class Program
 		return sb.ToString();
 	}
 
+	// Each step is the object's name, with "#k" when it is the k-th active object of that name
+	// among its siblings (k > 1).
 	static string PathOf(Transform t)
 	{
-		return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+		int k = Active(t.parent == null ? Roots() : t.parent.Cast<Transform>(), t.name).IndexOf(t) + 1;
+		string step = k > 1 ? t.name + "#" + k : t.name;
+		return t.parent == null ? step : PathOf(t.parent) + "/" + step;
+	}
+
+	static IEnumerable<Transform> Roots()
+	{
+		return GameObject.GetSceneObjects().Select(g => g.transform).Where(t => t.parent == null);
+	}
+
+	static List<Transform> Active(IEnumerable<Transform> siblings, string name)
+	{
+		return siblings.Where(t => t.name == name && t.gameObject.activeInHierarchy).ToList();
+	}
+
+	// The active object at a path as Screen prints it; hidden objects are passed over.
+	public static GameObject At(string path)
+	{
+		IEnumerable<Transform> level = Roots();
+		Transform t = null;
+		foreach (string step in path.Split('/'))
+		{
+			int k, h = step.LastIndexOf('#');
+			if (h <= 0 || !int.TryParse(step.Substring(h + 1), out k))
+			{
+				k = 1;
+				h = step.Length;
+			}
+			t = Active(level, step.Substring(0, h)).Skip(k - 1).FirstOrDefault();
+			if (t == null)
+				return null;
+			level = t.Cast<Transform>();
+		}
+		return t.gameObject;
+	}
+
+	// Types TEXT into the text field at PATH (or the one holding it) and submits it, as the
+	// keyboard's return key does.
+	static void Type(string arg)
+	{
+		UIInput input = null;
+		int end = -1;
+		do
+		{
+			end = arg.IndexOf(' ', end + 1);
+			GameObject go = At(end < 0 ? arg : arg.Substring(0, end));
+			input = go != null ? go.GetComponentInParent<UIInput>() : null;
+		}
+		while (input == null && end >= 0);
+		if (input == null)
+			Console.WriteLine("no text field at " + arg);
+		else
+		{
+			input.value = end < 0 ? "" : arg.Substring(end + 1);
+			input.Submit();
+		}
+		PlayerLoop.RunFrame();
 	}
 
 	// Picks VALUE in the popup list at PATH, as a tap on that entry would.
 	static void Select(string arg)
 	{
 		int sp = arg.LastIndexOf(' ');
-		GameObject go = sp > 0 ? GameObject.Find(arg.Substring(0, sp)) : null;
-		UIPopupList list = go != null && go.activeInHierarchy ? go.GetComponent<UIPopupList>() : null;
+		GameObject go = sp > 0 ? At(arg.Substring(0, sp)) : null;
+		UIPopupList list = go != null ? go.GetComponent<UIPopupList>() : null;
 		string value = sp > 0 ? arg.Substring(sp + 1) : "";
 		if (list == null)
 			Console.WriteLine("no popup list at " + arg);

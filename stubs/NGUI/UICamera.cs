@@ -1,4 +1,4 @@
-// Stand-in for NGUI: UICamera delivers a tap (OnPress true, OnPress false, OnClick) to an object and the generic handler.
+// Stand-in for NGUI: UICamera delivers a tap or a held press (OnPress true, OnPress false, OnClick) to an object and the generic handler.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -17,28 +17,52 @@ public class UICamera : MonoBehaviour
 	/// <summary>The touch being processed, or null outside event delivery.</summary>
 	public static MouseOrTouch currentTouch;
 
+	static GameObject mPressed;
+
 	/// <summary>
-	/// Taps the object as a finger would: refused (false) when it is inactive, its collider is off or its
-	/// button is disabled.
+	/// Taps the object as a finger would (Press, then Release): refused (false) when it is inactive,
+	/// its collider is off or its button is disabled.
 	/// </summary>
 	public static bool Click(GameObject go)
+	{
+		return Press(go) && Release();
+	}
+
+	/// <summary>
+	/// Puts a finger down on the object (OnPress true) until Release; refused as Click is.
+	/// </summary>
+	public static bool Press(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
 		Collider c = go.GetComponent<Collider>();
 		if (c != null && !c.enabled) return false;
 		UIButton b = go.GetComponent<UIButton>();
 		if (b != null && !b.isEnabled) return false;
+		mPressed = go;
+		Touch(go, "OnPress", true);
+		return true;
+	}
+
+	/// <summary>
+	/// Lifts the finger from the pressed object: OnPress false, then OnClick. False when nothing is pressed.
+	/// </summary>
+	public static bool Release()
+	{
+		GameObject go = mPressed;
+		mPressed = null;
+		if (go == null) return false;
+		Touch(go, "OnPress", false);
+		Touch(go, "OnClick", null);
+		return true;
+	}
+
+	static void Touch(GameObject go, string message, object arg)
+	{
 		currentTouch = new MouseOrTouch();
 		currentTouch.current = go;
 		currentTouch.pressed = go;
-		try
-		{
-			Notify(go, "OnPress", true);
-			Notify(go, "OnPress", false);
-			Notify(go, "OnClick", null);
-		}
+		try { Notify(go, message, arg); }
 		finally { currentTouch = null; }
-		return true;
 	}
 
 	static void Notify(GameObject go, string message, object arg)
