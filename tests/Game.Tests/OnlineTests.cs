@@ -266,23 +266,20 @@ public class OnlineTests : IDisposable
 			UIFriendInvitationDlg dlg = UnityEngine.Object.FindObjectOfType<UIFriendInvitationDlg>();
 			UIFriendInvitationItem row = UnityEngine.Object.FindObjectsOfType<UIFriendInvitationItem>().First(r => r.gameObject.activeInHierarchy);
 			dlg.handleOnAgree(row);
-			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)#2/Name  Rival"));
 
 			// A long press on the friend's row asks, and OK removes the friend on the server too.
-			UIFriendInfoItem friend = UnityEngine.Object.FindObjectsOfType<UIFriendInfoItem>()
-				.First(r => r.gameObject.activeInHierarchy && r.transform.Find("Name").GetComponent<UILabel>().text == "Rival");
-			friend.gameObject.SendMessage("OnPress", true);
+			Program.Run("press " + tab + "Friends/Scroll/Row(Clone)#2");
 			Program.Run("frames 40");
+			Program.Run("release");
 			Program.Run("click UIDlgMount/SelectDlg/Ok");
-			TestSetup.RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			TestSetup.RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)#2/Name  Rival"));
 			Assert.DoesNotContain(rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).friendList, f => f.BasicInfo.UserID == UserInfo.UserID);
 
 			// Found again by social id and invited back.
 			Program.Run("click " + tab + "Friends/Scroll/Add");
 			Program.Run("frames 2");
-			UIInput input = GameObject.Find("UIDlgMount/UIAddFriendDlg/Input").GetComponent<UIInput>();
-			input.value = "S-O4";
-			input.Submit();
+			Program.Run("type UIDlgMount/UIAddFriendDlg/Input S-O4");
 			TestSetup.RunUntil(() => Program.Screen().Contains("UIAddFriendDlg/User/Name  Rival"));
 			Program.Run("click UIDlgMount/UIAddFriendDlg/User/Invite");
 			TestSetup.RunUntil(() => Program.Screen().Contains("Invitation sent"));

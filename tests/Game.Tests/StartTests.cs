@@ -82,15 +82,15 @@ public class StartTests : IDisposable
 		Application.loadLevelHandler = loaded.Add;
 		try
 		{
-			PlayerLoop.SendApplicationPause(true);
+			Program.Run("pause");
 			Global.Instance.loseFocusTime = DateTime.Now.AddMinutes(-29.5);
-			PlayerLoop.SendApplicationPause(false);
+			Program.Run("resume");
 			Frames(1);
 			Assert.Empty(loaded);
 
-			PlayerLoop.SendApplicationPause(true);
+			Program.Run("pause");
 			Global.Instance.loseFocusTime = DateTime.Now.AddMinutes(-31);
-			PlayerLoop.SendApplicationPause(false);
+			Program.Run("resume");
 			Frames(1);
 			Assert.Equal(new[] { "loading" }, loaded);
 		}

@@ -40,6 +40,10 @@ public class StoreTests : IDisposable
 		Assert.Equal(800, GoldMgr.Instance.coin);
 		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
+		Assert.Contains("PropItem(Clone)#2/Name  Sprint", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Buy");
+		Assert.Equal(500, GoldMgr.Instance.coin);
+		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:SprintX1", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
 		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
@@ -69,7 +73,7 @@ public class StoreTests : IDisposable
 	{
 		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
 		PlayerLoop.RunFrame();
-		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
+		Assert.Contains("Row(Clone)#2/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
 		phone.SetActive(true);
 		UIInput input = phone.GetComponentInChildren<UIInput>();
@@ -189,9 +193,11 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		Assert.Contains("ShopItem(Clone)#4/Name  Treasure box", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
 		Assert.Equal(97, JewelMgr.Instance.jewel);
-		PlayerLoop.RunFrame();
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
 		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");

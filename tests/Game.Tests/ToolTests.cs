@@ -127,7 +127,7 @@ public class ToolTests : IDisposable
 		Program.Run("select GiftTool/Editor/Version 2.0");
 		RunUntil(() => Program.Screen().Contains("GiftTool/Select/Dlg/Text"));
 		Program.Run("click GiftTool/Select/Dlg/Ok");
-		Assert.Contains("Gift(Clone)/Name  新手礼包", Program.Screen());
+		Assert.Contains("Gift(Clone)#4/Name  新手礼包", Program.Screen());
 		Assert.Equal("2.0", GiftTools.GiftEditor.Instance.CurrentVersion);
 	}
 }
