@@ -263,9 +263,7 @@ public class OnlineTests : IDisposable
 			Program.Run("frames 2");
 			Assert.Contains("UIFriendInvitationDlg/Scroll/Row(Clone)/Name  Rival", Program.Screen());
 
-			UIFriendInvitationDlg dlg = UnityEngine.Object.FindObjectOfType<UIFriendInvitationDlg>();
-			UIFriendInvitationItem row = UnityEngine.Object.FindObjectsOfType<UIFriendInvitationItem>().First(r => r.gameObject.activeInHierarchy);
-			dlg.handleOnAgree(row);
+			Program.Run("click UIDlgMount/UIFriendInvitationDlg/Scroll/Row(Clone)/Agree");
 			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)#2/Name  Rival"));
 
 			// A long press on the friend's row asks, and OK removes the friend on the server too.
