@@ -29,6 +29,13 @@ public class StoreTests : IDisposable
 		return items.Where(i => i.id == 402).Sum(i => i.num);
 	}
 
+	// The items that the treasure-box tip opens.
+	static IEnumerable<BaseItem> BoxTipItems()
+	{
+		NewUITip tip = GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>();
+		return ((UIBuyRandomItemSuccessTip.Param)tip.mParam.Getobject()).list.Select(c => c.item);
+	}
+
 	static List<bool> Answers(out Action<bool> cb)
 	{
 		List<bool> answers = new List<bool>();
@@ -46,6 +53,10 @@ public class StoreTests : IDisposable
 		Assert.Equal(800, GoldMgr.Instance.coin);
 		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
+		Assert.Contains("PropItem(Clone)#2/Name  Sprint", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Buy");
+		Assert.Equal(500, GoldMgr.Instance.coin);
+		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:SprintX1", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
 		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
@@ -99,7 +110,7 @@ public class StoreTests : IDisposable
 	{
 		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
 		PlayerLoop.RunFrame();
-		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
+		Assert.Contains("Row(Clone)#2/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
 		phone.SetActive(true);
 		UIInput input = phone.GetComponentInChildren<UIInput>();
@@ -219,10 +230,11 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		List<BaseItem> box = null;
-		ShopPurchaseMgr.Instance.BuyProp(13, (b, items) => box = items, false);
-		Assert.Equal(97 + Gems(box), JewelMgr.Instance.jewel);
-		PlayerLoop.RunFrame();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		Assert.Contains("ShopItem(Clone)#4/Name  Treasure box", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
+		Assert.Equal(97 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
 		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");
@@ -231,9 +243,7 @@ public class StoreTests : IDisposable
 		Program.Run("frames 40");
 		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		NewUITip tip = GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>();
-		List<TreasureContent> tens = ((UIBuyRandomItemSuccessTip.Param)tip.mParam.Getobject()).list;
-		Assert.Equal(jewels - 90 + Gems(tens.Select(c => c.item)), JewelMgr.Instance.jewel);
+		Assert.Equal(jewels - 90 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
