@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The endless run's result panel: score before and after its buffs (the extra-score multiplier
-/// and the pet's percent) and the gold before and after its buffs.
+/// and the pet's percent) and the gold before and after its buffs, with the endless ladder around
+/// the player as the server answered the run's score.
 /// </summary>
 public class ResultLimitless : MonoBehaviour
 {
@@ -18,6 +19,19 @@ public class ResultLimitless : MonoBehaviour
 	private UILabel gold;
 	[SerializeField]
 	private UILabel goldAfterBuff;
+	[SerializeField]
+	private RankChangeOnResult rankChange;
+
+	void Start()
+	{
+		rankChange.Init();
+		rankChange.DealWithRankChange();
+	}
+
+	void OnDestroy()
+	{
+		rankChange.Purge();
+	}
 
 	public void refresh(int goldEarned, int scoreBefore, int scoreAfter, int extraScoreTimes, int petPercent, int goldAfterStageBuff, int goldAfterFinalBuff)
 	{
