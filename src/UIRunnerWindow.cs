@@ -108,9 +108,13 @@ public class UIRunnerWindow : UIDisplayBase
         suCollect.Init();
         suCollectSuccess.Init();
 
-        // Versus stages never call Init on the extra-score panel.
+        // Versus stages never call Init on the extra-score panel; the others show the rivals to
+        // catch.
         if (stageType != StageManager.StageType.fightAgainst)
+        {
             suExtraScore.Init();
+            CatchingList.Instance.Request();
+        }
     }
 
     /// <summary>
