@@ -207,6 +207,11 @@ public class Arena : Singleton<Arena>
 		return info;
 	}
 
+	protected override void Init()
+	{
+		Load();
+	}
+
 	public void Load()
 	{
 		ActiveEvent = ConvertFrombase64(PlayerData.GetString(Key_ActiveArenaEvent, string.Empty));
