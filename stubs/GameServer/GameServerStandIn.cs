@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Threading;
 using DotaProto;
 using ProtoBuf;
@@ -11,19 +13,21 @@ using ProtoBuf;
 /// <summary>
 /// Speaks SocketDriver's frames. Players are known by the Handshake each connection sends first;
 /// scores, mission ids, collect counts, contact details, friends and invitations are kept in
-/// memory. Events run only when set with SetArena / AddCollectEvent, and the clock decides
-/// whether each is ranking or awarding.
+/// memory. Events run only when set with SetArena / AddCollectEvent, or declared in the events
+/// file (EventsEnvName) read at the start, and the clock decides whether each is ranking or
+/// awarding.
 /// </summary>
 public class GameServerStandIn : IDisposable
 {
 	const int Neighbours = 3;
 
 	/// <summary>
-	/// The friend award rule: the score mission ids that pay a tier, in order, then one more tier
-	/// paid once per RunsPerFriendAward runs of the friend.
+	/// The friend award rule of the client's table (friendAwardList in SysConfig): the score mission
+	/// ids that pay a tier, in order, then one more tier paid once per RunsPerFriendAward runs of
+	/// the friend.
 	/// </summary>
 	public int[] FriendAwardLevels = { 5, 10 };
-	public int RunsPerFriendAward = 50;
+	public int RunsPerFriendAward = 15;
 	public int FriendLimit = 50;
 
 	class Player
@@ -83,7 +87,40 @@ public class GameServerStandIn : IDisposable
 	/// </summary>
 	public static GameServerStandIn Start(int port)
 	{
-		return new GameServerStandIn(port);
+		GameServerStandIn server = new GameServerStandIn(port);
+		string events = Environment.GetEnvironmentVariable(EventsEnvName);
+		if (!string.IsNullOrEmpty(events))
+		{
+			server.Declare(System.IO.File.ReadAllText(events));
+		}
+		return server;
+	}
+
+	/// <summary>
+	/// The environment setting naming the events file: JSON with "Arena" (an ArenaInfo) and
+	/// "CollectEvents" (a list of CollectRankInfo), each written with the message's field names.
+	/// </summary>
+	public const string EventsEnvName = "GAME_SERVER_EVENTS";
+
+	class DeclaredEvents
+	{
+		public ArenaInfo Arena { get; set; }
+		public List<CollectRankInfo> CollectEvents { get; set; }
+	}
+
+	/// <summary>
+	/// Runs the arena and the collect events of an events file's text.
+	/// </summary>
+	void Declare(string json)
+	{
+		JsonSerializerOptions options = new JsonSerializerOptions();
+		options.PreferredObjectCreationHandling = JsonObjectCreationHandling.Populate;
+		DeclaredEvents events = JsonSerializer.Deserialize<DeclaredEvents>(json, options);
+		SetArena(events.Arena);
+		foreach (CollectRankInfo info in events.CollectEvents ?? new List<CollectRankInfo>())
+		{
+			AddCollectEvent(info);
+		}
 	}
 
 	GameServerStandIn(int port)
@@ -313,7 +350,8 @@ public class GameServerStandIn : IDisposable
 				return null;
 			case OptCode.QuerySocialInfo_C2S:
 				QuerySocialInfo query = (QuerySocialInfo)request;
-				Player found = players.Values.FirstOrDefault(p => p.SocialID == query.targetSocialID || p.UserID == query.targetSocialID);
+				Player found = string.IsNullOrEmpty(query.targetSocialID) ? null
+					: players.Values.FirstOrDefault(p => p.SocialID == query.targetSocialID || p.UserID == query.targetSocialID);
 				query.result = found != null ? Respond_S2C.Succeeded : Respond_S2C.UserInexistent;
 				query.socialInfo = found != null ? Social(found) : null;
 				return query;
