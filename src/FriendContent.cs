@@ -2,9 +2,9 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The friend tab of the TopRun window: asks the server for the friend list when shown, and for
-/// recommended players when a list needs them; its buttons open the add-friend and invitation
-/// dialogs.
+/// The friend tab of the TopRun window: asks the server for the friend list each time the tab
+/// shows, and for recommended players when a list needs them, redrawing the recommended list
+/// when some come; its buttons open the add-friend and invitation dialogs.
 /// </summary>
 public class FriendContent : MonoBehaviour
 {
@@ -13,7 +13,15 @@ public class FriendContent : MonoBehaviour
 	/// </summary>
 	public bool isGuideOpen;
 
-	IEnumerator Start()
+	[SerializeField]
+	UIRecoList recoList;
+
+	void OnEnable()
+	{
+		StartCoroutine(RequestFriendList_Coroutine());
+	}
+
+	IEnumerator RequestFriendList_Coroutine()
 	{
 		yield return StartCoroutine(FriendSystem.instance.RequestFriendList_Coroutine());
 		if (isGuideOpen)
@@ -25,7 +33,16 @@ public class FriendContent : MonoBehaviour
 
 	public void RequestFriends()
 	{
-		StartCoroutine(FriendSystem.instance.RequestRecoFriends_Coroutine());
+		StartCoroutine(RequestRecoFriends_Coroutine());
+	}
+
+	IEnumerator RequestRecoFriends_Coroutine()
+	{
+		yield return StartCoroutine(FriendSystem.instance.RequestRecoFriends_Coroutine());
+		if (FriendSystem.instance.listRecoList != null && FriendSystem.instance.listRecoList.Count > 0)
+		{
+			recoList.Refresh();
+		}
 	}
 
 	public void handleOnAddFriend()

@@ -47,7 +47,7 @@ public class UIRecoList : UIDisplayBase
 
 	#region function
 	//--------------------------
-	private void Refresh( )
+	public void Refresh( )
 	{
 		var tempList = this.itemList;
 		var rl = Singleton<FriendSystem>.instance.listRecoList;

@@ -5,7 +5,7 @@ using DataMemberType;
 
 /// <summary>
 /// Leaderboard window with three tabs; each tab's content is instantiated on first selection and
-/// kept afterwards.
+/// kept afterwards, shown while its tab is selected.
 /// </summary>
 public class UITopRunWindow : UIDisplayBase
 {
@@ -90,6 +90,8 @@ public class UITopRunWindow : UIDisplayBase
 			mLadder = Instantiate( ladderContent.go ) as GameObject;
 			CommonFunctions.ResetTransform( mLadder.transform , ladderContent.junct );
 		}
+		else if( mLadder != null )
+			mLadder.SetActive( t.value );
 	}
 
 	public void handleOnFriend( UIToggle t )
@@ -106,6 +108,8 @@ public class UITopRunWindow : UIDisplayBase
 				isGuideOpen = false;
 			}
 		}
+		else if( mFriend != null )
+			mFriend.SetActive( t.value );
 	}
 
 	public void handleOnArena( UIToggle t )
@@ -114,6 +118,8 @@ public class UITopRunWindow : UIDisplayBase
 			mArena = Instantiate( arenaContent.go ) as GameObject;
 			CommonFunctions.ResetTransform( mArena.transform , arenaContent.junct );
 		}
+		else if( mArena != null )
+			mArena.SetActive( t.value );
 	}
 
 	#endregion
