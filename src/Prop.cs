@@ -76,4 +76,16 @@ public class Prop : MonoBehaviour
 	/// Set when a skill knocked the prop down from where it floated; it can still be picked up.
 	/// </summary>
 	public bool IsDropProp;
+
+	/// <summary>
+	/// The prop of a running collect-rank festival takes the festival's model.
+	/// </summary>
+	void Start()
+	{
+		PropInfo info = PropManager.Instance.getPoppInfo(propIndex);
+		if (info != null)
+		{
+			Singleton<CollectRank>.instance.CheckPropReplacement(info, gameObject);
+		}
+	}
 }

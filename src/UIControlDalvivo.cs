@@ -146,6 +146,8 @@ public class UIControlDalvivo : IUIControl
         // Must come before reading the stage ID and score below, since those are taken from
         // SceneManager after it processes the finish.
         SceneManager.Instance.OnStageFinish(success);
+        // The run's pickups for the collect-rank festivals go to the server.
+        Singleton<CollectRank>.instance.UploadAddCollectCount();
 
         int stageID = SceneManager.Instance.GetCurrentStageID();
         StageInfo currentStageInfo = StageManager.Instance.GetStageInfo(stageID);

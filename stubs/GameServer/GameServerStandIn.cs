@@ -859,14 +859,14 @@ public class GameServerStandIn : IDisposable
 	}
 
 	/// <summary>
-	/// Up to Neighbours rows above and below rank, each list in rank order. An endless row shows
-	/// the role of the best run.
+	/// Up to Neighbours rows above and below rank, each list in rank order; an unranked player
+	/// (rank 0) stands below the last row. An endless row shows the role of the best run.
 	/// </summary>
 	void Around(List<KeyValuePair<string, int>> ladder, int rank, List<LadderRowInfo> upper, List<LadderRowInfo> lower, bool endless = false)
 	{
 		if (rank <= 0)
 		{
-			return;
+			rank = ladder.Count + 1;
 		}
 		for (int i = Math.Max(0, rank - 1 - Neighbours); i < rank - 1; i++)
 		{

@@ -111,6 +111,21 @@ public class OnlineTests : IDisposable
 		return info;
 	}
 
+	static CollectRankInfo Festival(int id, int propIndex)
+	{
+		CollectRankInfo info = new CollectRankInfo();
+		info.EventID = id;
+		info.StartTime = At(DateTime.Now.AddDays(-1));
+		info.RankEndTime = At(DateTime.Now.AddDays(1));
+		info.AwardEndTime = At(DateTime.Now.AddDays(2));
+		info.Headline = "Lantern festival";
+		info.Intro = "";
+		info.RefAsset = "";
+		info.PropIndex = propIndex;
+		info.RankDisplayCount = 10;
+		return info;
+	}
+
 	[Fact]
 	public void EndlessScoreClimbsTheLadderAndTheRivalsToCatchComeFromIt()
 	{
@@ -148,6 +163,43 @@ public class OnlineTests : IDisposable
 		Assert.Equal(CatchingList.CatchingSource.GlobalLadder, shown[1].source);
 		Assert.Equal(1000, shown[1].info.Score);
 		Assert.Null(shown[2]);
+	}
+
+	// An endless run from Home's Start; the runner falls once the check passes, the player gives up
+	// the revive and the result shows.
+	static void EndlessRun(Func<bool> during)
+	{
+		JewelMgr.Instance.AddJewel(100);
+		StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		TestSetup.RunUntil(during);
+		SimDriving.Instance.Die();
+		TestSetup.RunUntil(() => Program.Screen().Contains("Hlw3_NewReviveDlg/GiveUp"));
+		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
+		TestSetup.RunUntil(() => Program.Screen().Contains("ResultLimitless(Clone)/Ladder/"));
+	}
+
+	[Fact]
+	public void AnEndlessRunShowsTheRivalToCatchAndTheLadderAroundThePlayerOnItsResult()
+	{
+		Home();
+		TestSetup.RunUntil(() => global::Arena.ActiveEvent == null);
+		using (Rival rival = new Rival("rival-result", "S-RS", "Leader"))
+		{
+			EndlessScore best = new EndlessScore();
+			best.Score = 5000;
+			rival.Ask<EndlessScore>(OptCode.UpdateAndRequestEndlessScore_C2S, best);
+		}
+		EndlessRun(() => Program.Screen().Contains("CatchingIcon/Panel/Name  Leader"));
+
+		// This build's own best is not kept (its package check fails), so the player stands below
+		// the ladder's rows.
+		string screen = Program.Screen();
+		Assert.Contains("ResultLimitless(Clone)/Ladder/SubUIRankInfo(Clone)/Name  Leader", screen);
+		Assert.Contains("ResultLimitless(Clone)/Ladder/SubUIRankInfo(Clone)#2/Rank  -", screen);
+		Assert.Contains("ResultLimitless(Clone)/Card/Rank  0", screen);
+		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
 	}
 
 	[Fact]
@@ -210,19 +262,54 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void EventsDeclaredInTheServersFileRunAndAnArenaRunsBestSurvivesARestart()
+	{
+		TestSetup.Stop(server);
+		string file = TestSetup.NewDataFolder() + ".json";
+		System.IO.File.WriteAllText(file, System.Text.Json.JsonSerializer.Serialize(new { Arena = Arena(9, DateTime.Now.AddDays(1)), CollectEvents = new[] { Festival(32, 402) } }));
+		Environment.SetEnvironmentVariable(GameServerStandIn.EventsEnvName, file);
+		try
+		{
+			int best;
+			using (GameServerStandIn declared = GameServerStandIn.Start(SocketDriver.Port))
+			{
+				Home();
+				TestSetup.RunUntil(() => Program.Screen().Contains("Hlw3_UIMainWindow/Festival/Button") && global::Arena.QueryState() == global::Arena.State.Ranking);
+				EndlessRun(() => SceneManager.Instance.RunningScore_BeforeBuff > 50);
+				best = global::Arena.ArenaScore;
+				Assert.Contains("ResultLimitless(Clone)/Ladder/SubUIRankInfo(Clone)/Score  " + best, Program.Screen());
+				Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
+				TestSetup.Stop(declared);
+			}
+
+			// A new process with a new server: the saved best goes up again as the game starts.
+			global::Arena.ArenaScore = 0;
+			global::Arena.ActiveEvent = null;
+			using (GameServerStandIn declared = GameServerStandIn.Start(SocketDriver.Port))
+			{
+				Home();
+				using (Rival rival = new Rival("rival-arena", "S-AR", "Rival"))
+				{
+					CollectRankLadderInfo ask = new CollectRankLadderInfo();
+					ask.EventID = 9;
+					TestSetup.RunUntil(() => rival.Ask<CollectRankLadderInfo>(OptCode.QueryArenaLadder_C2S, ask).LeadingRanks.Count > 0);
+				}
+				Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+				TestSetup.RunUntil(() => Program.Screen().Contains("ArenaContent(Clone)/Content/MyCount  " + best));
+				Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
+				TestSetup.Stop(declared);
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable(GameServerStandIn.EventsEnvName, null);
+		}
+	}
+
+	[Fact]
 	public void FestivalPickupsReachTheServerAndItsLadderOpensFromHome()
 	{
-		CollectRankInfo info = new CollectRankInfo();
-		info.EventID = 31;
-		info.StartTime = At(DateTime.Now.AddDays(-1));
-		info.RankEndTime = At(DateTime.Now.AddDays(1));
-		info.AwardEndTime = At(DateTime.Now.AddDays(2));
-		info.Headline = "Lantern festival";
-		info.Intro = "";
-		info.RefAsset = "";
-		info.PropIndex = 402;
-		info.RankDisplayCount = 10;
-		server.AddCollectEvent(info);
+		server.AddCollectEvent(Festival(31, 402));
 		Home();
 		TestSetup.RunUntil(() => CollectRank.listActive != null && CollectRank.listActive.Exists(i => i.EventID == 31));
 
@@ -249,12 +336,17 @@ public class OnlineTests : IDisposable
 		Home();
 		using (Rival rival = new Rival("rival-o4", "S-O4", "Rival"))
 		{
+			string tab = "UIWindowMount/DinDin_UITopRun/Content/FriendContent(Clone)/";
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
+			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Reco/Scroll/Row(Clone)/Name  Rival"));
+
+			// An invitation that comes while the tab is open shows once the tab is shown again.
 			InviteFriendRequest invite = new InviteFriendRequest();
 			invite.targetUserID = UserInfo.UserID;
 			Assert.Equal(Respond_S2C.Succeeded, rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite).result);
-
-			string tab = "UIWindowMount/DinDin_UITopRun/Content/FriendContent(Clone)/";
-			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Ladder");
+			Assert.DoesNotContain(tab, Program.Screen());
 			Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
 			TestSetup.RunUntil(() => FriendSystem.instance.listInvitation != null && FriendSystem.instance.listInvitation.Count == 1);
 			Program.Run("click " + tab + "Invitations");
