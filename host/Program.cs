@@ -89,10 +89,13 @@ public static class Program
 			case "select":
 				Select(arg);
 				break;
+			case "swipe":
+				Swipe(arg);
+				break;
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: frames N, click PATH, select PATH VALUE, screen, quit");
+				Console.WriteLine("commands: frames N, click PATH, select PATH VALUE, swipe left|right|up|down, screen, quit");
 				break;
 		}
 		return true;
@@ -129,6 +132,20 @@ public static class Program
 			Console.WriteLine("entries: " + string.Join(", ", list.items));
 		else
 			list.value = value;
+		PlayerLoop.RunFrame();
+	}
+
+	// Swipes a finger 100 pixels across the screen in the direction named.
+	static void Swipe(string direction)
+	{
+		switch (direction)
+		{
+			case "left": UICamera.Swipe(new Vector2(-100f, 0f)); break;
+			case "right": UICamera.Swipe(new Vector2(100f, 0f)); break;
+			case "up": UICamera.Swipe(new Vector2(0f, 100f)); break;
+			case "down": UICamera.Swipe(new Vector2(0f, -100f)); break;
+			default: Console.WriteLine("swipe left, right, up or down"); break;
+		}
 		PlayerLoop.RunFrame();
 	}
 

@@ -8,7 +8,7 @@ using UnityEngine;
 /// forward along z at runSpeed; each frame it publishes its position in Position. The rival's
 /// attacks land here.
 /// </summary>
-public class SimDriving : MonoBehaviour
+public class SimDriving : MonoBehaviour, IDealInput
 {
 	public static SimDriving Instance;
 
@@ -43,6 +43,11 @@ public class SimDriving : MonoBehaviour
 		{
 			Instance = null;
 		}
+		if (input)
+		{
+			input.onPress -= OnInputPress;
+			input.onDrag -= OnInputDrag;
+		}
 	}
 
 	void Update()
@@ -51,6 +56,7 @@ public class SimDriving : MonoBehaviour
 		{
 			transform.position += Vector3.forward * (runSpeed * Time.deltaTime);
 		}
+		UpdateSteer();
 		Position = transform.position;
 		UpdateRun();
 	}
@@ -223,18 +229,19 @@ public class SimDriving : MonoBehaviour
 		oneshotShield = false;
 		IsInRealScoreMode = true;
 		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
+		changingLane = false;
+		jumpStart = -1f;
+		ListenInput();
 	}
 
 	/// <summary>
-	/// Holds the runner for delay seconds, then lets it run.
+	/// Holds the runner for delay seconds (at least until the next frame, as the engine's wait
+	/// does, so the window that starts it hears RealStart), then lets it run.
 	/// </summary>
 	public IEnumerator StartRunning_Coroutine(float delay)
 	{
 		stopRun = true;
-		if (delay > 0f)
-		{
-			yield return new WaitForSeconds(delay);
-		}
+		yield return new WaitForSeconds(delay);
 		stopRun = false;
 		if (RealStart != null)
 		{
@@ -455,7 +462,7 @@ public class SimDriving : MonoBehaviour
 
 	/// <summary>
 	/// The skill lasts skillPeriod; the role's skill object (SceneGen/Skills/Skill_Role<index>,
-	/// if the role has one) starts at the runner and clears the road ahead while it lasts.
+	/// if the role has one) starts at the runner and clears the road ahead while it lasts, then goes.
 	/// </summary>
 	void StartSkill()
 	{
@@ -472,6 +479,7 @@ public class SimDriving : MonoBehaviour
 			GameObject skill = Instantiate(prefab, transform.position, Quaternion.identity) as GameObject;
 			skill.transform.parent = transform;
 			skill.SetActive(true);
+			Destroy(skill, skillPeriod);
 		}
 	}
 
@@ -594,6 +602,185 @@ public class SimDriving : MonoBehaviour
 	public void SetControllable(bool controllable)
 	{
 		IsControllable = controllable;
+	}
+
+	// ---- steering: the player's swipes change lane, jump and slide ----
+
+	/// <summary>
+	/// A drag this long (screen pixels) is a swipe; one swipe per touch.
+	/// </summary>
+	const float SwipeLength = 30f;
+
+	/// <summary>
+	/// Sideways speed of a lane change; height and seconds of a jump.
+	/// </summary>
+	public float laneChangeSpeed = 40f;
+	public float jumpHeight = 3f;
+	public float jumpTime = 0.8f;
+
+	UIEventListener input;
+	bool swiped;
+	bool changingLane;
+	float jumpStart = -1f;
+	float jumpBaseY;
+
+	/// <summary>
+	/// Hears the screen's touches: the listener on the object that gets every touch (UICamera's
+	/// generic handler, Global.uiEventListener).
+	/// </summary>
+	void ListenInput()
+	{
+		UIEventListener listener = Global.Instance.uiEventListener;
+		if (input == listener)
+		{
+			return;
+		}
+		if (input)
+		{
+			input.onPress -= OnInputPress;
+			input.onDrag -= OnInputDrag;
+		}
+		input = listener;
+		if (input)
+		{
+			input.onPress += OnInputPress;
+			input.onDrag += OnInputDrag;
+		}
+	}
+
+	void OnInputPress(GameObject go, bool pressed)
+	{
+		DealOnPress(pressed);
+	}
+
+	void OnInputDrag(GameObject go, Vector2 delta)
+	{
+		DealOnDrag(delta);
+	}
+
+	public void DealOnPress(bool b)
+	{
+		if (b)
+		{
+			swiped = false;
+		}
+	}
+
+	/// <summary>
+	/// A tap does not steer.
+	/// </summary>
+	public void DealOnClick(Vector2 pos)
+	{
+	}
+
+	/// <summary>
+	/// Once the touch has moved SwipeLength: sideways changes lane, up jumps, down slides.
+	/// </summary>
+	public void DealOnDrag(Vector2 delta)
+	{
+		Vector2 total = UICamera.currentTouch != null ? UICamera.currentTouch.totalDelta : delta;
+		if (swiped || total.magnitude < SwipeLength)
+		{
+			return;
+		}
+		swiped = true;
+		if (Instance != this || !SceneManager.IsInStage || !IsControllable || IsDead || stopRun)
+		{
+			return;
+		}
+		if (Mathf.Abs(total.x) > Mathf.Abs(total.y))
+		{
+			ChangeLane(total.x < 0f ? -1 : 1);
+		}
+		else if (total.y > 0f)
+		{
+			Jump();
+		}
+		else
+		{
+			SlideDown();
+		}
+	}
+
+	void ChangeLane(int step)
+	{
+		int lane = laneIndex + step;
+		if (lane < 0 || lane >= SceneGen.listLane.Length)
+		{
+			return;
+		}
+		laneIndex = lane;
+		changingLane = true;
+		System.Action<Params.Param> e = step < 0 ? RoleStartLeft : RoleStartRight;
+		if (e != null)
+		{
+			e(null);
+		}
+	}
+
+	void Jump()
+	{
+		if (jumpStart >= 0f)
+		{
+			return;
+		}
+		jumpStart = Time.time;
+		jumpBaseY = transform.position.y;
+		if (RoleStartJump != null)
+		{
+			RoleStartJump(null);
+		}
+		if (RoleStartJumpUp != null)
+		{
+			RoleStartJumpUp(null);
+		}
+	}
+
+	/// <summary>
+	/// Slides: a jump ends at once, back on the road.
+	/// </summary>
+	void SlideDown()
+	{
+		if (jumpStart >= 0f)
+		{
+			jumpStart = -1f;
+			Vector3 pos = transform.position;
+			pos.y = jumpBaseY;
+			transform.position = pos;
+		}
+		if (RoleSartDown != null)
+		{
+			RoleSartDown();
+		}
+	}
+
+	/// <summary>
+	/// Moves sideways to the lane chosen, and up and down along the jump.
+	/// </summary>
+	void UpdateSteer()
+	{
+		if (!changingLane && jumpStart < 0f)
+		{
+			return;
+		}
+		Vector3 pos = transform.position;
+		if (changingLane)
+		{
+			float x = SceneGen.listLane[laneIndex].x;
+			pos.x = Mathf.MoveTowards(pos.x, x, laneChangeSpeed * Time.deltaTime);
+			changingLane = pos.x != x;
+		}
+		if (jumpStart >= 0f)
+		{
+			float t = (Time.time - jumpStart) / jumpTime;
+			if (t >= 1f)
+			{
+				jumpStart = -1f;
+				t = 1f;
+			}
+			pos.y = jumpBaseY + jumpHeight * 4f * t * (1f - t);
+		}
+		transform.position = pos;
 	}
 
 	/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for NGUI: UICamera delivers a tap (OnPress true, OnPress false, OnClick) to an object and the generic handler.
+// Stand-in for NGUI: UICamera delivers a tap (OnPress true, OnPress false, OnClick) to an object and the generic handler, and a swipe over no widget to the generic handler.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -39,6 +39,24 @@ public class UICamera : MonoBehaviour
 		}
 		finally { currentTouch = null; }
 		return true;
+	}
+
+	/// <summary>
+	/// Swipes a finger by delta (pixels, y up) where no widget is: the press, the drag and the release
+	/// reach only the generic handler, with the touch's totalDelta set.
+	/// </summary>
+	public static void Swipe(Vector2 delta)
+	{
+		currentTouch = new MouseOrTouch();
+		try
+		{
+			Notify(null, "OnPress", true);
+			currentTouch.delta = delta;
+			currentTouch.totalDelta = delta;
+			Notify(null, "OnDrag", delta);
+			Notify(null, "OnPress", false);
+		}
+		finally { currentTouch = null; }
 	}
 
 	static void Notify(GameObject go, string message, object arg)
