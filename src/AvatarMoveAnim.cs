@@ -14,11 +14,17 @@ public class AvatarMoveAnim : MonoBehaviour
 	Vector3 home;
 
 	/// <summary>
-	/// Moves the character out from where it stands, then calls onDone.
+	/// Moves the character out from where it stands, then calls onDone. In a run the character is
+	/// the runner, off its stand: it stays where it runs.
 	/// </summary>
 	public void moveout(Action onDone)
 	{
 		StopAllCoroutines();
+		if (SceneManager.IsInStage)
+		{
+			onDone();
+			return;
+		}
 		home = transform.localPosition;
 		StartCoroutine(Move(home, home + outOffset, onDone));
 	}
@@ -29,6 +35,10 @@ public class AvatarMoveAnim : MonoBehaviour
 	public void movein()
 	{
 		StopAllCoroutines();
+		if (SceneManager.IsInStage)
+		{
+			return;
+		}
 		home = transform.localPosition;
 		StartCoroutine(Move(home + outOffset, home, null));
 	}

@@ -77,13 +77,20 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 
 	protected override void OnHide()
 	{
+		curState = state.Max;
+		SwitchRoleSystem.Instance.RemoveOnChange(this);
+		tOut();
+	}
+
+	/// <summary>
+	/// The window stays the Instance while hidden (its parts ask it isShow); it goes with the window.
+	/// </summary>
+	protected override void OnUIDestroy()
+	{
 		if (Instance == this)
 		{
 			Instance = null;
 		}
-		curState = state.Max;
-		SwitchRoleSystem.Instance.RemoveOnChange(this);
-		tOut();
 	}
 
 	/// <summary>

@@ -209,19 +209,16 @@ public class SceneGen : MonoBehaviour
     {
         ClearRoad();
         CurPlayerData.Instance.SetState(CurPlayerData.State.Show);
-        SimDriving runner = SimDriving.Instance;
+        RoleData data = CurPlayerData.Instance.avatarData;
+        Avatar avatar = data != null ? RoleManager.Instance.FetchAvatar(data.id) : null;
+        GameObject go = avatar ? avatar.gameObject : SimDriving.Instance ? SimDriving.Instance.gameObject : new GameObject("Runner");
+        go.SetActive(true);
+        SimDriving runner = go.GetComponent<SimDriving>();
         if (!runner)
         {
-            RoleData data = CurPlayerData.Instance.avatarData;
-            Avatar avatar = data != null ? RoleManager.Instance.FetchAvatar(data.id) : null;
-            GameObject go = avatar ? avatar.gameObject : new GameObject("Runner");
-            go.SetActive(true);
-            runner = go.GetComponent<SimDriving>();
-            if (!runner)
-            {
-                runner = go.AddComponent<SimDriving>();
-            }
+            runner = go.AddComponent<SimDriving>();
         }
+        SimDriving.Instance = runner;
         runner.ResetRun(Vector3.zero);
         PrevEndPos = Vector3.zero;
         FinishZ = float.MaxValue;
