@@ -181,6 +181,20 @@ public class PropManager
 	}
 
 	/// <summary>
+	/// Uses one of the prop from the click-use stock: it takes effect at once. False when the stock
+	/// has none.
+	/// </summary>
+	public bool IgniteClickUseProp(int propIndex)
+	{
+		if (!container.IgniteClickUseProp(propIndex, 1))
+		{
+			return false;
+		}
+		IgniteProp(propIndex, 1);
+		return true;
+	}
+
+	/// <summary>
 	/// The run starts: one of each start prop in stock, and the pending random prop, take effect.
 	/// </summary>
 	public void IgniteStageStartProps()

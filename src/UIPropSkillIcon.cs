@@ -23,13 +23,36 @@ public class UIPropSkillIcon
 
     private int lastNum = -1;
 
+    private State curState;
+
     public void Init()
     {
         propIndex = SysConfig.Instance.IdMap_SkillConsumable;
+        if (btn)
+        {
+            EventDelegate.Set(btn.onClick, OnClick);
+        }
+    }
+
+    /// <summary>
+    /// Active (full energy) fires the role skill from the gauge; otherwise a charge in stock fires
+    /// it, and with none the charge can be bought. Not while the skill lasts or starts.
+    /// </summary>
+    private void OnClick()
+    {
+        if (curState == State.Active)
+        {
+            SimDriving.Instance.IgniteDefaultSkill(false, false);
+        }
+        else if (curState == State.Normal && !PropManager.Instance.IgniteClickUseProp(propIndex))
+        {
+            UIDlgMount.ShowDlg(UIDlgId.BuySkillCustomable, null);
+        }
     }
 
     public void Update(State state)
     {
+        curState = state;
         int curNum = PropManager.Instance.getPropNum(propIndex);
 
         // In the Active state the displayed count is one more than the owned count. The extra one

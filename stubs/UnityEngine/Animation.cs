@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Animation, AnimationState, AnimationClip and Animator that keep play state and time.
+// Stand-in for the Unity engine: Animation, AnimationState, AnimationClip and Animator that keep play state and time; a playing clip's events call their functions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,10 +9,17 @@ namespace UnityEngine {
 	public enum AnimationBlendMode { Blend, Additive }
 	public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers, BasedOnClipBounds, BasedOnUserBounds }
 
+	// A function a clip calls on its object (SendMessage) when its play reaches time.
+	public class AnimationEvent {
+		public float time;
+		public string functionName;
+	}
+
 	public class AnimationClip : Object {
 		public float length, frameRate = 30;
 		public WrapMode wrapMode;
 		public bool legacy = true;
+		public AnimationEvent[] events = new AnimationEvent[0];
 		public void SetCurve(string path, Type t, string prop, AnimationCurve c) { }
 	}
 	public struct Keyframe { public float time, value, inTangent, outTangent; public Keyframe(float t, float v) { time = t; value = v; inTangent = outTangent = 0; } }
@@ -107,7 +114,11 @@ namespace UnityEngine {
 		internal override void Tick(float dt) {
 			foreach (AnimationState s in states.ToArray()) {
 				if (!s.enabled) continue;
+				float from = s.time;
 				s.time += dt * s.speed;
+				if (s.clip != null)
+					foreach (AnimationEvent e in s.clip.events)
+						if (e.time >= from && (e.time < s.time || e.time <= s.length && s.time >= s.length)) gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
 				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode != WrapMode.Default ? wrapMode : s.clip != null ? s.clip.wrapMode : WrapMode.Default;
 				if ((w == WrapMode.Default || w == WrapMode.Once) && s.time >= s.length) { s.enabled = false; s.time = 0; }
 			}
