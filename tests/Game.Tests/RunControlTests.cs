@@ -1,0 +1,227 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Control of a run (R1, R3, M7): steering by swipes, the run on the role chosen in Prepare, the
+// skill button and the skill-charge dialog.
+public class RunControlTests : IDisposable
+{
+	const string Prepare = "UIWindowMount/Hlw3_NewPrepareWindow/";
+
+	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
+
+	public void Dispose()
+	{
+		if (SceneManager.IsInStage)
+		{
+			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		}
+		TestSetup.Stop(server);
+	}
+
+	// A gift pack offered at the start gate waits for the player to close it.
+	static void ClosePackOffers()
+	{
+		for (int i = 0; i < 100 && !SceneManager.IsInStage; i++)
+		{
+			GameObject dlg = GameObject.Find("UIDlgMount/NodePackDlg");
+			if (dlg == null || !dlg.activeInHierarchy)
+				break;
+			UINewDlg view = dlg.GetComponent<UINewDlg>();
+			if (view.mParam == null)
+				break;
+			global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action> offer =
+				(global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action>)view.mParam.Getobject();
+			view.mParam = null;
+			offer.mVal2();
+		}
+	}
+
+	// The nearest obstacle up to 10 m ahead in the lane at x; null when the lane is free.
+	static Obstacle BlockAhead(float x)
+	{
+		foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+			foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
+			{
+				float dz = ob.transform.position.z - SimDriving.Position.z;
+				if (Mathf.Abs(ob.transform.position.x - x) < 2f && dz > 0f && dz < 10f)
+					return ob;
+			}
+		return null;
+	}
+
+	// Runs a frame, first swiping to a free lane when the runner's lane is blocked ahead; true
+	// when it swiped.
+	static bool RunDodging(SimDriving runner)
+	{
+		int lane = runner.GetCurrentLane();
+		bool blocked = BlockAhead(SceneGen.listLane[lane].x) != null;
+		if (blocked)
+		{
+			bool leftFree = lane > 0 && BlockAhead(SceneGen.listLane[lane - 1].x) == null;
+			Program.Run(leftFree ? "swipe left" : "swipe right");
+			Assert.NotEqual(lane, runner.GetCurrentLane());
+		}
+		Program.Run("frames 1");
+		return blocked;
+	}
+
+	[Fact]
+	public void SwipesSteerTheRunnerOffBlockedLanesToTheFinish()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		StageManager.Instance.prepareStageIndex = 101;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Start");
+		ClosePackOffers();
+		Assert.Equal(101, SceneManager.Instance.GetCurrentStageID());
+		SimDriving runner = SimDriving.Instance;
+		Program.Run("frames 60");
+
+		// Held by a scripted move, the runner does not steer.
+		runner.SetControllable(false);
+		Program.Run("swipe left");
+		Assert.Equal(1, runner.GetCurrentLane());
+		runner.SetControllable(true);
+
+		// To the left lane, where the blocks of the straight road stand, once it is free.
+		while (BlockAhead(SceneGen.listLane[0].x) != null)
+			Program.Run("frames 1");
+		Program.Run("swipe left");
+		Assert.Equal(0, runner.GetCurrentLane());
+		int dodged = 0;
+		for (int i = 0; i < 3000 && SceneManager.IsInStage; i++)
+		{
+			if (RunDodging(runner))
+				dodged++;
+			Assert.False(runner.IsDead);
+		}
+		Assert.True(dodged > 0);
+		Assert.True(StageManager.Instance.HasPassedStage(101));
+
+		// Up jumps and comes down again; down in the air lands at once.
+		StageManager.Instance.prepareStageIndex = 102;
+		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+		Program.Run("frames 2");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Start");
+		ClosePackOffers();
+		Program.Run("frames 60");
+		Program.Run("swipe up");
+		Program.Run("frames 5");
+		Assert.True(SimDriving.Instance.transform.position.y > 1f);
+		Program.Run("swipe down");
+		Assert.Equal(0f, SimDriving.Instance.transform.position.y);
+	}
+
+	// Home's Start, a tap on the role at that place of Prepare's row, Prepare's Start.
+	static void RunWithRole(int slot, int roleIndex)
+	{
+		StageManager.Instance.prepareStageIndex = 102;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Role/Sprite" + slot);
+		TestSetup.RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == roleIndex);
+		Program.Run("frames 15");
+		Program.Run("click " + Prepare + "Start");
+		ClosePackOffers();
+		Program.Run("frames 90");
+	}
+
+	[Fact]
+	public void ARoleTappedInPrepareIsTheOneThatRuns()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		RoleManager.Instance.OnAvatarPurchased(2);
+		RunWithRole(0, 1);
+		Assert.Equal(1, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
+		StageManager.Instance.EndStage(102, false);
+		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+		Program.Run("frames 2");
+
+		RunWithRole(1, 2);
+		Assert.True(SceneManager.IsInStage);
+		Assert.Equal(2, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
+		Assert.True(SceneManager.Instance.Distance > 10f);
+		Assert.Equal(0f, SimDriving.Instance.transform.position.x);
+	}
+
+	const string SkillButton = "UIWindowMount/Hlw3_UIRunnerWindow/Skill/SkillProgress(Clone)/Prop";
+
+	static void StartStage102()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		CurPlayerData.Instance.setCurPlayer(1);
+		StageManager.Instance.prepareStageIndex = 102;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Start");
+		ClosePackOffers();
+		Program.Run("frames 60");
+	}
+
+	[Fact]
+	public void AtFullEnergyTheSkillButtonFiresTheRolesSkillWhichClearsTheRoadAhead()
+	{
+		StartStage102();
+		SimDriving runner = SimDriving.Instance;
+		Assert.Equal(1, runner.GetAvatar().m_data.roleInfo.roleIndex);
+		// An obstacle 20-30 m ahead, which the runner is far from reaching.
+		Obstacle ahead = null;
+		for (int i = 0; i < 600 && ahead == null; i++)
+		{
+			RunDodging(runner);
+			foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+				foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
+					if (ob.transform.position.z - SimDriving.Position.z > 20f && ob.transform.position.z - SimDriving.Position.z < 30f)
+						ahead = ob;
+		}
+		Assert.NotNull(ahead);
+		float z = ahead.transform.position.z;
+		SceneManager.Instance.AddEnergy((int)SceneManager.EnergyThreshold);
+		Program.Run("frames 1");
+		Assert.Contains("SkillProgress(Clone)/Prop/Active", Program.Screen());
+
+		Program.Run("click " + SkillButton);
+		Assert.Equal(0f, SceneManager.Instance.Energy);
+		for (int i = 0; i < 90 && ahead != null; i++)
+			Program.Run("frames 1");
+		Assert.NotNull(runner.DalvivoSkillTimer);
+		Assert.True(ahead == null);
+		Assert.True(SimDriving.Position.z < z);
+
+		// The skill's object goes when the skill is over.
+		Program.Run("frames 240");
+		Assert.Null(runner.DalvivoSkillTimer);
+		Assert.Null(runner.GetComponentInChildren<DawaSkillGuo>());
+	}
+
+	[Fact]
+	public void WithNoChargeTheSkillButtonOffersOneForGemsWhichFiresTheSkill()
+	{
+		StartStage102();
+		JewelMgr.Instance.AddJewel(10);
+		int jewels = JewelMgr.Instance.jewel;
+		int charges = PropManager.Instance.getPropNum(301);
+		Assert.Equal(0, charges);
+		Program.Run("click " + SkillButton);
+		Assert.Contains("BuySkillCustomableDlg/Num  0", Program.Screen());
+		Program.Run("click UIDlgMount/BuySkillCustomableDlg/Buy");
+		Assert.Contains("BuySkillCustomableDlg/Num  1", Program.Screen());
+		Assert.Equal(jewels - 2, JewelMgr.Instance.jewel);
+		Program.Run("click UIDlgMount/BuySkillCustomableDlg/Close");
+		Assert.DoesNotContain("BuySkillCustomableDlg", Program.Screen());
+
+		Assert.Contains("SkillProgress(Clone)/Prop/Num  1", Program.Screen());
+		Program.Run("click " + SkillButton);
+		Assert.True(SimDriving.Instance.IsIgnitingSkill);
+		Assert.Equal(0, PropManager.Instance.getPropNum(301));
+		Program.Run("frames 20");
+		Assert.NotNull(SimDriving.Instance.DalvivoSkillTimer);
+	}
+}
