@@ -101,15 +101,20 @@ public class RunControlTests : IDisposable
 		Assert.True(dodged > 0);
 		Assert.True(StageManager.Instance.HasPassedStage(101));
 
-		// Up jumps and comes down again; down in the air lands at once.
-		StageManager.Instance.prepareStageIndex = 102;
+		// The win unlocks role 5 on the map, which makes it current; stage 2 runs on it.
 		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
 		Program.Run("frames 2");
-		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
-		Program.Run("frames 2");
-		Program.Run("click " + Prepare + "Start");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
+		Assert.Equal(5, CurPlayerData.Instance.avatarDataId.iRoleIndex);
+		Program.Run("click UIWindowMount/Hlw3_StageSelectWindow/Map/Buttons/button2");
+		Program.Run("click UIWindowMount/Hlw3_StageSelectWindow/Map/Center/Start");
 		ClosePackOffers();
-		Program.Run("frames 60");
+		Program.Run("frames 90");
+		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
+		Assert.Equal(5, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
+		Assert.True(SceneManager.Instance.Distance > 10f);
+
+		// Up jumps and comes down again; down in the air lands at once.
 		Program.Run("swipe up");
 		Program.Run("frames 5");
 		Assert.True(SimDriving.Instance.transform.position.y > 1f);
