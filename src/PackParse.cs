@@ -65,7 +65,7 @@ public class PackParse
 			return null;
 		}
 		
-		if (packsXml.Children.Count == 0) 
+		if (packsXml.Children == null || packsXml.Children.Count == 0) 
 		{
 			return null;
 		}
@@ -91,7 +91,7 @@ public class PackParse
             return null;
         }
 
-        if (packsXml.Children.Count == 0)
+        if (packsXml.Children == null || packsXml.Children.Count == 0)
         {
             return null;
         }
@@ -230,7 +230,7 @@ public class PackParse
             return null;
         }
 
-        if (NodesXml.Children.Count == 0)
+        if (NodesXml.Children == null || NodesXml.Children.Count == 0)
         {
             return null;
         }

@@ -30,7 +30,7 @@ public class PackToXml
 
     /// <summary>
     /// The packs, Randoms and nodes elements are always written, even when empty. PackParse reads
-    /// an empty section back as null.
+    /// an empty section (an element with no children) back as null, as it reads an absent one.
     /// </summary>
     public static SecurityElement ToXml(PackChannel packCha) 
     {
