@@ -20,9 +20,13 @@ public class DinDin_StoreWindow : UIDisplayBase
         base.Init();
         PropBtnHander();
 	}
+    /// <summary>
+    /// Opening the store: the gift packs tied to entering the shop pop.
+    /// </summary>
     protected override void OnShow()
     {
         base.OnShow();
+        GameNodeMessage.Instance.Execute(GameNode.EnterShop);
     }
     public void PropBtnHander()
     {

@@ -25,6 +25,9 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 	private GameObject btnLottery;
 
 	[SerializeField]
+	private GameObject btnLotteryShop;
+
+	[SerializeField]
 	private GameObject btnOwnInfo;
 
 	[SerializeField]
@@ -53,6 +56,13 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		Bind(btnBattle, delegate { UIWindowMount.ChangeWindow(UIWindowId.Battle, null); });
 		Bind(btnLottery, delegate { UIWindowMount.ChangeWindow(UIWindowId.Lottery, null); });
 		Bind(btnOwnInfo, delegate { UIDlgMount.ShowDlg(UIDlgId.OwnInfo, null); });
+		if (btnLotteryShop != null)
+		{
+			// The lottery shop (buy, then leave a phone number for the draw) is offered where the
+			// channel's plugin switches the lottery on.
+			btnLotteryShop.SetActive(AndroidUtil.Instance.IsLottery());
+			Bind(btnLotteryShop, delegate { UIDlgMount.ShowDlg(UIDlgId.IapLottery, null); });
+		}
 		if (ladder != null)
 		{
 			Bind(ladder.gameObject, ladder.handleOnClick);
@@ -81,6 +91,27 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 			EventDispatchers.Dispatch(EventKeys.EventKey_Notify, null);
 		}
 		BindAbout();
+	}
+
+	static bool entered;
+
+	/// <summary>
+	/// The first showing of a run enters the game (a new player's first start before it); every
+	/// later one comes back to Home. The gift packs tied to those game nodes pop.
+	/// </summary>
+	protected override void OnShow()
+	{
+		if (entered)
+		{
+			GameNodeMessage.Instance.Execute(GameNode.BackToMain);
+			return;
+		}
+		entered = true;
+		if (new NSGlobalInnerClass.FirstLaunchGame().isFirst)
+		{
+			GameNodeMessage.Instance.Execute(GameNode.NewUser);
+		}
+		GameNodeMessage.Instance.Execute(GameNode.EnterGame);
 	}
 
 	static void Bind(GameObject btn, Action onClick)

@@ -147,6 +147,14 @@ public class UIControlDalvivo : IUIControl
         // SceneManager after it processes the finish.
         SceneManager.Instance.OnStageFinish(success);
 
+        // The fight is over: the gift packs tied to its end pop, and at the end of the training
+        // stage the gift packs of the training's end.
+        GameNodeMessage.Instance.Execute(GameNode.EndFighting);
+        if (stageIndex == SysConfig.Instance.TrainingStageID)
+        {
+            ShowGift();
+        }
+
         int stageID = SceneManager.Instance.GetCurrentStageID();
         StageInfo currentStageInfo = StageManager.Instance.GetStageInfo(stageID);
         // With no stage info, no end-of-stage windows are queued, including Result.
