@@ -28,6 +28,12 @@ public class DinDin_ShopItem : MonoBehaviour
     [SerializeField]
     private UIButton buyBtn;
 
+    /// <summary>
+    /// Shows the time left of the row's store sale while it runs; it may be left unset.
+    /// </summary>
+    [SerializeField]
+    protected UILabel saleTime;
+
     public float height = 144;
 
     private bool buyEnable = true;
@@ -42,7 +48,10 @@ public class DinDin_ShopItem : MonoBehaviour
 	// Update is called once per frame
     void Update()
     {
-	
+        if (mParam != null)
+        {
+            ShowSaleTime();
+        }
 	}
 
     public void BuyBtnHander()
@@ -76,9 +85,9 @@ public class DinDin_ShopItem : MonoBehaviour
         propIcon.spriteName  = mParam.Icon;
         propIcon.MakePixelPerfect();
         price.text =  getPrice();
-        // oldPrice always gets the formatted onsale text, which is empty only if onsale formats to
-        // empty.
-        oldPrice.text = string.Format("{0}", mParam.onsale);
+        // The old price is crossed out while the row sells below it: not once a store sale it has
+        // is over or used up, when the old price is the one asked.
+        oldPrice.text = ShopPurchaseMgr.Instance.GetPrice(mParam) == mParam.price ? string.Format("{0}", mParam.onsale) : string.Empty;
         // The strike line is optional; when assigned it shows only if there is an old price to
         // cross out.
         if ((bool)line)
@@ -88,14 +97,31 @@ public class DinDin_ShopItem : MonoBehaviour
         propName.text = mParam.Name;
 
         buyBtn.GetComponent<BoxCollider>().enabled = buyEnable;
+        ShowSaleTime();
+    }
+
+    void ShowSaleTime()
+    {
+        if (!saleTime)
+        {
+            return;
+        }
+        bool onSale = StoreSaleSystem.Instance.IsValidOnSale(mParam.purchaseIndex);
+        saleTime.gameObject.SetActive(onSale);
+        if (onSale)
+        {
+            TimeSpan left = StoreSaleSystem.Instance.LeftTime(mParam.purchaseIndex);
+            saleTime.text = string.Format(Localization.Get("Store_SaleLeft"), left.Days, left.Hours, left.Minutes);
+        }
     }
 
     protected string getPrice()
     {
         string str = Localization.Get("IAP_LAB_HAS");
+        BasePrice asked = ShopPurchaseMgr.Instance.GetPrice(mParam);
         // No price means the item is already owned: the label reads as owned, the icon is hidden
         // and buying is disabled.
-        if (mParam.price == null)
+        if (asked == null)
         {
             priceIcon.enabled = false;
             price.transform.localPosition = Vector3.zero;
@@ -105,15 +131,15 @@ public class DinDin_ShopItem : MonoBehaviour
 
         // Money prices hold an IAP id whose price is looked up; other types show the value
         // directly.
-        str = mParam.price.priceType != PriceType.Money ? mParam.price.val.ToString(): IAPMgr.instance.getItem(mParam.price.val).price.ToString();
+        str = asked.priceType != PriceType.Money ? asked.val.ToString(): IAPMgr.instance.getItem(asked.val).price.ToString();
 
-        if (mParam.price.priceType == PriceType.Money)
+        if (asked.priceType == PriceType.Money)
         {
             str = string.Format(Localization.Get("RMB_Label"), str);
             priceIcon.enabled = false;
             price.transform.localPosition = Vector3.zero;
         }
-        else if (mParam.price.priceType == PriceType.Gold)
+        else if (asked.priceType == PriceType.Gold)
         {
             priceIcon.spriteName = "CoinIcon";
             // Shifts the text 20 units right to leave room for the coin icon.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// The shop's purchases (table ConfigPurchase) and the entries of each shop (table ConfigShop).
@@ -68,7 +69,22 @@ public class ShopPurchaseMgr
 	}
 
 	/// <summary>
-	/// Pays the purchase's price and gives its item; cb(true, items given) when paid, else
+	/// The price asked now. A purchase with a store sale and an old price costs its price while the
+	/// sale runs and its buys are under the limit, and its old price once not; any other purchase
+	/// costs its price.
+	/// </summary>
+	public BasePrice GetPrice(PurchaseData data)
+	{
+		StoreSaleSystem sale = StoreSaleSystem.Instance;
+		if (data.price == null || data.onsale == string.Empty || !sale.HasSale(data.purchaseIndex) || sale.IsValidOnSale(data.purchaseIndex))
+		{
+			return data.price;
+		}
+		return BasePrice.Create(data.price.priceType, int.Parse(data.onsale, CultureInfo.InvariantCulture));
+	}
+
+	/// <summary>
+	/// Pays the price asked now (GetPrice) and gives the purchase's item; cb(true, items given) when paid, else
 	/// cb(false, null). A buy of an item on sale counts toward the sale's limit.
 	/// </summary>
 	public void BuyProp(int purchaseIndex, Action<bool, List<BaseItem>> cb, bool showJewelLess)
@@ -80,7 +96,7 @@ public class ShopPurchaseMgr
 			return;
 		}
 		bool onSale = StoreSaleSystem.Instance.IsValidOnSale(purchaseIndex);
-		ExpendMgr.instance.Buy(data.Name, data.price, paid =>
+		ExpendMgr.instance.Buy(data.Name, GetPrice(data), paid =>
 		{
 			if (!paid)
 			{

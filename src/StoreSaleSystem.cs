@@ -124,6 +124,14 @@ public class StoreSaleSystem : ISubModule, IPurge, IUpdate
         return false;
     }
 
+    /// <summary>
+    /// True when the loaded sale config lists the purchase, whether its sale runs now or not.
+    /// </summary>
+    public bool HasSale(int purchaseIndex)
+    {
+        return enable && __config != null && __config[purchaseIndex] != null;
+    }
+
     public TimeSpan LeftTime(int purchaseIndex)
     {
         if(!IsOnSale(purchaseIndex))
