@@ -65,13 +65,18 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void LotteryShopListsItsRowsAndChecksThePhoneNumber()
+	public void LotteryShopBuysARowThenChecksThePhoneNumber()
 	{
-		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
-		PlayerLoop.RunFrame();
+		Jewels(5);
+		int charges = PropManager.Instance.getPropNum(301);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/LotteryShop");
 		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
-		phone.SetActive(true);
+		Assert.False(phone.activeSelf);
+		Program.Run("click UIDlgMount/UIStoreDlgLottery/Rows/Row(Clone)/Buy");
+		Assert.Equal(3, JewelMgr.Instance.jewel);
+		Assert.Equal(charges + 1, PropManager.Instance.getPropNum(301));
+		Assert.True(phone.activeSelf);
 		UIInput input = phone.GetComponentInChildren<UIInput>();
 		input.value = "1234";
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
@@ -83,17 +88,34 @@ public class StoreTests : IDisposable
 		Assert.False(PhoneNumberCheck.Check("15412345678"));
 	}
 
+	// The Store's Sprint row: on sale (price 300, 400 crossed out, the time left) until its limit of
+	// two buys, then at its old price.
 	[Fact]
-	public void SaleLimitCountsBuysUntilTheItemIsOffSale()
+	public void StoreShowsTheSaleUntilItsLimitThenAsksTheOldPrice()
 	{
 		Assert.True(StoreSaleSystem.Instance.enable);
-		Assert.True(StoreSaleSystem.Instance.LeftTime(2) > TimeSpan.Zero);
 		Assert.Equal(TimeSpan.MinValue, StoreSaleSystem.Instance.LeftTime(1));
 		Coins(10000);
-		for (int i = 0; i < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); i++)
-			ShopPurchaseMgr.Instance.BuyProp(2, null, false);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Transform row = GameObject.Find("UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll").GetComponentsInChildren<DinDin_ShopItem>()
+			.First(r => r.transform.Find("Name").GetComponent<UILabel>().text == "Sprint").transform;
+		Func<string, string> text = name => row.Find(name).gameObject.activeSelf ? row.Find(name).GetComponent<UILabel>().text : null;
+		Assert.Equal("300", text("Price"));
+		Assert.Equal("400", text("OldPrice"));
+		Assert.StartsWith("On sale: ", text("SaleTime"));
+		int bought = 0;
+		for (; bought < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); bought++)
+		{
+			UICamera.Click(row.Find("Buy").gameObject);
+			PlayerLoop.RunFrame();
+		}
 		Assert.Equal(2, StoreSaleSystem.Instance.GetRecordNum(2));
-		Assert.False(StoreSaleSystem.Instance.IsValidOnSale(2));
+		Assert.Equal(10000 - 300 * bought, GoldMgr.Instance.coin);
+		Assert.Equal("400", text("Price"));
+		Assert.Equal("", text("OldPrice"));
+		Assert.Null(text("SaleTime"));
+		UICamera.Click(row.Find("Buy").gameObject);
+		Assert.Equal(10000 - 300 * bought - 400, GoldMgr.Instance.coin);
 
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
 		PlayerLoop.RunFrame();
@@ -103,9 +125,13 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void GiftPacksPopOnExitAndBuyWithCoinsOrStayUnpaid()
+	public void GiftPacksPopOnStoreAndExitAndBuyWithCoinsOrStayUnpaid()
 	{
 		Assert.True(GiftSystem.Instance.Enable);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Assert.Contains("NodePackDlg/Name  Runner pack", Program.Screen());
+		Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/Back");
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Exit");
 		string screen = Program.Screen();
 		Assert.Contains("NodePackDlg/Title  Gift packs", screen);
@@ -130,6 +156,13 @@ public class StoreTests : IDisposable
 		PackChannel again = PackParse.Parse(xml.ToXml()).channels[channel.channel];
 		Assert.Equal(channel.pack.Select(p => p.repeat + "," + p.line), again.pack.Select(p => p.repeat + "," + p.line));
 		Assert.Equal(channel.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)), again.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)));
+
+		// A config with no random packs too.
+		again.randomPacks = null;
+		PackConfig plain = new PackConfig { channels = new Dictionary<string, PackChannel> { { again.channel, again } } };
+		string written = PackToXml.ToXml(plain).ToString();
+		xml.LoadXml(written);
+		Assert.Equal(written, PackToXml.ToXml(PackParse.Parse(xml.ToXml())).ToString());
 	}
 
 	[Fact]
