@@ -338,9 +338,10 @@ public class GiftSystem : ISubModule,IOneByOne,IPurge,IUpdate
 
     private void Clear()
     {
+        // Through Enable, so the node callbacks go with the old config and the reload registers
+        // them once.
+        Enable = false;
         mPackConfig = null;
-        mRecord = null;
-        mEnable = false;
     }
 
     public int priority
