@@ -139,6 +139,17 @@ public class StoreTests : IDisposable
 		Program.Run("click UIDlgMount/NodePackDlg/Close");
 		Assert.DoesNotContain("NodePackDlg", Program.Screen());
 
+		// The training stage won: the packs of the training's end pop as it ends.
+		StageManager.Instance.prepareStageIndex = SysConfig.Instance.TrainingStageID;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		if (Program.Screen().Contains("NodePackDlg"))
+			Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Assert.True(SceneManager.IsInStage);
+		StageManager.Instance.EndStage(SysConfig.Instance.TrainingStageID, true);
+		Program.Run("frames 1");
+		Assert.Contains("NodePackDlg/Title  Gift packs", Program.Screen());
+
 		PackChannel channel = GiftSystem.Instance.GetChannelConfig(CompileConfig.Instance.customChannel);
 		Action<bool> cb;
 		List<bool> answers = Answers(out cb);
