@@ -53,7 +53,11 @@ public class GiftSystem : ISubModule,IOneByOne,IPurge,IUpdate
     void IPurge.PrePurge()
     {
         DynamicResources.OnFinish -= handleOnDynamicUpdateFinish;
+        // A purged instance stops listening to the game nodes, and the next one takes over the
+        // screen that shows the packs (bound once, by the UI control).
+        Enable = false;
         s_instance = null;
+        Instance.ShowUI = ShowUI;
     }
 
     void IPurge.Purge()
