@@ -23,6 +23,19 @@ public class StoreTests : IDisposable
 	static void Coins(int n) { PlayerData.SetInt("GoldCoin", n); }
 	static void Jewels(int n) { PlayerData.SetInt("Jewel", n); }
 
+	// The gems among awarded items (prop 402), which are paid at once.
+	static int Gems(IEnumerable<BaseItem> items)
+	{
+		return items.Where(i => i.id == 402).Sum(i => i.num);
+	}
+
+	// The items that the treasure-box tip opens.
+	static IEnumerable<BaseItem> BoxTipItems()
+	{
+		NewUITip tip = GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>();
+		return ((UIBuyRandomItemSuccessTip.Param)tip.mParam.Getobject()).list.Select(c => c.item);
+	}
+
 	static List<bool> Answers(out Action<bool> cb)
 	{
 		List<bool> answers = new List<bool>();
@@ -40,6 +53,12 @@ public class StoreTests : IDisposable
 		Assert.Equal(800, GoldMgr.Instance.coin);
 		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
+		Assert.Contains("PropItem(Clone)#2/Name  Sprint", Program.Screen());
+		// The sale price, or the old one once an earlier test has used the sale up.
+		string sprint = Program.At("UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Price").GetComponent<UILabel>().text;
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Buy");
+		Assert.Equal(800 - int.Parse(sprint), GoldMgr.Instance.coin);
+		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:SprintX1", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
 		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
@@ -51,6 +70,26 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void CoinsAwardedAsAnItemArePaidAndBoughtStockSurvivesARestart()
+	{
+		Coins(0);
+		CommonFunctions.DispatchAward(BaseItem.Create(ItemType.Prop, 1, 400));
+		Assert.Equal(400, GoldMgr.Instance.coin);
+		int magnets = PropManager.Instance.getPropNum(101);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Assert.Equal(0, GoldMgr.Instance.coin);
+		PlayerData.CheckSave();
+
+		// A new process starts with no table of stored counts in memory.
+		IntEncrptSystem.Instance.Purge();
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		Assert.Equal(magnets + 2, PropManager.Instance.getPropNum(101));
+	}
+
+	[Fact]
 	public void LotterySpinChargesCoinsAndGrantsAnItem()
 	{
 		Coins(6000);
@@ -59,7 +98,11 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
 		TestSetup.RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
+		string prize = GameObject.Find("UIDlgMount/DinDin_AwardInfoListDlg/Items").GetComponent<UILabel>().text;
+		Assert.Equal(1000 + (prize.StartsWith("Coins x") ? int.Parse(prize.Substring(7)) : 0), GoldMgr.Instance.coin);
 
+		Coins(1000);
+		Jewels(0);
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
 	}
@@ -70,18 +113,17 @@ public class StoreTests : IDisposable
 		Jewels(5);
 		int charges = PropManager.Instance.getPropNum(301);
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/LotteryShop");
-		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
+		Assert.Contains("Row(Clone)#2/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
 		Assert.False(phone.activeSelf);
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Rows/Row(Clone)/Buy");
 		Assert.Equal(3, JewelMgr.Instance.jewel);
 		Assert.Equal(charges + 1, PropManager.Instance.getPropNum(301));
 		Assert.True(phone.activeSelf);
-		UIInput input = phone.GetComponentInChildren<UIInput>();
-		input.value = "1234";
+		Program.Run("type UIDlgMount/UIStoreDlgLottery/Phone/Input 1234");
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
 		Assert.Contains("Not a phone number", Program.Screen());
-		input.value = "13812345678";
+		Program.Run("type UIDlgMount/UIStoreDlgLottery/Phone/Input 13812345678");
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
 		Assert.Contains("Phone number sent", Program.Screen());
 		Assert.False(phone.activeSelf);
@@ -97,24 +139,22 @@ public class StoreTests : IDisposable
 		Assert.Equal(TimeSpan.MinValue, StoreSaleSystem.Instance.LeftTime(1));
 		Coins(10000);
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
-		Transform row = GameObject.Find("UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll").GetComponentsInChildren<DinDin_ShopItem>()
-			.First(r => r.transform.Find("Name").GetComponent<UILabel>().text == "Sprint").transform;
-		Func<string, string> text = name => row.Find(name).gameObject.activeSelf ? row.Find(name).GetComponent<UILabel>().text : null;
-		Assert.Equal("300", text("Price"));
-		Assert.Equal("400", text("OldPrice"));
-		Assert.StartsWith("On sale: ", text("SaleTime"));
+		const string sprint = "UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/";
+		string screen = Program.Screen();
+		Assert.Contains(sprint + "Name  Sprint", screen);
+		Assert.Contains(sprint + "Price  300", screen);
+		Assert.Contains(sprint + "OldPrice  400", screen);
+		Assert.Contains(sprint + "SaleTime  On sale: ", screen);
 		int bought = 0;
 		for (; bought < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); bought++)
-		{
-			UICamera.Click(row.Find("Buy").gameObject);
-			PlayerLoop.RunFrame();
-		}
+			Program.Run("click " + sprint + "Buy");
 		Assert.Equal(2, StoreSaleSystem.Instance.GetRecordNum(2));
 		Assert.Equal(10000 - 300 * bought, GoldMgr.Instance.coin);
-		Assert.Equal("400", text("Price"));
-		Assert.Equal("", text("OldPrice"));
-		Assert.Null(text("SaleTime"));
-		UICamera.Click(row.Find("Buy").gameObject);
+		screen = Program.Screen();
+		Assert.Contains(sprint + "Price  400", screen);
+		Assert.Contains(sprint + "OldPrice  " + Environment.NewLine, screen);
+		Assert.DoesNotContain(sprint + "SaleTime", screen);
+		Program.Run("click " + sprint + "Buy");
 		Assert.Equal(10000 - 300 * bought - 400, GoldMgr.Instance.coin);
 
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
@@ -233,17 +273,20 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Assert.Equal(97, JewelMgr.Instance.jewel);
-		PlayerLoop.RunFrame();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		Assert.Contains("ShopItem(Clone)#4/Name  Treasure box", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
+		Assert.Equal(97 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
 		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");
 		Program.Run("frames 60");
 		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
 		Program.Run("frames 40");
+		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		Assert.Equal(7, JewelMgr.Instance.jewel);
+		Assert.Equal(jewels - 90 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
