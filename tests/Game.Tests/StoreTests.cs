@@ -78,13 +78,16 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
 		Assert.Equal(0, GoldMgr.Instance.coin);
+		PersisitentAttribute.Instance.SetPersistentAttr(PersistentFlags.PersistentDoubleGolds);
 		PlayerData.CheckSave();
 
-		// A new process starts with no table of stored counts in memory.
+		// A new process starts with no stored counts or flags in memory.
 		IntEncrptSystem.Instance.Purge();
+		PersisitentAttribute.Instance.Purge();
 		Program.LoadLevel("loading");
 		Program.RunUntilStarted();
 		Assert.Equal(magnets + 2, PropManager.Instance.getPropNum(101));
+		Assert.True(PersisitentAttribute.Instance.HasPersistentAttr(PersistentFlags.PersistentDoubleGolds));
 	}
 
 	[Fact]
