@@ -23,6 +23,19 @@ public class StoreTests : IDisposable
 	static void Coins(int n) { PlayerData.SetInt("GoldCoin", n); }
 	static void Jewels(int n) { PlayerData.SetInt("Jewel", n); }
 
+	// The gems among awarded items (prop 402), which are paid at once.
+	static int Gems(IEnumerable<BaseItem> items)
+	{
+		return items.Where(i => i.id == 402).Sum(i => i.num);
+	}
+
+	// The items that the treasure-box tip opens.
+	static IEnumerable<BaseItem> BoxTipItems()
+	{
+		NewUITip tip = GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>();
+		return ((UIBuyRandomItemSuccessTip.Param)tip.mParam.Getobject()).list.Select(c => c.item);
+	}
+
 	static List<bool> Answers(out Action<bool> cb)
 	{
 		List<bool> answers = new List<bool>();
@@ -40,6 +53,12 @@ public class StoreTests : IDisposable
 		Assert.Equal(800, GoldMgr.Instance.coin);
 		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
+		Assert.Contains("PropItem(Clone)#2/Name  Sprint", Program.Screen());
+		// The sale price, or the old one once an earlier test has used the sale up.
+		string sprint = Program.At("UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Price").GetComponent<UILabel>().text;
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Buy");
+		Assert.Equal(800 - int.Parse(sprint), GoldMgr.Instance.coin);
+		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:SprintX1", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
 		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
@@ -51,6 +70,29 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void CoinsAwardedAsAnItemArePaidAndBoughtStockSurvivesARestart()
+	{
+		Coins(0);
+		CommonFunctions.DispatchAward(BaseItem.Create(ItemType.Prop, 1, 400));
+		Assert.Equal(400, GoldMgr.Instance.coin);
+		int magnets = PropManager.Instance.getPropNum(101);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Assert.Equal(0, GoldMgr.Instance.coin);
+		PersisitentAttribute.Instance.SetPersistentAttr(PersistentFlags.PersistentDoubleGolds);
+		PlayerData.CheckSave();
+
+		// A new process starts with no stored counts or flags in memory.
+		IntEncrptSystem.Instance.Purge();
+		PersisitentAttribute.Instance.Purge();
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		Assert.Equal(magnets + 2, PropManager.Instance.getPropNum(101));
+		Assert.True(PersisitentAttribute.Instance.HasPersistentAttr(PersistentFlags.PersistentDoubleGolds));
+	}
+
+	[Fact]
 	public void LotterySpinChargesCoinsAndGrantsAnItem()
 	{
 		Coins(6000);
@@ -59,41 +101,64 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
 		TestSetup.RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
+		string prize = GameObject.Find("UIDlgMount/DinDin_AwardInfoListDlg/Items").GetComponent<UILabel>().text;
+		Assert.Equal(1000 + (prize.StartsWith("Coins x") ? int.Parse(prize.Substring(7)) : 0), GoldMgr.Instance.coin);
 
+		Coins(1000);
+		Jewels(0);
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
 	}
 
 	[Fact]
-	public void LotteryShopListsItsRowsAndChecksThePhoneNumber()
+	public void LotteryShopBuysARowThenChecksThePhoneNumber()
 	{
-		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
-		PlayerLoop.RunFrame();
-		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
+		Jewels(5);
+		int charges = PropManager.Instance.getPropNum(301);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/LotteryShop");
+		Assert.Contains("Row(Clone)#2/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
-		phone.SetActive(true);
-		UIInput input = phone.GetComponentInChildren<UIInput>();
-		input.value = "1234";
+		Assert.False(phone.activeSelf);
+		Program.Run("click UIDlgMount/UIStoreDlgLottery/Rows/Row(Clone)/Buy");
+		Assert.Equal(3, JewelMgr.Instance.jewel);
+		Assert.Equal(charges + 1, PropManager.Instance.getPropNum(301));
+		Assert.True(phone.activeSelf);
+		Program.Run("type UIDlgMount/UIStoreDlgLottery/Phone/Input 1234");
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
 		Assert.Contains("Not a phone number", Program.Screen());
-		input.value = "13812345678";
+		Program.Run("type UIDlgMount/UIStoreDlgLottery/Phone/Input 13812345678");
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
 		Assert.Contains("Phone number sent", Program.Screen());
 		Assert.False(phone.activeSelf);
 		Assert.False(PhoneNumberCheck.Check("15412345678"));
 	}
 
+	// The Store's Sprint row: on sale (price 300, 400 crossed out, the time left) until its limit of
+	// two buys, then at its old price.
 	[Fact]
-	public void SaleLimitCountsBuysUntilTheItemIsOffSale()
+	public void StoreShowsTheSaleUntilItsLimitThenAsksTheOldPrice()
 	{
 		Assert.True(StoreSaleSystem.Instance.enable);
-		Assert.True(StoreSaleSystem.Instance.LeftTime(2) > TimeSpan.Zero);
 		Assert.Equal(TimeSpan.MinValue, StoreSaleSystem.Instance.LeftTime(1));
 		Coins(10000);
-		for (int i = 0; i < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); i++)
-			ShopPurchaseMgr.Instance.BuyProp(2, null, false);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		const string sprint = "UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/";
+		string screen = Program.Screen();
+		Assert.Contains(sprint + "Name  Sprint", screen);
+		Assert.Contains(sprint + "Price  300", screen);
+		Assert.Contains(sprint + "OldPrice  400", screen);
+		Assert.Contains(sprint + "SaleTime  On sale: ", screen);
+		int bought = 0;
+		for (; bought < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); bought++)
+			Program.Run("click " + sprint + "Buy");
 		Assert.Equal(2, StoreSaleSystem.Instance.GetRecordNum(2));
-		Assert.False(StoreSaleSystem.Instance.IsValidOnSale(2));
+		Assert.Equal(10000 - 300 * bought, GoldMgr.Instance.coin);
+		screen = Program.Screen();
+		Assert.Contains(sprint + "Price  400", screen);
+		Assert.Contains(sprint + "OldPrice  " + Environment.NewLine, screen);
+		Assert.DoesNotContain(sprint + "SaleTime", screen);
+		Program.Run("click " + sprint + "Buy");
+		Assert.Equal(10000 - 300 * bought - 400, GoldMgr.Instance.coin);
 
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
 		PlayerLoop.RunFrame();
@@ -103,15 +168,30 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void GiftPacksPopOnExitAndBuyWithCoinsOrStayUnpaid()
+	public void GiftPacksPopOnStoreAndExitAndBuyWithCoinsOrStayUnpaid()
 	{
 		Assert.True(GiftSystem.Instance.Enable);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Assert.Contains("NodePackDlg/Name  Runner pack", Program.Screen());
+		Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/Back");
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Exit");
 		string screen = Program.Screen();
 		Assert.Contains("NodePackDlg/Title  Gift packs", screen);
 		Program.Run("click UIDlgMount/DinDin_ExitDlg/Cancel");
 		Program.Run("click UIDlgMount/NodePackDlg/Close");
 		Assert.DoesNotContain("NodePackDlg", Program.Screen());
+
+		// The training stage won: the packs of the training's end pop as it ends.
+		StageManager.Instance.prepareStageIndex = SysConfig.Instance.TrainingStageID;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		if (Program.Screen().Contains("NodePackDlg"))
+			Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Assert.True(SceneManager.IsInStage);
+		StageManager.Instance.EndStage(SysConfig.Instance.TrainingStageID, true);
+		Program.Run("frames 1");
+		Assert.Contains("NodePackDlg/Title  Gift packs", Program.Screen());
 
 		PackChannel channel = GiftSystem.Instance.GetChannelConfig(CompileConfig.Instance.customChannel);
 		Action<bool> cb;
@@ -130,6 +210,13 @@ public class StoreTests : IDisposable
 		PackChannel again = PackParse.Parse(xml.ToXml()).channels[channel.channel];
 		Assert.Equal(channel.pack.Select(p => p.repeat + "," + p.line), again.pack.Select(p => p.repeat + "," + p.line));
 		Assert.Equal(channel.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)), again.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)));
+
+		// A config with no random packs too.
+		again.randomPacks = null;
+		PackConfig plain = new PackConfig { channels = new Dictionary<string, PackChannel> { { again.channel, again } } };
+		string written = PackToXml.ToXml(plain).ToString();
+		xml.LoadXml(written);
+		Assert.Equal(written, PackToXml.ToXml(PackParse.Parse(xml.ToXml())).ToString());
 	}
 
 	[Fact]
@@ -189,17 +276,20 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Assert.Equal(97, JewelMgr.Instance.jewel);
-		PlayerLoop.RunFrame();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		Assert.Contains("ShopItem(Clone)#4/Name  Treasure box", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
+		Assert.Equal(97 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
 		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");
 		Program.Run("frames 60");
 		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
 		Program.Run("frames 40");
+		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		Assert.Equal(7, JewelMgr.Instance.jewel);
+		Assert.Equal(jewels - 90 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
