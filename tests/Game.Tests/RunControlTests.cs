@@ -79,6 +79,8 @@ public class RunControlTests : IDisposable
 		Assert.Equal(101, SceneManager.Instance.GetCurrentStageID());
 		SimDriving runner = SimDriving.Instance;
 		Program.Run("frames 60");
+		// The training stage starts at once, with its energy gauge and skill button.
+		Assert.Contains("SkillProgress(Clone)/Prop/Num", Program.Screen());
 
 		// Held by a scripted move, the runner does not steer.
 		runner.SetControllable(false);
@@ -174,6 +176,8 @@ public class RunControlTests : IDisposable
 	public void AtFullEnergyTheSkillButtonFiresTheRolesSkillWhichClearsTheRoadAhead()
 	{
 		StartStage102();
+		// The HUD's score mission reads in words.
+		Assert.Matches(@"TaskProc/Proc2  \d+/\d+ score\r?\n", Program.Screen());
 		SimDriving runner = SimDriving.Instance;
 		Assert.Equal(1, runner.GetAvatar().m_data.roleInfo.roleIndex);
 		// An obstacle 20-30 m ahead, which the runner is far from reaching.
