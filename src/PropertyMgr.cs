@@ -166,7 +166,10 @@ public class PropertyMgr : IPurge
                 /** 重置 property 数据缓存 */
                 property.OnPropLevUp();
                 events.Execute(property, property);
-                OnPropertyLevUp(property);
+                if (OnPropertyLevUp != null)
+                {
+                    OnPropertyLevUp(property);
+                }
                 UMengAPI.RoleSkillLevUp(skillInfo.name, skillInfo.level);
             }, false);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -93,13 +94,16 @@ public class RolesTests : IDisposable
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Skill");
 		Program.Run("frames 2");
+		Umeng.GA.GA.Recorded.Clear();
 		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Assert.Equal(level + 1, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
+		Assert.Equal(level + 2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
 		Assert.True(GoldMgr.Instance.coin < 1000);
+		Assert.Equal(2, Umeng.GA.GA.Recorded.Count(r => r.StartsWith("Event RoleSkillLevUp")));
 
 		PlayerData.SetInt("GoldCoin", 0);
 		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Assert.Equal(level + 1, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+		Assert.Equal(level + 2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
 	}
 
 	[Fact]
