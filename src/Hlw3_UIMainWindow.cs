@@ -83,6 +83,20 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		BindAbout();
 	}
 
+	/// <summary>
+	/// The trial role lent for a run lasts that run: back Home, the player's own role is current
+	/// again.
+	/// </summary>
+	protected override void OnShow()
+	{
+		CurPlayerData data = CurPlayerData.Instance;
+		if (data.isRecommendRole)
+		{
+			data.ResetRecommendRole();
+			data.curRoleUid = data.selectedUid;
+		}
+	}
+
 	static void Bind(GameObject btn, Action onClick)
 	{
 		if (btn != null)

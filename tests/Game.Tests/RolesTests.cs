@@ -167,5 +167,13 @@ public class RolesTests : IDisposable
 			StageManager.Instance.EndStage(1000, false);
 		}
 		Assert.Equal(DateTime.Today.ToShortDateString(), PlayerData.GetString("ExperienceRole_Time"));
+
+		// Back Home after the trial run, the player's own role is current again.
+		TestSetup.RunUntil(() => Program.Screen().Contains("ResultLimitless(Clone)/Home"));
+		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
+		Assert.False(CurPlayerData.Instance.isRecommendRole);
+		Assert.Equal(CurPlayerData.Instance.selectedUid, CurPlayerData.Instance.curRoleUid);
+		OpenPrepare();
+		Assert.DoesNotContain("Role/Unlock", Program.Screen());
 	}
 }
