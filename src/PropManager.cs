@@ -70,7 +70,8 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// Adds count of the prop to the stock of its use type; false for an unknown prop.
+	/// Adds count of the prop to the stock of its use type, or, for a prop used at once (coins,
+	/// gems, role cards), runs its effect count times over; false for an unknown prop.
 	/// </summary>
 	public bool OnBuyProp(int propIndex, int count)
 	{
@@ -78,6 +79,10 @@ public class PropManager
 		if (info == null)
 		{
 			return false;
+		}
+		if (info.UseType == UseType.PromptlyUse)
+		{
+			IgniteProp(propIndex, count);
 		}
 		return container.OnBuyProp(info.UseType, propIndex, count);
 	}

@@ -52,10 +52,14 @@ public class RolesTests : IDisposable
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Role/Sprite3");
 		TestSetup.RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  0/3"));
-		RoleCollectSystem.Instance.OnCollectItem(601, 2);
-		Assert.Contains("Unlock/Card/Proc  2/3", Program.Screen());
+		// Treasure boxes from the store until one holds a card of the role.
+		JewelMgr.Instance.AddJewel(900);
+		for (int i = 0; i < 300 && RoleCollectSystem.Instance.GetCardCount(601) == 0; i++)
+			ShopPurchaseMgr.Instance.BuyProp(13, null, false);
+		Program.Run("frames 1");
+		Assert.Contains("Unlock/Card/Proc  1/3", Program.Screen());
 
-		RoleCollectSystem.Instance.OnCollectItem(601, 1);
+		RoleCollectSystem.Instance.OnCollectItem(601, 2);
 		Program.Run("frames 2");
 		string screen = Program.Screen();
 		Assert.True(RoleManager.Instance.IsAvatarPurchased(RoleManager.ToUid(4)));

@@ -60,6 +60,8 @@ public class StoreTests : IDisposable
 		Assert.Equal(1000, GoldMgr.Instance.coin);
 		TestSetup.RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
 
+		// The prize may have been coins: down to fewer than a spin costs.
+		Coins(1000);
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
 	}
@@ -189,8 +191,10 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Assert.Equal(97, JewelMgr.Instance.jewel);
+		List<BaseItem> won = null;
+		ShopPurchaseMgr.Instance.BuyProp(13, (b, items) => won = items, false);
+		// Three gems for the box, and the gems it held when it held gems.
+		Assert.Equal(97 + won.Where(i => i.id == 402).Sum(i => i.num), JewelMgr.Instance.jewel);
 		PlayerLoop.RunFrame();
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
@@ -198,8 +202,12 @@ public class StoreTests : IDisposable
 		Program.Run("frames 60");
 		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
 		Program.Run("frames 40");
+		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		Assert.Equal(7, JewelMgr.Instance.jewel);
+		// Ninety gems for the ten boxes; each box may hold five gems.
+		int gemsWon = JewelMgr.Instance.jewel - (jewels - 90);
+		Assert.InRange(gemsWon, 0, 50);
+		Assert.Equal(0, gemsWon % 5);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
