@@ -89,6 +89,24 @@ public class RolesTests : IDisposable
 	}
 
 	[Fact]
+	public void ForgingFromLevelZeroRaisesTheFirstTurtlePart()
+	{
+		Home();
+		ComponentMgr parts = ComponentMgr.Instance;
+		parts.AddComponentCarLevel(ComponentMgr.ComponentCarType.CarPet, -parts.carPetLevel);
+		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
+			parts.AddComponent(t, 50);
+		int wood = parts.woodNum;
+		OpenPrepare();
+		Program.Run("click " + Prepare + "TabForge");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Forge/Turtle/Start");
+		Assert.Equal(wood - 12, parts.woodNum);
+		Assert.Equal(1, parts.carPetLevel);
+		Assert.Equal(1, PlayerData.GetInt("keyCar_Pet"));
+	}
+
+	[Fact]
 	public void UpgradingASkillChargesCoinsAndRaisesItsLevel()
 	{
 		Home();
