@@ -155,6 +155,8 @@ public class RolesTests : IDisposable
 		Assert.Contains("UIOwnInfoDlg/Head  [head_5]", Program.Screen());
 		Program.Run("click UIDlgMount/UIOwnInfoDlg/Close");
 		Assert.DoesNotContain("UIOwnInfoDlg", Program.Screen());
+		Program.Run("frames 10");
+		Assert.Contains("Hlw3_UIMainWindow/OwnInfo/Head  [head_5]", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/About");
 		Program.Run("frames 1");
