@@ -129,6 +129,39 @@ public class NetRoutine
         Singleton<SocketDriver>.instance.Send(OptCode.UploadSingleScore_C2S, query);
     }
 
+    public static void ChangeAvatarName(string name)
+    {
+        SceneControl.Instance.StartCoroutine(ChangeAvatarName_Coroutine(name));
+    }
+
+    /// <summary>
+    /// Asks the server for the new name; the player is renamed only when it answers Succeeded.
+    /// Event_ChangeNameSucceeded tells whether the name was taken, and no reply counts as a failure.
+    /// </summary>
+    static IEnumerator ChangeAvatarName_Coroutine(string name)
+    {
+        SocketDriver.WaitPacket waitPacket = new SocketDriver.WaitPacket();
+        yield return SceneControl.Instance.StartCoroutine(Singleton<SocketDriver>.instance.TryConnection_Coroutine());
+
+        DotaProto.ChangeAvatarName change = new DotaProto.ChangeAvatarName();
+        change.AvatarName = name;
+        yield return SceneControl.Instance.StartCoroutine(Singleton<SocketDriver>.instance.RPC_Coroutine
+        (
+            OptCode.ChangeAvatarName_C2S,
+            change,
+            waitPacket,
+            5
+        ));
+
+        DotaProto.ChangeAvatarName reply = waitPacket.ResponseProtoData as DotaProto.ChangeAvatarName;
+        bool succeeded = reply != null && reply.result == DotaProto.Respond_S2C.Succeeded;
+        if (succeeded)
+        {
+            UserInfo.ChangeAvatarName(name);
+        }
+        GlobalDispatcher.dispatchEvent("Event_ChangeNameSucceeded", Events.create(succeeded));
+    }
+
     public static void SendTestRequest(DotaProto.TestOpt testOpt)
     {
         SceneControl.Instance.StartCoroutine(SendTestRequest_Coroutine(testOpt));

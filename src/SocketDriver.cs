@@ -102,6 +102,7 @@ public class SocketDriver : Singleton<SocketDriver>
 		{ OptCode.QuerySocialInfo_C2S, typeof(DotaProto.QuerySocialInfo) },
 		{ OptCode.RequestRecoFriends_C2S, typeof(DotaProto.RequestRecoFriends) },
 		{ OptCode.AcceptRecoFriends_C2S, typeof(DotaProto.AcceptRecoFriends) },
+		{ OptCode.ChangeAvatarName_C2S, typeof(DotaProto.ChangeAvatarName) },
 	};
 
 	/// <summary>

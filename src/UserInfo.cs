@@ -95,6 +95,17 @@ public class UserInfo
 		PlayerData.SetString(Key_AvatarHead, head);
 	}
 
+	/// <summary>
+	/// The player's new name, once the server has taken it; each change is counted.
+	/// </summary>
+	public static void ChangeAvatarName(string name)
+	{
+		AvatarName = name;
+		TimesOfChangingName++;
+		PlayerData.SetString(Key_AvatarName, name);
+		PlayerData.SetInt(Key_TimesOfChangingName, TimesOfChangingName);
+	}
+
 	public static void SetEndlessScore(int score)
 	{
 		if (score > EndlessScore)

@@ -311,6 +311,15 @@ public class GameServerStandIn : IDisposable
 					EntryOf(collectEntries, count.EventID, player).Score = count.CollectCount;
 				}
 				return null;
+			case OptCode.ChangeAvatarName_C2S:
+				ChangeAvatarName change = (ChangeAvatarName)request;
+				bool held = string.IsNullOrEmpty(change.AvatarName) || players.Values.Any(p => p != player && p.AvatarName == change.AvatarName);
+				if (!held)
+				{
+					player.AvatarName = change.AvatarName;
+				}
+				change.result = held ? Respond_S2C.Failed : Respond_S2C.Succeeded;
+				return change;
 			case OptCode.QuerySocialInfo_C2S:
 				QuerySocialInfo query = (QuerySocialInfo)request;
 				Player found = players.Values.FirstOrDefault(p => p.SocialID == query.targetSocialID || p.UserID == query.targetSocialID);

@@ -245,6 +245,50 @@ public class OnlineTests : IDisposable
 		Assert.DoesNotContain("FestivalDlg", Program.Screen());
 	}
 
+	// Types into the text field at path and submits it, as the return key does.
+	static void Type(string path, string text)
+	{
+		UIInput input = GameObject.Find(path).GetComponent<UIInput>();
+		input.value = text;
+		input.Submit();
+		PlayerLoop.RunFrame();
+	}
+
+	[Fact]
+	public void RenamingGoesToTheServerWhichRefusesANameAnotherPlayerHolds()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-name", "55500001", "Taken Name"))
+		{
+			rival.Sync();
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/OwnInfo");
+			Program.Run("frames 2");
+			Program.Run("click UIDlgMount/UIOwnInfoDlg/ChangeName");
+			Type("UIDlgMount/ChangeAvatarName/Input", "Taken Name");
+			TestSetup.RunUntil(() => Program.Screen().Contains("ChangeAvatarName/Refused"));
+			Assert.NotEqual("Taken Name", UserInfo.AvatarName);
+			Assert.Equal(0, UserInfo.TimesOfChangingName);
+			Assert.Contains("UIOwnInfoDlg/ChangeName  ", Program.Screen());
+
+			Type("UIDlgMount/ChangeAvatarName/Input", "New Name");
+			TestSetup.RunUntil(() => !Program.Screen().Contains("ChangeAvatarName/"));
+			Program.Run("frames 1");
+			string screen = Program.Screen();
+			Assert.Contains("UIOwnInfoDlg/Name  New Name", screen);
+			Assert.DoesNotContain("UIOwnInfoDlg/ChangeName  ", screen);
+			Assert.Equal(1, UserInfo.TimesOfChangingName);
+			ChangeAvatarName ask = new ChangeAvatarName();
+			ask.AvatarName = "New Name";
+			Assert.Equal(Respond_S2C.Failed, rival.Ask<ChangeAvatarName>(OptCode.ChangeAvatarName_C2S, ask).result);
+		}
+
+		Home();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/OwnInfo");
+		Program.Run("frames 2");
+		Assert.Contains("UIOwnInfoDlg/Name  New Name", Program.Screen());
+		Assert.DoesNotContain("UIOwnInfoDlg/ChangeName  ", Program.Screen());
+	}
+
 	[Fact]
 	public void FriendsInviteAcceptAndRemoveThroughTheFriendTab()
 	{
