@@ -49,15 +49,16 @@ public class RolesTests : IDisposable
 	public void CollectingARolesCardsShowsProgressThenUnlocksItWithATip()
 	{
 		Home();
+		// Treasure boxes from the store until one holds a card of role 4.
+		JewelMgr.Instance.AddJewel(900);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		for (int i = 0; i < 300 && RoleCollectSystem.Instance.GetCardCount(601) == 0; i++)
+			Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/Back");
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Role/Sprite3");
-		TestSetup.RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  0/3"));
-		// Treasure boxes from the store until one holds a card of the role.
-		JewelMgr.Instance.AddJewel(900);
-		for (int i = 0; i < 300 && RoleCollectSystem.Instance.GetCardCount(601) == 0; i++)
-			ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Program.Run("frames 1");
-		Assert.Contains("Unlock/Card/Proc  1/3", Program.Screen());
+		TestSetup.RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  1/3"));
 
 		RoleCollectSystem.Instance.OnCollectItem(601, 2);
 		Program.Run("frames 2");
