@@ -97,10 +97,17 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 
 	/// <summary>
 	/// The first showing of a run enters the game (a new player's first start before it); every
-	/// later one comes back to Home. The gift packs tied to those game nodes pop.
+	/// later one comes back to Home. The gift packs tied to those game nodes pop. The trial role
+	/// lent for a run lasts that run: back Home, the player's own role is current again.
 	/// </summary>
 	protected override void OnShow()
 	{
+		CurPlayerData data = CurPlayerData.Instance;
+		if (data.isRecommendRole)
+		{
+			data.ResetRecommendRole();
+			data.curRoleUid = data.selectedUid;
+		}
 		if (entered)
 		{
 			GameNodeMessage.Instance.Execute(GameNode.BackToMain);
