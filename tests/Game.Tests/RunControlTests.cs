@@ -213,11 +213,12 @@ public class RunControlTests : IDisposable
 	[Fact]
 	public void WithNoChargeTheSkillButtonOffersOneForGemsWhichFiresTheSkill()
 	{
+		// A player who holds no skill charge (earlier tests' boxes may have given some).
+		PropManager.Instance.OnBuyProp(301, -PropManager.Instance.getPropNum(301));
 		StartStage102();
 		JewelMgr.Instance.AddJewel(10);
 		int jewels = JewelMgr.Instance.jewel;
-		int charges = PropManager.Instance.getPropNum(301);
-		Assert.Equal(0, charges);
+		Assert.Equal(0, PropManager.Instance.getPropNum(301));
 		Program.Run("click " + SkillButton);
 		Assert.Contains("BuySkillCustomableDlg/Num  0", Program.Screen());
 		Program.Run("click UIDlgMount/BuySkillCustomableDlg/Buy");
