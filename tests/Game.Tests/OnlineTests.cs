@@ -166,18 +166,22 @@ public class OnlineTests : IDisposable
 	}
 
 	// An endless run from Home's Start; the runner falls once the check passes, the player gives up
-	// the revive and the result shows.
+	// the revive and the result shows. The day's trial role is left for a later first run.
 	static void EndlessRun(Func<bool> during)
 	{
+		string trialDay = PlayerData.GetString("ExperienceRole_Time");
 		JewelMgr.Instance.AddJewel(100);
 		StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
 		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		for (int i = 0; i < 5 && Program.Screen().Contains("NodePackDlg/Close"); i++)
+			Program.Run("click UIDlgMount/NodePackDlg/Close");
 		TestSetup.RunUntil(during);
 		SimDriving.Instance.Die();
 		TestSetup.RunUntil(() => Program.Screen().Contains("Hlw3_NewReviveDlg/GiveUp"));
 		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
 		TestSetup.RunUntil(() => Program.Screen().Contains("ResultLimitless(Clone)/Ladder/"));
+		PlayerData.SetString("ExperienceRole_Time", trialDay);
 	}
 
 	[Fact]
