@@ -48,11 +48,12 @@ public class GuideMgr
 	}
 
 	/// <summary>
-	/// Starts guide id at its first step; a finished guide, or one already running, is left alone.
+	/// Starts guide id at its first step; a finished guide is left alone, and while a guide runs no
+	/// other begins (it begins once the running one is finished).
 	/// </summary>
 	public void BeginGuide(GuideId id)
 	{
-		if (id == GuideId.None || isGuideFinish(id) || curGuideId == id)
+		if (id == GuideId.None || isGuideFinish(id) || curGuideId != GuideId.None)
 		{
 			return;
 		}

@@ -83,9 +83,22 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 		BindAbout();
 	}
 
+	/// <summary>
+	/// A button with a UIButton gets the action as its delegate, so the guide tip over it can pass
+	/// the click on when it is done.
+	/// </summary>
 	static void Bind(GameObject btn, Action onClick)
 	{
-		if (btn != null)
+		if (btn == null)
+		{
+			return;
+		}
+		UIButton button = btn.GetComponent<UIButton>();
+		if (button != null)
+		{
+			EventDelegate.Add(button.onClick, delegate { onClick(); });
+		}
+		else
 		{
 			UIEventListener.Get(btn).onClick = delegate { onClick(); };
 		}

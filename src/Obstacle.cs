@@ -24,6 +24,10 @@ public class Obstacle : MonoBehaviour
 		IsFlyAway = true;
 		flyAwaySource = source;
 		LeftHP = 0;
+		if (this is SmallMonster)
+		{
+			SceneManager.Instance.OnMonsterKilled();
+		}
 		Destroy(gameObject);
 	}
 }

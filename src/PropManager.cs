@@ -153,7 +153,7 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// The runner picked up a prop: its listeners hear of it, then it works at once.
+	/// The runner picked up a prop: it is counted, its listeners hear of it, then it works at once.
 	/// </summary>
 	public void OnEatProp(int propIndex)
 	{
@@ -162,6 +162,7 @@ public class PropManager
 			Debugger.LogError("unknown prop index : " + propIndex);
 			return;
 		}
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalPropGot, propIndex, 1);
 		events.handleOnCB(propIndex);
 		IgniteProp(propIndex, 1);
 	}
@@ -169,7 +170,8 @@ public class PropManager
 	IPropFunctions functions;
 
 	/// <summary>
-	/// Runs the prop's effect count times over (PropFunctions, by its Prop.Type).
+	/// Runs the prop's effect count times over (PropFunctions, by its Prop.Type). A start or click
+	/// prop counts as a function item used.
 	/// </summary>
 	public void IgniteProp(int propIndex, int count)
 	{
@@ -178,6 +180,11 @@ public class PropManager
 			functions = PropFunctonFactory.Create(dictPropInfo);
 		}
 		functions.IgniteProp(propIndex, count);
+		UseType use = dictPropInfo[propIndex].UseType;
+		if (use == UseType.StartUse || use == UseType.ClickUse)
+		{
+			StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, count);
+		}
 	}
 
 	/// <summary>

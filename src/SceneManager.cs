@@ -72,6 +72,11 @@ public class SceneManager
 		StageScore_AfterBuff = 0f;
 		IsInStage = true;
 		ResetRun();
+		runner = SimDriving.Instance;
+		if (runner)
+		{
+			runner.RoleStartJump += OnJump;
+		}
 		if (onStageStart != null)
 		{
 			onStageStart(stageID);
@@ -90,7 +95,12 @@ public class SceneManager
 		stageScore = RunningScore_BeforeBuff;
 		StageScore_AfterBuff = stageScore * Mathf.Max(1, StageScoreBuff()) * (100 + StagePetBuff()) / 100f;
 		IsInStage = false;
+		if (runner)
+		{
+			runner.RoleStartJump -= OnJump;
+		}
 		FinishRun();
+		TriggerRunStatistics();
 		if (onStageFinish != null)
 		{
 			onStageFinish(currentStageID, success);
@@ -140,6 +150,58 @@ public class SceneManager
 	void RegistRunListeners()
 	{
 		GameNodeMessage.Instance.RegistOneByOne(GameNode.StartFighting, new NSSceneManager.StartGameListener());
+		onBossKilled += delegate { CountInRun(ref bossesKilled, StatisticType.TotalKillBoss); };
+	}
+
+	/// <summary>
+	/// Monsters and bosses beaten, and jumps made, in this run.
+	/// </summary>
+	int monstersKilled;
+	int bossesKilled;
+	int jumps;
+	SimDriving runner;
+
+	/// <summary>
+	/// The runner knocked a monster off the road.
+	/// </summary>
+	public void OnMonsterKilled()
+	{
+		CountInRun(ref monstersKilled, StatisticType.TotalKillMonsters);
+	}
+
+	void OnJump(Params.Param p)
+	{
+		CountInRun(ref jumps, StatisticType.TotalJumpCount);
+	}
+
+	void CountInRun(ref int count, StatisticType total)
+	{
+		if (IsInStage)
+		{
+			count++;
+			StatisticTrigger.Instance.Trigger(total, 1);
+		}
+	}
+
+	/// <summary>
+	/// The finished run counts for the daily tasks and the score missions: its score, distance,
+	/// gold, revives, and its best counts of one run.
+	/// </summary>
+	void TriggerRunStatistics()
+	{
+		StatisticTrigger trigger = StatisticTrigger.Instance;
+		int score = (int)StageScore_AfterBuff;
+		trigger.Trigger(StatisticType.TotalScore, score);
+		trigger.Trigger(StatisticType.SingleScore, score);
+		trigger.Trigger(StatisticType.TotalDistance, (int)stageDistance);
+		trigger.Trigger(StatisticType.SingleDistance, (int)stageDistance);
+		trigger.Trigger(StatisticType.TotalGold, GoldCoinEarned);
+		trigger.Trigger(StatisticType.SingleGold, GoldCoinEarned);
+		trigger.Trigger(StatisticType.TotalRevive, reviveTimes);
+		trigger.Trigger(StatisticType.SingleRevive, reviveTimes);
+		trigger.Trigger(StatisticType.SingleKillMonsters, monstersKilled);
+		trigger.Trigger(StatisticType.SingleKillBoss, bossesKilled);
+		trigger.Trigger(StatisticType.SingleJumpCount, jumps);
 	}
 
 	void ResetRun()
@@ -148,6 +210,7 @@ public class SceneManager
 		energy = 0f;
 		GoldCoinEarned = 0;
 		reviveTimes = 0;
+		monstersKilled = bossesKilled = jumps = 0;
 		goldTimesFull = 1;
 		scorePropBuff = attackBuff = defenseBuff = fullHPBuff = 0;
 		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;

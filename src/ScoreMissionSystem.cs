@@ -93,7 +93,6 @@ public class ScoreMissionSystem : ISubModule, IPurge, IUpdate
 
 	void handleOnStageEnd(int stageIndex, bool success)
 	{
-		StatisticTrigger.Instance.Trigger(StatisticType.SingleScore, (int)SceneManager.Instance.StageScore_AfterBuff);
 		CheckMissionFinish();
 	}
 

@@ -435,6 +435,7 @@ public class SimDriving : MonoBehaviour
 			return;
 		}
 		mgr.ClearEnergy();
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalIgniteSkill, 1);
 		if (immediate)
 		{
 			StartSkill();

@@ -19,7 +19,7 @@ public class UIScoreTaskTip : TimedTip
 		{
 			return false;
 		}
-		desc.text = Localization.Get(record.taskInfo.Describe);
+		desc.text = record.taskInfo.Describe;
 		progress.text = string.Format("{0}/{1}", record.GetTaskProgerss(), record.taskInfo.FinishCount);
 		return true;
 	}

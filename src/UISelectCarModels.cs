@@ -39,6 +39,8 @@ public class UISelectCarModels : UISelectModels
 			listModel[i].SetChoose(false);
 		}
 		RreshLock ();
+		// The car guide's steps: the cars are shown, then left.
+		GuideMgr.Instance.OnCmdDone(GuideId.BuyCar);
 	}
 
 	protected override void OnHide()
@@ -50,6 +52,7 @@ public class UISelectCarModels : UISelectModels
 		// Destroys the preview car on hide; UIRotateModelCar looks it up again when it reappears.
 		Destroy(CarGo.transform.FindChild("car").gameObject);
 		CarGo.SetActive(false);
+		GuideMgr.Instance.OnCmdDone(GuideId.BuyCar);
 	}
 
 	protected override void ReFresh (int index, bool isVisible)

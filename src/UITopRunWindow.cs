@@ -31,6 +31,12 @@ public class UITopRunWindow : UIDisplayBase
 	[SerializeField]
 	private UIToggle toggleComp;
 
+	/// <summary>
+	/// The friend tab's red dot: shown while a friend has an award to take.
+	/// </summary>
+	[SerializeField]
+	private GameObject friendNotify;
+
 	#endregion
 
 	#region inner
@@ -41,6 +47,8 @@ public class UITopRunWindow : UIDisplayBase
 
 	private bool isGuideOpen;
 
+	private IBtnNotifyCheck friendAward = new NotifyFriendAward();
+
 	#endregion
 
 	#region frame
@@ -48,6 +56,12 @@ public class UITopRunWindow : UIDisplayBase
 	//--------------------------
 	protected override void OnShow()
 	{
+		// The friend list is asked for at once, so the friend tab's red dot is known before the tab
+		// is opened.
+		FriendSystem.onFriendListRefreshed += RefreshFriendNotify;
+		RefreshFriendNotify();
+		StartCoroutine(FriendSystem.instance.RequestFriendList_Coroutine());
+
 		NewUIWindow window = GetComponent<NewUIWindow>();
 
 		Params.Param param = window.mParam;
@@ -68,6 +82,16 @@ public class UITopRunWindow : UIDisplayBase
 		}
 		else
 			toggleComp.value = true;
+	}
+
+	protected override void OnHide()
+	{
+		FriendSystem.onFriendListRefreshed -= RefreshFriendNotify;
+	}
+
+	void RefreshFriendNotify()
+	{
+		friendNotify.SetActive(friendAward.HasNotify());
 	}
 
 	#endregion

@@ -5,8 +5,8 @@ namespace NSDailyActivitySystem
 {
 	/// <summary>
 	/// Today's count of each daily task, fed by StatisticTrigger: a trigger of a watched task's type
-	/// (and item, when the task names one) adds its value, or 1 when it has none. Saved with the
-	/// day; another day reads back zero.
+	/// (and item, when the task names one) adds its value, or 1 when it has none; a value of 0 adds
+	/// nothing. Saved with the day; another day reads back zero.
 	/// </summary>
 	class ProgressStatistics : IStatistic
 	{
@@ -84,12 +84,16 @@ namespace NSDailyActivitySystem
 
 		void Add(StatisticType type, int itemID, int val)
 		{
+			if (val <= 0)
+			{
+				return;
+			}
 			bool changed = false;
 			foreach (DailyActivity act in watched)
 			{
 				if (act.type == type && (act.extraParam == 0 || act.extraParam == itemID))
 				{
-					progress[act.activityOrder] += val > 0 ? val : 1;
+					progress[act.activityOrder] += val;
 					changed = true;
 				}
 			}

@@ -265,7 +265,8 @@ public class WeeklyCollectSystem : ISubModule, IRecordUpdate, IPurge, IUpdate
         TimeSpan timeSpan = time.GetTimeSpan(DateTime.Now);
         int tasksPast = (int)timeSpan.TotalDays / 7;
         timeSpan -= new TimeSpan(7 * (tasksPast + 1), 0, 0, 0);
-        Debugger.Log(string.Format("{0} - {1}:{2}:{3}", timeSpan.Days, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds));
+        TimeSpan left = -timeSpan;
+        Debugger.Log(string.Format("weekly task left: {0} - {1}:{2:00}:{3:00}", left.Days, left.Hours, left.Minutes, left.Seconds));
 
         // The extra second lands the callback after the boundary, so GetTaskIndex already returns
         // the new week.
