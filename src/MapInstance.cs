@@ -583,6 +583,14 @@ public class MapInstance : MonoBehaviour
         SetCenterVisible(false);
     }
 
+    /// <summary>
+    /// The map's back button: to Home.
+    /// </summary>
+    public void OnHandleBtnBack()
+    {
+        UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+    }
+
     public void OnHandleBtnStart()
     {
         GuideMgr.Instance.OnCmdDone(GuideId.FirstStage);

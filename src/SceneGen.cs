@@ -210,7 +210,8 @@ public class SceneGen : MonoBehaviour
         ClearRoad();
         CurPlayerData.Instance.SetState(CurPlayerData.State.Show);
         SimDriving runner = SimDriving.Instance;
-        if (!runner)
+        // The last run's runner is hidden once another role became the current one.
+        if (!runner || !runner.gameObject.activeInHierarchy)
         {
             RoleData data = CurPlayerData.Instance.avatarData;
             Avatar avatar = data != null ? RoleManager.Instance.FetchAvatar(data.id) : null;
