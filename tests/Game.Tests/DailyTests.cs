@@ -71,7 +71,7 @@ public class DailyTests : IDisposable
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Weekly");
 		Program.Run("frames 1");
-		Assert.Contains("UIWeeklyMissionDlg/Tasks/GoingOn(Clone)/Progress  0/" + task.i2, Program.Screen());
+		Assert.Contains("UIWeeklyMissionDlg/Tasks/GoingOn(Clone)/Progress  " + WeeklyCollectSystem.Instance.TaskRecord[week] + "/" + task.i2, Program.Screen());
 	}
 
 	[Fact]
@@ -125,17 +125,25 @@ public class DailyTests : IDisposable
 		DailyActivitySystem daily = DailyActivitySystem.Instance;
 		DailyActivityRecord task = daily.GetByActivityIndex(2);
 		int before = daily.curActiveness;
+		int progress = task.curProcess;
 		StatisticTrigger.Instance.Trigger(task.dailyAct.type, task.dailyAct.countRequest);
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Mission");
 		Program.Run("frames 1");
 		string window = "UIWindowMount/Hlw3_MissionWindow/Daily/";
-		Assert.Contains("2: " + task.dailyAct.type + " " + task.dailyAct.countRequest + "/", Program.Screen());
+		Assert.Contains("2: " + task.dailyAct.type + " " + (progress + task.dailyAct.countRequest) + "/", Program.Screen());
+		// Get takes every finished task (the runs of earlier tests may have finished others).
+		int due = 0;
+		foreach (int index in daily.getActivityList())
+		{
+			DailyActivityRecord done = daily.GetByActivityIndex(index);
+			due += done != null && done.IsFinished ? done.activeness : 0;
+		}
 		Program.Run("click " + window + "Get");
 		string screen = Program.Screen();
 		Assert.Contains("DinDin_AwardInfoListDlg/Items  ", screen);
 		Assert.Contains("2: [taken]", screen);
-		Assert.Equal(before + task.activeness, daily.curActiveness);
+		Assert.Equal(before + due, daily.curActiveness);
 		Assert.Null(daily.GetAward(2));
 
 		Program.Run("click " + window + "Box");

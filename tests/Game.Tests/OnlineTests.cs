@@ -356,6 +356,28 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void AFriendsAwardLightsTheFriendTabsRedDot()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-dot", "S-DOT", "Runner"))
+		{
+			InviteFriendRequest invite = new InviteFriendRequest();
+			invite.targetUserID = UserInfo.UserID;
+			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
+			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-dot", true, null));
+			UpdateScoreMissionID mission = new UpdateScoreMissionID();
+			mission.ID = 6;
+			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
+		}
+		string dot = "UIWindowMount/DinDin_UITopRun/Tabs/Friends/Notify  [notify]";
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		TestSetup.RunUntil(() => Program.Screen().Contains(dot));
+
+		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-dot", null));
+		Assert.DoesNotContain(dot, Program.Screen());
+	}
+
+	[Fact]
 	public void AFriendsMissionProgressPaysItsAwardOnce()
 	{
 		Home();

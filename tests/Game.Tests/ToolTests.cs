@@ -109,6 +109,28 @@ public class ToolTests : IDisposable
 	}
 
 	[Fact]
+	public void ActivityNoticeShowsItsPictureAndCloses()
+	{
+		string bundles = "dalvivo/Dalvivo_Android/AssetBundles/";
+		Put(bundles + "version.txt", "notify_act.unity3d=6\n");
+		Put(bundles + "notify_act.unity3d",
+			"{\"name\":\"notify_act\",\"components\":[{\"type\":\"VersionActivity\",\"fields\":{\"valid\":true,\"tex\":\"Notice/act\"}}]}");
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		NotifyActSystem.Instance.PrePurge();
+		NotifyActSystem.Instance.Purge();
+		NotifyActSystem.Instance.Init();
+		NotifyActSystem.Instance.Start();
+		RunUntil(() => NotifyActSystem.Instance.enable);
+
+		EventDispatchers.Dispatch(EventKeys.EventKey_Notify, null);
+		Program.Run("frames 1");
+		Assert.Contains("UIDlgMount/Notice_Activity/Picture", Program.Screen());
+		Program.Run("click UIDlgMount/Notice_Activity/Close");
+		Assert.DoesNotContain("Notice_Activity", Program.Screen());
+	}
+
+	[Fact]
 	public void GiftToolSyncsConfigsAndCreatesAMissingVersion()
 	{
 		Put("GiftTools/md5.json", "{\"v1/Dynamic/packs.xml\":\"a1\"}");
