@@ -106,15 +106,15 @@ public class DailyTests : IDisposable
 	public void GuideRunsItsStepsThenStaysFinished()
 	{
 		GuideMgr guide = GuideMgr.Instance;
-		guide.BeginGuide(GuideId.Bridge);
-		Assert.Equal(GuideId.Bridge, guide.curGuideId);
-		guide.OnCmdDone(GuideId.Forge);
+		guide.BeginGuide(GuideId.Forge);
+		Assert.Equal(GuideId.Forge, guide.curGuideId);
+		guide.OnCmdDone(GuideId.Bridge);
 		Assert.Equal(0, guide.CurCmdIndex());
 		for (int i = 0; i < 4; i++)
-			guide.OnCmdDone(GuideId.Bridge);
+			guide.OnCmdDone(GuideId.Forge);
 		Assert.Equal(GuideId.None, guide.curGuideId);
-		Assert.True(guide.isGuideFinish(GuideId.Bridge));
-		guide.BeginGuide(GuideId.Bridge);
+		Assert.True(guide.isGuideFinish(GuideId.Forge));
+		guide.BeginGuide(GuideId.Forge);
 		Assert.Equal(GuideId.None, guide.curGuideId);
 	}
 

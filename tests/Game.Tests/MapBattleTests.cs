@@ -48,6 +48,27 @@ public class MapBattleTests : IDisposable
 
 
 	[Fact]
+	public void TheBridgeGuideRunsFromItsButtonThroughABuiltPiece()
+	{
+		Home();
+		// Stage 4 has a star and the first bridge piece's materials are there: the map offers the guide.
+		PlayerData.SetInt(StarMgr.Key_StageStar + 104, 1);
+		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
+			ComponentMgr.Instance.AddComponent(t, 60);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
+		const string map = "UIWindowMount/Hlw3_StageSelectWindow/Map/";
+		Program.Run("click " + map + "GuideBridge/Known");
+		Program.Run("frames 1");
+		Assert.Equal(GuideId.Bridge, GuideMgr.Instance.curGuideId);
+		Program.Run("click " + map + "BuildBridge");
+		Program.Run("frames 70");
+		Program.Run("click " + map + "GuideKnown/Known");
+		Program.Run("frames 1");
+		Assert.True(GuideMgr.Instance.isGuideFinish(GuideId.Bridge));
+		Assert.Equal(GuideId.None, GuideMgr.Instance.curGuideId);
+	}
+
+	[Fact]
 	public void BattleMatchPaysItsEntryFindsARivalAndStartsTheFight()
 	{
 		Home();

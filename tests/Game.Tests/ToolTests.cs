@@ -115,12 +115,13 @@ public class ToolTests : IDisposable
 		Put(bundles + "version.txt", "notify_act.unity3d=6\n");
 		Put(bundles + "notify_act.unity3d",
 			"{\"name\":\"notify_act\",\"components\":[{\"type\":\"VersionActivity\",\"fields\":{\"valid\":true,\"tex\":\"Notice/act\"}}]}");
+		// A fresh notice system, as after a restart, hears the start's bundle check.
 		Program.LoadLevel("loading");
-		Program.RunUntilStarted();
 		NotifyActSystem.Instance.PrePurge();
 		NotifyActSystem.Instance.Purge();
 		NotifyActSystem.Instance.Init();
 		NotifyActSystem.Instance.Start();
+		Program.RunUntilStarted();
 		RunUntil(() => NotifyActSystem.Instance.enable);
 
 		EventDispatchers.Dispatch(EventKeys.EventKey_Notify, null);
