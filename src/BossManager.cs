@@ -87,6 +87,22 @@ public class BossManager
     }
 
     /// <summary>
+    /// True once for each boss distance the road has reached in this run: the fork before the
+    /// boss goes there.
+    /// </summary>
+    public bool CheckForkOnDistance(float distance)
+    {
+        if (NextDistanceIndex >= BossDistanceConfig.listDistance.Count || distance < BossDistanceConfig.listDistance[NextDistanceIndex])
+        {
+            return false;
+        }
+        NextDistanceIndex++;
+        return true;
+    }
+
+    public int ForkRoadID { get { return BossDistanceConfig.ForkRoadID; } }
+
+    /// <summary>
     /// Always reports a boss unless the config for NextBossIndex is missing; newDistance is not
     /// used.
     /// </summary>

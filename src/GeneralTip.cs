@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The text tip (UITipId.Text): shows the param's text for a while.
+/// The text tip (UITipId.Text): shows the param's text for a while; a tip shown with no param
+/// (the accelerate and beaten-boss tips) shows its view's own text.
 /// </summary>
 public class GeneralTip : TimedTip
 {
@@ -10,7 +11,10 @@ public class GeneralTip : TimedTip
 
 	protected override bool Show(Params.Param param)
 	{
-		lab.text = param == null ? string.Empty : param.Getobject() as string;
+		if (param != null)
+		{
+			lab.text = param.Getobject() as string;
+		}
 		return true;
 	}
 }

@@ -68,7 +68,8 @@ public class Prop : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The prop's row in the prop table; the runner picks it up when it reaches it in its lane.
+	/// The prop's row in the prop table; the runner picks it up when it reaches it in its lane. A
+	/// road spot with 0 gets a random prop when its road clip is laid.
 	/// </summary>
 	public int propIndex;
 

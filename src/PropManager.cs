@@ -70,7 +70,8 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// Adds count of the prop to the stock of its use type; false for an unknown prop.
+	/// Adds count of the prop to the stock of its use type; a prop used at once (coins, gems,
+	/// tickets ...) takes effect count times over instead. False for an unknown prop.
 	/// </summary>
 	public bool OnBuyProp(int propIndex, int count)
 	{
@@ -78,6 +79,10 @@ public class PropManager
 		if (info == null)
 		{
 			return false;
+		}
+		if (info.UseType == UseType.PromptlyUse)
+		{
+			IgniteProp(propIndex, count);
 		}
 		return container.OnBuyProp(info.UseType, propIndex, count);
 	}
@@ -119,6 +124,23 @@ public class PropManager
 		{
 			randomEnabled.Remove(propIndex);
 		}
+	}
+
+	/// <summary>
+	/// A prop for a random spot of the road: one of the props taken into a run (start props) or
+	/// of those switched on by events and tasks; 0 when there is none.
+	/// </summary>
+	public int DrawRandomProp()
+	{
+		List<int> pool = new List<int>(randomEnabled);
+		foreach (PropInfo info in dictPropInfo.Values)
+		{
+			if (info.UseType == UseType.StartUse && !pool.Contains(info.PropIndex))
+			{
+				pool.Add(info.PropIndex);
+			}
+		}
+		return pool.Count > 0 ? pool[UnityEngine.Random.Range(0, pool.Count)] : 0;
 	}
 
 	/// <summary>

@@ -41,6 +41,14 @@ public class RoadClipMgr
 		return chosen.name;
 	}
 
+	/// <summary>
+	/// True while a sequence still owes its next clip.
+	/// </summary>
+	public bool HasPending
+	{
+		get { return pendingClip != null; }
+	}
+
 	static RoadClipConfig.Clip Draw(List<RoadClipConfig.Clip> clips)
 	{
 		HashSet<string> followers = new HashSet<string>();

@@ -63,6 +63,7 @@ public class SceneGen : MonoBehaviour
         if (fireBallPrefab == null) fireBallPrefab = Resources.Load<GameObject>(CatalogFolder + "Effects/FireBall");
         if (fireBallParticle == null) fireBallParticle = Resources.Load<GameObject>(CatalogFolder + "Effects/FireBallParticle");
         if (lightingPrefab == null) lightingPrefab = Resources.Load<GameObject>(CatalogFolder + "Effects/Lightning");
+        if (RoadSetMidTriggerPrefab == null) RoadSetMidTriggerPrefab = Resources.Load<GameObject>(CatalogFolder + "RoadSetMid");
     }
 
     /// <summary>
@@ -153,6 +154,7 @@ public class SceneGen : MonoBehaviour
     List<RoadClip> roadClips = new List<RoadClip>();
     bool trackOver;
     bool finishPending;
+    bool endless;
 
     public List<RoadClip> GetRoadClips()
     {
@@ -202,8 +204,9 @@ public class SceneGen : MonoBehaviour
 
     /// <summary>
     /// Sets up a new run: the old road goes, the current role's character becomes the runner at
-    /// the start, and the first clips are laid. A stage's track ends at a finish line; the endless
-    /// track goes on.
+    /// the start, the day starts again (GameTime, made from SceneGen/GameTime at the first run) and
+    /// the first clips are laid. A stage's track ends at a finish line; the endless track goes on,
+    /// with a fork before each boss.
     /// </summary>
     public SimDriving PrepareRun(int stageIndex)
     {
@@ -228,7 +231,14 @@ public class SceneGen : MonoBehaviour
         trackOver = finishPending = false;
         GameTimeTrans = IsDivergence = IsRoadSetMid = false;
         StageInfo info = StageManager.Instance.GetStageInfo(stageIndex);
-        bool endless = info != null && info.stageType == StageManager.StageType.Endless;
+        endless = info != null && info.stageType == StageManager.StageType.Endless;
+        BossManager.Instance.ResetForStage();
+        if (!GameTime.Instance)
+        {
+            Instantiate(Resources.Load<GameObject>(CatalogFolder + "GameTime"));
+        }
+        GameTime.Instance.nexTime = 1;
+        GameTime.Instance.ResetTime();
         if (!PrefabGenerator.Instance.Begin(endless, OnTrackFinish))
         {
             trackOver = true;
@@ -239,13 +249,26 @@ public class SceneGen : MonoBehaviour
 
     /// <summary>
     /// Lays clips up to RoadAhead in front of z, removes those far behind, and wins the stage once
-    /// the runner is past the finish line.
+    /// the runner is past the finish line. Nothing is laid past a fork until the runner has taken
+    /// one of its ways (Divergence).
     /// </summary>
     public void UpdateRoad(float z)
     {
-        while (!trackOver && PrevEndPos.z < z + RoadAhead)
+        while (!trackOver && !IsDivergence && PrevEndPos.z < z + RoadAhead)
         {
-            GameObject prefab = GameTimeTrans ? FetchTransRoad() : PrefabGenerator.Instance.FetchNext(PrevEndPos);
+            GameObject prefab;
+            if (GameTimeTrans)
+            {
+                prefab = FetchTransRoad();
+            }
+            else if (endless && !Global.Instance.roadClipMgr.HasPending && BossManager.Instance.CheckForkOnDistance(PrevEndPos.z))
+            {
+                prefab = FetchRoad(BossManager.Instance.ForkRoadID);
+            }
+            else
+            {
+                prefab = PrefabGenerator.Instance.FetchNext(PrevEndPos);
+            }
             if (!prefab)
             {
                 trackOver = true;
@@ -288,6 +311,10 @@ public class SceneGen : MonoBehaviour
         }
         foreach (Prop prop in go.GetComponentsInChildren<Prop>())
         {
+            if (prop.propIndex == 0)
+            {
+                prop.propIndex = PropManager.Instance.DrawRandomProp();
+            }
             prop.gameObject.layer = Layer.PROP;
         }
         roadClips.Add(clip);
@@ -305,13 +332,25 @@ public class SceneGen : MonoBehaviour
     }
 
     /// <summary>
-    /// A clip of the day time's transition road.
+    /// A clip of the day time's transition road; the day moves on to its next time.
     /// </summary>
     GameObject FetchTransRoad()
     {
         GameTimeTrans = false;
-        int index;
         int roadID = GameTime.Instance ? GameTime.Instance.GetTransRoadIndex() : TrackSetting.TransRoadIDStart;
+        if (GameTime.Instance)
+        {
+            GameTime.Instance.ConvertToNextTime();
+        }
+        return FetchRoad(roadID);
+    }
+
+    /// <summary>
+    /// A clip of the road setting roadID; the track's next clip when there is none.
+    /// </summary>
+    GameObject FetchRoad(int roadID)
+    {
+        int index;
         if (!TrackSetting.Instance.dictRoadIDIndex.TryGetValue(roadID, out index))
         {
             return PrefabGenerator.Instance.FetchNext(PrevEndPos);
@@ -322,6 +361,9 @@ public class SceneGen : MonoBehaviour
         return prefab ? prefab : PrefabGenerator.Instance.FetchNext(PrevEndPos);
     }
 
+    /// <summary>
+    /// The road goes, with a boss that left it for the run.
+    /// </summary>
     public void ClearRoad()
     {
         foreach (RoadClip clip in GetRoadClips())
@@ -329,6 +371,10 @@ public class SceneGen : MonoBehaviour
             Destroy(clip.gameObject);
         }
         roadClips.Clear();
+        if (Boss.Instance)
+        {
+            Destroy(Boss.Instance.gameObject);
+        }
     }
 
     /// <summary>

@@ -32,6 +32,14 @@ public class SceneManager
 	/// </summary>
 	public event Action<RoleData> onBossKilled;
 
+	public void OnBossKilled(RoleData boss)
+	{
+		if (onBossKilled != null)
+		{
+			onBossKilled(boss);
+		}
+	}
+
 	int currentStageID;
 	float startZ;
 	float stageScore;

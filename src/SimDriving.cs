@@ -223,6 +223,7 @@ public class SimDriving : MonoBehaviour
 		oneshotShield = false;
 		IsInRealScoreMode = true;
 		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
+		IsAccelerate = IsBeforeAccelerate = false;
 	}
 
 	/// <summary>

@@ -4,11 +4,13 @@ using System.Globalization;
 /// <summary>
 /// The track a run is built on (Resources/Dalvivo/TrackSetting.txt): road settings in order, each
 /// naming its road ID, the road clip group its clips are drawn from, how many clips it lasts and
-/// the runner's speed on it. IDs from 100000 are the day-time transition roads, outside the track.
+/// the runner's speed on it. IDs from 10000 are the boss roads and the fork before them, and from
+/// 100000 the day-time transition roads, both outside the track.
 /// </summary>
 public class TrackSetting
 {
 	public const int TransRoadIDStart = 100000;
+	public const int BossRoadIDStart = 10000;
 
 	public class RoadSetting
 	{
@@ -60,7 +62,7 @@ public class TrackSetting
 		first = last = -1;
 		foreach (RoadSetting rs in listRoadSetting)
 		{
-			if (rs.iRoadID >= TransRoadIDStart)
+			if (rs.iRoadID >= BossRoadIDStart)
 			{
 				continue;
 			}

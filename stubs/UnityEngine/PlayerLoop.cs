@@ -54,6 +54,7 @@ namespace UnityEngine {
 				Time.fixedTime += Time.fixedDeltaTime;
 				float d = Time.deltaTime; Time.deltaTime = Time.fixedDeltaTime;
 				Each("FixedUpdate");
+				Triggers.Step();
 				Resume(Phase.Fixed);
 				Time.deltaTime = d;
 			}

@@ -85,6 +85,7 @@ namespace UnityEngine {
 			GameObject g = new GameObject(e.TryGetProperty("name", out v) ? v.GetString() : "GameObject");
 			if (e.TryGetProperty("active", out v) && v.ValueKind == JsonValueKind.False) g.SetActive(false);
 			if (e.TryGetProperty("tag", out v)) g.tag = v.GetString();
+			if (e.TryGetProperty("layer", out v)) g.layer = v.GetInt32();
 			if (parent != null) { g.transform.parentT = parent; parent.children.Add(g.transform); }
 			if (e.TryGetProperty("components", out v))
 				foreach (JsonElement c in v.EnumerateArray()) {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The stage map (R8), the AI battle (R7) and the bosses (R4), from Home's buttons.
+// The stage map (R8) and the AI battle (R7), from Home's buttons.
 public class MapBattleTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
@@ -111,65 +111,5 @@ public class MapBattleTests : IDisposable
 		Assert.Equal(jewels + 2, JewelMgr.Instance.jewel);
 		Assert.Equal(wins + 1, StageManager.Instance.BattleJewelSuccessCount);
 		Assert.Equal(LastAIInfo.WaitResultState.None, last.BattleResultStateLast);
-	}
-
-	[Fact]
-	public void BossComesInOrderAndABeatenBossDropsItemsAndGold()
-	{
-		Home();
-		StageManager.Instance.prepareStageIndex = 102;
-		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
-		Program.Run("frames 30");
-		try
-		{
-			BossManager bosses = BossManager.Instance;
-			int next = bosses.nextBossid;
-			Assert.True(bosses.CheckBossOnDistance(0));
-			Assert.Same(Global.Instance.configList.configBossList.GetBossConfig(next), SceneGen.Instance.nextBossConfig);
-			bosses.OnBossKilled();
-			Assert.Equal(Math.Min(next + 1, Global.Instance.configList.configBossList.BossCount - 1), bosses.nextBossid);
-
-			// The beaten boss flees ahead of the runner, dropping pickups onto the road.
-			BossDroppingItem drop = SysConfig.Instance.BossDefeatDroppingItem;
-			drop.listItem.ForEach(item => item.Weight = item.PropIndex == 1 ? 1 : 0);
-			SceneGen.Instance.lastInterveneBossEndZ = SimDriving.Position.z + 1000f;
-			GameObject boss = new GameObject("Boss");
-			boss.transform.position = SimDriving.Position + new Vector3(0, 2, 20);
-			boss.AddComponent<BossDeathEffect>().StayPeriod = 0f;
-			int coins = SceneManager.Instance.GoldCoinEarned;
-			GameObject gold = new GameObject("BossGold");
-			gold.transform.position = SimDriving.Position + new Vector3(0, 0, 3);
-			gold.AddComponent<BossHurtGold>();
-			Program.Run("frames 45");
-			Assert.Contains(UnityEngine.Object.FindObjectsOfType<Prop>(), p => p.IsDropProp && p.propIndex == 1);
-			Assert.True(boss.transform.position.z > SimDriving.Position.z);
-			Assert.True(SceneManager.Instance.GoldCoinEarned >= coins + 10);
-			Assert.True(gold == null);
-
-			// The boss entrance holds the runner until its clip ends, then lets it run on.
-			float z = SimDriving.Position.z;
-			shanshenmiao_door door = new GameObject("TempleDoor").AddComponent<shanshenmiao_door>();
-			door.door = door.gameObject.AddComponent<TweenRotation>();
-			door.door1 = door.gameObject.AddComponent<TweenRotation>();
-			new GameObject("BossShow").AddComponent<BossShow>();
-			BossShow.Instance.ShowAnim();
-			Assert.Equal(SimDriving.ForwardMode.Idle, SimDriving.Instance.forwardMode);
-			Assert.False(SimDriving.Instance.IsControllable);
-			Program.Run("frames 3");
-			Assert.Equal(SimDriving.ForwardMode.Run, SimDriving.Instance.forwardMode);
-			Assert.True(SimDriving.Instance.IsControllable);
-			Assert.True(SimDriving.Position.z > z);
-
-			// The first boss flies in; its health bar shows 4 s later.
-			new GameObject("BossFirstShow").AddComponent<BossFirstShow>().OnShejingfeiFinish();
-			Assert.Equal(2101, RoleManager.Instance.shownBossId);
-			Assert.False(UIBossHp_New.Instance.gameObject.activeSelf);
-			Program.Run("frames 125");
-			Assert.True(UIBossHp_New.Instance.gameObject.activeSelf);
-		}
-		finally
-		{
-			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
-		}
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Running a stage (R1, R2, R5, R6): from the start gate through the run to its end.
+// Running a stage (R1, R2, R4, R5, R6): from the start gate through the run to its end.
 public class RunTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
@@ -137,5 +137,58 @@ public class RunTests : IDisposable
 		Assert.False(runner.IsDead);
 		Program.Run("frames 60");
 		Assert.Null(runner.DalvivoSkillTimer);
+	}
+
+	[Fact]
+	public void AnEndlessRunMeetsTheNextBossAtItsDistanceAndBeatsIt()
+	{
+		RoleData killed = null;
+		SceneManager.Instance.onBossKilled += r => killed = r;
+		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);
+		BossManager bosses = BossManager.Instance;
+		int next = bosses.nextBossid;
+		try
+		{
+			// The runner can't steer yet: a charge prop now and then takes it through the blocks.
+			float forkAt = 0f;
+			bool barShown = false;
+			int coins = 0;
+			for (int i = 0; i < 4000 && killed == null; i++)
+			{
+				if (i % 200 == 0)
+					PropManager.Instance.IgniteProp(108, 1);
+				PlayerLoop.RunFrame();
+				if (forkAt == 0f && SceneGen.Instance.nextBossConfig != null)
+				{
+					forkAt = SceneManager.Instance.Distance;
+					coins = SceneManager.Instance.GoldCoinEarned;
+				}
+				if (!barShown && UIBossHp_New.Instance.bar.activeInHierarchy)
+				{
+					barShown = true;
+					Assert.Contains("BossHp/Bar/Hp3", Program.Screen());
+				}
+			}
+			// The fork comes at the first boss distance; its middle way leads to the boss the order names.
+			int distance = SysConfig.Instance.BossDistanceConfig.listDistance[0];
+			Assert.InRange(forkAt, distance, distance + 70f);
+			BossConfig boss = Global.Instance.configList.configBossList.GetBossConfig(next);
+			Assert.Same(boss, SceneGen.Instance.nextBossConfig);
+			Assert.True(barShown);
+			Assert.NotNull(killed);
+			Assert.Equal(boss.RoleIndex, killed.roleIndex);
+			Assert.Equal(Math.Min(next + 1, Global.Instance.configList.configBossList.BossCount - 1), bosses.nextBossid);
+			Assert.DoesNotContain("BossHp/Bar", Program.Screen());
+
+			// Each hit threw gold at the runner; the beaten boss flees ahead, dropping its coins and gems.
+			Program.Run("frames 45");
+			Assert.True(SceneManager.Instance.GoldCoinEarned >= coins + 30);
+			Assert.True(Boss.Instance.GetComponent<BossDeathEffect>().enabled);
+			Assert.True(Boss.Instance.transform.position.z > SimDriving.Position.z);
+		}
+		finally
+		{
+			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		}
 	}
 }

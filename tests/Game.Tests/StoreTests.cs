@@ -190,16 +190,28 @@ public class StoreTests : IDisposable
 	{
 		Jewels(100);
 		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Assert.Equal(97, JewelMgr.Instance.jewel);
 		PlayerLoop.RunFrame();
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
+		// Gems drawn from the boxes are paid at once.
+		Assert.Equal(97 + GemsInBoxes(), JewelMgr.Instance.jewel);
 		Program.Run("frames 20");
 		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");
 		Program.Run("frames 60");
 		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
 		Program.Run("frames 40");
+		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		Assert.Equal(7, JewelMgr.Instance.jewel);
+		Assert.Equal(jewels - 90 + GemsInBoxes(), JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
+	}
+
+	static int GemsInBoxes()
+	{
+		UIBuyRandomItemSuccessTip.Param p = (UIBuyRandomItemSuccessTip.Param)GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>().mParam.Getobject();
+		int gems = 0;
+		foreach (TreasureContent c in p.list)
+			if (c.item.id == 402)
+				gems += c.item.num;
+		return gems;
 	}
 }
