@@ -70,8 +70,8 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// Adds count of the prop to the stock of its use type; a prop used at once (coins, gems,
-	/// tickets ...) takes effect count times over instead. False for an unknown prop.
+	/// Adds count of the prop to the stock of its use type; a prop of use type PromptlyUse (coins,
+	/// gems, role cards) is not stocked but takes its effect at once. False for an unknown prop.
 	/// </summary>
 	public bool OnBuyProp(int propIndex, int count)
 	{
