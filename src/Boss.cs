@@ -85,6 +85,7 @@ public class Boss : MonoBehaviour
 	IEnumerator Charge(float time)
 	{
 		yield return new WaitForSeconds(time);
+		SimDriving.Instance.SwitchForwardMode(SimDriving.ForwardMode.Run, false);
 		Hurt();
 	}
 

@@ -116,9 +116,10 @@ public class RunTests : IDisposable
 		Assert.Equal(0, inLaneOnly);
 		Assert.True(SceneManager.Instance.GoldCoinEarned > 0);
 
+		// A coin counts once, or more while a double-coin prop the magnet pulled in lasts.
 		int gold = SceneManager.Instance.GoldCoinEarned;
 		PropManager.Instance.OnEatProp(2);
-		Assert.Equal(gold + 1, SceneManager.Instance.GoldCoinEarned);
+		Assert.Equal(gold + SceneManager.Instance.PropGoldTimes, SceneManager.Instance.GoldCoinEarned);
 	}
 
 	[Fact]
@@ -137,6 +138,36 @@ public class RunTests : IDisposable
 		Assert.False(runner.IsDead);
 		Program.Run("frames 60");
 		Assert.Null(runner.DalvivoSkillTimer);
+	}
+
+	[Fact]
+	public void RoadPickupsOfTheNewPropsTakeTheirEffect()
+	{
+		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);
+		PropInfo eaten = null;
+		Action<PropInfo> onFly = p => eaten = p;
+		PropManager.Instance.RegistEvent(Prop.Type.FlyTime, onFly);
+		try
+		{
+			// Random spots got a prop from the table when their clip was laid.
+			foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
+				Assert.DoesNotContain(clip.GetComponentsInChildren<Prop>(), p => PropManager.Instance.getPoppInfo(p.propIndex) == null);
+
+			// The runner can't steer yet: a charge prop now and then takes it through the blocks,
+			// until it picks up a flight and flies.
+			for (int i = 0; i < 1500 && eaten == null; i++)
+			{
+				if (i % 200 == 0)
+					PropManager.Instance.IgniteProp(108, 1);
+				PlayerLoop.RunFrame();
+			}
+			Assert.NotNull(eaten);
+			Assert.True(SimDriving.Instance.IsFlying());
+		}
+		finally
+		{
+			PropManager.Instance.RemoveEvent(Prop.Type.FlyTime, onFly);
+		}
 	}
 
 	[Fact]

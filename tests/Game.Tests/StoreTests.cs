@@ -81,6 +81,9 @@ public class StoreTests : IDisposable
 	{
 		Coins(6000);
 		Jewels(0);
+		// Tickets and points won in boxes would pay the spin first.
+		RaffleTicketMgr.Instance.SpendTicket(RaffleTicketMgr.Instance.Ticket);
+		IntegralMgr.Instance.SpendIntegral(IntegralMgr.Instance.integral);
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Lottery");
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
