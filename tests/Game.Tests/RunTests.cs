@@ -153,7 +153,7 @@ public class RunTests : IDisposable
 			foreach (RoadClip clip in SceneGen.Instance.GetRoadClips())
 				Assert.DoesNotContain(clip.GetComponentsInChildren<Prop>(), p => PropManager.Instance.getPoppInfo(p.propIndex) == null);
 
-			// The runner can't steer yet: a charge prop now and then takes it through the blocks,
+			// Nothing steers the runner here: a charge prop now and then takes it through the blocks,
 			// until it picks up a flight and flies.
 			for (int i = 0; i < 1500 && eaten == null; i++)
 			{
@@ -180,7 +180,7 @@ public class RunTests : IDisposable
 		int next = bosses.nextBossid;
 		try
 		{
-			// The runner can't steer yet: a charge prop now and then takes it through the blocks.
+			// Nothing steers the runner here: a charge prop now and then takes it through the blocks.
 			float forkAt = 0f;
 			bool barShown = false;
 			int coins = 0;
