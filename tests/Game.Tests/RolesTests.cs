@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -48,13 +49,18 @@ public class RolesTests : IDisposable
 	public void CollectingARolesCardsShowsProgressThenUnlocksItWithATip()
 	{
 		Home();
+		// Treasure boxes from the store until one holds a card of role 4.
+		JewelMgr.Instance.AddJewel(900);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		for (int i = 0; i < 300 && RoleCollectSystem.Instance.GetCardCount(601) == 0; i++)
+			Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/Back");
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Role/Sprite3");
-		TestSetup.RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  0/3"));
-		RoleCollectSystem.Instance.OnCollectItem(601, 2);
-		Assert.Contains("Unlock/Card/Proc  2/3", Program.Screen());
+		TestSetup.RunUntil(() => Program.Screen().Contains("Unlock/Card/Proc  1/3"));
 
-		RoleCollectSystem.Instance.OnCollectItem(601, 1);
+		RoleCollectSystem.Instance.OnCollectItem(601, 2);
 		Program.Run("frames 2");
 		string screen = Program.Screen();
 		Assert.True(RoleManager.Instance.IsAvatarPurchased(RoleManager.ToUid(4)));
@@ -84,6 +90,24 @@ public class RolesTests : IDisposable
 	}
 
 	[Fact]
+	public void ForgingFromLevelZeroRaisesTheFirstTurtlePart()
+	{
+		Home();
+		ComponentMgr parts = ComponentMgr.Instance;
+		parts.AddComponentCarLevel(ComponentMgr.ComponentCarType.CarPet, -parts.carPetLevel);
+		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
+			parts.AddComponent(t, 50);
+		int wood = parts.woodNum;
+		OpenPrepare();
+		Program.Run("click " + Prepare + "TabForge");
+		Program.Run("frames 2");
+		Program.Run("click " + Prepare + "Forge/Turtle/Start");
+		Assert.Equal(wood - 12, parts.woodNum);
+		Assert.Equal(1, parts.carPetLevel);
+		Assert.Equal(1, PlayerData.GetInt("keyCar_Pet"));
+	}
+
+	[Fact]
 	public void UpgradingASkillChargesCoinsAndRaisesItsLevel()
 	{
 		Home();
@@ -93,13 +117,16 @@ public class RolesTests : IDisposable
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Skill");
 		Program.Run("frames 2");
+		Umeng.GA.GA.Recorded.Clear();
 		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Assert.Equal(level + 1, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
+		Assert.Equal(level + 2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
 		Assert.True(GoldMgr.Instance.coin < 1000);
+		Assert.Equal(2, Umeng.GA.GA.Recorded.Count(r => r.StartsWith("Event RoleSkillLevUp")));
 
 		PlayerData.SetInt("GoldCoin", 0);
 		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Assert.Equal(level + 1, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+		Assert.Equal(level + 2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
 	}
 
 	[Fact]
@@ -129,6 +156,8 @@ public class RolesTests : IDisposable
 		Assert.Contains("UIOwnInfoDlg/Head  [head_5]", Program.Screen());
 		Program.Run("click UIDlgMount/UIOwnInfoDlg/Close");
 		Assert.DoesNotContain("UIOwnInfoDlg", Program.Screen());
+		Program.Run("frames 10");
+		Assert.Contains("Hlw3_UIMainWindow/OwnInfo/Head  [head_5]", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/About");
 		Program.Run("frames 1");
@@ -163,5 +192,13 @@ public class RolesTests : IDisposable
 			StageManager.Instance.EndStage(1000, false);
 		}
 		Assert.Equal(DateTime.Today.ToShortDateString(), PlayerData.GetString("ExperienceRole_Time"));
+
+		// Back Home after the trial run, the player's own role is current again.
+		TestSetup.RunUntil(() => Program.Screen().Contains("ResultLimitless(Clone)/Home"));
+		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
+		Assert.False(CurPlayerData.Instance.isRecommendRole);
+		Assert.Equal(CurPlayerData.Instance.selectedUid, CurPlayerData.Instance.curRoleUid);
+		OpenPrepare();
+		Assert.DoesNotContain("Role/Unlock", Program.Screen());
 	}
 }
