@@ -9,10 +9,13 @@ public class Dota_NewPetWindow : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-		GuideMgr.Instance.OnCmdDone (GuideId.BuyPet);	
     }
+    /// <summary>
+    /// Each showing is a step of the pet guide (the window stays loaded between showings).
+    /// </summary>
     void OnEnable()
     {
+		GuideMgr.Instance.OnCmdDone (GuideId.BuyPet);	
 		SimDriving.isShowAvatar = false;
 		SimDriving.isShowPet = true;
         PetManager.Instance.SwitchPet(PetManager.Instance.ShowPetIndex);

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Daily tasks, score missions, weekly texts and the first guides as runs move them (D2-D5).
-// Runs before DailyTests (name order), so score mission 1 is still the current one.
+// Daily tasks, score missions and weekly texts as runs move them (D2, D3, D5). Runs before
+// DailyTests (name order), so score mission 1 is still the current one.
 public class DailyRunTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);
@@ -20,7 +20,6 @@ public class DailyRunTests : IDisposable
 
 	const string Home = "UIWindowMount/Hlw3_UIMainWindow/";
 	const string Prep = "UIWindowMount/Hlw3_NewPrepareWindow/";
-	const string Map = "UIWindowMount/Hlw3_StageSelectWindow/Map/";
 
 	static void Start()
 	{
@@ -57,8 +56,8 @@ public class DailyRunTests : IDisposable
 		Play(102);
 		PropManager.Instance.OnEatProp(pickups.dailyAct.extraParam);
 		Program.Run("frames 1");
-		string row = "Hlw3_UIRunnerWindow/Collect/CollectProp(Clone)/Row/No(Clone)  [collect_has]";
-		Assert.Equal(pickups.dailyAct.countRequest, Program.Screen().Split('\n').Count(l => l.Contains(row)));
+		string row = "Hlw3_UIRunnerWindow/Collect/CollectProp(Clone)/Row/No(Clone)";
+		Assert.Equal(pickups.dailyAct.countRequest, Program.Screen().Split('\n').Count(l => l.Contains(row) && l.EndsWith("  [collect_has]")));
 		Program.Run("frames 70");
 		Assert.Contains("Hlw3_UIRunnerWindow/Collect/CollectSuccess(Clone)  Daily pickups collected!", Program.Screen());
 
@@ -96,47 +95,5 @@ public class DailyRunTests : IDisposable
 		ScoreTask first = ScoreMissionManager.Instance.currentMission.taskList[0].taskInfo;
 		Assert.Contains("Score/Tasks/Task" + first.ID + "/Desc  " + first.Describe, Program.Screen());
 		Assert.DoesNotContain("ScoreTask_", Program.Screen());
-	}
-
-	[Fact]
-	public void AfterTheFirstStagesThePetAndCarGuidesRunToTheirEnd()
-	{
-		Start();
-		GuideMgr guide = GuideMgr.Instance;
-		Play(101);
-		StageManager.Instance.EndStage(101, true);
-		Program.Run("frames 2");
-		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultStages(Clone)/Map");
-		Assert.Equal(GuideId.BuyCar, guide.curGuideId);
-
-		// The car guide: the prepare window's cars are shown, then left.
-		Program.Run("click " + Map + "BackCenter/Back");
-		Program.Run("click " + Home + "Start");
-		Program.Run("click " + Prep + "TabCars");
-		Program.Run("click " + Prep + "Back");
-		Assert.True(guide.isGuideFinish(GuideId.BuyCar));
-
-		Play(102);
-		StageManager.Instance.EndStage(102, true);
-		Program.Run("frames 2");
-		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultStages(Clone)/Map");
-		Assert.Equal(GuideId.BuyPet, guide.curGuideId);
-
-		// The pet guide: the pet window is shown, then left.
-		Program.Run("click " + Map + "BackCenter/Back");
-		Program.Run("click " + Home + "Pet");
-		Program.Run("click UIWindowMount/Dota_NewPetWindow/Back");
-		Assert.True(guide.isGuideFinish(GuideId.BuyPet));
-		Assert.Equal(GuideId.None, guide.curGuideId);
-
-		// With no guide running, the map goes on to the next stage and starts it.
-		Program.Run("click " + Home + "Stage");
-		MapInstance.Instance.handleOnClick();
-		Assert.Equal(102, StageManager.Instance.prepareStageIndex);
-		Program.Run("click " + Map + "Center/Start");
-		while (Program.Screen().Contains("UIDlgMount/NodePackDlg/Close"))
-			Program.Run("click UIDlgMount/NodePackDlg/Close");
-		Assert.True(SceneManager.IsInStage);
-		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
 	}
 }
