@@ -192,8 +192,7 @@ public class PropManager
 	IPropFunctions functions;
 
 	/// <summary>
-	/// Runs the prop's effect count times over (PropFunctions, by its Prop.Type). A start or click
-	/// prop counts as a function item used.
+	/// Runs the prop's effect count times over (PropFunctions, by its Prop.Type).
 	/// </summary>
 	public void IgniteProp(int propIndex, int count)
 	{
@@ -202,11 +201,6 @@ public class PropManager
 			functions = PropFunctonFactory.Create(dictPropInfo);
 		}
 		functions.IgniteProp(propIndex, count);
-		UseType use = dictPropInfo[propIndex].UseType;
-		if (use == UseType.StartUse || use == UseType.ClickUse)
-		{
-			StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, count);
-		}
 	}
 
 	/// <summary>
@@ -220,6 +214,7 @@ public class PropManager
 			return false;
 		}
 		IgniteProp(propIndex, 1);
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, 1);
 		return true;
 	}
 
@@ -231,6 +226,7 @@ public class PropManager
 		foreach (int propIndex in container.IgniteStageStartProps())
 		{
 			IgniteProp(propIndex, 1);
+			StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, 1);
 		}
 	}
 

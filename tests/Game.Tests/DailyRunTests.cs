@@ -40,7 +40,7 @@ public class DailyRunTests : IDisposable
 	}
 
 	[Fact]
-	public void ARunsScoreDistanceGoldAndPickupsMoveTheDailyTasksAndTheScoreMission()
+	public void ARunsScoreDistanceGoldPickupsPropsAndSkillMoveTheDailyTasksAndTheScoreMission()
 	{
 		Start();
 		ScoreMissionManager.MissionProgress mission = ScoreMissionManager.Instance.currentMission;
@@ -52,6 +52,10 @@ public class DailyRunTests : IDisposable
 		// One pickup short of the daily count: the run's magnet fills the runner window's row.
 		StatisticTrigger.Instance.Trigger(StatisticType.TotalPropGot, pickups.dailyAct.extraParam, pickups.dailyAct.countRequest - 1 - pickups.curProcess);
 
+		int used = daily.GetByActivityIndex(3).curProcess;
+		int fired = daily.GetByActivityIndex(4).curProcess;
+		PropManager.Instance.OnBuyProp(101, 1);
+
 		JewelMgr.Instance.AddJewel(100);
 		Play(102);
 		PropManager.Instance.OnEatProp(pickups.dailyAct.extraParam);
@@ -60,6 +64,13 @@ public class DailyRunTests : IDisposable
 		Assert.Equal(pickups.dailyAct.countRequest, Program.Screen().Split('\n').Count(l => l.Contains(row) && l.EndsWith("  [collect_has]")));
 		Program.Run("frames 70");
 		Assert.Contains("Hlw3_UIRunnerWindow/Collect/CollectSuccess(Clone)  Daily pickups collected!", Program.Screen());
+
+		// The start prop was used as the run began; the skill button fires the skill.
+		SceneManager.Instance.AddEnergy((int)SceneManager.EnergyThreshold);
+		Program.Run("frames 1");
+		Program.Run("click UIWindowMount/Hlw3_UIRunnerWindow/Skill/SkillProgress(Clone)/Prop");
+		Assert.True(daily.GetByActivityIndex(3).curProcess > used);
+		Assert.Equal(fired + 1, daily.GetByActivityIndex(4).curProcess);
 
 		SimDriving.Instance.Die();
 		Program.Run("frames 2");
