@@ -127,6 +127,23 @@ public class PropManager
 	}
 
 	/// <summary>
+	/// A prop for a random spot of the road: one of the props taken into a run (start props) or
+	/// of those switched on by events and tasks; 0 when there is none.
+	/// </summary>
+	public int DrawRandomProp()
+	{
+		List<int> pool = new List<int>(randomEnabled);
+		foreach (PropInfo info in dictPropInfo.Values)
+		{
+			if (info.UseType == UseType.StartUse && !pool.Contains(info.PropIndex))
+			{
+				pool.Add(info.PropIndex);
+			}
+		}
+		return pool.Count > 0 ? pool[UnityEngine.Random.Range(0, pool.Count)] : 0;
+	}
+
+	/// <summary>
 	/// How many of the prop the stock holds; 0 for an unknown prop.
 	/// </summary>
 	public int getPropNum(int propIndex)
@@ -158,7 +175,7 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// The runner picked up a prop: its listeners hear of it, then it works at once.
+	/// The runner picked up a prop: it is counted, its listeners hear of it, then it works at once.
 	/// </summary>
 	public void OnEatProp(int propIndex)
 	{
@@ -167,6 +184,7 @@ public class PropManager
 			Debugger.LogError("unknown prop index : " + propIndex);
 			return;
 		}
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalPropGot, propIndex, 1);
 		events.handleOnCB(propIndex);
 		IgniteProp(propIndex, 1);
 	}
@@ -196,6 +214,7 @@ public class PropManager
 			return false;
 		}
 		IgniteProp(propIndex, 1);
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, 1);
 		return true;
 	}
 
@@ -207,6 +226,7 @@ public class PropManager
 		foreach (int propIndex in container.IgniteStageStartProps())
 		{
 			IgniteProp(propIndex, 1);
+			StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, 1);
 		}
 	}
 

@@ -229,6 +229,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 		oneshotShield = false;
 		IsInRealScoreMode = true;
 		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
+		IsAccelerate = IsBeforeAccelerate = false;
 		changingLane = false;
 		jumpStart = -1f;
 		ListenInput();
@@ -442,6 +443,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 			return;
 		}
 		mgr.ClearEnergy();
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalIgniteSkill, 1);
 		if (immediate)
 		{
 			StartSkill();

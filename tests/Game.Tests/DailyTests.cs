@@ -71,7 +71,7 @@ public class DailyTests : IDisposable
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Weekly");
 		Program.Run("frames 1");
-		Assert.Contains("UIWeeklyMissionDlg/Tasks/GoingOn(Clone)/Progress  0/" + task.i2, Program.Screen());
+		Assert.Contains("UIWeeklyMissionDlg/Tasks/GoingOn(Clone)/Progress  " + WeeklyCollectSystem.Instance.TaskRecord[week] + "/" + task.i2, Program.Screen());
 	}
 
 	[Fact]
@@ -106,15 +106,15 @@ public class DailyTests : IDisposable
 	public void GuideRunsItsStepsThenStaysFinished()
 	{
 		GuideMgr guide = GuideMgr.Instance;
-		guide.BeginGuide(GuideId.Bridge);
-		Assert.Equal(GuideId.Bridge, guide.curGuideId);
-		guide.OnCmdDone(GuideId.Forge);
+		guide.BeginGuide(GuideId.Forge);
+		Assert.Equal(GuideId.Forge, guide.curGuideId);
+		guide.OnCmdDone(GuideId.Bridge);
 		Assert.Equal(0, guide.CurCmdIndex());
 		for (int i = 0; i < 4; i++)
-			guide.OnCmdDone(GuideId.Bridge);
+			guide.OnCmdDone(GuideId.Forge);
 		Assert.Equal(GuideId.None, guide.curGuideId);
-		Assert.True(guide.isGuideFinish(GuideId.Bridge));
-		guide.BeginGuide(GuideId.Bridge);
+		Assert.True(guide.isGuideFinish(GuideId.Forge));
+		guide.BeginGuide(GuideId.Forge);
 		Assert.Equal(GuideId.None, guide.curGuideId);
 	}
 
@@ -125,17 +125,25 @@ public class DailyTests : IDisposable
 		DailyActivitySystem daily = DailyActivitySystem.Instance;
 		DailyActivityRecord task = daily.GetByActivityIndex(2);
 		int before = daily.curActiveness;
+		int progress = task.curProcess;
 		StatisticTrigger.Instance.Trigger(task.dailyAct.type, task.dailyAct.countRequest);
 
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Mission");
 		Program.Run("frames 1");
 		string window = "UIWindowMount/Hlw3_MissionWindow/Daily/";
-		Assert.Contains("2: " + task.dailyAct.type + " " + task.dailyAct.countRequest + "/", Program.Screen());
+		Assert.Contains("2: " + task.dailyAct.type + " " + (progress + task.dailyAct.countRequest) + "/", Program.Screen());
+		// Get takes every finished task (the runs of earlier tests may have finished others).
+		int due = 0;
+		foreach (int index in daily.getActivityList())
+		{
+			DailyActivityRecord done = daily.GetByActivityIndex(index);
+			due += done != null && done.IsFinished ? done.activeness : 0;
+		}
 		Program.Run("click " + window + "Get");
 		string screen = Program.Screen();
 		Assert.Contains("DinDin_AwardInfoListDlg/Items  ", screen);
 		Assert.Contains("2: [taken]", screen);
-		Assert.Equal(before + task.activeness, daily.curActiveness);
+		Assert.Equal(before + due, daily.curActiveness);
 		Assert.Null(daily.GetAward(2));
 
 		Program.Run("click " + window + "Box");
