@@ -165,9 +165,10 @@ public class OnlineTests : IDisposable
 		Assert.Null(shown[2]);
 	}
 
-	// An endless run from Home's Start; the runner falls once the check passes, the player gives up
-	// the revive and the result shows. The day's trial role is left for a later first run.
-	static void EndlessRun(Func<bool> during)
+	// An endless run from Home's Start; once the check passes, inRun plays its part, the runner
+	// falls, the player gives up the revive and the result shows. The day's trial role is left for
+	// a later first run.
+	static void EndlessRun(Func<bool> during, Action inRun = null)
 	{
 		string trialDay = PlayerData.GetString("ExperienceRole_Time");
 		JewelMgr.Instance.AddJewel(100);
@@ -177,6 +178,8 @@ public class OnlineTests : IDisposable
 		for (int i = 0; i < 5 && Program.Screen().Contains("NodePackDlg/Close"); i++)
 			Program.Run("click UIDlgMount/NodePackDlg/Close");
 		TestSetup.RunUntil(during);
+		if (inRun != null)
+			inRun();
 		SimDriving.Instance.Die();
 		TestSetup.RunUntil(() => Program.Screen().Contains("Hlw3_NewReviveDlg/GiveUp"));
 		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
@@ -311,20 +314,21 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void FestivalPickupsReachTheServerAndItsLadderOpensFromHome()
+	public void FestivalPickupsInARunReachTheServerAndItsLadderOpensFromHome()
 	{
-		server.AddCollectEvent(Festival(31, 402));
+		server.AddCollectEvent(Festival(31, 801));
 		Home();
 		TestSetup.RunUntil(() => CollectRank.listActive != null && CollectRank.listActive.Exists(i => i.EventID == 31));
+		Assert.Contains(801, Enumerable.Range(0, 500).Select(i => PropManager.Instance.DrawRandomProp()));
 
-		CollectRank.instance.OnSpecialCollectItem(402, 3);
-		CollectRank.instance.UploadAddCollectCount();
-		TestSetup.RunUntil(delegate
+		// Tokens picked up in a run go to the server as it ends.
+		EndlessRun(() => SceneManager.IsInStage, delegate
 		{
-			Run(CollectRank.instance.QueryCollectLadder_Coroutine(31, r => { }));
-			CollectRankLadderInfo ladder = CollectRank.instance.GetLadderInfo(31);
-			return ladder != null && ladder.Me != null && ladder.Me.Score == 3;
+			PropManager.Instance.OnEatProp(801);
+			PropManager.Instance.OnEatProp(801);
+			PropManager.Instance.OnEatProp(801);
 		});
+		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Festival/Button");
 		TestSetup.RunUntil(() => Program.Screen().Contains("FestivalDlg/Content/MyCount  3"));
 		string screen = Program.Screen();
