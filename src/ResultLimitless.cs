@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -22,8 +23,13 @@ public class ResultLimitless : MonoBehaviour
 	[SerializeField]
 	private RankChangeOnResult rankChange;
 
-	void Start()
+	/// <summary>
+	/// The ladder comes after the player's card has filled itself (its Start), so the rank the
+	/// ladder gives stays on the card.
+	/// </summary>
+	IEnumerator Start()
 	{
+		yield return null;
 		rankChange.Init();
 		rankChange.DealWithRankChange();
 	}

@@ -285,6 +285,7 @@ public class OnlineTests : IDisposable
 				EndlessRun(() => SceneManager.Instance.RunningScore_BeforeBuff > 50);
 				best = global::Arena.ArenaScore;
 				Assert.Contains("ResultLimitless(Clone)/Ladder/SubUIRankInfo(Clone)/Score  " + best, Program.Screen());
+				Assert.Contains("ResultLimitless(Clone)/Card/Rank  1", Program.Screen());
 				Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
 				TestSetup.Stop(declared);
 			}
