@@ -211,6 +211,12 @@ public class MapInstance : MonoBehaviour
         }
         
 
+        // The star prizes just won fly from the stage's button into the box.
+        if (StageManager.Instance.IsAwardStage)
+        {
+            PlayAwardCollect(_stageIndex);
+        }
+
         foreach (GameObject b in buttons)
         {
             b.GetComponent<MapButton>().fresh();
@@ -583,6 +589,14 @@ public class MapInstance : MonoBehaviour
         SetCenterVisible(false);
     }
 
+    /// <summary>
+    /// The map's back button (btnBackGO): home.
+    /// </summary>
+    public void handleOnBack()
+    {
+        UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+    }
+
     public void OnHandleBtnStart()
     {
         GuideMgr.Instance.OnCmdDone(GuideId.FirstStage);
@@ -698,7 +712,7 @@ public class MapInstance : MonoBehaviour
     //播放广告获得部件
     public void PlayAwardCollect(int stage)
     {
-        // Stage is 1-based, as buttons[0] is stage 1.
-        hlw3_ActDown.PlayAwardCollect(stage, buttons[stage - 1].transform.position);
+        // Stage is 1-based, as buttons[0] is stage 1; the box reads the prizes of stage id 100 + stage.
+        hlw3_ActDown.PlayAwardCollect(stage + 100, buttons[stage - 1].transform.position);
     }
 }

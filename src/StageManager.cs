@@ -95,26 +95,29 @@ public class StageManager
 	}
 
 	/// <summary>
-	/// Starts prepareStageIndex: the scene enters the stage, then the listeners are told.
+	/// Starts prepareStageIndex: the scene enters the stage, the listeners are told (the run's
+	/// window opens), then the start props fire.
 	/// </summary>
 	public void startStage()
 	{
 		int stageIndex = prepareStageIndex;
 		running = true;
+		IsSuccessStage = Global.Instance.starMgr.getStarByStageId(stageIndex) >= 3;
 		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
 		SceneStageMissionItem.OnStageStart(stageIndex);
 		ExtraScore.Instance.ResetStage();
-		PropManager.Instance.IgniteStageStartProps();
 		if (onStageStart != null)
 		{
 			onStageStart(stageIndex);
 		}
+		PropManager.Instance.IgniteStageStartProps();
 	}
 
 	/// <summary>
 	/// Ends the running stage once: records it as played (and passed when won), saves, then tells
-	/// the listeners. A call while no stage runs changes nothing.
+	/// the listeners. A won map stage lets the map marker walk on. A call while no stage runs
+	/// changes nothing.
 	/// </summary>
 	public void EndStage(int stageIndex, bool success)
 	{
@@ -123,6 +126,8 @@ public class StageManager
 			return;
 		}
 		running = false;
+		StageType type = GetStageType(stageIndex);
+		IsEnterNextStage = success && (type == StageType.Normal || type == StageType.Training);
 		played.Add(stageIndex);
 		PlayerData.SetString(Key_PlayedStages, SerializeTool.CollectionToString(played, ","));
 		if (success && passed.Add(stageIndex))
@@ -164,13 +169,15 @@ public class StageManager
 	public int mapStageIndex = 101;
 
 	/// <summary>
-	/// Set when a won stage lets the map marker walk on to the next stage; the map clears it.
+	/// Set when a won map stage ends: its result shows the stars and the map marker walks on to
+	/// the next stage; the map clears it.
 	/// </summary>
 	public bool IsEnterNextStage;
 
 	/// <summary>
-	/// IsAwardStage: a stage won with three stars granted its materials; IsSuccessStage: the map
-	/// has played the unlock effect for it.
+	/// IsAwardStage: a stage won with three stars granted its materials; IsSuccessStage: set as a
+	/// stage starts when it already has three stars (its prizes were paid), and once the map has
+	/// played the unlock effect.
 	/// </summary>
 	public bool IsSuccessStage;
 	public bool IsAwardStage;

@@ -43,6 +43,12 @@ public class SubUIExtraScore : UIDisplayBase
         {
             ListRoulettParts[i].label.text = "+" + (ExtraScore.Instance.ListTimes[i + 1]).ToString();
         }
+        // The start props fire as the run's window opens, before this part is made: it lights
+        // up to the stage they reached.
+        if (ExtraScore.Instance.CurrentStage > 0)
+        {
+            handleOnStageUpgrade(new Event_int(ExtraScore.Instance.CurrentStage));
+        }
     }
 
     void OnEnable()

@@ -154,9 +154,15 @@ public class UIBuyRandomItemSuccessTip : UIDisplayBase
 
     public void handleOnContinue()
     {
+        Param shown = mParam;
         EventDispatchers.Dispatch(EventKeys.EventKey_CloseTreasureTip,null);
 
-        Destroy(gameObject);
+        // The close may show the next box in this same tip, which the tip mount hands a new param
+        // while it lives; only a tip left with nothing new goes.
+        if (mParam == shown)
+        {
+            Destroy(gameObject);
+        }
     }
 
     public void handleOnShowItems()

@@ -153,12 +153,14 @@ public class UIControlDalvivo : IUIControl
         if (currentStageInfo == null)
             return;
 
-        // The upload result is ignored; the score is sent either way before the popups are queued.
-        if (RankChangeSystem.Instance.SendToServer((int)SceneManager.Instance.StageScore_AfterBuff))
+        // An endless score is sent before the popups are queued; one that beat the local record
+        // gets the new-record window.
+        if (RankChangeSystem.Instance.SendToServer((int)SceneManager.Instance.StageScore_AfterBuff) && RankChangeSystem.Instance.BeatLocalRecord)
         {
+            stageEndWinNode.AddWindowNode(UIWindowId.NewRecord, null);
         }
 
-        // Queued windows show in the order added: unlock role, mission award, treasure, then
+        // Queued windows show by weight: unlock role, mission award, treasure, new record, then
         // Result last.
         if (UnLockRoleSystem.Instance.HasRoleBuffer())
         {
