@@ -252,6 +252,14 @@ public class Hlw3_BattleWindow : UIDisplayBase {
     }
 
     /// <summary>
+    /// Back to the home window.
+    /// </summary>
+    public void handleOnBack()
+    {
+        UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+    }
+
+    /// <summary>
     /// Requires OnEnable to have created role first.
     /// </summary>
     public void SetRolePosAndScale(Vector3 pos, Vector3 scale)

@@ -92,9 +92,14 @@ public class MiniMapAndHp : MonoBehaviour {
 		Player_Warning.PlayForward ();
 	}
 	
-	// Update is called once per frame
+	// Update is called once per frame; the rival may already be gone in the frame that removes it.
 	void Update () {
+		if (AvatarAI.Instance == null)
+		{
+			return;
+		}
 		OnUpdateScore();
+		OnUpdateHp();
 	}
 
 	public void OnShowMiniMap()

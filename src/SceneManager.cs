@@ -154,12 +154,16 @@ public class SceneManager
 	}
 
 	/// <summary>
-	/// The run's gold, with its buffs, goes to the player's coins.
+	/// The run's gold, with its buffs, goes to the player's coins; a fight's gold is paid by its
+	/// result (ResultFightAgainst, or ResultBattleLast when the result comes later).
 	/// </summary>
 	void FinishRun()
 	{
 		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;
-		GoldMgr.Instance.AddCoins(GoldCoinEarnedAfterFinalBuff);
+		if (GetCurrentStageType() != StageManager.StageType.fightAgainst)
+		{
+			GoldMgr.Instance.AddCoins(GoldCoinEarnedAfterFinalBuff);
+		}
 	}
 
 	/// <summary>
