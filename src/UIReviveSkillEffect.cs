@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The revive flash over the run window (UI prefab "ReviveSkillEffect"); it goes away after
+/// The revive flash over the run window (UI prefab "UI/Run/ReviveSkillEffect"); it goes away after
 /// showTime seconds.
 /// </summary>
 public class UIReviveSkillEffect : MonoBehaviour
@@ -10,7 +10,7 @@ public class UIReviveSkillEffect : MonoBehaviour
 
 	public static UIReviveSkillEffect Show(Transform parent)
 	{
-		GameObject prefab = UIPrefabList.GetPrefab("ReviveSkillEffect");
+		GameObject prefab = UIPrefabList.GetPrefab("UI/Run/ReviveSkillEffect");
 		GameObject go = prefab ? Instantiate(prefab) as GameObject : new GameObject("ReviveSkillEffect");
 		CommonFunctions.ResetTransform(go.transform, parent);
 		UIReviveSkillEffect effect = go.GetComponent<UIReviveSkillEffect>();
