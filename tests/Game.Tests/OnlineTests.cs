@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using DotaProto;
 using ProtoBuf;
 using UnityEngine;
@@ -263,26 +261,21 @@ public class OnlineTests : IDisposable
 			Program.Run("frames 2");
 			Assert.Contains("UIFriendInvitationDlg/Scroll/Row(Clone)/Name  Rival", Program.Screen());
 
-			UIFriendInvitationDlg dlg = UnityEngine.Object.FindObjectOfType<UIFriendInvitationDlg>();
-			UIFriendInvitationItem row = UnityEngine.Object.FindObjectsOfType<UIFriendInvitationItem>().First(r => r.gameObject.activeInHierarchy);
-			dlg.handleOnAgree(row);
-			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			Program.Run("click UIDlgMount/UIFriendInvitationDlg/Scroll/Row(Clone)/Agree");
+			TestSetup.RunUntil(() => Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)#2/Name  Rival"));
 
 			// A long press on the friend's row asks, and OK removes the friend on the server too.
-			UIFriendInfoItem friend = UnityEngine.Object.FindObjectsOfType<UIFriendInfoItem>()
-				.First(r => r.gameObject.activeInHierarchy && r.transform.Find("Name").GetComponent<UILabel>().text == "Rival");
-			friend.gameObject.SendMessage("OnPress", true);
+			Program.Run("press " + tab + "Friends/Scroll/Row(Clone)#2");
 			Program.Run("frames 40");
+			Program.Run("release");
 			Program.Run("click UIDlgMount/SelectDlg/Ok");
-			TestSetup.RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)/Name  Rival"));
+			TestSetup.RunUntil(() => !Program.Screen().Contains(tab + "Friends/Scroll/Row(Clone)#2/Name  Rival"));
 			Assert.DoesNotContain(rival.Ask<RequestFriendList>(OptCode.RequestFriendList_C2S, new RequestFriendList()).friendList, f => f.BasicInfo.UserID == UserInfo.UserID);
 
 			// Found again by social id and invited back.
 			Program.Run("click " + tab + "Friends/Scroll/Add");
 			Program.Run("frames 2");
-			UIInput input = GameObject.Find("UIDlgMount/UIAddFriendDlg/Input").GetComponent<UIInput>();
-			input.value = "S-O4";
-			input.Submit();
+			Program.Run("type UIDlgMount/UIAddFriendDlg/Input S-O4");
 			TestSetup.RunUntil(() => Program.Screen().Contains("UIAddFriendDlg/User/Name  Rival"));
 			Program.Run("click UIDlgMount/UIAddFriendDlg/User/Invite");
 			TestSetup.RunUntil(() => Program.Screen().Contains("Invitation sent"));
@@ -291,54 +284,26 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void ContactDetailsGoToTheContactServerAndShareAsksTheShareSdk()
+	public void ContactDetailsAreStoredOnTheContactServerOnceAndShareAsksTheShareSdk()
 	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		List<string> posted = new List<string>();
-		HttpListener http = new HttpListener();
-		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		http.Start();
-		Thread serve = new Thread(() =>
+		using (Program.StartDownloadServer())
 		{
-			try
-			{
-				while (true)
-				{
-					HttpListenerContext ctx = http.GetContext();
-					string body = new System.IO.StreamReader(ctx.Request.InputStream).ReadToEnd();
-					lock (posted) posted.Add(ctx.Request.Url.AbsolutePath + "?" + body);
-					byte[] answer = Encoding.UTF8.GetBytes(ctx.Request.Url.AbsolutePath == "/taskquery" ? "0" : "ok");
-					ctx.Response.OutputStream.Write(answer, 0, answer.Length);
-					ctx.Response.Close();
-				}
-			}
-			catch (Exception)
-			{
-			}
-		});
-		serve.IsBackground = true;
-		serve.Start();
-		string before = Environment.GetEnvironmentVariable(DownloadHost.EnvName);
-		Environment.SetEnvironmentVariable(DownloadHost.EnvName, "http://127.0.0.1:" + port + "/");
-		try
-		{
+			string stored = System.IO.Path.Combine(DownloadServerStandIn.Folder, "setqq.txt");
 			Home();
 			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
 			string contact = "UIWindowMount/DinDin_UITopRun/Content/LadderContent(Clone)/Contact";
 			GameObject.Find(contact + "/QQ").GetComponent<UIInput>().value = "12345";
 			Program.Run("click " + contact + "/Send");
 			TestSetup.RunUntil(() => GameObject.Find(contact) == null);
-			lock (posted)
-			{
-				posted.RemoveAll(p => !p.StartsWith("/taskquery?") && !p.StartsWith("/setqq?"));
-				Assert.StartsWith("/taskquery?", posted[0]);
-				Assert.StartsWith("/setqq?", posted[1]);
-				Assert.Contains("qq=12345", posted[1]);
-			}
+			Assert.Contains("qq=12345", System.IO.File.ReadAllLines(stored).Single());
 			Assert.Equal("12345", PlayerData.GetString("PlayerQQ", string.Empty));
+
+			// The server holds this award's details, so a second send stores nothing more.
+			Program.Run("click UIWindowMount/DinDin_UITopRun/Back");
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+			Program.Run("click " + contact + "/Send");
+			TestSetup.RunUntil(() => GameObject.Find(contact) == null);
+			Assert.Single(System.IO.File.ReadAllLines(stored));
 
 			string capture = Application.persistentDataPath + "/capture.png";
 			System.IO.File.Delete(capture);
@@ -347,11 +312,6 @@ public class OnlineTests : IDisposable
 			Assert.Contains("SetWechatAppIdAndSecret wx-local-app local-secret", Social.Recorded);
 			Assert.Equal(new byte[] { 137, 80, 78, 71 }, System.IO.File.ReadAllBytes(capture).Take(4));
 			Assert.Contains("DirectShare WEIXIN_CIRCLE  " + capture, Social.Recorded);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable(DownloadHost.EnvName, before);
-			http.Stop();
 		}
 	}
 

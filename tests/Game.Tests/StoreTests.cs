@@ -23,6 +23,19 @@ public class StoreTests : IDisposable
 	static void Coins(int n) { PlayerData.SetInt("GoldCoin", n); }
 	static void Jewels(int n) { PlayerData.SetInt("Jewel", n); }
 
+	// The gems among awarded items (prop 402), which are paid at once.
+	static int Gems(IEnumerable<BaseItem> items)
+	{
+		return items.Where(i => i.id == 402).Sum(i => i.num);
+	}
+
+	// The items that the treasure-box tip opens.
+	static IEnumerable<BaseItem> BoxTipItems()
+	{
+		NewUITip tip = GameObject.Find("UITipMount/BuyRandomItemTip").GetComponent<NewUITip>();
+		return ((UIBuyRandomItemSuccessTip.Param)tip.mParam.Getobject()).list.Select(c => c.item);
+	}
+
 	static List<bool> Answers(out Action<bool> cb)
 	{
 		List<bool> answers = new List<bool>();
@@ -40,6 +53,10 @@ public class StoreTests : IDisposable
 		Assert.Equal(800, GoldMgr.Instance.coin);
 		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
+		Assert.Contains("PropItem(Clone)#2/Name  Sprint", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Buy");
+		Assert.Equal(500, GoldMgr.Instance.coin);
+		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:SprintX1", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
 		Assert.Contains("ShopItem(Clone)/Price  6 yuan", Program.Screen());
@@ -51,6 +68,26 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void CoinsAwardedAsAnItemArePaidAndBoughtStockSurvivesARestart()
+	{
+		Coins(0);
+		CommonFunctions.DispatchAward(BaseItem.Create(ItemType.Prop, 1, 400));
+		Assert.Equal(400, GoldMgr.Instance.coin);
+		int magnets = PropManager.Instance.getPropNum(101);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
+		Assert.Equal(0, GoldMgr.Instance.coin);
+		PlayerData.CheckSave();
+
+		// A new process starts with no table of stored counts in memory.
+		IntEncrptSystem.Instance.Purge();
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		Assert.Equal(magnets + 2, PropManager.Instance.getPropNum(101));
+	}
+
+	[Fact]
 	public void LotterySpinChargesCoinsAndGrantsAnItem()
 	{
 		Coins(6000);
@@ -59,7 +96,11 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
 		TestSetup.RunUntil(() => Program.Screen().Contains("DinDin_AwardInfoListDlg"));
+		string prize = GameObject.Find("UIDlgMount/DinDin_AwardInfoListDlg/Items").GetComponent<UILabel>().text;
+		Assert.Equal(1000 + (prize.StartsWith("Coins x") ? int.Parse(prize.Substring(7)) : 0), GoldMgr.Instance.coin);
 
+		Coins(1000);
+		Jewels(0);
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
 	}
@@ -69,7 +110,7 @@ public class StoreTests : IDisposable
 	{
 		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
 		PlayerLoop.RunFrame();
-		Assert.Contains("Row(Clone)/Name  Score multiplier", Program.Screen());
+		Assert.Contains("Row(Clone)#2/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
 		phone.SetActive(true);
 		UIInput input = phone.GetComponentInChildren<UIInput>();
@@ -189,17 +230,20 @@ public class StoreTests : IDisposable
 	public void BoughtBoxOpensInTheTipAndTenMoreAreBoughtWithGems()
 	{
 		Jewels(100);
-		ShopPurchaseMgr.Instance.BuyProp(13, null, false);
-		Assert.Equal(97, JewelMgr.Instance.jewel);
-		PlayerLoop.RunFrame();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
+		Assert.Contains("ShopItem(Clone)#4/Name  Treasure box", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/ShopItem(Clone)#4/Buy");
+		Assert.Equal(97 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.Contains("BuyRandomItemTip/OpenBox  Tap the box", Program.Screen());
 		Program.Run("frames 20");
 		Program.Run("click UITipMount/BuyRandomItemTip/OpenBox");
 		Program.Run("frames 60");
 		Assert.Contains("BuyRandomItemTip/Get  Got ", Program.Screen());
 		Program.Run("frames 40");
+		int jewels = JewelMgr.Instance.jewel;
 		Program.Run("click UITipMount/BuyRandomItemTip/Tens");
-		Assert.Equal(7, JewelMgr.Instance.jewel);
+		Assert.Equal(jewels - 90 + Gems(BoxTipItems()), JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("BuyRandomItemTip/Get  Got ", Program.Screen());
 	}
 }
