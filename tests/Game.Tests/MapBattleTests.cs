@@ -44,6 +44,20 @@ public class MapBattleTests : IDisposable
 			Assert.Equal(wood - mgr.GetMixInfo(7, built + 1).listMixComponent[0].Count, mgr.woodNum);
 			Assert.Contains("ForgeHint(Clone)/Text  Bridge piece " + (built + 1) + " of 11 built", Program.Screen());
 		}
+
+		// The bridge progress dialog lists the 11 pieces; the box drops on a tap; Home is a tap away.
+		Program.Run("click " + map + "BridgeProgress");
+		Program.Run("frames 2");
+		Assert.Contains("UIDlgMount/BridgeInfoDlg/Content/Scroll/Item(Clone)#11/Pro  Piece 11", Program.Screen());
+		Program.Run("click UIDlgMount/BridgeInfoDlg/Close");
+		Program.Run("frames 2");
+		Assert.DoesNotContain("BridgeInfoDlg", Program.Screen());
+		Program.Run("click " + map + "Center/Close");
+		Program.Run("click " + map + "Box");
+		Program.Run("frames 10");
+		Assert.Equal(GameObject.Find(map + "Box").GetComponent<Hlw3_ActDown>().posEnd, GameObject.Find(map + "Box").transform.localPosition);
+		Program.Run("click " + map + "Back");
+		Assert.Contains("UIWindowMount/Hlw3_UIMainWindow/Title", Program.Screen());
 	}
 
 
@@ -58,6 +72,12 @@ public class MapBattleTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Gold/Match");
 		Assert.Equal(coins - 1000, GoldMgr.Instance.coin);
 		Assert.Contains("Match(Clone)/Title  Gold match (1000 gold)", Program.Screen());
+
+		// The rival found is the seventh role, the silhouette shown last.
+		SubBattleMatch match = UnityEngine.Object.FindObjectOfType<SubBattleMatch>();
+		System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		typeof(SubBattleMatch).GetField("roleIdx", field).SetValue(match, 7);
+		typeof(SubBattleMatch).GetField("changeRoleTimeMax", field).SetValue(match, int.MaxValue);
 
 		// The rival shows within 30 s, then both loading bars fill and the fight stage starts.
 		for (int i = 0; i < 3000 && !Global.Instance.fightAgainst; i++)
@@ -75,6 +95,10 @@ public class MapBattleTests : IDisposable
 		Assert.True(AvatarAI.Position.z > z + 20f);
 		Assert.True(rival.Hp_AI < hp);
 		Assert.Contains("MiniMap/AI/Score  " + rival.DistanceScore, Program.Screen());
+		Assert.Contains("MiniMap/AI/HpText  " + rival.Hp_AI, Program.Screen());
+		Assert.Contains("MiniMap/AI/Icon  [wanjia2_7]", Program.Screen());
+		Program.Run("click AvatarAI(Clone)/MiniMap");
+		Assert.Contains("MiniMap/Map  [minimap]", Program.Screen());
 
 		// The rival has not fallen by the end and the player scored more: the result waits, to be told
 		// later in the battle window.
@@ -86,9 +110,12 @@ public class MapBattleTests : IDisposable
 		const string result = "UIWindowMount/Hlw3_NewResultWindow/Panel/ResultFightAgainst(Clone)/W/";
 		Assert.Contains(result + "Hint", Program.Screen());
 		Assert.Equal(LastAIInfo.WaitResultState.WaitTime, AIInfo.lastAIInfo.BattleResultStateLast);
+		Assert.Equal(coins - 1000, GoldMgr.Instance.coin);
 		Program.Run("click " + result + "Continue");
 		Program.Run("frames 2");
 		Assert.Contains("UIWindowMount/Hlw3_UIBattleWindow/Gold/Match", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Back");
+		Assert.Contains("UIWindowMount/Hlw3_UIMainWindow/Title", Program.Screen());
 	}
 
 	[Fact]
@@ -111,6 +138,10 @@ public class MapBattleTests : IDisposable
 		Assert.Equal(jewels + 2, JewelMgr.Instance.jewel);
 		Assert.Equal(wins + 1, StageManager.Instance.BattleJewelSuccessCount);
 		Assert.Equal(LastAIInfo.WaitResultState.None, last.BattleResultStateLast);
+		Assert.DoesNotContain("Hlw3_UIBattleWindow/Gold/Match", Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/ResultLast(Clone)/S/Continue");
+		Assert.DoesNotContain("ResultLast(Clone)", Program.Screen());
+		Assert.Contains("Hlw3_UIBattleWindow/Gold/Match", Program.Screen());
 	}
 
 	[Fact]

@@ -75,13 +75,14 @@ public class RunTests : IDisposable
 		Program.Run("frames 30");
 		SimDriving.Instance.Die();
 		Program.Run("frames 2");
-		Assert.Contains("Hlw3_NewReviveDlg/Revive", Program.Screen());
+		Assert.Contains("Hlw3_NewReviveDlg/Need  " + SysConfig.Instance.IdMap_Revive[0].val, Program.Screen());
 
 		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/Revive");
 		Program.Run("frames 2");
 		Assert.False(SimDriving.Instance.IsDead);
 		Assert.Equal(jewels - SysConfig.Instance.IdMap_Revive[0].val, JewelMgr.Instance.jewel);
 		Assert.DoesNotContain("Hlw3_NewReviveDlg", Program.Screen());
+		Assert.Contains("Hlw3_UIRunnerWindow/ReviveSkillEffect(Clone)", Program.Screen());
 		float z = SimDriving.Position.z;
 		Program.Run("frames 10");
 		Assert.True(SimDriving.Position.z > z);
@@ -92,6 +93,111 @@ public class RunTests : IDisposable
 		Program.Run("frames 60");
 		Assert.False(SceneManager.IsInStage);
 		Assert.Contains("Hlw3_NewResultWindow", Program.Screen());
+
+		// The panel's score and gold count up from 0 to the finished run's.
+		Program.Run("frames 60");
+		const string panel = "UIWindowMount/Hlw3_NewResultWindow/Panel/ResultStages(Clone)/";
+		Assert.Contains(panel + "Score  " + (int)SceneManager.Instance.StageScore_AfterBuff + "\n", Program.Screen());
+		Assert.Contains(panel + "Gold  " + SceneManager.Instance.GoldCoinEarned + "\n", Program.Screen());
+	}
+
+	// Wins the running stage with all three star missions done, as its finish line does.
+	static void WinWithThreeStars()
+	{
+		StageInfo info = StageManager.Instance.GetStageInfo(SceneManager.Instance.GetCurrentStageID());
+		foreach (StageInfo.StarMission m in info.listStarMission)
+		{
+			if (m.type == StageInfo.StarMission.Type.Score)
+				SceneManager.Instance.AddScore(m.Count, ScoreSource.Award);
+			if (m.type == StageInfo.StarMission.Type.Gold)
+				SceneManager.Instance.AddGoldCoin(m.Count);
+		}
+		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
+		Program.Run("frames 100");
+	}
+
+	[Fact]
+	public void AWonStageShowsItsStarsPaysItsPrizesOnceAndTheMapMarkerWalksOn()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		PlayerData.SetInt(StarMgr.Key_StageStar + 102, 1);
+		PlayerData.SetInt(StarMgr.Key_StageStar + 103, 0);
+		const string map = "UIWindowMount/Hlw3_StageSelectWindow/Map/";
+		const string result = "UIWindowMount/Hlw3_NewResultWindow/Panel/ResultStages(Clone)/";
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
+		Program.Run("click " + map + "Buttons/button3");
+		Program.Run("click " + map + "Center/Start");
+		ClosePackOffers();
+		Program.Run("frames 30");
+		int stone = ComponentMgr.Instance.stoneNum;
+		WinWithThreeStars();
+		string screen = Program.Screen();
+		Assert.Contains(result + "Stars/Star3", screen);
+		Assert.Contains(result + "Award/Stone  X3", screen);
+		Assert.Equal(stone + 3, ComponentMgr.Instance.stoneNum);
+
+		// On the map the prizes fly into the box and the marker walks on to the next stage.
+		Program.Run("click " + result + "Map");
+		Program.Run("frames 60");
+		Assert.Contains(map + "Box/M0", Program.Screen());
+		Assert.Contains(map + "Center/Start", Program.Screen());
+		Assert.Equal(104, StageManager.Instance.prepareStageIndex);
+
+		// A replay of the three-star stage pays no prize again.
+		Program.Run("click " + map + "Buttons/button3");
+		Program.Run("click " + map + "Center/Start");
+		ClosePackOffers();
+		Program.Run("frames 30");
+		WinWithThreeStars();
+		Assert.Contains(result + "Stars/Star3", Program.Screen());
+		Assert.DoesNotContain(result + "Award", Program.Screen());
+		Assert.Equal(stone + 3, ComponentMgr.Instance.stoneNum);
+	}
+
+	[Fact]
+	public void ANewEndlessRecordOpensItsWindowAndAScoreMultiplierLightsTheRoulette()
+	{
+		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);
+		UserInfo.SetEndlessScore(0);
+		Program.Run("frames 60");
+		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		Program.Run("frames 2");
+		Assert.Contains("UIWindowMount/NewRecordWindow/Score  " + (int)SceneManager.Instance.StageScore_AfterBuff, Program.Screen());
+		Program.Run("click UIWindowMount/NewRecordWindow/Continue");
+		Program.Run("frames 2");
+		Assert.Contains("Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)", Program.Screen());
+
+		// The next run starts with a score multiplier in stock: the roulette lights.
+		PropManager.Instance.OnBuyProp(SysConfig.Instance.ExtraScorePropIndex, 1);
+		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+		StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		ClosePackOffers();
+		Program.Run("frames 10");
+		Assert.True(ExtraScore.Instance.CurrentStage > 0);
+		Assert.Contains("ExtraScore(Clone)/Roulette/Part" + ExtraScore.Instance.CurrentStage + "/Back  [roulette_on]", Program.Screen());
+	}
+
+	[Fact]
+	public void TwoTreasureBoxesOpenOneAfterTheOtherThenTheResultShows()
+	{
+		StartStage(102);
+		PropManager.Instance.OnBuyProp(501, 2);
+		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		const string tip = "UITipMount/BuyRandomItemTip/";
+		for (int box = 0; box < 2; box++)
+		{
+			Program.Run("frames 20");
+			Assert.Contains("UIWindowMount/TreasureWindow", Program.Screen());
+			Program.Run("click " + tip + "OpenBox");
+			Program.Run("frames 90");
+			Assert.Contains(tip + "Continue  Continue", Program.Screen());
+			Program.Run("click " + tip + "Continue");
+		}
+		Program.Run("frames 2");
+		Assert.DoesNotContain("TreasureWindow", Program.Screen());
+		Assert.Contains("Hlw3_NewResultWindow/Panel/ResultStages(Clone)", Program.Screen());
 	}
 
 	[Fact]
