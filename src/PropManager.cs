@@ -127,6 +127,23 @@ public class PropManager
 	}
 
 	/// <summary>
+	/// A prop for a random spot of the road: one of the props taken into a run (start props) or
+	/// of those switched on by events and tasks; 0 when there is none.
+	/// </summary>
+	public int DrawRandomProp()
+	{
+		List<int> pool = new List<int>(randomEnabled);
+		foreach (PropInfo info in dictPropInfo.Values)
+		{
+			if (info.UseType == UseType.StartUse && !pool.Contains(info.PropIndex))
+			{
+				pool.Add(info.PropIndex);
+			}
+		}
+		return pool.Count > 0 ? pool[UnityEngine.Random.Range(0, pool.Count)] : 0;
+	}
+
+	/// <summary>
 	/// How many of the prop the stock holds; 0 for an unknown prop.
 	/// </summary>
 	public int getPropNum(int propIndex)
@@ -183,6 +200,20 @@ public class PropManager
 			functions = PropFunctonFactory.Create(dictPropInfo);
 		}
 		functions.IgniteProp(propIndex, count);
+	}
+
+	/// <summary>
+	/// Uses one of the prop from the click-use stock: it takes effect at once. False when the stock
+	/// has none.
+	/// </summary>
+	public bool IgniteClickUseProp(int propIndex)
+	{
+		if (!container.IgniteClickUseProp(propIndex, 1))
+		{
+			return false;
+		}
+		IgniteProp(propIndex, 1);
+		return true;
 	}
 
 	/// <summary>

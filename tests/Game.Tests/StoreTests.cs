@@ -54,8 +54,10 @@ public class StoreTests : IDisposable
 		Assert.Equal(magnets + 1, PropManager.Instance.getPropNum(101));
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:MagnetX1", Program.Screen());
 		Assert.Contains("PropItem(Clone)#2/Name  Sprint", Program.Screen());
+		// The sale price, or the old one once an earlier test has used the sale up.
+		string sprint = Program.At("UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Price").GetComponent<UILabel>().text;
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/Buy");
-		Assert.Equal(500, GoldMgr.Instance.coin);
+		Assert.Equal(800 - int.Parse(sprint), GoldMgr.Instance.coin);
 		Assert.Contains("BuyItemSuccessTip/Panel/Label  Got:SprintX1", Program.Screen());
 
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/StoreTab");
@@ -78,13 +80,16 @@ public class StoreTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
 		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)/Buy");
 		Assert.Equal(0, GoldMgr.Instance.coin);
+		PersisitentAttribute.Instance.SetPersistentAttr(PersistentFlags.PersistentDoubleGolds);
 		PlayerData.CheckSave();
 
-		// A new process starts with no table of stored counts in memory.
+		// A new process starts with no stored counts or flags in memory.
 		IntEncrptSystem.Instance.Purge();
+		PersisitentAttribute.Instance.Purge();
 		Program.LoadLevel("loading");
 		Program.RunUntilStarted();
 		Assert.Equal(magnets + 2, PropManager.Instance.getPropNum(101));
+		Assert.True(PersisitentAttribute.Instance.HasPersistentAttr(PersistentFlags.PersistentDoubleGolds));
 	}
 
 	[Fact]
@@ -92,6 +97,9 @@ public class StoreTests : IDisposable
 	{
 		Coins(6000);
 		Jewels(0);
+		// Tickets and points won in boxes would pay the spin first.
+		RaffleTicketMgr.Instance.SpendTicket(RaffleTicketMgr.Instance.Ticket);
+		IntegralMgr.Instance.SpendIntegral(IntegralMgr.Instance.integral);
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Lottery");
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Equal(1000, GoldMgr.Instance.coin);
@@ -106,35 +114,54 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void LotteryShopListsItsRowsAndChecksThePhoneNumber()
+	public void LotteryShopBuysARowThenChecksThePhoneNumber()
 	{
-		UIDlgMount.ShowDlg(UIDlgId.IapLottery, null);
-		PlayerLoop.RunFrame();
+		Jewels(5);
+		int charges = PropManager.Instance.getPropNum(301);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/LotteryShop");
 		Assert.Contains("Row(Clone)#2/Name  Score multiplier", Program.Screen());
 		GameObject phone = GameObject.Find("UIDlgMount/UIStoreDlgLottery").transform.Find("Phone").gameObject;
-		phone.SetActive(true);
-		UIInput input = phone.GetComponentInChildren<UIInput>();
-		input.value = "1234";
+		Assert.False(phone.activeSelf);
+		Program.Run("click UIDlgMount/UIStoreDlgLottery/Rows/Row(Clone)/Buy");
+		Assert.Equal(3, JewelMgr.Instance.jewel);
+		Assert.Equal(charges + 1, PropManager.Instance.getPropNum(301));
+		Assert.True(phone.activeSelf);
+		Program.Run("type UIDlgMount/UIStoreDlgLottery/Phone/Input 1234");
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
 		Assert.Contains("Not a phone number", Program.Screen());
-		input.value = "13812345678";
+		Program.Run("type UIDlgMount/UIStoreDlgLottery/Phone/Input 13812345678");
 		Program.Run("click UIDlgMount/UIStoreDlgLottery/Phone/Submit");
 		Assert.Contains("Phone number sent", Program.Screen());
 		Assert.False(phone.activeSelf);
 		Assert.False(PhoneNumberCheck.Check("15412345678"));
 	}
 
+	// The Store's Sprint row: on sale (price 300, 400 crossed out, the time left) until its limit of
+	// two buys, then at its old price.
 	[Fact]
-	public void SaleLimitCountsBuysUntilTheItemIsOffSale()
+	public void StoreShowsTheSaleUntilItsLimitThenAsksTheOldPrice()
 	{
 		Assert.True(StoreSaleSystem.Instance.enable);
-		Assert.True(StoreSaleSystem.Instance.LeftTime(2) > TimeSpan.Zero);
 		Assert.Equal(TimeSpan.MinValue, StoreSaleSystem.Instance.LeftTime(1));
 		Coins(10000);
-		for (int i = 0; i < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); i++)
-			ShopPurchaseMgr.Instance.BuyProp(2, null, false);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		const string sprint = "UIWindowMount/Hlw3_UIStoreWindow/DinDin_StoreContent(Clone)/Scroll/PropItem(Clone)#2/";
+		string screen = Program.Screen();
+		Assert.Contains(sprint + "Name  Sprint", screen);
+		Assert.Contains(sprint + "Price  300", screen);
+		Assert.Contains(sprint + "OldPrice  400", screen);
+		Assert.Contains(sprint + "SaleTime  On sale: ", screen);
+		int bought = 0;
+		for (; bought < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); bought++)
+			Program.Run("click " + sprint + "Buy");
 		Assert.Equal(2, StoreSaleSystem.Instance.GetRecordNum(2));
-		Assert.False(StoreSaleSystem.Instance.IsValidOnSale(2));
+		Assert.Equal(10000 - 300 * bought, GoldMgr.Instance.coin);
+		screen = Program.Screen();
+		Assert.Contains(sprint + "Price  400", screen);
+		Assert.Contains(sprint + "OldPrice  " + Environment.NewLine, screen);
+		Assert.DoesNotContain(sprint + "SaleTime", screen);
+		Program.Run("click " + sprint + "Buy");
+		Assert.Equal(10000 - 300 * bought - 400, GoldMgr.Instance.coin);
 
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
 		PlayerLoop.RunFrame();
@@ -144,15 +171,30 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
-	public void GiftPacksPopOnExitAndBuyWithCoinsOrStayUnpaid()
+	public void GiftPacksPopOnStoreAndExitAndBuyWithCoinsOrStayUnpaid()
 	{
 		Assert.True(GiftSystem.Instance.Enable);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Assert.Contains("NodePackDlg/Name  Runner pack", Program.Screen());
+		Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Program.Run("click UIWindowMount/Hlw3_UIStoreWindow/Back");
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Exit");
 		string screen = Program.Screen();
 		Assert.Contains("NodePackDlg/Title  Gift packs", screen);
 		Program.Run("click UIDlgMount/DinDin_ExitDlg/Cancel");
 		Program.Run("click UIDlgMount/NodePackDlg/Close");
 		Assert.DoesNotContain("NodePackDlg", Program.Screen());
+
+		// The training stage won: the packs of the training's end pop as it ends.
+		StageManager.Instance.prepareStageIndex = SysConfig.Instance.TrainingStageID;
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		if (Program.Screen().Contains("NodePackDlg"))
+			Program.Run("click UIDlgMount/NodePackDlg/Close");
+		Assert.True(SceneManager.IsInStage);
+		StageManager.Instance.EndStage(SysConfig.Instance.TrainingStageID, true);
+		Program.Run("frames 1");
+		Assert.Contains("NodePackDlg/Title  Gift packs", Program.Screen());
 
 		PackChannel channel = GiftSystem.Instance.GetChannelConfig(CompileConfig.Instance.customChannel);
 		Action<bool> cb;
@@ -171,6 +213,13 @@ public class StoreTests : IDisposable
 		PackChannel again = PackParse.Parse(xml.ToXml()).channels[channel.channel];
 		Assert.Equal(channel.pack.Select(p => p.repeat + "," + p.line), again.pack.Select(p => p.repeat + "," + p.line));
 		Assert.Equal(channel.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)), again.randomPacks.SelectMany(r => r.mRealPacks.Select(i => i.i1)));
+
+		// A config with no random packs too.
+		again.randomPacks = null;
+		PackConfig plain = new PackConfig { channels = new Dictionary<string, PackChannel> { { again.channel, again } } };
+		string written = PackToXml.ToXml(plain).ToString();
+		xml.LoadXml(written);
+		Assert.Equal(written, PackToXml.ToXml(PackParse.Parse(xml.ToXml())).ToString());
 	}
 
 	[Fact]
