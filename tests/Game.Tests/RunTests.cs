@@ -113,7 +113,20 @@ public class RunTests : IDisposable
 				SceneManager.Instance.AddGoldCoin(m.Count);
 		}
 		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
+		CloseWindowsBeforeTheResult();
 		Program.Run("frames 100");
+	}
+
+	// A role unlocked and a weekly reward earned by earlier runs show first at a stage end.
+	static void CloseWindowsBeforeTheResult()
+	{
+		Program.Run("frames 2");
+		foreach (string queued in new[] { "UnlockRoleWindow", "WeeklyMissionAwardWindow/Ok" })
+		{
+			GameObject go = GameObject.Find("UIWindowMount/" + queued);
+			if (go != null && go.activeInHierarchy)
+				Program.Run("click UIWindowMount/" + queued);
+		}
 	}
 
 	[Fact]
@@ -141,8 +154,9 @@ public class RunTests : IDisposable
 		Program.Run("click " + result + "Map");
 		Program.Run("frames 60");
 		Assert.Contains(map + "Box/M0", Program.Screen());
-		Assert.Contains(map + "Center/Start", Program.Screen());
-		Assert.Equal(104, StageManager.Instance.prepareStageIndex);
+		Vector3 marker = MapControl.Instance.guanqia.transform.FindChild("Button_notbake/DalvivoMap").localPosition;
+		Vector3 next = MapControl.Instance.GetButtonPosByLevel(4);
+		Assert.Equal(new Vector2(next.x, next.z), new Vector2(marker.x, marker.z));
 
 		// A replay of the three-star stage pays no prize again.
 		Program.Run("click " + map + "Buttons/button3");
@@ -162,7 +176,7 @@ public class RunTests : IDisposable
 		UserInfo.SetEndlessScore(0);
 		Program.Run("frames 60");
 		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
-		Program.Run("frames 2");
+		CloseWindowsBeforeTheResult();
 		Assert.Contains("UIWindowMount/NewRecordWindow/Score  " + (int)SceneManager.Instance.StageScore_AfterBuff, Program.Screen());
 		Program.Run("click UIWindowMount/NewRecordWindow/Continue");
 		Program.Run("frames 2");
@@ -185,6 +199,7 @@ public class RunTests : IDisposable
 		StartStage(102);
 		PropManager.Instance.OnBuyProp(501, 2);
 		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		CloseWindowsBeforeTheResult();
 		const string tip = "UITipMount/BuyRandomItemTip/";
 		for (int box = 0; box < 2; box++)
 		{
@@ -194,6 +209,9 @@ public class RunTests : IDisposable
 			Program.Run("frames 90");
 			Assert.Contains(tip + "Continue  Continue", Program.Screen());
 			Program.Run("click " + tip + "Continue");
+			// A box's role card that completes its role shows the unlock first.
+			if (Program.Screen().Contains("UITipMount/RoleUnlockTip/"))
+				Program.Run("click UITipMount/RoleUnlockTip");
 		}
 		Program.Run("frames 2");
 		Assert.DoesNotContain("TreasureWindow", Program.Screen());
