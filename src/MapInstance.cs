@@ -590,9 +590,9 @@ public class MapInstance : MonoBehaviour
     }
 
     /// <summary>
-    /// The map's back button (btnBackGO): home.
+    /// The map's back button: to Home.
     /// </summary>
-    public void handleOnBack()
+    public void OnHandleBtnBack()
     {
         UIWindowMount.ChangeWindow(UIWindowId.Home, null);
     }

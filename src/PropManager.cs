@@ -175,7 +175,7 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// The runner picked up a prop: its listeners hear of it, then it works at once.
+	/// The runner picked up a prop: it is counted, its listeners hear of it, then it works at once.
 	/// </summary>
 	public void OnEatProp(int propIndex)
 	{
@@ -184,6 +184,7 @@ public class PropManager
 			Debugger.LogError("unknown prop index : " + propIndex);
 			return;
 		}
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalPropGot, propIndex, 1);
 		events.handleOnCB(propIndex);
 		IgniteProp(propIndex, 1);
 	}
@@ -213,6 +214,7 @@ public class PropManager
 			return false;
 		}
 		IgniteProp(propIndex, 1);
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, 1);
 		return true;
 	}
 
@@ -224,6 +226,7 @@ public class PropManager
 		foreach (int propIndex in container.IgniteStageStartProps())
 		{
 			IgniteProp(propIndex, 1);
+			StatisticTrigger.Instance.Trigger(StatisticType.TotalFunctionItem, 1);
 		}
 	}
 

@@ -443,6 +443,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 			return;
 		}
 		mgr.ClearEnergy();
+		StatisticTrigger.Instance.Trigger(StatisticType.TotalIgniteSkill, 1);
 		if (immediate)
 		{
 			StartSkill();

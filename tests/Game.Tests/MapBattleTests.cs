@@ -48,7 +48,7 @@ public class MapBattleTests : IDisposable
 		// The bridge progress dialog lists the 11 pieces; the box drops on a tap; Home is a tap away.
 		Program.Run("click " + map + "BridgeProgress");
 		Program.Run("frames 2");
-		Assert.Contains("UIDlgMount/BridgeInfoDlg/Content/Scroll/Item(Clone)#11/Pro  Piece 11", Program.Screen());
+		Assert.Contains("UIDlgMount/BridgeInfoDlg/Content/Scroll/Item(Clone)#11/Pro  Bridge piece 11", Program.Screen());
 		Program.Run("click UIDlgMount/BridgeInfoDlg/Close");
 		Program.Run("frames 2");
 		Assert.DoesNotContain("BridgeInfoDlg", Program.Screen());
@@ -56,10 +56,31 @@ public class MapBattleTests : IDisposable
 		Program.Run("click " + map + "Box");
 		Program.Run("frames 10");
 		Assert.Equal(GameObject.Find(map + "Box").GetComponent<Hlw3_ActDown>().posEnd, GameObject.Find(map + "Box").transform.localPosition);
-		Program.Run("click " + map + "Back");
+		Program.Run("click " + map + "BackCenter/Back");
 		Assert.Contains("UIWindowMount/Hlw3_UIMainWindow/Title", Program.Screen());
 	}
 
+
+	[Fact]
+	public void TheBridgeGuideRunsFromItsButtonThroughABuiltPiece()
+	{
+		Home();
+		// Stage 4 has a star and the first bridge piece's materials are there: the map offers the guide.
+		PlayerData.SetInt(StarMgr.Key_StageStar + 104, 1);
+		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
+			ComponentMgr.Instance.AddComponent(t, 60);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
+		const string map = "UIWindowMount/Hlw3_StageSelectWindow/Map/";
+		Program.Run("click " + map + "GuideBridge/Known");
+		Program.Run("frames 1");
+		Assert.Equal(GuideId.Bridge, GuideMgr.Instance.curGuideId);
+		Program.Run("click " + map + "BuildBridge");
+		Program.Run("frames 70");
+		Program.Run("click " + map + "GuideKnown/Known");
+		Program.Run("frames 1");
+		Assert.True(GuideMgr.Instance.isGuideFinish(GuideId.Bridge));
+		Assert.Equal(GuideId.None, GuideMgr.Instance.curGuideId);
+	}
 
 	[Fact]
 	public void BattleMatchPaysItsEntryFindsARivalAndStartsTheFight()
