@@ -171,20 +171,29 @@ public class OnlineTests : IDisposable
 	static void EndlessRun(Func<bool> during, Action inRun = null)
 	{
 		string trialDay = PlayerData.GetString("ExperienceRole_Time");
-		JewelMgr.Instance.AddJewel(100);
-		StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
-		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
-		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
-		for (int i = 0; i < 5 && Program.Screen().Contains("NodePackDlg/Close"); i++)
-			Program.Run("click UIDlgMount/NodePackDlg/Close");
-		TestSetup.RunUntil(during);
-		if (inRun != null)
-			inRun();
-		SimDriving.Instance.Die();
-		TestSetup.RunUntil(() => Program.Screen().Contains("Hlw3_NewReviveDlg/GiveUp"));
-		Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
-		TestSetup.RunUntil(() => Program.Screen().Contains("ResultLimitless(Clone)/Ladder/"));
-		PlayerData.SetString("ExperienceRole_Time", trialDay);
+		try
+		{
+			JewelMgr.Instance.AddJewel(100);
+			StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+			Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+			for (int i = 0; i < 5 && Program.Screen().Contains("NodePackDlg/Close"); i++)
+				Program.Run("click UIDlgMount/NodePackDlg/Close");
+			TestSetup.RunUntil(during);
+			if (inRun != null)
+				inRun();
+			SimDriving.Instance.Die();
+			TestSetup.RunUntil(() => Program.Screen().Contains("Hlw3_NewReviveDlg/GiveUp"));
+			Program.Run("click UIDlgMount/Hlw3_NewReviveDlg/GiveUp");
+			TestSetup.RunUntil(() => Program.Screen().Contains("NewRecordWindow/Continue") || Program.Screen().Contains("ResultLimitless(Clone)/Ladder/"));
+			if (Program.Screen().Contains("NewRecordWindow/Continue"))
+				Program.Run("click UIWindowMount/NewRecordWindow/Continue");
+			TestSetup.RunUntil(() => Program.Screen().Contains("ResultLimitless(Clone)/Ladder/"));
+		}
+		finally
+		{
+			PlayerData.SetString("ExperienceRole_Time", trialDay);
+		}
 	}
 
 	[Fact]
