@@ -175,17 +175,24 @@ public class PropManager
 	}
 
 	/// <summary>
-	/// The runner picked up a prop: it is counted, its listeners hear of it, then it works at once.
+	/// The runner picked up a prop: it is counted, its listeners hear of it, then it works at once;
+	/// a drop box is kept instead, to be opened as the run ends.
 	/// </summary>
 	public void OnEatProp(int propIndex)
 	{
-		if (getPoppInfo(propIndex) == null)
+		PropInfo info = getPoppInfo(propIndex);
+		if (info == null)
 		{
 			Debugger.LogError("unknown prop index : " + propIndex);
 			return;
 		}
 		StatisticTrigger.Instance.Trigger(StatisticType.TotalPropGot, propIndex, 1);
 		events.handleOnCB(propIndex);
+		if (info.UseType == UseType.DropBox)
+		{
+			container.OnBuyProp(info.UseType, propIndex, 1);
+			return;
+		}
 		IgniteProp(propIndex, 1);
 	}
 

@@ -197,7 +197,9 @@ public class RunTests : IDisposable
 	public void TwoTreasureBoxesOpenOneAfterTheOtherThenTheResultShows()
 	{
 		StartStage(102);
-		PropManager.Instance.OnBuyProp(501, 2);
+		// Two boxes picked up on the road are kept for the run's end.
+		PropManager.Instance.OnEatProp(501);
+		PropManager.Instance.OnEatProp(501);
 		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
 		CloseWindowsBeforeTheResult();
 		const string tip = "UITipMount/BuyRandomItemTip/";
