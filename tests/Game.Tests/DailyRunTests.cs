@@ -11,10 +11,7 @@ public class DailyRunTests : IDisposable
 
 	public void Dispose()
 	{
-		if (SceneManager.IsInStage)
-		{
-			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
-		}
+		TestSetup.EndRun();
 		TestSetup.Stop(server);
 	}
 
@@ -34,8 +31,7 @@ public class DailyRunTests : IDisposable
 		StageManager.Instance.prepareStageIndex = stageIndex;
 		Program.Run("click " + Home + "Start");
 		Program.Run("click " + Prep + "Start");
-		while (Program.Screen().Contains("UIDlgMount/NodePackDlg/Close"))
-			Program.Run("click UIDlgMount/NodePackDlg/Close");
+		TestSetup.ClosePackOffers();
 		Assert.True(SceneManager.IsInStage);
 	}
 

@@ -12,30 +12,10 @@ public class RunControlTests : IDisposable
 
 	public void Dispose()
 	{
-		if (SceneManager.IsInStage)
-		{
-			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
-		}
+		TestSetup.EndRun();
 		TestSetup.Stop(server);
 	}
 
-	// A gift pack offered at the start gate waits for the player to close it.
-	static void ClosePackOffers()
-	{
-		for (int i = 0; i < 100 && !SceneManager.IsInStage; i++)
-		{
-			GameObject dlg = GameObject.Find("UIDlgMount/NodePackDlg");
-			if (dlg == null || !dlg.activeInHierarchy)
-				break;
-			UINewDlg view = dlg.GetComponent<UINewDlg>();
-			if (view.mParam == null)
-				break;
-			global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action> offer =
-				(global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action>)view.mParam.Getobject();
-			view.mParam = null;
-			offer.mVal2();
-		}
-	}
 
 	// The nearest obstacle up to 10 m ahead in the lane at x; null when the lane is free.
 	static Obstacle BlockAhead(float x)
@@ -75,7 +55,7 @@ public class RunControlTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
 		Program.Run("frames 2");
 		Program.Run("click " + Prepare + "Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Assert.Equal(101, SceneManager.Instance.GetCurrentStageID());
 		SimDriving runner = SimDriving.Instance;
 		Program.Run("frames 60");
@@ -110,7 +90,7 @@ public class RunControlTests : IDisposable
 		Assert.Equal(5, CurPlayerData.Instance.avatarDataId.iRoleIndex);
 		Program.Run("click UIWindowMount/Hlw3_StageSelectWindow/Map/Buttons/button2");
 		Program.Run("click UIWindowMount/Hlw3_StageSelectWindow/Map/Center/Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 90");
 		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
 		Assert.Equal(5, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
@@ -134,7 +114,7 @@ public class RunControlTests : IDisposable
 		TestSetup.RunUntil(() => CurPlayerData.Instance.avatarDataId.iRoleIndex == roleIndex);
 		Program.Run("frames 15");
 		Program.Run("click " + Prepare + "Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 90");
 	}
 
@@ -168,7 +148,7 @@ public class RunControlTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
 		Program.Run("frames 2");
 		Program.Run("click " + Prepare + "Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 60");
 	}
 

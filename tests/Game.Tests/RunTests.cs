@@ -9,30 +9,10 @@ public class RunTests : IDisposable
 
 	public void Dispose()
 	{
-		if (SceneManager.IsInStage)
-		{
-			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
-		}
+		TestSetup.EndRun();
 		server.Dispose();
 	}
 
-	// A gift pack offered at the start gate waits for the player to close it; the runs close each.
-	static void ClosePackOffers()
-	{
-		for (int i = 0; i < 100 && !SceneManager.IsInStage; i++)
-		{
-			GameObject dlg = GameObject.Find("UIDlgMount/NodePackDlg");
-			if (dlg == null || !dlg.activeInHierarchy)
-				break;
-			UINewDlg view = dlg.GetComponent<UINewDlg>();
-			if (view.mParam == null)
-				break;
-			global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action> offer =
-				(global::Tuple<System.Collections.Generic.List<PackNode.Elem>, Action>)view.mParam.Getobject();
-			view.mParam = null;
-			offer.mVal2();
-		}
-	}
 
 	void StartStage(int stageIndex)
 	{
@@ -40,7 +20,7 @@ public class RunTests : IDisposable
 		Program.RunUntilStarted();
 		StageManager.Instance.prepareStageIndex = stageIndex;
 		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 1");
 	}
 
@@ -54,7 +34,7 @@ public class RunTests : IDisposable
 		StageManager.Instance.prepareStageIndex = 102;
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
 		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 1");
 		Assert.True(SceneManager.IsInStage);
 		Assert.Equal(102, SceneManager.Instance.GetCurrentStageID());
@@ -113,7 +93,7 @@ public class RunTests : IDisposable
 				SceneManager.Instance.AddGoldCoin(m.Count);
 		}
 		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), true);
-		CloseWindowsBeforeTheResult();
+		TestSetup.WalkToResult();
 		Program.Run("frames 100");
 	}
 
@@ -141,7 +121,7 @@ public class RunTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
 		Program.Run("click " + map + "Buttons/button3");
 		Program.Run("click " + map + "Center/Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 30");
 		int stone = ComponentMgr.Instance.stoneNum;
 		WinWithThreeStars();
@@ -161,7 +141,7 @@ public class RunTests : IDisposable
 		// A replay of the three-star stage pays no prize again.
 		Program.Run("click " + map + "Buttons/button3");
 		Program.Run("click " + map + "Center/Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 30");
 		WinWithThreeStars();
 		Assert.Contains(result + "Stars/Star3", Program.Screen());
@@ -187,7 +167,7 @@ public class RunTests : IDisposable
 		UIWindowMount.ChangeWindow(UIWindowId.Home, null);
 		StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
 		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Program.Run("frames 10");
 		Assert.True(ExtraScore.Instance.CurrentStage > 0);
 		Assert.Contains("ExtraScore(Clone)/Roulette/Part" + ExtraScore.Instance.CurrentStage + "/Back  [roulette_on]", Program.Screen());
@@ -229,7 +209,7 @@ public class RunTests : IDisposable
 		int magnets = PropManager.Instance.getPropNum(101);
 		StageManager.Instance.prepareStageIndex = 102;
 		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Assert.Equal(magnets - 1, PropManager.Instance.getPropNum(101));
 
 		// With the magnet on, coins come in from every lane ahead, not just the runner's.

@@ -9,10 +9,7 @@ public class StageGuideTests : IDisposable
 
 	public void Dispose()
 	{
-		if (SceneManager.IsInStage)
-		{
-			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
-		}
+		TestSetup.EndRun();
 		TestSetup.Stop(server);
 	}
 
@@ -20,11 +17,6 @@ public class StageGuideTests : IDisposable
 	const string Prep = "UIWindowMount/Hlw3_NewPrepareWindow/";
 	const string Map = "UIWindowMount/Hlw3_StageSelectWindow/Map/";
 
-	static void ClosePackOffers()
-	{
-		while (Program.Screen().Contains("UIDlgMount/NodePackDlg/Close"))
-			Program.Run("click UIDlgMount/NodePackDlg/Close");
-	}
 
 	// Runs the stage from Home's Start to its finish line.
 	static void Win(int stageIndex)
@@ -33,7 +25,7 @@ public class StageGuideTests : IDisposable
 		StageManager.Instance.prepareStageIndex = stageIndex;
 		Program.Run("click " + Home + "Start");
 		Program.Run("click " + Prep + "Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Assert.Equal(stageIndex, SceneManager.Instance.GetCurrentStageID());
 		StageManager.Instance.EndStage(stageIndex, true);
 		Program.Run("frames 2");
@@ -74,7 +66,7 @@ public class StageGuideTests : IDisposable
 		int next = StageManager.Instance.prepareStageIndex;
 		Assert.True(next > 101);
 		Program.Run("click " + Map + "Center/Start");
-		ClosePackOffers();
+		TestSetup.ClosePackOffers();
 		Assert.True(SceneManager.IsInStage);
 		Assert.Equal(next, SceneManager.Instance.GetCurrentStageID());
 	}

@@ -66,6 +66,38 @@ static class TestSetup
 			System.Threading.Thread.Sleep(1);
 	}
 
+	// A gift pack offered at the start gate waits for the player to close it.
+	public static void ClosePackOffers()
+	{
+		while (Program.Screen().Contains("UIDlgMount/NodePackDlg/Close"))
+			Program.Run("click UIDlgMount/NodePackDlg/Close");
+	}
+
+	// Ends a run a test left going and taps through the windows its end queues (a role unlocked,
+	// a weekly reward, a new record, boxes picked up on the road) to the result, so none waits for
+	// the next test.
+	public static void EndRun()
+	{
+		if (!SceneManager.IsInStage)
+			return;
+		StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+		WalkToResult();
+	}
+
+	public static void WalkToResult()
+	{
+		string[] taps = { "UIWindowMount/UnlockRoleWindow", "UIWindowMount/WeeklyMissionAwardWindow/Ok",
+			"UIWindowMount/NewRecordWindow/Continue", "UITipMount/RoleUnlockTip",
+			"UITipMount/BuyRandomItemTip/OpenBox", "UITipMount/BuyRandomItemTip/Continue" };
+		for (int i = 0; i < 40 && !Program.Screen().Contains("UIWindowMount/Hlw3_NewResultWindow/"); i++)
+		{
+			string tap = taps.FirstOrDefault(t => Program.At(t) != null);
+			if (tap != null)
+				Program.Run("click " + tap);
+			Program.Run("frames 30");
+		}
+	}
+
 	public static string NewDataFolder()
 	{
 		return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
