@@ -461,29 +461,7 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
-	public void AFriendsAwardLightsTheFriendTabsRedDot()
-	{
-		Home();
-		using (Rival rival = new Rival("rival-dot", "S-DOT", "Runner"))
-		{
-			InviteFriendRequest invite = new InviteFriendRequest();
-			invite.targetUserID = UserInfo.UserID;
-			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
-			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-dot", true, null));
-			UpdateScoreMissionID mission = new UpdateScoreMissionID();
-			mission.ID = 6;
-			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
-		}
-		string dot = "UIWindowMount/DinDin_UITopRun/Tabs/Friends/Notify  [notify]";
-		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
-		TestSetup.RunUntil(() => Program.Screen().Contains(dot));
-
-		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-dot", null));
-		Assert.DoesNotContain(dot, Program.Screen());
-	}
-
-	[Fact]
-	public void AFriendsMissionProgressPaysItsAwardOnce()
+	public void AFriendsMissionProgressLightsTheFriendTabsRedDotAndPaysItsAwardOnce()
 	{
 		Home();
 		using (Rival rival = new Rival("rival-award", "S-AW", "Climber"))
@@ -496,11 +474,16 @@ public class OnlineTests : IDisposable
 			mission.ID = 6;
 			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
 		}
+		string dot = "UIWindowMount/DinDin_UITopRun/Tabs/Friends/Notify  [notify]";
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		TestSetup.RunUntil(() => Program.Screen().Contains(dot));
+
 		List<int[]> paid = new List<int[]>();
 		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-award", (res, lev, count) => paid.Add(new[] { (int)res, lev, count })));
 		Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-award", (res, lev, count) => paid.Add(new[] { (int)res, lev, count })));
 		Assert.Equal(new[] { (int)Respond_S2C.Succeeded, 1, 1 }, paid[0]);
 		Assert.Equal((int)Respond_S2C.Failed, paid[1][0]);
 		Assert.Equal(5, FriendSystem.instance.listFriendInfo.Single(f => f.BasicInfo.UserID == "rival-award").LastAwardMissionID);
+		Assert.DoesNotContain(dot, Program.Screen());
 	}
 }
