@@ -69,18 +69,25 @@ public class RolesTests : IDisposable
 		Assert.DoesNotContain("Unlock/Card", screen);
 	}
 
-	[Fact]
-	public void ForgingTheLastRocketPartSpendsMaterialsAndGivesTheCar()
+	// 50 of each material, then Prepare's Forge tab; the wood held before forging.
+	static int OpenForgeWithMaterials(ComponentMgr parts)
 	{
-		Home();
-		ComponentMgr parts = ComponentMgr.Instance;
-		parts.AddComponentCarLevel(ComponentMgr.ComponentCarType.CarRocket, 3 - parts.carRocketLevel);
 		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
 			parts.AddComponent(t, 50);
 		int wood = parts.woodNum;
 		OpenPrepare();
 		Program.Run("click " + Prepare + "TabForge");
 		Program.Run("frames 2");
+		return wood;
+	}
+
+	[Fact]
+	public void ForgingTheLastRocketPartSpendsMaterialsAndGivesTheCar()
+	{
+		Home();
+		ComponentMgr parts = ComponentMgr.Instance;
+		parts.AddComponentCarLevel(ComponentMgr.ComponentCarType.CarRocket, 3 - parts.carRocketLevel);
+		int wood = OpenForgeWithMaterials(parts);
 		Program.Run("click " + Prepare + "Forge/Rocket/Start");
 		Assert.Equal(4, parts.carRocketLevel);
 		Assert.Equal(wood - 40, parts.woodNum);
@@ -95,12 +102,7 @@ public class RolesTests : IDisposable
 		Home();
 		ComponentMgr parts = ComponentMgr.Instance;
 		parts.AddComponentCarLevel(ComponentMgr.ComponentCarType.CarPet, -parts.carPetLevel);
-		foreach (ComponentMgr.ComponentType t in new[] { ComponentMgr.ComponentType.Wood, ComponentMgr.ComponentType.Iron, ComponentMgr.ComponentType.Stone, ComponentMgr.ComponentType.Rope })
-			parts.AddComponent(t, 50);
-		int wood = parts.woodNum;
-		OpenPrepare();
-		Program.Run("click " + Prepare + "TabForge");
-		Program.Run("frames 2");
+		int wood = OpenForgeWithMaterials(parts);
 		Program.Run("click " + Prepare + "Forge/Turtle/Start");
 		Assert.Equal(wood - 12, parts.woodNum);
 		Assert.Equal(1, parts.carPetLevel);
