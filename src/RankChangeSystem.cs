@@ -5,7 +5,7 @@ using DotaProto;
 /// <summary>
 /// Sends the score of a finished endless run to the ladder and keeps the server's answer: the
 /// ranks before and after and the players around the player. A new local best is saved first,
-/// since the upload sends the best score.
+/// with the role that made it, since the upload sends the best score and its role.
 /// </summary>
 public class RankChangeSystem
 {
@@ -67,6 +67,7 @@ public class RankChangeSystem
         if (BeatLocalRecord)
         {
             UserInfo.SetEndlessScore(score);
+            UserInfo.SetEndlessScoreRole(CurPlayerData.Instance.avatarData.roleIndex);
         }
 
         netWorkState = NetWorkState.Waiting;
@@ -80,6 +81,12 @@ public class RankChangeSystem
         yield return SceneControl.Instance.StartCoroutine(NetRoutine.CheckNetEndlessScore_Coroutine(waitPacket));
 
         EndlessScore answer = waitPacket.Responded ? waitPacket.ResponseProtoData as EndlessScore : null;
+        if (Arena.QueryState() == Arena.State.Ranking)
+        {
+            yield return SceneControl.Instance.StartCoroutine(UploadArena());
+        }
+
+        // The result's ladder waits until the arena has answered too.
         if (answer != null)
         {
             cacheRank_Endless = answer;
@@ -88,11 +95,6 @@ public class RankChangeSystem
         else
         {
             netWorkState = NetWorkState.Fail;
-        }
-
-        if (Arena.QueryState() == Arena.State.Ranking)
-        {
-            yield return SceneControl.Instance.StartCoroutine(UploadArena());
         }
 
         if (OnServerResult != null)

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 /// <summary>
 /// Counts the score missions' tasks: a MissionStatistic, saved in PlayerData, with the current
 /// mission's task types registered and fed by StatisticTrigger. A task reaching its count shows the
-/// ScoreTask tip; at the end of a stage whose play finished every task, the mission's award is
-/// given and the next mission begins (EventKey_ScoreMissionFinish with its id).
+/// ScoreTask tip once (the tasks shown are saved too); at the end of a stage whose play finished
+/// every task, the mission's award is given and the next mission begins
+/// (EventKey_ScoreMissionFinish with its id).
 /// </summary>
 public class ScoreMissionSystem : ISubModule, IPurge, IUpdate
 {
@@ -24,6 +25,7 @@ public class ScoreMissionSystem : ISubModule, IPurge, IUpdate
 
 	const string Key_Statistic = "Key_ScoreMissionStatistic";
 	const string Key_Awarded = "Key_ScoreMissionAwarded";
+	const string Key_TipShown = "Key_ScoreMissionTipShown";
 
 	public MissionStatistic statistic { get; private set; }
 
@@ -37,6 +39,7 @@ public class ScoreMissionSystem : ISubModule, IPurge, IUpdate
 	{
 		statistic = new MissionStatistic();
 		statistic.LoadRecords(PlayerData.GetString(Key_Statistic, string.Empty));
+		shown.UnionWith(SerializeTool.ParseToArr(int.Parse, PlayerData.GetString(Key_TipShown, string.Empty)) ?? new int[0]);
 		RegistTasks(true);
 		StatisticTrigger.Instance.Regist(statistic);
 		StageManager.Instance.onStageEnd += handleOnStageEnd;
@@ -84,6 +87,7 @@ public class ScoreMissionSystem : ISubModule, IPurge, IUpdate
 			if (!record.IsNULL && record.IsFinished() && !shown.Contains(record.taskInfo.ID))
 			{
 				shown.Add(record.taskInfo.ID);
+				PlayerData.SetString(Key_TipShown, SerializeTool.CollectionToString(shown));
 				UITipMount.ShowTip(UITipId.ScoreTask, Params.Factory.Create(record));
 			}
 		}
@@ -123,6 +127,7 @@ public class ScoreMissionSystem : ISubModule, IPurge, IUpdate
 			RegistTasks(false);
 			progress.SetScoreMissionWithID(mission.NextMissionID);
 			shown.Clear();
+			PlayerData.SetString(Key_TipShown, string.Empty);
 			RegistTasks(true);
 			EventDispatchers.Dispatch(EventKeys.EventKey_ScoreMissionFinish, Events.create(mission.NextMissionID));
 		}

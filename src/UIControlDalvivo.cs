@@ -163,6 +163,8 @@ public class UIControlDalvivo : IUIControl
         if (currentStageInfo == null)
             return;
 
+        // Each run is counted for the next endless upload, which also sends this run's count.
+        UserInfo.AddRunningTimes();
         // An endless score is sent before the popups are queued; one that beat the local record
         // gets the new-record window.
         if (RankChangeSystem.Instance.SendToServer((int)SceneManager.Instance.StageScore_AfterBuff) && RankChangeSystem.Instance.BeatLocalRecord)

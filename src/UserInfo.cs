@@ -127,6 +127,11 @@ public class UserInfo
 		lastEndlessScore = score;
 	}
 
+	public static void AddRunningTimes()
+	{
+		PlayerData.SetInt(Key_RunningTimes, IncreasedRunningTimes + 1);
+	}
+
 	public static void ClearRunningTimes()
 	{
 		PlayerData.SetInt(Key_RunningTimes, 0);

@@ -649,7 +649,8 @@ public class GameServerStandIn : IDisposable
 	}
 
 	/// <summary>
-	/// A cheating upload keeps the stored best; runs add up either way.
+	/// A cheating upload keeps the stored best; the role of the client's best (as in its handshake)
+	/// and the runs are taken either way.
 	/// </summary>
 	EndlessScore UpdateEndless(Player player, EndlessScore request)
 	{
@@ -658,8 +659,8 @@ public class GameServerStandIn : IDisposable
 		if (!request.IsCheating && request.Score > player.EndlessScore)
 		{
 			player.EndlessScore = request.Score;
-			player.EndlessRole = request.Role;
 		}
+		player.Role = player.EndlessRole = request.Role;
 		player.RunningTimes += request.RunningTimes;
 		List<KeyValuePair<string, int>> ladder = EndlessLadder();
 		reply.Score = player.EndlessScore;

@@ -1,4 +1,4 @@
-// Stand-in for the Java pay plugin (com.util.PayUtil and the SDK's com.util.SDKControl.pay): every order is answered unpaid.
+// Stand-in for the Java pay plugin (com.util.PayUtil and the SDK's com.util.SDKControl.pay, checkApkMd5): every order is answered unpaid, the package check refused.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -40,6 +40,8 @@ public class PayPlugin
 
 	public void Order(string paycode) { Record("Order " + paycode); Answer(paycode); }
 	public static void pay(string paycode, string extra) { Record("pay " + paycode); Answer(paycode); }
+	/// <summary>The SDK's package check: this is no signed package, so it is refused (0).</summary>
+	public static int checkApkMd5(string key) { Record("checkApkMd5 " + key); return 0; }
 	public int GetDefaultID() { return 0; }
 	public int exitGameUseChannel() { return 0; }
 	public void ExitGame() { Record("ExitGame"); Application.Quit(); }
