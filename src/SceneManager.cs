@@ -162,9 +162,12 @@ public class SceneManager
 	}
 
 	/// <summary>
-	/// Monsters and bosses beaten, and jumps made, in this run.
+	/// Monsters (of them those beaten in a jump and in a slide) and bosses beaten, and jumps made,
+	/// in this run.
 	/// </summary>
 	int monstersKilled;
+	int jumpKills;
+	int downKills;
 	int bossesKilled;
 	int jumps;
 	SimDriving runner;
@@ -175,6 +178,21 @@ public class SceneManager
 	public void OnMonsterKilled()
 	{
 		CountInRun(ref monstersKilled, StatisticType.TotalKillMonsters);
+	}
+
+	/// <summary>
+	/// The runner beat a monster by jumping on it, or by sliding into it.
+	/// </summary>
+	public void OnMonsterBeaten(bool byJump)
+	{
+		if (byJump)
+		{
+			CountInRun(ref jumpKills, StatisticType.TotalJumpKillMonster);
+		}
+		else
+		{
+			CountInRun(ref downKills, StatisticType.TotalDownKillMonster);
+		}
 	}
 
 	void OnJump(Params.Param p)
@@ -208,6 +226,8 @@ public class SceneManager
 		trigger.Trigger(StatisticType.TotalRevive, reviveTimes);
 		trigger.Trigger(StatisticType.SingleRevive, reviveTimes);
 		trigger.Trigger(StatisticType.SingleKillMonsters, monstersKilled);
+		trigger.Trigger(StatisticType.SingleJumpKillMonster, jumpKills);
+		trigger.Trigger(StatisticType.SingleDownKillMonster, downKills);
 		trigger.Trigger(StatisticType.SingleKillBoss, bossesKilled);
 		trigger.Trigger(StatisticType.SingleJumpCount, jumps);
 	}
@@ -218,7 +238,7 @@ public class SceneManager
 		energy = 0f;
 		GoldCoinEarned = 0;
 		reviveTimes = 0;
-		monstersKilled = bossesKilled = jumps = 0;
+		monstersKilled = bossesKilled = jumps = jumpKills = downKills = 0;
 		goldTimesFull = 1;
 		scorePropBuff = attackBuff = defenseBuff = fullHPBuff = 0;
 		doubleGoldUntil = doubleScoreUntil = lockEnergyUntil = multiThroughUntil = 0f;

@@ -228,7 +228,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 		DalvivoSkillTimer = null;
 		oneshotShield = false;
 		IsInRealScoreMode = true;
-		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
+		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = slideUntil = 0f;
 		IsAccelerate = IsBeforeAccelerate = false;
 		changingLane = false;
 		jumpStart = -1f;
@@ -363,11 +363,19 @@ public class SimDriving : MonoBehaviour, IDealInput
 	}
 
 	/// <summary>
-	/// Sprinting, flying, big, in the skill's time or going through: the obstacle is knocked
-	/// away. A shield is used up on it. Otherwise the runner falls.
+	/// A monster met in a jump or a slide is beaten. Sprinting, flying, big, in the skill's time or
+	/// going through: the obstacle is knocked away. A shield is used up on it. Otherwise the runner
+	/// falls.
 	/// </summary>
 	void HitObstacle(Obstacle ob)
 	{
+		bool jumping = jumpStart >= 0f;
+		if (ob is SmallMonster && (jumping || Time.time < slideUntil))
+		{
+			SceneManager.Instance.OnMonsterBeaten(jumping);
+			ob.FlyAway(Role.AttackSource.Avatar);
+			return;
+		}
 		if (Time.time < spurtUntil || IsFlying() || Time.time < bigSizeUntil || DalvivoSkillTimer != null || SceneManager.Instance.IsMultiThrough)
 		{
 			ob.FlyAway(Role.AttackSource.Avatar);
@@ -614,17 +622,19 @@ public class SimDriving : MonoBehaviour, IDealInput
 	const float SwipeLength = 30f;
 
 	/// <summary>
-	/// Sideways speed of a lane change; height and seconds of a jump.
+	/// Sideways speed of a lane change; height and seconds of a jump; seconds of a slide.
 	/// </summary>
 	public float laneChangeSpeed = 40f;
 	public float jumpHeight = 3f;
 	public float jumpTime = 0.8f;
+	public float slideTime = 0.8f;
 
 	UIEventListener input;
 	bool swiped;
 	bool changingLane;
 	float jumpStart = -1f;
 	float jumpBaseY;
+	float slideUntil;
 
 	/// <summary>
 	/// Hears the screen's touches: the listener on the object that gets every touch (UICamera's
@@ -739,10 +749,11 @@ public class SimDriving : MonoBehaviour, IDealInput
 	}
 
 	/// <summary>
-	/// Slides: a jump ends at once, back on the road.
+	/// Slides for slideTime: a jump ends at once, back on the road.
 	/// </summary>
 	void SlideDown()
 	{
+		slideUntil = Time.time + slideTime;
 		if (jumpStart >= 0f)
 		{
 			jumpStart = -1f;

@@ -68,10 +68,13 @@ public class RunControlTests : IDisposable
 		Assert.Equal(1, runner.GetCurrentLane());
 		runner.SetControllable(true);
 
-		// To the left lane, where the blocks of the straight road stand, once it is free.
-		while (BlockAhead(SceneGen.listLane[0].x) != null)
-			Program.Run("frames 1");
-		Program.Run("swipe left");
+		// To the left lane, where the blocks of the straight road stand, a lane at a time once it is
+		// free; a row of monsters across the lanes is dodged.
+		while (runner.GetCurrentLane() > 0)
+			if (BlockAhead(SceneGen.listLane[runner.GetCurrentLane() - 1].x) == null)
+				Program.Run("swipe left");
+			else
+				RunDodging(runner);
 		Assert.Equal(0, runner.GetCurrentLane());
 		int dodged = 0;
 		for (int i = 0; i < 3000 && SceneManager.IsInStage; i++)
@@ -213,5 +216,27 @@ public class RunControlTests : IDisposable
 		Assert.Equal(0, PropManager.Instance.getPropNum(301));
 		Program.Run("frames 20");
 		Assert.NotNull(SimDriving.Instance.DalvivoSkillTimer);
+	}
+
+	[Fact]
+	public void AfterTheEndlessTrainingTheSkillViewCountsTheChargesLeftAndCoversThemWhileTheSkillLasts()
+	{
+		// The first endless run is its training; the counter shows from the next run on.
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		StageManager.Instance.prepareStageIndex = SysConfig.Instance.IdMap_EndlessStageIndex;
+		GameNodeMessage.Instance.Execute(GameNode.StartFighting);
+		TestSetup.ClosePackOffers();
+		TestSetup.EndRun();
+		PropManager.Instance.OnBuyProp(301, 2 - PropManager.Instance.getPropNum(301));
+		StartStage102();
+		const string counter = "UIWindowMount/Hlw3_UIRunnerWindow/Skill/SkillProgress(Clone)/Consum/";
+		Assert.Contains(counter + "Num  2", Program.Screen());
+		Program.Run("click " + SkillButton);
+		Program.Run("frames 20");
+		Assert.Contains(counter + "Num  1", Program.Screen());
+		Assert.Contains(counter + "CD/Cover  [skill_cd]", Program.Screen());
+		Program.Run("frames 240");
+		Assert.DoesNotContain(counter + "CD/Cover", Program.Screen());
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -327,5 +328,67 @@ public class RunTests : IDisposable
 		{
 			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
 		}
+	}
+
+	// Meets the nearest monster ahead with nothing in its lane up to it (no other obstacle, nor a
+	// bomb or helper pickup that knocks it away first), with the swipe given (up jumps onto it, down
+	// slides into it); the monster is beaten and the runner runs on.
+	static void BeatMonster(string move)
+	{
+		SimDriving runner = SimDriving.Instance;
+		SmallMonster monster = null;
+		for (int i = 0; i < 300 && monster == null; i++)
+		{
+			Program.Run("frames 1");
+			Component[] road = SceneGen.Instance.GetRoadClips().SelectMany(c => c.GetComponentsInChildren<Obstacle>().Cast<Component>()
+				.Concat(c.GetComponentsInChildren<Prop>().Where(p => p.propIndex == 109 || p.propIndex == 110))).ToArray();
+			monster = road.OfType<SmallMonster>().Where(m => m.transform.position.z > SimDriving.Position.z + 5f
+				&& !road.Any(o => o != m && Mathf.Abs(o.transform.position.x - m.transform.position.x) < 2f && o.transform.position.z > SimDriving.Position.z - 1f && o.transform.position.z <= m.transform.position.z))
+				.OrderBy(m => m.transform.position.z).FirstOrDefault();
+		}
+		while (runner.GetCurrentLane() != Array.FindIndex(SceneGen.listLane, l => l.x == monster.transform.position.x))
+			Program.Run(monster.transform.position.x < SimDriving.Position.x ? "swipe left" : "swipe right");
+		while (monster.transform.position.z - SimDriving.Position.z > 4f)
+			Program.Run("frames 1");
+		Program.Run("swipe " + move);
+		Program.Run("frames 20");
+		Assert.True(monster == null);
+		Assert.False(runner.IsDead);
+	}
+
+	[Fact]
+	public void MonstersOnTheRoadAreBeatenInAJumpOrASlideAndCountForScoreMissionTwo()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		ScoreMissionManager.MissionProgress progress = ScoreMissionManager.Instance.currentMission;
+		while (progress.CurrentScoreMission.ID < 2)
+		{
+			foreach (IScoreTaskRecord task in progress.taskList)
+				StatisticTrigger.Instance.Trigger(task.taskInfo.TaskType, task.taskInfo.ExtraParam, task.taskInfo.FinishCount);
+			ScoreMissionSystem.Instance.CheckMissionFinish();
+		}
+		StartStage(102);
+		IScoreTaskRecord beaten = ScoreMissionManager.Instance.currentMission.taskList.Single(t => t.taskInfo.ID == 6);
+		int before = beaten.GetTaskProgerss();
+		MissionStatistic kills = new MissionStatistic();
+		kills.RegistStatisticType(StatisticType.TotalJumpKillMonster);
+		kills.RegistStatisticType(StatisticType.TotalDownKillMonster);
+		kills.RegistStatisticType(StatisticType.TotalKillMonsters);
+		StatisticTrigger.Instance.Regist(kills);
+		BeatMonster("up");
+		BeatMonster("down");
+		Assert.Equal(1, kills.GetStatisticNum(StatisticType.TotalJumpKillMonster));
+		Assert.Equal(1, kills.GetStatisticNum(StatisticType.TotalDownKillMonster));
+
+		// The run's count of monsters beaten (those knocked away included) is the task's best.
+		TestSetup.EndRun();
+		StatisticTrigger.Instance.Remove(kills);
+		int best = Math.Min(Math.Max(before, kills.GetStatisticNum(StatisticType.TotalKillMonsters)), 30);
+		Assert.Equal(best, beaten.GetTaskProgerss());
+		UIWindowMount.ChangeWindow(UIWindowId.Mission, Params.Factory.Create((int)MissionTag.Score));
+		Program.Run("frames 1");
+		Assert.Contains("Task6/Desc  Monsters beaten in one run", Program.Screen());
+		Assert.Contains("Task6/Progress  " + best + "/30", Program.Screen());
 	}
 }
