@@ -197,7 +197,8 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 
 	/// <summary>
 	/// Runs with the current role, which must be owned (or the recommended trial role): the stage
-	/// chosen on the map, else the endless run once it is open, else the first stage not yet won.
+	/// chosen on the map (not the fight stage a battle left there), else the endless run once it is
+	/// open, else the first stage not yet won.
 	/// </summary>
 	void OnHandleBtnStart()
 	{
@@ -207,9 +208,9 @@ public class Hlw3_NewPrepareWindow : UIDisplayBase, IOnRoleChange
 		}
 		Global.Instance.fightAgainst = false;
 		StageManager stages = StageManager.Instance;
-		if (stages.GetStageInfo(stages.prepareStageIndex) == null)
+		SysConfig config = SysConfig.Instance;
+		if (stages.GetStageInfo(stages.prepareStageIndex) == null || stages.prepareStageIndex == config.IdMap_FightAgainstStageIndex)
 		{
-			SysConfig config = SysConfig.Instance;
 			if (stages.HasPassedStage(config.IdMap_Unlick_Endless))
 			{
 				stages.prepareStageIndex = config.IdMap_EndlessStageIndex;
