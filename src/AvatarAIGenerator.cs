@@ -33,10 +33,11 @@ public class AvatarAIGenerator : MonoBehaviour {
     {
         if (SimDriving.Instance)
         {
-            // Spawns once the player is within triggerDis on z, in either direction, and then
-            // destroys itself so only one rival appears.
+            // Once the player is within triggerDis on z, in either direction, spawns a rival when
+            // none runs yet and destroys itself, so only one rival appears per fight.
             if (Mathf.Abs(SimDriving.Instance.PosZ- transform.position.z)< triggerDis)
             {
+                Destroy(this.gameObject);
                 if (!AvatarAI.Instance)
                 {
                     GameObject go = Instantiate(avatarAIPrefab) as GameObject;
@@ -52,7 +53,6 @@ public class AvatarAIGenerator : MonoBehaviour {
                     
                     // Overwritten each frame by UpdateSpeedAndPosition, which sets 20 or 25.
                     go.GetComponent<AvatarAI>().curSpeed = aiSpeed;
-                    Destroy(this.gameObject);
                 }
             }
         }
