@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -137,6 +138,72 @@ public class MapBattleTests : IDisposable
 		Assert.Contains("UIWindowMount/Hlw3_UIBattleWindow/Gold/Match", Program.Screen());
 		Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Back");
 		Assert.Contains("UIWindowMount/Hlw3_UIMainWindow/Title", Program.Screen());
+
+		// Home's Start then runs a stage of the map or the endless run, not the fight again.
+		CurPlayerData.Instance.curRoleUid = RoleManager.ToUid(1);
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+		Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+		TestSetup.ClosePackOffers();
+		Assert.True(SceneManager.IsInStage);
+		Assert.NotEqual(StageManager.StageType.fightAgainst, SceneManager.Instance.GetCurrentStageType());
+		TestSetup.EndRun();
+	}
+
+	[Fact]
+	public void AFightLostOrWonLeavesNoRivalRunning()
+	{
+		Home();
+		foreach (bool won in new[] { false, true })
+		{
+			GoldMgr.Instance.AddCoins(1000);
+			// A road where the player meets a second rival start before anything stops the run.
+			UnityEngine.Random.InitState(5);
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Battle");
+			Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Gold/Match");
+			TestSetup.RunUntil(() => Global.Instance.fightAgainst);
+			Program.Run("frames 10");
+			float next = UnityEngine.Object.FindObjectsOfType<AvatarAIGenerator>().Min(g => g.transform.position.z);
+			TestSetup.RunUntil(() => SimDriving.Instance.PosZ > next - 7);
+
+			// There the player's health runs out, or the rival's with the player ahead: the fight
+			// ends and no rival starts behind the result.
+			if (won)
+			{
+				AvatarAI.Instance.Hp_AI = 0;
+				SceneManager.Instance.AddScore(100000, ScoreSource.Award);
+			}
+			else
+				AvatarAI.Instance.Hp_Player = 0;
+			Program.Run("frames 60");
+			Assert.False(SceneManager.IsInStage);
+			TestSetup.WalkToResult();
+			Program.Run("frames 30");
+			Assert.Null(AvatarAI.Instance);
+			Assert.DoesNotContain("MiniMap", Program.Screen());
+			foreach (string result in new[] { "W", "F", "S" })
+				Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultFightAgainst(Clone)/" + result + "/Continue");
+			Program.Run("click UIWindowMount/Hlw3_UIBattleWindow/Back");
+		}
+	}
+
+	[Fact]
+	public void EachMaterialsBonusLevelRunsAStageThatGivesIt()
+	{
+		Home();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Stage");
+		// The four levels open, as won stages open them.
+		for (int level = 1; level <= 4; level++)
+			MapControl.Instance.guanqia.GetComponent<GameLevel>().UnlockGameLevel(level, false);
+		const string mix = "UIWindowMount/Hlw3_StageSelectWindow/Map/CollectHint/Mix/";
+		for (int i = 0; i < 4; i++)
+		{
+			// As Build bridge does without the materials: the hint to collect them, with the bonus
+			// levels of wood, iron, stone and rope.
+			MapInstance.Instance.PlayHintToCollect();
+			Assert.Contains(mix + "Level" + i + "  Bonus level " + (i + 1), Program.Screen());
+			Program.Run("click " + mix + i);
+			Assert.Contains(StageManager.Instance.GetStageInfo(StageManager.Instance.prepareStageIndex).listStarPrizes, p => p.prizesType == (ComponentMgr.ComponentType)(i + 1));
+		}
 	}
 
 	[Fact]

@@ -150,6 +150,17 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
+	public void AWonWoodStageShowsTheWoodItPays()
+	{
+		PlayerData.SetInt(StarMgr.Key_StageStar + 101, 0);
+		StartStage(101);
+		int wood = ComponentMgr.Instance.woodNum;
+		WinWithThreeStars();
+		Assert.True(ComponentMgr.Instance.woodNum > wood);
+		Assert.Contains("ResultStages(Clone)/Award/Wood  X" + (ComponentMgr.Instance.woodNum - wood) + "\n", Program.Screen());
+	}
+
+	[Fact]
 	public void ANewEndlessRecordOpensItsWindowAndAScoreMultiplierLightsTheRoulette()
 	{
 		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);

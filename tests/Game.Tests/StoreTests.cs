@@ -194,6 +194,9 @@ public class StoreTests : IDisposable
 		Assert.True(SceneManager.IsInStage);
 		StageManager.Instance.EndStage(SysConfig.Instance.TrainingStageID, true);
 		Program.Run("frames 1");
+		// The fight's end offers the starter pack; the training's end's offer comes after it.
+		Assert.Contains("NodePackDlg/Name  Starter pack", Program.Screen());
+		Program.Run("click UIDlgMount/NodePackDlg/Close");
 		Assert.Contains("NodePackDlg/Title  Gift packs", Program.Screen());
 
 		PackChannel channel = GiftSystem.Instance.GetChannelConfig(CompileConfig.Instance.customChannel);
