@@ -44,7 +44,8 @@ public class RoleResetSystem : ISubModule
 	}
 
 	/// <summary>
-	/// Asks the chain for the run's role; true when one was set.
+	/// Asks the chain for the run's role (StageManager.startStage, before the runner is made); true
+	/// when one was set.
 	/// </summary>
 	public bool ResetRole()
 	{
@@ -60,7 +61,6 @@ public class RoleResetSystem : ISubModule
 
 	void cb_stageStart(int stageIndex)
 	{
-		ResetRole();
 		SceneManager.Instance.playTimes++;
 	}
 

@@ -50,6 +50,14 @@ public class SceneManager
 	}
 
 	/// <summary>
+	/// Names the stage about to start before its runner is made, for the role chosen for it.
+	/// </summary>
+	public void SetCurrentStageID(int stageID)
+	{
+		currentStageID = stageID;
+	}
+
+	/// <summary>
 	/// While a stage runs, the score so far; after the finish, the stage's score.
 	/// </summary>
 	public float RunningScore_BeforeBuff

@@ -95,14 +95,17 @@ public class StageManager
 	}
 
 	/// <summary>
-	/// Starts prepareStageIndex: the scene enters the stage, the listeners are told (the run's
-	/// window opens), then the start props fire.
+	/// Starts prepareStageIndex: the role chain picks the run's role before the runner is made, the
+	/// scene enters the stage, the listeners are told (the run's window opens), then the start
+	/// props fire.
 	/// </summary>
 	public void startStage()
 	{
 		int stageIndex = prepareStageIndex;
 		running = true;
 		IsSuccessStage = Global.Instance.starMgr.getStarByStageId(stageIndex) >= 3;
+		SceneManager.Instance.SetCurrentStageID(stageIndex);
+		RoleResetSystem.Instance.ResetRole();
 		SceneGen.Instance.PrepareRun(stageIndex);
 		SceneManager.Instance.OnStageStart(stageIndex);
 		SceneStageMissionItem.OnStageStart(stageIndex);
