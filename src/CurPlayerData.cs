@@ -96,7 +96,7 @@ public class CurPlayerData
 	int mChosen = int.MinValue;
 
 	/// <summary>
-	/// The trial role offered for the next run; -1 when there is none.
+	/// The role lent for the next run (the trial or the random role); -1 when there is none.
 	/// </summary>
 	public int iRecommendRole = -1;
 
@@ -160,7 +160,7 @@ public class CurPlayerData
 	}
 
 	/// <summary>
-	/// True while the current role is the trial role offered for this run.
+	/// True while the current role is the role lent for this run.
 	/// </summary>
 	public bool isRecommendRole
 	{

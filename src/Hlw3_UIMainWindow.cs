@@ -97,8 +97,9 @@ public class Hlw3_UIMainWindow : UIDisplayBase
 
 	/// <summary>
 	/// The first showing of a run enters the game (a new player's first start before it); every
-	/// later one comes back to Home. The gift packs tied to those game nodes pop. The trial role
-	/// lent for a run lasts that run: back Home, the player's own role is current again.
+	/// later one comes back to Home. The gift packs tied to those game nodes pop. The role lent for
+	/// a run (the trial or the random role) lasts that run: back Home, the player's own role is
+	/// current again.
 	/// </summary>
 	protected override void OnShow()
 	{

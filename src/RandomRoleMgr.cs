@@ -39,6 +39,7 @@ public class RandomRoleMgr : ISetRoleChain
                 {
                     break;
                 }
+                CurPlayerData.Instance.SetRecommendRole(idx);
                 CurPlayerData.Instance.setCurPlayer(idx);
                 bSet = true;
             }
