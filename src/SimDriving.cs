@@ -291,10 +291,14 @@ public class SimDriving : MonoBehaviour, IDealInput
 		}
 	}
 
+	/// <summary>
+	/// Moves the runner there (and publishes it in Position); unless forced, not while knocked still.
+	/// </summary>
 	public void UpdateStaticPosition(Vector3 pos, bool force)
 	{
 		if (force || !stopRun)
 		{
+			transform.position = pos;
 			Position = pos;
 		}
 	}
