@@ -340,7 +340,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 			}
 			foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
 			{
-				if (!ob.IsFlyAway && IsReached(ob.transform.position, z))
+				if (!ob.IsFlyAway && IsReached(ob.transform.position, z) && !IsAbove(ob))
 				{
 					HitObstacle(ob);
 					if (IsDead)
@@ -364,6 +364,16 @@ public class SimDriving : MonoBehaviour, IDealInput
 	bool IsReached(Vector3 pos, float z)
 	{
 		return Mathf.Abs(pos.x - transform.position.x) < HalfLane && pos.z > lastZ && pos.z <= z;
+	}
+
+	/// <summary>
+	/// Above the obstacle's box: a jump clears a low block, while a high one (as high as the jump,
+	/// AvatarAI's 3 m probe) still needs a lane change.
+	/// </summary>
+	bool IsAbove(Obstacle ob)
+	{
+		BoxCollider box = ob.GetComponent<BoxCollider>();
+		return box && transform.position.y >= ob.transform.position.y + box.center.y + box.size.y / 2f;
 	}
 
 	/// <summary>
