@@ -137,14 +137,47 @@ public class RunControlTests : IDisposable
 		Assert.Equal(0f, SimDriving.Instance.transform.position.x);
 	}
 
+	// Blocks in the runner's lane are jumped from 5 m off, a low one (2 m) first: the jump clears it.
+	// A high one (4 m, the bridge's) is not cleared: the runner falls on it, or it is knocked away.
+	[Fact]
+	public void AJumpClearsALowBlockWhileAHighOneStillNeedsALaneChange()
+	{
+		StartStage(1000);
+		SimDriving runner = SimDriving.Instance;
+		bool lowCleared = false;
+		for (int i = 0; i < 9000; i++)
+		{
+			Obstacle ob = BlockAhead(runner.transform.position.x);
+			bool high = ob && ob.GetComponent<BoxCollider>().size.y > runner.jumpHeight;
+			if (!ob || high && !lowCleared)
+			{
+				RunDodging(runner);
+				continue;
+			}
+			while (ob && ob.transform.position.z - SimDriving.Position.z > 5f)
+				Program.Run("frames 1");
+			Program.Run("swipe up");
+			while (ob && ob.transform.position.z > SimDriving.Position.z && !runner.IsDead)
+				Program.Run("frames 1");
+			if (high)
+			{
+				Assert.True(runner.IsDead || !ob);
+				return;
+			}
+			Assert.False(runner.IsDead);
+			lowCleared |= ob;
+		}
+		Assert.Fail("no high block met");
+	}
+
 	const string SkillButton = "UIWindowMount/Hlw3_UIRunnerWindow/Skill/SkillProgress(Clone)/Prop";
 
-	static void StartStage102()
+	static void StartStage(int stageIndex)
 	{
 		Program.LoadLevel("loading");
 		Program.RunUntilStarted();
 		CurPlayerData.Instance.setCurPlayer(1);
-		StageManager.Instance.prepareStageIndex = 102;
+		StageManager.Instance.prepareStageIndex = stageIndex;
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
 		Program.Run("frames 2");
 		Program.Run("click " + Prepare + "Start");
@@ -155,7 +188,7 @@ public class RunControlTests : IDisposable
 	[Fact]
 	public void AtFullEnergyTheSkillButtonFiresTheRolesSkillWhichClearsTheRoadAhead()
 	{
-		StartStage102();
+		StartStage(102);
 		// The HUD's score mission reads in words.
 		Assert.Matches(@"TaskProc/Proc2  \d+/\d+ score\r?\n", Program.Screen());
 		SimDriving runner = SimDriving.Instance;
@@ -195,7 +228,7 @@ public class RunControlTests : IDisposable
 	{
 		// A player who holds no skill charge (earlier tests' boxes may have given some).
 		PropManager.Instance.OnBuyProp(301, -PropManager.Instance.getPropNum(301));
-		StartStage102();
+		StartStage(102);
 		JewelMgr.Instance.AddJewel(10);
 		int jewels = JewelMgr.Instance.jewel;
 		Assert.Equal(0, PropManager.Instance.getPropNum(301));
