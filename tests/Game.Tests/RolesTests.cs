@@ -188,6 +188,8 @@ public class RolesTests : IDisposable
 		{
 			Assert.True(CurPlayerData.Instance.isRecommendRole);
 			Assert.False(RoleManager.Instance.IsAvatarPurchased(CurPlayerData.Instance.curRoleUid));
+			// The lent role is the one that runs.
+			Assert.Equal(CurPlayerData.Instance.avatarDataId.iRoleIndex, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
 		}
 		finally
 		{
