@@ -276,25 +276,63 @@ public class RunTests : IDisposable
 		}
 	}
 
+	// With the endless run open (stage 105 won) and the day's trial used, a session's first run
+	// lends a random role: it runs, and back Home the player's own role is current and Start runs.
+	[Fact]
+	public void TheRandomRoleRunsAndAfterItHomeGivesThePlayersOwnRoleBack()
+	{
+		StartStage(105);
+		StageManager.Instance.EndStage(105, true);
+		TestSetup.WalkToResult();
+		PlayerData.SetString("ExperienceRole_Time", DateTime.Today.ToShortDateString());
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		SceneManager.Instance.playTimes = 0;
+		uint own = CurPlayerData.Instance.curRoleUid;
+		for (int run = 0; run < 2; run++)
+		{
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+			Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+			TestSetup.ClosePackOffers();
+			Assert.True(SceneManager.IsInStage);
+			Assert.Equal(run == 0, CurPlayerData.Instance.curRoleUid != own);
+			Assert.Equal(CurPlayerData.Instance.avatarDataId.iRoleIndex, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
+			TestSetup.EndRun();
+			UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+			Program.Run("frames 1");
+			Assert.Equal(own, CurPlayerData.Instance.curRoleUid);
+		}
+	}
+
 	[Fact]
 	public void AnEndlessRunMeetsTheNextBossAtItsDistanceAndBeatsIt()
 	{
 		RoleData killed = null;
 		SceneManager.Instance.onBossKilled += r => killed = r;
+		// On role 7, the only one a run may lend once roles 1-6 are owned.
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		for (int r = 1; r < 7; r++)
+			RoleManager.Instance.OnAvatarPurchased(r);
+		CurPlayerData.Instance.setCurPlayer(7);
 		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);
+		Assert.Equal(7, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
 		BossManager bosses = BossManager.Instance;
 		int next = bosses.nextBossid;
 		try
 		{
 			// Nothing steers the runner here: a charge prop now and then takes it through the blocks.
 			float forkAt = 0f;
-			bool barShown = false;
+			bool barShown = false, moved = false;
 			int coins = 0;
 			for (int i = 0; i < 4000 && killed == null; i++)
 			{
 				if (i % 200 == 0)
 					PropManager.Instance.IgniteProp(108, 1);
+				float z = SimDriving.Instance.transform.position.z;
 				PlayerLoop.RunFrame();
+				// The boss entrance moves the runner 38 ahead, where it runs on.
+				moved |= SimDriving.Instance.transform.position.z - z > 37f;
 				if (forkAt == 0f && SceneGen.Instance.nextBossConfig != null)
 				{
 					forkAt = SceneManager.Instance.Distance;
@@ -311,7 +349,7 @@ public class RunTests : IDisposable
 			Assert.InRange(forkAt, distance, distance + 70f);
 			BossConfig boss = Global.Instance.configList.configBossList.GetBossConfig(next);
 			Assert.Same(boss, SceneGen.Instance.nextBossConfig);
-			Assert.True(barShown);
+			Assert.True(barShown && moved);
 			Assert.NotNull(killed);
 			Assert.Equal(boss.RoleIndex, killed.roleIndex);
 			Assert.Equal(Math.Min(next + 1, Global.Instance.configList.configBossList.BossCount - 1), bosses.nextBossid);
@@ -326,6 +364,7 @@ public class RunTests : IDisposable
 		finally
 		{
 			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+			CurPlayerData.Instance.curRoleUid = CurPlayerData.Instance.selectedUid;
 		}
 	}
 }
