@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The role skills: their levels from the skill table and the level each owned role has raised
-/// them to, kept in the player data (0 until the first upgrade).
+/// them to, kept in the player data (1 until the first upgrade).
 /// </summary>
 public class SkillManager
 {
@@ -83,7 +83,7 @@ public class SkillManager
 
 	public int GetRoleSkillLevel(uint roleUid, int skillIndex)
 	{
-		return PlayerData.GetInt(Key(roleUid, skillIndex), 0);
+		return PlayerData.GetInt(Key(roleUid, skillIndex), 1);
 	}
 
 	/// <summary>
