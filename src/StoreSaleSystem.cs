@@ -208,8 +208,8 @@ public class StoreSaleSystem : ISubModule, IPurge, IUpdate
         try
         {
             __config = assetLoader.loadedGameObject.GetComponent<VersionControl_StoreSale>().config;
-            _record.CheckRecord(GetValidList());
             enable = true;
+            _record.CheckRecord(GetValidList());
         }
         catch(Exception e)
         {
