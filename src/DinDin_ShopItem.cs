@@ -45,8 +45,8 @@ public class DinDin_ShopItem : MonoBehaviour
     {
     }
 	
-	// Update is called once per frame
-    void Update()
+	// LateUpdate is called once per frame (the subclasses' own Update hides an Update here)
+    void LateUpdate()
     {
         if (mParam != null)
         {
