@@ -109,26 +109,28 @@ public class RolesTests : IDisposable
 		Assert.Equal(1, PlayerData.GetInt("keyCar_Pet"));
 	}
 
+	// A role's skill starts at level 1: the first upgrade shows level 2's value and price, and a
+	// run gets level 2.
 	[Fact]
 	public void UpgradingASkillChargesCoinsAndRaisesItsLevel()
 	{
 		Home();
 		CurPlayerData.Instance.setCurPlayer(1);
-		int level = SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101);
-		PlayerData.SetInt("GoldCoin", 1000);
+		PlayerData.SetInt("GoldCoin", 500);
 		OpenPrepare();
 		Program.Run("click " + Prepare + "Skill");
 		Program.Run("frames 2");
+		Assert.Contains("Row0/Value  +5%", Program.Screen());
 		Umeng.GA.GA.Recorded.Clear();
 		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Assert.Equal(level + 2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
-		Assert.True(GoldMgr.Instance.coin < 1000);
-		Assert.Equal(2, Umeng.GA.GA.Recorded.Count(r => r.StartsWith("Event RoleSkillLevUp")));
+		Assert.Equal(0, GoldMgr.Instance.coin);
+		Assert.Contains("Row0/Value  +10%", Program.Screen());
+		Assert.Contains("Row0/Price/Label  1000", Program.Screen());
+		Assert.Equal(10, SkillManager.Instance.SpecialAttackSkillInfo[0].Value);
+		Assert.Equal(1, Umeng.GA.GA.Recorded.Count(r => r.StartsWith("Event RoleSkillLevUp")));
 
-		PlayerData.SetInt("GoldCoin", 0);
 		Program.Run("click UIDlgMount/RoleSkillDlg/Row0/LevUp");
-		Assert.Equal(level + 2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
+		Assert.Equal(2, SkillManager.Instance.GetRoleSkillLevel(RoleManager.ToUid(1), 101));
 	}
 
 	[Fact]
@@ -147,7 +149,7 @@ public class RolesTests : IDisposable
 	}
 
 	[Fact]
-	public void PlayerInfoChoosesAHeadAndAboutShowsTheVersion()
+	public void PlayerInfoChoosesAHeadAndAboutShowsTheVersionTillClosed()
 	{
 		Home();
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/OwnInfo");
@@ -164,6 +166,8 @@ public class RolesTests : IDisposable
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/About");
 		Program.Run("frames 1");
 		Assert.Contains("AboutDlg/Normal/Version  v", Program.Screen());
+		Program.Run("click UIDlgMount/AboutDlg/Close");
+		Assert.DoesNotContain("AboutDlg", Program.Screen());
 	}
 
 	[Fact]

@@ -114,6 +114,19 @@ public class StoreTests : IDisposable
 	}
 
 	[Fact]
+	public void LotteryIntrosReadAsTextAndATapShowsTheItemTillClosed()
+	{
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Lottery");
+		Assert.Contains("Intros/Intro(Clone)#2/Name  Gems", Program.Screen());
+		Program.Run("click UIWindowMount/UILotteryWindow/Intros/Intro(Clone)#2");
+		string screen = Program.Screen();
+		Assert.Contains("GoodsIntroDlg/Icon  [icon_jewel]", screen);
+		Assert.Contains("GoodsIntroDlg/Intro  Gems to spend in the shop", screen);
+		Program.Run("click UIDlgMount/GoodsIntroDlg/Close");
+		Assert.DoesNotContain("GoodsIntroDlg", Program.Screen());
+	}
+
+	[Fact]
 	public void LotteryShopBuysARowThenChecksThePhoneNumber()
 	{
 		Jewels(5);
@@ -136,8 +149,8 @@ public class StoreTests : IDisposable
 		Assert.False(PhoneNumberCheck.Check("15412345678"));
 	}
 
-	// The Store's Sprint row: on sale (price 300, 400 crossed out, the time left) until its limit of
-	// two buys, then at its old price.
+	// The Store's Sprint row: on sale (price 300, 400 crossed out, the time left refreshed while the
+	// Store is open) until its limit of two buys, then at its old price, after a restart too.
 	[Fact]
 	public void StoreShowsTheSaleUntilItsLimitThenAsksTheOldPrice()
 	{
@@ -151,6 +164,11 @@ public class StoreTests : IDisposable
 		Assert.Contains(sprint + "Price  300", screen);
 		Assert.Contains(sprint + "OldPrice  400", screen);
 		Assert.Contains(sprint + "SaleTime  On sale: ", screen);
+		// The time left is written anew each frame while the Store is open.
+		UILabel left = Program.At(sprint + "SaleTime").GetComponent<UILabel>();
+		left.text = "";
+		Program.Run("frames 1");
+		Assert.StartsWith("On sale: ", left.text);
 		int bought = 0;
 		for (; bought < 5 && StoreSaleSystem.Instance.IsValidOnSale(2); bought++)
 			Program.Run("click " + sprint + "Buy");
@@ -162,6 +180,12 @@ public class StoreTests : IDisposable
 		Assert.DoesNotContain(sprint + "SaleTime", screen);
 		Program.Run("click " + sprint + "Buy");
 		Assert.Equal(10000 - 300 * bought - 400, GoldMgr.Instance.coin);
+		// A new process starts with no sale system in memory.
+		((IPurge)StoreSaleSystem.Instance).Purge();
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Store");
+		Assert.Contains(sprint + "Price  400", Program.Screen());
 
 		UIDlgMount.ShowDlg(UIDlgId.StoreBoxDisplay, Params.Factory.Create(true));
 		PlayerLoop.RunFrame();
