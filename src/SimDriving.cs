@@ -228,7 +228,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 		DalvivoSkillTimer = null;
 		oneshotShield = false;
 		IsInRealScoreMode = true;
-		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = 0f;
+		magnetUntil = flyUntil = spurtUntil = bigSizeUntil = slideUntil = 0f;
 		IsAccelerate = IsBeforeAccelerate = false;
 		changingLane = false;
 		jumpStart = -1f;
@@ -291,10 +291,14 @@ public class SimDriving : MonoBehaviour, IDealInput
 		}
 	}
 
+	/// <summary>
+	/// Moves the runner there (and publishes it in Position); unless forced, not while knocked still.
+	/// </summary>
 	public void UpdateStaticPosition(Vector3 pos, bool force)
 	{
 		if (force || !stopRun)
 		{
+			transform.position = pos;
 			Position = pos;
 		}
 	}
@@ -336,7 +340,7 @@ public class SimDriving : MonoBehaviour, IDealInput
 			}
 			foreach (Obstacle ob in clip.GetComponentsInChildren<Obstacle>())
 			{
-				if (!ob.IsFlyAway && IsReached(ob.transform.position, z))
+				if (!ob.IsFlyAway && IsReached(ob.transform.position, z) && !IsAbove(ob))
 				{
 					HitObstacle(ob);
 					if (IsDead)
@@ -363,11 +367,29 @@ public class SimDriving : MonoBehaviour, IDealInput
 	}
 
 	/// <summary>
-	/// Sprinting, flying, big, in the skill's time or going through: the obstacle is knocked
-	/// away. A shield is used up on it. Otherwise the runner falls.
+	/// Above the obstacle's box: a jump clears a low block, while a high one (as high as the jump,
+	/// AvatarAI's 3 m probe) still needs a lane change.
+	/// </summary>
+	bool IsAbove(Obstacle ob)
+	{
+		BoxCollider box = ob.GetComponent<BoxCollider>();
+		return box && transform.position.y >= ob.transform.position.y + box.center.y + box.size.y / 2f;
+	}
+
+	/// <summary>
+	/// A monster met in a jump or a slide is beaten. Sprinting, flying, big, in the skill's time or
+	/// going through: the obstacle is knocked away. A shield is used up on it. Otherwise the runner
+	/// falls.
 	/// </summary>
 	void HitObstacle(Obstacle ob)
 	{
+		bool jumping = jumpStart >= 0f;
+		if (ob is SmallMonster && (jumping || Time.time < slideUntil))
+		{
+			SceneManager.Instance.OnMonsterBeaten(jumping);
+			ob.FlyAway(Role.AttackSource.Avatar);
+			return;
+		}
 		if (Time.time < spurtUntil || IsFlying() || Time.time < bigSizeUntil || DalvivoSkillTimer != null || SceneManager.Instance.IsMultiThrough)
 		{
 			ob.FlyAway(Role.AttackSource.Avatar);
@@ -614,17 +636,19 @@ public class SimDriving : MonoBehaviour, IDealInput
 	const float SwipeLength = 30f;
 
 	/// <summary>
-	/// Sideways speed of a lane change; height and seconds of a jump.
+	/// Sideways speed of a lane change; height and seconds of a jump; seconds of a slide.
 	/// </summary>
 	public float laneChangeSpeed = 40f;
 	public float jumpHeight = 3f;
 	public float jumpTime = 0.8f;
+	public float slideTime = 0.8f;
 
 	UIEventListener input;
 	bool swiped;
 	bool changingLane;
 	float jumpStart = -1f;
 	float jumpBaseY;
+	float slideUntil;
 
 	/// <summary>
 	/// Hears the screen's touches: the listener on the object that gets every touch (UICamera's
@@ -739,10 +763,11 @@ public class SimDriving : MonoBehaviour, IDealInput
 	}
 
 	/// <summary>
-	/// Slides: a jump ends at once, back on the road.
+	/// Slides for slideTime: a jump ends at once, back on the road.
 	/// </summary>
 	void SlideDown()
 	{
+		slideUntil = Time.time + slideTime;
 		if (jumpStart >= 0f)
 		{
 			jumpStart = -1f;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -150,6 +151,17 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
+	public void AWonWoodStageShowsTheWoodItPays()
+	{
+		PlayerData.SetInt(StarMgr.Key_StageStar + 101, 0);
+		StartStage(101);
+		int wood = ComponentMgr.Instance.woodNum;
+		WinWithThreeStars();
+		Assert.True(ComponentMgr.Instance.woodNum > wood);
+		Assert.Contains("ResultStages(Clone)/Award/Wood  X" + (ComponentMgr.Instance.woodNum - wood) + "\n", Program.Screen());
+	}
+
+	[Fact]
 	public void ANewEndlessRecordOpensItsWindowAndAScoreMultiplierLightsTheRoulette()
 	{
 		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);
@@ -276,25 +288,63 @@ public class RunTests : IDisposable
 		}
 	}
 
+	// With the endless run open (stage 105 won) and the day's trial used, a session's first run
+	// lends a random role: it runs, and back Home the player's own role is current and Start runs.
+	[Fact]
+	public void TheRandomRoleRunsAndAfterItHomeGivesThePlayersOwnRoleBack()
+	{
+		StartStage(105);
+		StageManager.Instance.EndStage(105, true);
+		TestSetup.WalkToResult();
+		PlayerData.SetString("ExperienceRole_Time", DateTime.Today.ToShortDateString());
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		SceneManager.Instance.playTimes = 0;
+		uint own = CurPlayerData.Instance.curRoleUid;
+		for (int run = 0; run < 2; run++)
+		{
+			Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Start");
+			Program.Run("click UIWindowMount/Hlw3_NewPrepareWindow/Start");
+			TestSetup.ClosePackOffers();
+			Assert.True(SceneManager.IsInStage);
+			Assert.Equal(run == 0, CurPlayerData.Instance.curRoleUid != own);
+			Assert.Equal(CurPlayerData.Instance.avatarDataId.iRoleIndex, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
+			TestSetup.EndRun();
+			UIWindowMount.ChangeWindow(UIWindowId.Home, null);
+			Program.Run("frames 1");
+			Assert.Equal(own, CurPlayerData.Instance.curRoleUid);
+		}
+	}
+
 	[Fact]
 	public void AnEndlessRunMeetsTheNextBossAtItsDistanceAndBeatsIt()
 	{
 		RoleData killed = null;
 		SceneManager.Instance.onBossKilled += r => killed = r;
+		// On role 7, the only one a run may lend once roles 1-6 are owned.
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		for (int r = 1; r < 7; r++)
+			RoleManager.Instance.OnAvatarPurchased(r);
+		CurPlayerData.Instance.setCurPlayer(7);
 		StartStage(SysConfig.Instance.IdMap_EndlessStageIndex);
+		Assert.Equal(7, SimDriving.Instance.GetAvatar().m_data.roleInfo.roleIndex);
 		BossManager bosses = BossManager.Instance;
 		int next = bosses.nextBossid;
 		try
 		{
 			// Nothing steers the runner here: a charge prop now and then takes it through the blocks.
 			float forkAt = 0f;
-			bool barShown = false;
+			bool barShown = false, moved = false;
 			int coins = 0;
 			for (int i = 0; i < 4000 && killed == null; i++)
 			{
 				if (i % 200 == 0)
 					PropManager.Instance.IgniteProp(108, 1);
+				float z = SimDriving.Instance.transform.position.z;
 				PlayerLoop.RunFrame();
+				// The boss entrance moves the runner 38 ahead, where it runs on.
+				moved |= SimDriving.Instance.transform.position.z - z > 37f;
 				if (forkAt == 0f && SceneGen.Instance.nextBossConfig != null)
 				{
 					forkAt = SceneManager.Instance.Distance;
@@ -311,7 +361,7 @@ public class RunTests : IDisposable
 			Assert.InRange(forkAt, distance, distance + 70f);
 			BossConfig boss = Global.Instance.configList.configBossList.GetBossConfig(next);
 			Assert.Same(boss, SceneGen.Instance.nextBossConfig);
-			Assert.True(barShown);
+			Assert.True(barShown && moved);
 			Assert.NotNull(killed);
 			Assert.Equal(boss.RoleIndex, killed.roleIndex);
 			Assert.Equal(Math.Min(next + 1, Global.Instance.configList.configBossList.BossCount - 1), bosses.nextBossid);
@@ -326,6 +376,69 @@ public class RunTests : IDisposable
 		finally
 		{
 			StageManager.Instance.EndStage(SceneManager.Instance.GetCurrentStageID(), false);
+			CurPlayerData.Instance.curRoleUid = CurPlayerData.Instance.selectedUid;
 		}
+	}
+
+	// Meets the nearest monster ahead with nothing in its lane up to it (no other obstacle, nor a
+	// bomb or helper pickup that knocks it away first), with the swipe given (up jumps onto it, down
+	// slides into it); the monster is beaten and the runner runs on.
+	static void BeatMonster(string move)
+	{
+		SimDriving runner = SimDriving.Instance;
+		SmallMonster monster = null;
+		for (int i = 0; i < 300 && monster == null; i++)
+		{
+			Program.Run("frames 1");
+			Component[] road = SceneGen.Instance.GetRoadClips().SelectMany(c => c.GetComponentsInChildren<Obstacle>().Cast<Component>()
+				.Concat(c.GetComponentsInChildren<Prop>().Where(p => p.propIndex == 109 || p.propIndex == 110))).ToArray();
+			monster = road.OfType<SmallMonster>().Where(m => m.transform.position.z > SimDriving.Position.z + 5f
+				&& !road.Any(o => o != m && Mathf.Abs(o.transform.position.x - m.transform.position.x) < 2f && o.transform.position.z > SimDriving.Position.z - 1f && o.transform.position.z <= m.transform.position.z))
+				.OrderBy(m => m.transform.position.z).FirstOrDefault();
+		}
+		while (runner.GetCurrentLane() != Array.FindIndex(SceneGen.listLane, l => l.x == monster.transform.position.x))
+			Program.Run(monster.transform.position.x < SimDriving.Position.x ? "swipe left" : "swipe right");
+		while (monster.transform.position.z - SimDriving.Position.z > 4f)
+			Program.Run("frames 1");
+		Program.Run("swipe " + move);
+		Program.Run("frames 20");
+		Assert.True(monster == null);
+		Assert.False(runner.IsDead);
+	}
+
+	[Fact]
+	public void MonstersOnTheRoadAreBeatenInAJumpOrASlideAndCountForScoreMissionTwo()
+	{
+		Program.LoadLevel("loading");
+		Program.RunUntilStarted();
+		ScoreMissionManager.MissionProgress progress = ScoreMissionManager.Instance.currentMission;
+		while (progress.CurrentScoreMission.ID < 2)
+		{
+			foreach (IScoreTaskRecord task in progress.taskList)
+				StatisticTrigger.Instance.Trigger(task.taskInfo.TaskType, task.taskInfo.ExtraParam, task.taskInfo.FinishCount);
+			ScoreMissionSystem.Instance.CheckMissionFinish();
+		}
+		StartStage(102);
+		IScoreTaskRecord beaten = ScoreMissionManager.Instance.currentMission.taskList.Single(t => t.taskInfo.ID == 6);
+		int before = beaten.GetTaskProgerss();
+		MissionStatistic kills = new MissionStatistic();
+		kills.RegistStatisticType(StatisticType.TotalJumpKillMonster);
+		kills.RegistStatisticType(StatisticType.TotalDownKillMonster);
+		kills.RegistStatisticType(StatisticType.TotalKillMonsters);
+		StatisticTrigger.Instance.Regist(kills);
+		BeatMonster("up");
+		BeatMonster("down");
+		Assert.Equal(1, kills.GetStatisticNum(StatisticType.TotalJumpKillMonster));
+		Assert.Equal(1, kills.GetStatisticNum(StatisticType.TotalDownKillMonster));
+
+		// The run's count of monsters beaten (those knocked away included) is the task's best.
+		TestSetup.EndRun();
+		StatisticTrigger.Instance.Remove(kills);
+		int best = Math.Min(Math.Max(before, kills.GetStatisticNum(StatisticType.TotalKillMonsters)), 30);
+		Assert.Equal(best, beaten.GetTaskProgerss());
+		UIWindowMount.ChangeWindow(UIWindowId.Mission, Params.Factory.Create((int)MissionTag.Score));
+		Program.Run("frames 1");
+		Assert.Contains("Task6/Desc  Monsters beaten in one run", Program.Screen());
+		Assert.Contains("Task6/Progress  " + best + "/30", Program.Screen());
 	}
 }
