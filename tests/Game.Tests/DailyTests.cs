@@ -59,6 +59,23 @@ public class DailyTests : IDisposable
 	}
 
 	[Fact]
+	public void AScoreTasksTipShowsOnceAlsoAfterARestart()
+	{
+		Home();
+		// A mission left finished by an earlier run moves on first, as at that run's end.
+		ScoreMissionSystem.Instance.CheckMissionFinish();
+		ScoreTask task = ScoreMissionManager.Instance.currentMission.taskList.Find(t => !t.IsFinished()).taskInfo;
+		StatisticTrigger.Instance.Trigger(task.TaskType, task.ExtraParam, task.FinishCount);
+		Program.Run("frames 1");
+		Assert.Contains("scoreTaskTip/Progress  ", Program.Screen());
+
+		Home();
+		StatisticTrigger.Instance.Trigger(task.TaskType, task.ExtraParam, task.FinishCount + 1);
+		Program.Run("frames 1");
+		Assert.DoesNotContain("scoreTaskTip/Progress  ", Program.Screen());
+	}
+
+	[Fact]
 	public void WeeklyCollectUsesTheBundledActivityWhenTheServerIsAway()
 	{
 		Home();

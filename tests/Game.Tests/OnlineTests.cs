@@ -219,6 +219,58 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void AnEndlessRunsLadderIsReadyOnlyOnceTheArenaHasAnsweredToo()
+	{
+		server.SetArena(Arena(8, DateTime.Now.AddDays(1)));
+		Home();
+		TestSetup.RunUntil(() => global::Arena.QueryState() == global::Arena.State.Ranking);
+		EndlessRun(() => SceneManager.Instance.RunningScore_BeforeBuff > 50);
+		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
+		// Sent again, the score waits (the result's ladder with it) until the arena has answered.
+		UploadArenaScore before = RankChangeSystem.Instance.cacheRank_Arena;
+		RankChangeSystem.Instance.SendToServer(1);
+		TestSetup.RunUntil(() => RankChangeSystem.Instance.netWorkState != NetWorkState.Waiting);
+		Assert.NotSame(before, RankChangeSystem.Instance.cacheRank_Arena);
+		server.SetArena(null);
+	}
+
+	// The runs counted before the start go up with it, the run's own with its score.
+	[Fact]
+	public void EachRunIsCountedAndTheNextUploadSendsTheRuns()
+	{
+		int runs = UserInfo.IncreasedRunningTimes;
+		Home();
+		EndlessRun(() => SceneManager.IsInStage);
+		Assert.Equal(runs + 1, RankChangeSystem.Instance.cacheRank_Endless.RunningTimes);
+		Assert.Equal(0, UserInfo.IncreasedRunningTimes);
+	}
+
+	[Fact]
+	public void ANewBestKeepsTheRoleThatMadeItOnTheLadderAndTheFriendRows()
+	{
+		Home();
+		EndlessRun(() => SceneManager.Instance.RunningScore_BeforeBuff > 50);
+		int role = CurPlayerData.Instance.avatarData.roleIndex;
+		string icon = "Icon  [" + RoleManager.Instance.GetRoleInfo(role).PicName + "]";
+		Assert.Equal(role, UserInfo.EndlessScoreRole);
+		Assert.Contains("ResultLimitless(Clone)/Ladder/SubUIRankInfo(Clone)/" + icon, Program.Screen());
+		Program.Run("click UIWindowMount/Hlw3_NewResultWindow/Panel/ResultLimitless(Clone)/Home");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
+		TestSetup.RunUntil(() => Program.Screen().Contains("Friends/Scroll/Row(Clone)/" + icon));
+	}
+
+	// The build is no signed package: the pay plugin refuses its check, so its endless scores are
+	// sent as cheating.
+	[Fact]
+	public void ThePayPluginRefusesThePackageCheck()
+	{
+		Home();
+		Assert.True(Global.Instance.PublicKeys.IsCheating());
+		Assert.Contains("checkApkMd5 dalvivoHH", PayPlugin.Recorded);
+	}
+
+	[Fact]
 	public void ArenaLadderShowsFromHomeAndItsAwardIsClaimedOnce()
 	{
 		server.SetArena(Arena(7, DateTime.Now.AddDays(1)));
@@ -346,6 +398,34 @@ public class OnlineTests : IDisposable
 		Assert.Contains("FestivalDlg/Content/MyRank  My rank: 1", screen);
 		Program.Run("click UIDlgMount/FestivalDlg/Close");
 		Assert.DoesNotContain("FestivalDlg", Program.Screen());
+	}
+
+	[Fact]
+	public void AFestivalsArtBundlePutsItsModelOnTheTokensOnTheRoad()
+	{
+		CollectRankInfo festival = Festival(33, 801);
+		festival.RefAsset = "lantern";
+		server.AddCollectEvent(festival);
+		string bundles = System.IO.Path.Combine(DownloadServerStandIn.Folder, "dalvivo/Dalvivo_Android/AssetBundles/");
+		System.IO.Directory.CreateDirectory(bundles);
+		System.IO.File.WriteAllText(bundles + "version.txt", "lantern.unity3d=1\n");
+		System.IO.File.WriteAllText(bundles + "lantern.unity3d",
+			"{\"name\":\"lantern\",\"components\":[{\"type\":\"VersionCollect\",\"fields\":{\"PropMesh\":\"Festival/lantern\"}}]}");
+		using (Program.StartDownloadServer())
+		{
+			Home();
+			TestSetup.RunUntil(() => AssetBundleManager.Instance.GetLocalVersion("lantern.unity3d") == 1);
+			// Started again, the festival finds its bundle on this machine; a random pickup on the
+			// road drawn as its token (as Prop.Start asks) takes its model.
+			Home();
+			TestSetup.RunUntil(() => Singleton<CollectRank>.instance.GetVCFromEventID(33) != null);
+			Func<Prop> token = () => UnityEngine.Object.FindObjectsOfType<Prop>().FirstOrDefault(p => p.name == "RandomProp");
+			EndlessRun(() => token() != null, delegate
+			{
+				Singleton<CollectRank>.instance.CheckPropReplacement(PropManager.Instance.getPoppInfo(801), token().gameObject);
+				Assert.Same(Resources.Load<Mesh>("Festival/lantern"), token().GetComponentInChildren<MeshFilter>().sharedMesh);
+			});
+		}
 	}
 
 	[Fact]
@@ -485,5 +565,20 @@ public class OnlineTests : IDisposable
 		Assert.Equal((int)Respond_S2C.Failed, paid[1][0]);
 		Assert.Equal(5, FriendSystem.instance.listFriendInfo.Single(f => f.BasicInfo.UserID == "rival-award").LastAwardMissionID);
 		Assert.DoesNotContain(dot, Program.Screen());
+	}
+
+	// The score missions run on from the first to 15, where the friend award's tiers (5, 10, 15)
+	// and the guide tips (4, 6) wait, each with its three tasks.
+	[Fact]
+	public void TheScoreMissionsRunOnToTheFriendAwardsLastTier()
+	{
+		Home();
+		ConfigScoreMission missions = Global.Instance.configList.configScoreMission;
+		ScoreMission mission = missions.GetScoreMission(missions.DefaultTaskID);
+		for (int id = 1; id <= 15; id++, mission = missions.GetScoreMission(mission.NextMissionID))
+		{
+			Assert.Equal(id, mission.ID);
+			Assert.Equal(3, mission.listScoreTaskInfo.Count(t => t.FinishCount > 0));
+		}
 	}
 }
