@@ -35,7 +35,8 @@ public class Accelerator : MonoBehaviour
 			SimDriving.Instance.pos_x = SimDriving.Position.x;
 			SimDriving.Instance.IsAccelerate = true ;
 			
-			BossBehaviour.Instance.IsStopAccelerateClip = false;
+			if( BossBehaviour.Instance != null )
+				BossBehaviour.Instance.IsStopAccelerateClip = false;
 
 			if( audios != null ){
 				// The sound plays only when effects are switched on.
