@@ -167,6 +167,9 @@ public class AnimationRandomTrigger : MonoBehaviour
 			ColliderR.SetActive(false);
 		}
 
+		if (ColliderM != null)
+			ColliderM.SetActive(false);
+
 		if(SmokeEff)
 			SmokeEff.SetActive(false);
 	}
