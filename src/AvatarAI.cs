@@ -828,19 +828,20 @@ public class AvatarAI : MonoBehaviour
             MiniMapAndHp.Instance.ShowAIWarning();
         }
 
-        // This check runs every frame, so OnEndStage may be started more than once after the
+        // This check runs every frame, but OnEndStage is started only once after the
         // player's health hits zero.
-        if (Hp_Player <= 0)
+        if (Hp_Player <= 0 && !endStageStarted)
         {
             StartCoroutine(OnEndStage());
         }
-        else if (isDie() && AIInfo.curAIInfo.AIScore < (int)SceneManager.Instance.RunningScore_BeforeBuff)
+        else if (!endStageStarted && isDie() && AIInfo.curAIInfo.AIScore < (int)SceneManager.Instance.RunningScore_BeforeBuff)
         {
             StartCoroutine(OnEndStage());
         }
     }
 
     bool die = false;
+    bool endStageStarted = false;
 
     public void OnPlayerHurt(float value)
     {
@@ -864,6 +865,7 @@ public class AvatarAI : MonoBehaviour
 
     public IEnumerator OnEndStage()
     {
+        endStageStarted = true;
         AIInfo.curAIInfo.Hp_AI = Hp_AI;
 
         // Waits a second so hit animations can play before the stage ends as a loss.
