@@ -35,6 +35,7 @@ public class CaptureScreenTool : MonoBehaviour
 		SetMatTilling(src.width,src.height);
 		Graphics.Blit(src,tDist,mat);
 		SaveCapture(GetRTPixels(tDist), mFileName);
+		RenderTexture.ReleaseTemporary(tDist);
 		enabled = false;
 		CommonFunctions.CallAction(OnCaptureFinish);
 	}
