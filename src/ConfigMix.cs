@@ -100,6 +100,8 @@ public class ConfigMix : AbstractConfig
 
         foreach (var listInfo in listMixInfo)
         {
+            if (listInfo == null)
+                continue;
             int productIndex = listInfo._productIndex;
             if (!__dict.ContainsKey(productIndex))
                 __dict[productIndex] = new List<MixInfo>();
@@ -164,6 +166,8 @@ public class ConfigMix : AbstractConfig
         {
             // time must be 1..MaxMixTime(index); it is not clamped here, and a recipe without
             // materials has a null list.
+            if (__dict[index][time - 1].listMixComponent == null)
+                return 0;
             foreach (var component in __dict[index][time - 1].listMixComponent)
             {
                 if (component.type == type)
