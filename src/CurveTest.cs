@@ -77,6 +77,7 @@ public class CurveTest : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        UpdateShaderCurveEffect();
         // The press frame is skipped, so a drag begins on the next frame.
         if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0)) {
             transform.Rotate(-(Input.mousePosition.y - m_v3MousePosition.y) * MouseSpeed, 0, 0);
