@@ -53,7 +53,7 @@ public class DinDin_ExitDlg : MonoBehaviour
     public void handleOnOk()
     {
         Hide();
-        cb.Invoke();
+        if (cb != null) cb.Invoke();
     }
     public void handleOnCancle()
     {
