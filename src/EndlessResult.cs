@@ -4,8 +4,8 @@ public class EndlessResult : MonoBehaviour
 {
    static EndlessResult _instance;
     /// <summary>
-    /// Creating a MonoBehaviour with new gives an object not attached to any GameObject; the usable
-    /// instance is the one set in Awake.
+    /// The instance set in Awake; before that, or once it is gone, the window is looked up in the
+    /// scene (null when there is none).
     /// </summary>
     public static EndlessResult Instance
     {
@@ -13,7 +13,7 @@ public class EndlessResult : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new EndlessResult();
+                _instance = FindObjectOfType<EndlessResult>();
             }
             return _instance;
         }
