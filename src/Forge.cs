@@ -111,12 +111,12 @@ public class Forge : MonoBehaviour {
 	//铸造的开始
 	public void HandleOnStart(ForgeCars forgeCars){
 		if (enabled) {
-			// Materials are spent before the target check, so a zero target spends materials but
-			// starts nothing.
-			bool flag = forgeCars.IsSuccessSpend ();
+			// The target is checked before materials are spent, so a zero target spends nothing
+			// and starts nothing.
+			Vector3 target = forgeCars.GetPosTarget ();
+			bool flag = target != Vector3.zero && forgeCars.IsSuccessSpend ();
 			if (flag) {
 				enabled = false;
-				Vector3 target = forgeCars.GetPosTarget ();
 				if (target != Vector3.zero) {
 					targetGo.position = target;
 					curForgeCars = forgeCars;
