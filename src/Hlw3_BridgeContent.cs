@@ -55,6 +55,17 @@ public class Hlw3_BridgeContent : MonoBehaviour
 		{
 			listItem = new List<Transform>();
 		}
+		else
+		{
+			foreach(Transform old in listItem)
+			{
+				if(old != null)
+				{
+					Destroy(old.gameObject);
+				}
+			}
+			listItem.Clear();
+		}
 		List<MixInfo> list = ComponentMgr.Instance.getMixItms(7);
         Debugger.Log("list count = " + list.Count);
         foreach(MixInfo item in list)
