@@ -28,7 +28,7 @@ public class LifeTimeMessageTrigger : MonoBehaviour
 	void Start()
 	{
 		started = true;
-		TryTrigger(LifeTimeMessage.Awake);
+		TryTrigger(LifeTimeMessage.Start);
 
 	}
 
