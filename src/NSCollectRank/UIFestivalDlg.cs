@@ -178,6 +178,10 @@ public class UIFestivalDlg : UIDisplayBase
 
 			AwardInfo.ShowAwardList(lst);
 		}
+		else
+		{
+			awardBtn.SetState(1);
+		}
 	}
 
 	void cb_NetworkError()
@@ -208,15 +212,16 @@ public class UIFestivalDlg : UIDisplayBase
 			return;
 		}
 
-		// Data.Me is read without a null check here, unlike in handleOnGet.
-		RefreshAwardBtnState(data.Me.Rank, info, data.AwardInfo);
+		// A player with no ladder entry (Data.Me null) is treated as unranked, as in handleOnGet.
+		int rank = data.Me != null ? data.Me.Rank : 0;
+		RefreshAwardBtnState(rank, info, data.AwardInfo);
 
 		// A rank outside 1..RankDisplayCount shows the no-award text instead of a number.
-		if (data.Me.Rank < 1 || data.Me.Rank > info.RankDisplayCount)
+		if (rank < 1 || rank > info.RankDisplayCount)
 			myRank.text = string.Format(Localization.Get("CollectRank_NoAward"));
 		else
-			myRank.text = string.Format(Localization.Get("CollectRank_MyRank"), data.Me.Rank);
-		myCount.text = data.Me.Score.ToString();
+			myRank.text = string.Format(Localization.Get("CollectRank_MyRank"), rank);
+		myCount.text = data.Me != null ? data.Me.Score.ToString() : "0";
 
 		itemList = new List<UIFestivalItem>();
 		List<LadderRowInfo> list;
