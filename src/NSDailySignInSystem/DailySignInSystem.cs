@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using NSDailySignInSystem;
 
 
@@ -251,7 +252,12 @@ namespace NSDailySignInSystem
 		{
 			string time = PlayerData.GetString(Key_LastTime,string.Empty);
 			LastTimeRecord record = new LastTimeRecord();
-			record.__time = !string.IsNullOrEmpty(time) ? DateTime.Parse(time) : DateTime.MinValue;
+			DateTime parsed = DateTime.MinValue;
+			if(!string.IsNullOrEmpty(time) && !DateTime.TryParse(time, out parsed))
+			{
+				DateTime.TryParse(time, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsed);
+			}
+			record.__time = parsed;
 			record.sDate = now;
 			return record;
 		}
