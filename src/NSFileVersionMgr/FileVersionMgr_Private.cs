@@ -57,8 +57,8 @@ namespace NSFileVersionMgr
             if (ret == DownloadResult.Success)
             {
                 byte[] bytes = www.bytes;
-                error = false;
                 this.server = ParseVersionFile(bytes);
+                error = this.server == null;
             }
             handleOnWWWFinish();
         }
