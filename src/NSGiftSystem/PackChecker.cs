@@ -117,7 +117,7 @@ namespace NSGiftSystem
                 Int_Int pack = packItem.mRealPacks[i];
                 PackItem realPack = packItem.GetRealPack(pack.i1);
 
-                if (!packItem.Visit(mRepeatChecker) && !packItem.Visit(mOwnChecker))
+                if (!realPack.Visit(mRepeatChecker) && !realPack.Visit(mOwnChecker))
                 {
                     result = 0;
                     break;
