@@ -220,7 +220,13 @@ namespace NSGiftTool
         /// </summary>
         void UpdateLocalMD5()
         {
-            File.WriteAllText(localMd5, MiniJSON.jsonEncode(mServerMD5));
+            var md5 = new Hashtable(mServerMD5);
+            if (mErrorFiles != null)
+            {
+                foreach (var f in mErrorFiles)
+                    md5.Remove(f);
+            }
+            File.WriteAllText(localMd5, MiniJSON.jsonEncode(md5));
         }
 
         /// <summary>
@@ -271,7 +277,7 @@ namespace NSGiftTool
             //已经下载的文件集合
             downloads = new List<string>();
             deletes = new List<string>();
-            Hashtable localMd5 = LoadLocalMd5();
+            Hashtable localMd5 = LoadLocalMd5() ?? new Hashtable();
 
             foreach (DictionaryEntry item in mServerMD5)
             {
