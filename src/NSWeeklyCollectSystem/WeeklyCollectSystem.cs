@@ -495,7 +495,7 @@ namespace NSWeeklyCollectSystem
             }
 
             DateTime startTime = ParseTime(content, "startTime");
-            if (startTime == DateTime.MaxValue)
+            if (startTime == DateTime.MaxValue || startTime == DateTime.MinValue)
             {
                 Debugger.LogError("Error Start Time : ");
                 return;
@@ -503,6 +503,11 @@ namespace NSWeeklyCollectSystem
 
             // A missing endTime comes back as DateTime.MaxValue.
             DateTime endTime = ParseTime(content, "endTime");
+            if (endTime == DateTime.MinValue)
+            {
+                Debugger.LogError("Error End Time : ");
+                return;
+            }
 
             Int_Int[] tempTasks = ParseTaskArr(content);
             if (tempTasks == null || tempTasks.Length == 0)
@@ -536,8 +541,12 @@ namespace NSWeeklyCollectSystem
             string idString = null;
             if (content.TryGetValue("id", out idString))
             {
-                // A non-numeric id throws here rather than returning -1.
-                return int.Parse(idString);
+                // A non-numeric id returns -1.
+                int tempId;
+                if (int.TryParse(idString, out tempId))
+                {
+                    return tempId;
+                }
             }
             return -1;
         }
@@ -594,7 +603,7 @@ namespace NSWeeklyCollectSystem
 
         /// <summary>
         /// Returns 1 with a task, 0 when the key is absent, -1 when malformed: exactly two fields,
-        /// an item known to PropManager and a count above 0. Non-numeric fields throw.
+        /// an item known to PropManager and a count above 0. Non-numeric fields count as malformed.
         /// </summary>
         int ParseTask(Dictionary<string, string> content, int i, out Int_Int task)
         {
@@ -609,13 +618,13 @@ namespace NSWeeklyCollectSystem
             {
                 return -1;
             }
-            int tempInfo = int.Parse(tempStrings[0]);
-            if (!CheckPropAvalid(tempInfo))
+            int tempInfo;
+            if (!int.TryParse(tempStrings[0], out tempInfo) || !CheckPropAvalid(tempInfo))
             {
                 return -1;
             }
-            int tempNum = int.Parse(tempStrings[1]);
-            if (tempNum <= 0)
+            int tempNum;
+            if (!int.TryParse(tempStrings[1], out tempNum) || tempNum <= 0)
             {
                 return -1;
             }
@@ -630,8 +639,13 @@ namespace NSWeeklyCollectSystem
             {
                 return DateTime.MaxValue;
             }
-            // Invariant culture with this exact pattern; a string that doesn't match throws.
-            return DateTime.ParseExact(timeString, "yyyy/MM/dd-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            // Invariant culture with this exact pattern; a string that doesn't match gives DateTime.MinValue.
+            DateTime result;
+            if (DateTime.TryParseExact(timeString, "yyyy/MM/dd-HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out result))
+            {
+                return result;
+            }
+            return DateTime.MinValue;
         }
 
         bool CheckPropAvalid(int propIndex)
