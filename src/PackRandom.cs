@@ -66,6 +66,10 @@ using NSGiftSystem;
                 }
             }
 
+            if (arr.Count == 0)
+            {
+                return null;
+            }
             int total = arr[arr.Count-1].mVal2;
             // Unity's int Range excludes the maximum, so rand lies in 0..total-1 and always falls
             // below the last running total.
