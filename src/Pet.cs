@@ -124,7 +124,8 @@ public class Pet : MonoBehaviour
             case PetState.PetRevive:
                 if (!anim.IsPlaying("Turn"))
                 {
-                    CrossFadeAnimation("Turn");
+                    CrossFadeAnimation("Run");
+                    curState = PetState.PetRun;
                 }
                 break;
             case PetState.PetJump:
@@ -555,7 +556,7 @@ public class Pet : MonoBehaviour
         SimDriving.Instance.RoleRunHouse -= RoleRunHouse;
         SimDriving.Instance.RoleFlyStart -= HidePet;
         SimDriving.Instance.RoleFlyEnd -= ShowPet;
-        // RoleJumpFromHouse is subscribed in OnEnable but not removed here.
+        SimDriving.Instance.RoleJumpFromHouse -= JumpFromHouse;
         SimDriving.RoleStartPetShowIn -= RoleStartShowIn;
         SimDriving.Instance.RoleStartLeft -= RoleStartLeft;
         SimDriving.Instance.RoleStartRight -= RoleStartRight;
