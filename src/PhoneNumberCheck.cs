@@ -14,7 +14,7 @@ public class PhoneNumberCheck
         if ( num.Length != Len )
             return false;
         // Three-digit prefix then 8 digits; 15 excludes a third digit of 4.
-        string pattern = "^((13[0-9])|(15[^4])|(18[0,5-9]))[0-9]{8}$";
+        string pattern = "^((13[0-9])|(15[0-35-9])|(18[05-9]))[0-9]{8}$";
         return Regex.IsMatch( num, pattern );
     }
 }
