@@ -99,8 +99,8 @@ public class RoleMountObj : MonoBehaviour
 	//复制动画接口
 	public void setAnimation()
 	{
-		// When anims is null this block is skipped, yet the SpecialIdle and
-		// DalvivoSkill_EffectTransform lookups below still read anims and need it set.
+		// When anims is null this block is skipped, and the SpecialIdle and
+		// DalvivoSkill_EffectTransform lookups below resolve to null.
 		if (anims != null)
 		{
 			foreach (AnimationState anim in anims)
@@ -136,14 +136,14 @@ public class RoleMountObj : MonoBehaviour
 
 		// The template's Transform only supplies a name; the matching child of this model is used,
 		// or null when the template has none.
-		SpecialIdleTransform = anims.gameObject.GetComponent<RoleMountObj>().SpecialIdleTransform != null
+		SpecialIdleTransform = anims != null && anims.gameObject.GetComponent<RoleMountObj>().SpecialIdleTransform != null
 			? FindChild(transform, anims.gameObject.GetComponent<RoleMountObj>().SpecialIdleTransform.gameObject.name)
 			: null;
-		SpecialIdleTransform2 = anims.gameObject.GetComponent<RoleMountObj>().SpecialIdleTransform2 != null
+		SpecialIdleTransform2 = anims != null && anims.gameObject.GetComponent<RoleMountObj>().SpecialIdleTransform2 != null
 			? FindChild(transform, anims.gameObject.GetComponent<RoleMountObj>().SpecialIdleTransform2.gameObject.name)
 			: null;
 		//葫芦娃需要创建在挂点上的特效 
-		DalvivoSkill_EffectTransform = anims.gameObject.GetComponent<RoleMountObj>().DalvivoSkill_EffectTransform != null
+		DalvivoSkill_EffectTransform = anims != null && anims.gameObject.GetComponent<RoleMountObj>().DalvivoSkill_EffectTransform != null
 			? FindChild(transform, anims.gameObject.GetComponent<RoleMountObj>().DalvivoSkill_EffectTransform.gameObject.name)
 			: null;
 
