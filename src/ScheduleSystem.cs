@@ -41,11 +41,11 @@ public class ScheduleObject
 			elem.leftTime -= deltaTime;
 			if(elem.leftTime <= 0)
 			{
-				// Removing before the call lets a callback add or clear schedules; refreshing len
-				// makes schedules added here tick, and maybe fire, in this same pass.
+				// Removing before the call lets a callback add or clear schedules; schedules added
+				// here wait for the next Update before they tick.
 				scheduleList.RemoveAt(i);
 				elem.mDel();
-				len = scheduleList.Count;
+				len = Math.Min(len - 1, scheduleList.Count);
 				continue;
 			}
 			i++;
