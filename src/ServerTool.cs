@@ -52,9 +52,10 @@ public class ServerTool:MonoBehaviour
 	{
 		Debug.Log("SendToServer");
 		var hasTimeOunt=false;
+		var sch=ScheduleObject.Create();
 			
 		// This flag only ends the wait loop below; it does not abort the request itself.
-		msch.AddSchedule(task.outTime,()=>{
+		sch.AddSchedule(task.outTime,()=>{
 			hasTimeOunt=true;
 		});
 			
@@ -62,11 +63,12 @@ public class ServerTool:MonoBehaviour
 		{
 			while(!www.isDone&&!hasTimeOunt)
 			{
+				sch.Update(Time.deltaTime);
 				yield return null;
 			}
 			// Removes the pending timeout so it cannot fire after this request has finished; this
-			// clears every schedule held by msch.
-			msch.Clear();
+			// clears only the schedule held for this request.
+			sch.Clear();
 
             // On timeout the callback still receives the unfinished www, so its text and error may
             // be empty.
