@@ -17,7 +17,7 @@ public class UIBossHpPrefab : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new UIBossHpPrefab();
+                _instance = FindObjectOfType<UIBossHpPrefab>();
             }
             return _instance;
         }
