@@ -49,12 +49,13 @@ public class UIControlDalvivo : IUIControl
 		StageManager.Instance.onStageEnd   -= cb_stageEnd;
 	    SceneManager.Instance.onBossKilled -= cb_OnKilledBoss;
 		
-		// The list is not cleared, so a later RegistEvents adds fresh entries next to the old
-		// ones.
+		// The list is cleared after removal, so a later RegistEvents starts from fresh entries
+		// only.
 		for (int i = 0; i < uiRegistList.Count; i++)
 		{
 			uiRegistList[i].Remove();
 		}
+		uiRegistList.Clear();
 	}
 
 	public bool CheckUIName (UIWindowId s, out string name)
