@@ -25,6 +25,7 @@ public class UIDisplayPetInfo : MonoBehaviour
         if (id == 0)
         {
             id = 1;
+            PetManager.Instance.ShowPetIndex = id;
         }
         Show();
 
