@@ -75,11 +75,9 @@ public class UIFriendAwardItem : UIDisplayBase
 							Debugger.LogError("can not find award for lev : " + lev);
 							return ;
 						}
-						var award = info.award;
-						// This multiplies num on the award object taken from the shared config
-						// list, so the stored value changes for later reads. With num 5 and count
-						// 3, it becomes 15, and a second claim starts from 15.
-						award.num *= count;
+						// The claim gives count times the configured award, on a copy, so the
+						// shared config list keeps its value for later reads.
+						var award = BaseItem.Create(info.award.type, info.award.id, info.award.num * count);
 						var l = CommonFunctions.DispatchAward(award);
 						UIDlgMount.ShowDlg(UIDlgId.AwardInfoListDlg , Params.Factory.Create(
 						new Tuple<List<BaseItem>, System.Action>(l, null)));
