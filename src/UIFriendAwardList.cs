@@ -52,10 +52,10 @@ public class UIFriendAwardList : UIDisplayBase
 			}
 			labels.Sort ((param1, param2) => {
 				// Sorts by progress ratio, highest first. A target of zero gives infinity or NaN
-				// here. The comparer never returns 0, including for equal ratios.
+				// here. Equal ratios compare as 0, and NaN sorts after all other values.
 				float f1 = (float)param1.cur / param1.target;
 				float f2 = (float)param2.cur / param2.target;
-				return f1 > f2 ? -1 : 1;
+				return f2.CompareTo (f1);
 			});
 
 			for(int i=0; i<data.Count; ++i)
@@ -71,7 +71,8 @@ public class UIFriendAwardList : UIDisplayBase
 			}
 
 			// If the rows end above the bottom of the clip region, the button goes right after
-			// them. Otherwise it is placed 50 units below that bottom edge.
+			// them. Otherwise it is placed at least 50 units below that bottom edge, and never above
+			// the slot after the last row.
 			int lastOffsetY = (int)(vec4.y - vec4.w / 2);
 			if(offsetY > lastOffsetY)
 			{
@@ -79,7 +80,7 @@ public class UIFriendAwardList : UIDisplayBase
 			}
 			else
 			{
-				btnAddFriend.localPosition = (lastOffsetY - 50) * Vector3.up;
+				btnAddFriend.localPosition = Mathf.Min (offsetY, lastOffsetY - 50) * Vector3.up;
 			}
 		}
 
