@@ -231,15 +231,15 @@ public class UILotteryWindows : MonoBehaviour {
 		{
 			curLotteryCost=LotteryCost.Ticket;
 		}
-		else if(IntegralMgr.Instance.integral>5)
+		else if(IntegralMgr.Instance.integral>=5)
 		{
 			curLotteryCost=LotteryCost.Integral;
 		}
-		else if(GoldMgr.Instance.coin>5000)
+		else if(GoldMgr.Instance.coin>=5000)
 		{
 			curLotteryCost=LotteryCost.Gold;
 		}
-		else if(JewelMgr.Instance.jewel>1)
+		else if(JewelMgr.Instance.jewel>=1)
 		{
 			curLotteryCost=LotteryCost.Lotus;
 		}
