@@ -155,9 +155,12 @@ public class UIReloading : MonoBehaviour,IOnRoleChange
         {
             if (curRe != i + 1)
             {
-                // Hides the Mark of every slot except the equipped one; marks are never set back
-                // to visible here.
+                // Hides the Mark of every slot except the equipped one, which shows it.
                 icons[i].gameObject.transform.FindChild("Mark").GetComponent<UISprite>().alpha = 0;
+            }
+            else
+            {
+                icons[i].gameObject.transform.FindChild("Mark").GetComponent<UISprite>().alpha = 1;
             }
         }
         // Subscribed on enable and removed on disable so a hidden screen does not refresh.
@@ -197,6 +200,10 @@ public class UIReloading : MonoBehaviour,IOnRoleChange
                 if (curRe != i + 1)
                 {
                     icons[i].gameObject.transform.FindChild("Mark").GetComponent<UISprite>().alpha = 0;
+                }
+                else
+                {
+                    icons[i].gameObject.transform.FindChild("Mark").GetComponent<UISprite>().alpha = 1;
                 }
             }
 		}
