@@ -26,9 +26,10 @@ public class UIScoreGold : MonoBehaviour
         StageManager.StageType type = SceneManager.Instance.GetCurrentStageType();
         if (type == StageManager.StageType.fightAgainst)
         {
-            // The component still finishes subscribing below even when hidden here, and OnDisable
-            // then unsubscribes.
+            // The component is hidden here and returns before subscribing below, since OnDisable
+            // has already run.
             this.gameObject.SetActive(false);
+            return;
         }
 
         score.text = preSocre.ToString();
