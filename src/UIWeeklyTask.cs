@@ -171,7 +171,7 @@ public class UIWeeklyTask : UIDisplayBase
 		if (spanTime.Days > 1) {
 			goingOn.leftTime.text = spanTime.Days.ToString() + Localization.Get("WeeklyCollectDlg_left_day");
 		} else {
-			goingOn.leftTime.text = string.Format("{0}:{1:D2}:{2:D2}{3}", spanTime.Hours, spanTime.Minutes, spanTime.Seconds, Localization.Get("WeeklyCollectDlg_left_time"));
+			goingOn.leftTime.text = string.Format("{0}:{1:D2}:{2:D2}{3}", (int)spanTime.TotalHours, spanTime.Minutes, spanTime.Seconds, Localization.Get("WeeklyCollectDlg_left_time"));
 		}
 	}
 
