@@ -45,13 +45,13 @@ public class MiniMapAndHp : MonoBehaviour {
 	private TweenAlpha Player_Warning;
 
 	/// <summary>
-	/// Returns the instance registered in Awake; the fallback only runs before any Awake has
-	/// assigned it.
+	/// Returns the instance registered in Awake; before any Awake has assigned it, the view is
+	/// looked up in the scene.
 	/// </summary>
 	public static MiniMapAndHp Instance {
 		get {
 			if (_instance == null) {
-				_instance = new MiniMapAndHp();
+				_instance = FindObjectOfType<MiniMapAndHp>();
 			}
 			return _instance;
 		}
