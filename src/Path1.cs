@@ -13,7 +13,7 @@ public class Path1 : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = new Path1();
+                _instance = FindObjectOfType<Path1>();
             }
             return _instance;
         }
