@@ -121,6 +121,10 @@ public class ArenaDlg : MonoBehaviour
 
             AwardInfo.ShowAwardList(showItems);
         }
+        else
+        {
+            awardBtn.SetState(NSArena.UIAwardButton.State.Enabled);
+        }
     }
 
     // 错误回调
