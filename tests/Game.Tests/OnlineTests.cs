@@ -567,6 +567,42 @@ public class OnlineTests : IDisposable
 		Assert.DoesNotContain(dot, Program.Screen());
 	}
 
+	// Past the mission tiers the friend award pays for each 15 runs of the friend; a claim of two
+	// pays twice the coins and leaves the award shown for the next claim as it was.
+	[Fact]
+	public void AFriendsRunsAwardPaysItsCountAndKeepsItsAmountForTheNextClaim()
+	{
+		Home();
+		using (Rival rival = new Rival("rival-runs", "S-RU", "Runner"))
+		{
+			InviteFriendRequest invite = new InviteFriendRequest();
+			invite.targetUserID = UserInfo.UserID;
+			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
+			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-runs", true, null));
+			UpdateScoreMissionID mission = new UpdateScoreMissionID();
+			mission.ID = 15;
+			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
+			for (int tier = 0; tier < 3; tier++)
+				Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-runs", (res, lev, count) => { }));
+			EndlessScore runs = new EndlessScore();
+			runs.RunningTimes = 30;
+			rival.Ask<EndlessScore>(OptCode.UpdateAndRequestEndlessScore_C2S, runs);
+		}
+		string row = "UIWindowMount/DinDin_UITopRun/Content/FriendContent(Clone)/Awards/Scroll/Row(Clone)/";
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
+		TestSetup.RunUntil(() => Program.Screen().Contains(row + "Lev  30/15(runs)"));
+		Assert.Contains(row + "Num  500", Program.Screen());
+		int coins = GoldMgr.Instance.coin;
+		Program.Run("click " + row + "Get");
+		TestSetup.RunUntil(() => GoldMgr.Instance.coin == coins + 1000);
+
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Ladder");
+		Program.Run("click UIWindowMount/DinDin_UITopRun/Tabs/Friends");
+		TestSetup.RunUntil(() => Program.Screen().Contains(row + "Lev  0/15(runs)"));
+		Assert.Contains(row + "Num  500", Program.Screen());
+	}
+
 	// The score missions run on from the first to 15, where the friend award's tiers (5, 10, 15)
 	// and the guide tips (4, 6) wait, each with its three tasks.
 	[Fact]

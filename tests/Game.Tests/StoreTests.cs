@@ -111,6 +111,13 @@ public class StoreTests : IDisposable
 		Jewels(0);
 		Program.Run("click UIWindowMount/UILotteryWindow/Start");
 		Assert.Contains("Not enough to spin", Program.Screen());
+
+		// Exactly the price pays for a spin.
+		Coins(5000);
+		Program.Run("click UIWindowMount/UILotteryWindow/Back");
+		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Lottery");
+		Program.Run("click UIWindowMount/UILotteryWindow/Start");
+		Assert.Equal(0, GoldMgr.Instance.coin);
 	}
 
 	[Fact]

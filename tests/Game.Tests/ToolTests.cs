@@ -122,5 +122,17 @@ public class ToolTests : IDisposable
 		Program.Run("click GiftTool/Select/Dlg/Ok");
 		Assert.Contains("Gift(Clone)#4/Name  新手礼包", Program.Screen());
 		Assert.Equal("2.0", GiftTools.GiftEditor.Instance.CurrentVersion);
+
+		// A listed file that came empty from the server is fetched again at the next start.
+		string more = Path.Combine(Application.persistentDataPath, "GiftTools/v1/Dynamic/more.xml");
+		Put("GiftTools/md5.json", "{\"v1/Dynamic/packs.xml\":\"a1\",\"v1/Dynamic/more.xml\":\"b1\"}");
+		foreach (string served in new[] { "", "<more/>" })
+		{
+			Put("GiftTools/v1/Dynamic/more.xml", served);
+			Program.StartGiftTool();
+			loading = GameObject.Find("GiftTool/Login/Loading");
+			RunUntil(() => !loading.activeSelf);
+			Assert.Equal(served, File.ReadAllText(more));
+		}
 	}
 }
