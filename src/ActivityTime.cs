@@ -41,7 +41,7 @@ public class ActivityTime{
 
     public int GetActivityState()
     {
-        return _GetActivtyState(DateTime.Now);
+        return _GetActivityState(DateTime.Now);
     }
 
     public TimeSpan GetTimeSpan(DateTime time)
@@ -59,7 +59,7 @@ public class ActivityTime{
     /// Returns -1 before the start, 1 after the end, and 0 inside the window. Both bounds count as
     /// inside.
     /// </summary>
-    int _GetActivtyState(DateTime dateTime)
+    int _GetActivityState(DateTime dateTime)
     {
         if (dateTime > endTime)
             return 1;
@@ -73,7 +73,7 @@ public class ActivityTime{
 
     public int GetActivityState(DateTime dateTime)
     {
-        return _GetActivtyState(dateTime);
+        return _GetActivityState(dateTime);
     }
 
 

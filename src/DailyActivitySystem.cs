@@ -12,11 +12,11 @@ using ClientTools;
 /// </summary>
 public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
     
-    AwardReceiveRecord 	activiyAwardRecord;
-    ActivityRecordTable recoderContainer;
+    AwardReceiveRecord 	activityAwardRecord;
+    ActivityRecordTable recorderContainer;
     ProgressStatistics activityStatis;
     ActiveScore			activeScore;
-    ScoreReceiveRecord 	scoreReciveRecord;
+    ScoreReceiveRecord 	scoreReceiveRecord;
     bool started = false;
 
 
@@ -41,13 +41,13 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
     {
         __config = Global.Instance.setupMgr.configList.configDailyActivity;
 		
-        activiyAwardRecord = new AwardReceiveRecord();
+        activityAwardRecord = new AwardReceiveRecord();
         activeScore = new ActiveScore();
         // Must be created before ActivityRecordTable, which takes it in its constructor.
         activityStatis = new ProgressStatistics(__config.GetMaxLimit());
 
-        recoderContainer = new ActivityRecordTable(activiyAwardRecord,activityStatis,__config);
-        scoreReciveRecord = new ScoreReceiveRecord();
+        recorderContainer = new ActivityRecordTable(activityAwardRecord,activityStatis,__config);
+        scoreReceiveRecord = new ScoreReceiveRecord();
         dtimer = DailyTimer.Instance;
         // Unsubscribed in PrePurge.
         dtimer.OnAcrossDay += HandleOnAcrossDay;
@@ -57,7 +57,7 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
 
     public void Purge()
     {
-        recoderContainer.Purge();
+        recorderContainer.Purge();
         _instance = null;
     }
 
@@ -72,17 +72,17 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
         LoadRecord();
 
         started = true;
-        recoderContainer.Init();
+        recorderContainer.Init();
     }
 
     public int GetFinishedCount()
     {
-        return recoderContainer.GetCanReceiveNum();
+        return recorderContainer.GetCanReceiveNum();
     }
 
     public BaseItem GetAward(int index)
     {
-        DailyActivityRecord record = recoderContainer.GetTask(index);
+        DailyActivityRecord record = recorderContainer.GetTask(index);
 
         if (record == null) return null;
 
@@ -92,7 +92,7 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
         // PropManager, and analytics fire only when OnBuyProp returns true.
         activeScore.score += record.activeness;
 
-        activiyAwardRecord.Record(record.index);
+        activityAwardRecord.Record(record.index);
 
         if (award.type.TraitType() == ItemType.Prop)
         {
@@ -122,12 +122,12 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
 
     public DailyActivityRecord GetByActivityIndex(int activityIndex)
     {
-        return recoderContainer.GetTask(activityIndex);
+        return recorderContainer.GetTask(activityIndex);
     }
 
     public bool HasGotBox(int index)
     {
-        return scoreReciveRecord.HasReceive(index);
+        return scoreReceiveRecord.HasReceive(index);
     }
 
 
@@ -141,7 +141,7 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
             return items;
         }
 
-        scoreReciveRecord.Record(index);
+        scoreReceiveRecord.Record(index);
 
         ConfigDailyActBox box = Global.Instance.setupMgr.configList.configDailyBox;
 
@@ -173,20 +173,20 @@ public class DailyActivitySystem : ISubModule,IPurge,IUpdate{
     void LoadRecord()
     {
         activityStatis.Load();
-        activiyAwardRecord.Load();
-        scoreReciveRecord.Load();
+        activityAwardRecord.Load();
+        scoreReceiveRecord.Load();
         activeScore.Load();
     }
 
     void ClearRecord()
     {
         activityStatis.ClearRecord();
-        activiyAwardRecord.ClearRecord();
+        activityAwardRecord.ClearRecord();
     }
 
     void ClearDaysRecord()
     {
-        scoreReciveRecord.Clear();
+        scoreReceiveRecord.Clear();
         activeScore.Clear();
     }
 

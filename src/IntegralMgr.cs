@@ -8,25 +8,25 @@ public class IntegralMgr : Events.Dispatcher {
 
 	public void Init()
 	{
-		_intergral = PlayerData.GetInt (keyName, 0);
+		_integral = PlayerData.GetInt (keyName, 0);
 	}
 
 	public int integral {
 		get
 		{
-			return _intergral;	
+			return _integral;	
 		}
 		// Every change is written straight to PlayerData, so the balance persists without a
 		// separate save.
 		protected set
 		{
-			Debugger.Log("integral:" + _intergral + "value:" + value);
-			_intergral = value;
-			PlayerData.SetInt(keyName, _intergral);
+			Debugger.Log("integral:" + _integral + "value:" + value);
+			_integral = value;
+			PlayerData.SetInt(keyName, _integral);
 		}	
 	}
 
-	private int _intergral = 0;
+	private int _integral = 0;
 
 	private IntegralMgr()
 	{
