@@ -22,11 +22,11 @@ public class BossShow : MonoBehaviour
     {
         _instance = this;
     }
-    private bool isshowanimfrist;
+    private bool isshowanimfirst;
     public void ShowAnim()
     {
         // Plays the entrance once per enable; OnDisable clears the flag so it can play again.
-        if (!isshowanimfrist)
+        if (!isshowanimfirst)
         {
             if (shanshenmiao_door.Instance)
             {
@@ -43,7 +43,7 @@ public class BossShow : MonoBehaviour
             CameraAnim.Instance.transform.eulerAngles = new Vector3(9.28f, -176f, -1.56f);
             EnvironmentSetting.Instance.OnbossShowSky();
             StartCoroutine(ShowFinish());
-            isshowanimfrist = true;
+            isshowanimfirst = true;
         }
     }
     IEnumerator ShowFinish()
@@ -73,6 +73,6 @@ public class BossShow : MonoBehaviour
     void OnDisable()
     {
         IsShowingAnim = false;
-        isshowanimfrist = false;
+        isshowanimfirst = false;
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Divergence : MonoBehaviour
 {
-    private bool isFrist = false;
+    private bool isFirst = false;
     void Start()
     {
     }
@@ -17,7 +17,7 @@ public class Divergence : MonoBehaviour
 
     void OnEnable()
     {
-        isFrist = true;
+        isFirst = true;
         Debugger.LogError("SceneGen.Instance.IsDivergence");
         SceneGen.Instance.IsDivergence = true;
     }
@@ -42,14 +42,14 @@ public class Divergence : MonoBehaviour
                 model = Random.Range(3, 6);
                 Debug.LogError(model + "------------" + SceneManager.Instance.GetCurrentStageID());
                 PrefabGenerator.Instance.ResetRoadStartSettingIndex(model);
-                // isFrist makes sure only one follow-up road is spawned per enable, even if the
+                // isFirst makes sure only one follow-up road is spawned per enable, even if the
                 // trigger fires again.
-                if (isFrist)
+                if (isFirst)
                 {
                     // The recentring trigger is placed 2 units past the previous road end on the
                     // chosen side lane.
                     GameObject divergenceRoad = Instantiate(SceneGen.Instance.RoadSetMidTriggerPrefab, SceneGen.Instance.PrevEndPos + new Vector3(0, 0, 2), Quaternion.identity) as GameObject;
-                    isFrist = false;
+                    isFirst = false;
                 }
             }
             else if (Mathf.Abs((float)SimDriving.Position.x) < 0.5f)
@@ -57,11 +57,11 @@ public class Divergence : MonoBehaviour
                 // The middle lane leads to the boss road, shifted 5 units forward in z from the
                 // previous end.
                 SceneGen.Instance.PrevEndPos = new Vector3(0f, SceneGen.Instance.PrevEndPos.y, SceneGen.Instance.PrevEndPos.z + 5.0f);
-                if (isFrist)
+                if (isFirst)
                 {
                     BossManager.Instance.CheckBossOnDistance(0);
                     SceneGen.Instance.OnGenerateBossRoad(SceneGen.Instance.PrevEndPos + new Vector3(0, 0, 0));
-                    isFrist = false;
+                    isFirst = false;
                 }
             }
             else if (Mathf.Abs((float)SimDriving.Position.x - (4f)) < 0.5f)
@@ -71,10 +71,10 @@ public class Divergence : MonoBehaviour
                 model = Random.Range(3, 6);
                 Debug.LogError(model + "------------" + SceneManager.Instance.GetCurrentStageID());
                 PrefabGenerator.Instance.ResetRoadStartSettingIndex(model);
-                if (isFrist)
+                if (isFirst)
                 {
                     GameObject divergenceRoad = Instantiate(SceneGen.Instance.RoadSetMidTriggerPrefab, SceneGen.Instance.PrevEndPos + new Vector3(0, 0, 2), Quaternion.identity) as GameObject;
-                    isFrist = false;
+                    isFirst = false;
                 }
             }
             // The fork flag is cleared even when the player is between lanes and no branch was

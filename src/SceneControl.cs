@@ -25,13 +25,13 @@ public class SceneControl : MonoBehaviour
 
     public static class GameNameTool
     {
-        static Dictionary<Game, string> editorCofig;
+        static Dictionary<Game, string> editorConfig;
         static Dictionary<Game, string> commonConfig;
 
 
         static GameNameTool()
         {
-            editorCofig = new Dictionary<Game, string>()
+            editorConfig = new Dictionary<Game, string>()
             {
                 {Game.Dota, "Dota"},
                 {Game.Doraemon, "Doraemon"},
@@ -52,7 +52,7 @@ public class SceneControl : MonoBehaviour
 
         public static string GetEditorConfigName(Game game)
         {
-            return editorCofig[game];
+            return editorConfig[game];
         }
         public static string GetCommonName(Game game)
         {

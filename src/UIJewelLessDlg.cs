@@ -42,9 +42,9 @@ public class UIJewelLessDlg : UIDisplayBase
             // The countdown starts from the configured i1 seconds and calls abandon when it runs
             // out.
             mLeftTime = new LeftTimeObject(leftTimeConfig.i1, abandon);
-            var eventListenr = UIEventListener.Get(eventListener.gameObject);
-            eventListenr.onClick += handleOnClick;
-            eventListenr.onDoubleClick += handleOnDoubleClick;
+            var listener = UIEventListener.Get(eventListener.gameObject);
+            listener.onClick += handleOnClick;
+            listener.onDoubleClick += handleOnDoubleClick;
             closeBtn.SetActive(false);
         }
         catch (Exception e)

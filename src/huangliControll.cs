@@ -31,7 +31,7 @@ public class huangliControll : MonoBehaviour {
 	/// True while on the first leg toward Pos2; cleared after the Idle02 pause so the next flight
 	/// heads to Pos3.
 	/// </summary>
-	private bool frist=true;
+	private bool first=true;
 
 	private bool isLand=true;
 	void Start () {
@@ -44,7 +44,7 @@ public class huangliControll : MonoBehaviour {
 		{
 		case HuangliState.Idle:
 			// Landing back at startPos goes through Idle, which resets the route to Pos2 again.
-			frist=true;
+			first=true;
 
 			if(anim.IsPlaying("Idle")==false)
 			{
@@ -58,13 +58,13 @@ public class huangliControll : MonoBehaviour {
 			if(Timer>=anim["Idle02"].length){
 				
 				ChangeState(HuangliState.TakeOff);
-				frist=false;
+				first=false;
 				Timer=0;
 			}
 			break;
 		case HuangliState.Fly:
 
-			if(frist)
+			if(first)
 			{
 				// Speed is 20 * 0.5 = 10 units per second.
 				huangli.transform.position = Vector3.MoveTowards(huangli.transform.position,Pos2.transform.position,Time.deltaTime*20.0f*.5f);
@@ -115,7 +115,7 @@ public class huangliControll : MonoBehaviour {
 			}
 			break;
 		case HuangliState.Land:
-			if(frist)
+			if(first)
 			{
 				if(anim.IsPlaying("Land")==false)
 				{
@@ -165,6 +165,6 @@ public class huangliControll : MonoBehaviour {
 	void OnEnable()
 	{
 		ChangeState(HuangliState.Idle);
-		frist=true;
+		first=true;
 	}
 }
