@@ -86,27 +86,27 @@ public class CatchingIcon : MonoBehaviour {
         if (curInfo == null)
             return;
 
-        string scourceStr = string.Empty;
+        string sourceStr = string.Empty;
         switch (curInfo.source)
         {
             case CatchingList.CatchingSource.ArenaLadder:
-                scourceStr = Localization.Get("SourceArena");
+                sourceStr = Localization.Get("SourceArena");
                 break;
 
             case CatchingList.CatchingSource.GlobalLadder:
-                scourceStr = Localization.Get("SourceGlobalLadder");
+                sourceStr = Localization.Get("SourceGlobalLadder");
                 break;
 
             case CatchingList.CatchingSource.FriendLadder:
-                scourceStr = Localization.Get("SourceFriends");
+                sourceStr = Localization.Get("SourceFriends");
                 break;
 
             case CatchingList.CatchingSource.SelfRecord:
-                scourceStr = Localization.Get("SourceSelf");
+                sourceStr = Localization.Get("SourceSelf");
                 break;
         }
 
-        sourceLabel.text = scourceStr;
+        sourceLabel.text = sourceStr;
 
         nameLabel.text = curInfo.info.AvatarName;
         scoreLabel.text = curInfo.info.Score.ToString();

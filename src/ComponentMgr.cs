@@ -255,9 +255,9 @@ public class ComponentMgr
     /// <param name="ironNum"></param>
     /// <param name="stoneNum"></param>
     /// <param name="ropeNum"></param>
-    /// <param name="isSpeend"></param>
+    /// <param name="isSpend"></param>
     /// <returns></returns>
-    public bool SpendComponent(int woodNum,int ironNum,int stoneNum,int ropeNum,bool isSpeend = false)
+    public bool SpendComponent(int woodNum,int ironNum,int stoneNum,int ropeNum,bool isSpend = false)
     {
 
         bool flag = false;
@@ -267,8 +267,8 @@ public class ComponentMgr
         if (woodNum <= _woodNum && ironNum <= _ironNum && stoneNum <= _stoneNum && ropeNum <= _ropeNum)
         {
             flag = true;
-            // When isSpeend is false this only answers whether the player can afford the amounts.
-            if (isSpeend)               //如果真正消耗
+            // When isSpend is false this only answers whether the player can afford the amounts.
+            if (isSpend)               //如果真正消耗
             {
                 AddComponent(ComponentType.Wood, -woodNum);
                 AddComponent(ComponentType.Iron, -ironNum);

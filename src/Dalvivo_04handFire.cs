@@ -8,10 +8,10 @@ public class Dalvivo_04handFire : MonoBehaviour {
     private GameObject rightHandFire;
     void Start()
     {
-        InitHnadFire();
+        InitHandFire();
     }
 
-    void InitHnadFire()
+    void InitHandFire()
     {
         // The fires are spawned at the origin and then fitted to the avatar's hand points. This
         // needs a SimDriving component on the current avatar.

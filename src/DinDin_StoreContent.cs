@@ -98,10 +98,10 @@ public class DinDin_StoreContent : MonoBehaviour
     public void ResetPos()
     {
         ContentHeight = 0;
-        UIPanel panle = scrollView.GetComponent<UIPanel>();
-        panle.clipOffset = Vector2.zero;
+        UIPanel panel = scrollView.GetComponent<UIPanel>();
+        panel.clipOffset = Vector2.zero;
         float temp = 20;
-        float yPos =  panle.GetViewSize().y/2 + panle.finalClipRegion.y;
+        float yPos =  panel.GetViewSize().y/2 + panel.finalClipRegion.y;
         foreach (var transform in listItem)
         {
             // Each entry is centred half its height below the running edge; for two 144-unit items
@@ -116,7 +116,7 @@ public class DinDin_StoreContent : MonoBehaviour
         scrollView.transform.localPosition = Vector3.zero;
         // The last gap and one view height are removed, so scrolling stops when the last entry
         // reaches the view bottom; a short list gives a negative limit.
-        ContentHeight -= temp + panle.GetViewSize().y;
+        ContentHeight -= temp + panel.GetViewSize().y;
     }
     private float ContentHeight;
 

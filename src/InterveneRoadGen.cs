@@ -27,7 +27,7 @@ public class InterveneRoadGen {
 		get; private set;
 	}
 
-    public GameObject FetchNewRoadPrefab(bool IncreateClipNum, Vector3 roadClipStartPos) {
+    public GameObject FetchNewRoadPrefab(bool IncreaseClipNum, Vector3 roadClipStartPos) {
         TrackSetting.RoadSetting rs = null;
 
         // Prepare for choosing a new clip
@@ -42,7 +42,7 @@ public class InterveneRoadGen {
         }
         // Only a clip that ends a sequence counts toward the setting's clip total, so mid-sequence
         // clips never advance it.
-        if (!sequentialEnding) IncreateClipNum = false;
+        if (!sequentialEnding) IncreaseClipNum = false;
 
         GameObject goRoadClipPrefabToBeInstantiated = Global.Instance.roadMgr.FetchRoadPrefab(clipName);
         RoadClip road = goRoadClipPrefabToBeInstantiated.GetComponent<RoadClip>();
@@ -51,7 +51,7 @@ public class InterveneRoadGen {
 		road.IsInterveneGenerated = true;
 
         // check if current road setting is complete exceeds settings
-        if (IncreateClipNum) {
+        if (IncreaseClipNum) {
             // Example: with iClipNum 3, the third counted clip moves on to the next road setting.
             if (++iClipNumInCurRoadSetting >= rs.iClipNum) {
                 ++iCurRoadSettingIndex;

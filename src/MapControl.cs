@@ -210,10 +210,10 @@ public class MapControl : MonoBehaviour {
             SoundMgr.Instance.playEffect(EffectMusic.MapBoss);
         }
         speakTimes++;
-        StartCoroutine(ScorpionIdel());
+        StartCoroutine(ScorpionIdle());
     }
 
-    IEnumerator ScorpionIdel()
+    IEnumerator ScorpionIdle()
     {
         yield return new WaitForSeconds(1.567f);
         ani_scorpion.Play("map_idel");

@@ -25,9 +25,9 @@ public class MapInstance : MonoBehaviour
     /// Map Y position per stage, indexed by stage minus 101; OnEnable clamps the stage to 1..20, so
     /// this array needs exactly 20 entries. Stage 105 gives index 4 and Y -0.4.
     /// </summary>
-    private float[] initButonToCenterPosY = new float[] { 0.1f, 0.1f, 0.1f, 0.1f, -0.4f, -0.578f, -0.74f, -1.04f, -1.213f, -1.634f, -2.614f, -2.989f, -3.134f, -3.4f, -3.608f, -3.862f, -4.174f, -4.447f, -4.64f, -4.64f };
-    private bool isFirstInitButonToCenter = false;
-    private int initButonToCenterIdx = 0;
+    private float[] initButtonToCenterPosY = new float[] { 0.1f, 0.1f, 0.1f, 0.1f, -0.4f, -0.578f, -0.74f, -1.04f, -1.213f, -1.634f, -2.614f, -2.989f, -3.134f, -3.4f, -3.608f, -3.862f, -4.174f, -4.447f, -4.64f, -4.64f };
+    private bool isFirstInitButtonToCenter = false;
+    private int initButtonToCenterIdx = 0;
 
     [SerializeField, Header("材料标签栏")]
     private List<UILabel> labels;
@@ -131,21 +131,21 @@ public class MapInstance : MonoBehaviour
         }
         Debug.Log("OnEnable()");
          GetComponent<UIPanel>().clipping = UIDrawCall.Clipping.None;
-        isFirstInitButonToCenter = true;
+        isFirstInitButtonToCenter = true;
         StageManager.Instance.prepareStageIndex = StageManager.Instance.mapStageIndex;
 
         int _stageIndex = StageManager.Instance.prepareStageIndex;
         // Stage ids begin at 101, so 101 maps to 1 here and to index 0 in the position table.
         _stageIndex -= 100;
         _stageIndex = Mathf.Clamp(_stageIndex, 1, 20);
-        initButonToCenterIdx = _stageIndex - 1;
+        initButtonToCenterIdx = _stageIndex - 1;
 
-        if (isFirstInitButonToCenter)
+        if (isFirstInitButtonToCenter)
         {
             Vector3 tmp_vec3 = transform.position;
-            transform.position = new Vector3(tmp_vec3.x, initButonToCenterPosY[initButonToCenterIdx], tmp_vec3.z);
-            isFirstInitButonToCenter = false;
-            Debug.Log("isFirstInitButonToCenter()---" + transform.position.y);
+            transform.position = new Vector3(tmp_vec3.x, initButtonToCenterPosY[initButtonToCenterIdx], tmp_vec3.z);
+            isFirstInitButtonToCenter = false;
+            Debug.Log("isFirstInitButtonToCenter()---" + transform.position.y);
         }
 
         List<Transform> buttonsTf = MapControl.Instance.GetButtonsTf();
@@ -293,7 +293,7 @@ public class MapInstance : MonoBehaviour
 
         // Clicks the button after the one the map was centred on, so nothing happens if that is
         // the last stage (index 19 + 1 goes out of range).
-        buttons[initButonToCenterIdx + 1].GetComponent<MapButton>().handleOnClick();
+        buttons[initButtonToCenterIdx + 1].GetComponent<MapButton>().handleOnClick();
     }
 
     private void OnDisable()

@@ -23,8 +23,8 @@ public class MonsterSkin : MonoBehaviour {
 		}
 		// The first entry's material count sets the roll range. Range with ints excludes the max,
 		// giving 0 to count-1.
-		int wearCout = R_M[0].RMaterial.Count;
-		int randIndex = UnityEngine.Random.Range (0,wearCout);
+		int wearCount = R_M[0].RMaterial.Count;
+		int randIndex = UnityEngine.Random.Range (0,wearCount);
 		// All parts share one index so they match. A clamp stays for later parts: with lists of 3,
 		// 2 and 3 and a roll of 2, the third part also gets 1.
 		foreach(Render_Material rm in R_M){

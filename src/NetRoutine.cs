@@ -94,14 +94,14 @@ public class NetRoutine
             yield break;
         }
 
-        DotaProto.UpdateScoreMissionID responsedMission = waitPacket.ResponseProtoData as DotaProto.UpdateScoreMissionID;
+        DotaProto.UpdateScoreMissionID respondedMission = waitPacket.ResponseProtoData as DotaProto.UpdateScoreMissionID;
         // Only moves the mission forward: a server ID equal to or below the local one leaves local
         // progress and listeners untouched.
-        if (responsedMission.ID > ScoreMissionManager.Instance.currentMission.CurrentScoreMission.ID)
+        if (respondedMission.ID > ScoreMissionManager.Instance.currentMission.CurrentScoreMission.ID)
         {
-            ScoreMissionManager.Instance.currentMission.SetScoreMissionWithID(responsedMission.ID);
+            ScoreMissionManager.Instance.currentMission.SetScoreMissionWithID(respondedMission.ID);
 
-            EventDispatchers.Dispatch(EventKeys.EventKey_MissionSynsFromServer, Events.create(responsedMission.ID));
+            EventDispatchers.Dispatch(EventKeys.EventKey_MissionSynsFromServer, Events.create(respondedMission.ID));
         }
     }
 

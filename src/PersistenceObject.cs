@@ -51,7 +51,7 @@ abstract class PersistenceObject<T> : IPersistenceObject<T>
         }
     }
     
-    private IDataPersistence perisitenceTool = null;
+    private IDataPersistence persistenceTool = null;
     
     protected abstract void Parse(string str);
 

@@ -35,7 +35,7 @@ public class RoleActionList : ScriptableObject
 	public Dictionary<ActType, List<AnimationClip>> dictAnims;
 
 	public void Deserialize(){
-		List<RoleAct> rRepeateList = new List<RoleAct> ();
+		List<RoleAct> rRepeatList = new List<RoleAct> ();
 		dictAnims = new Dictionary<ActType, List<AnimationClip>> ();
 		if(RoleLists!=null){
 			foreach(RoleAct x in RoleLists){
@@ -46,7 +46,7 @@ public class RoleActionList : ScriptableObject
 				if(dictAnims.ContainsKey(x.type)){
 					if(dictAnims[x.type].Contains(x.ani)){
 						//重复了，不加，单独存放
-						rRepeateList.Add(x);
+						rRepeatList.Add(x);
 						Debug.Log(x.ani.name);
 					}
 					else
@@ -60,7 +60,7 @@ public class RoleActionList : ScriptableObject
 			}
 		}
 		//移除掉在RoleLists中的重复项
-		foreach(RoleAct r in rRepeateList){
+		foreach(RoleAct r in rRepeatList){
 			RoleLists.Remove(r);
 		}
 	}

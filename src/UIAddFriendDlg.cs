@@ -3,7 +3,7 @@ using DotaProto;
 
 /// <summary>
 /// Dialog that looks up a player by social ID and sends a friend invite. While a request is in
-/// flight, controlable is false and close clicks are ignored.
+/// flight, controllable is false and close clicks are ignored.
 /// </summary>
 public class UIAddFriendDlg : UIDisplayBase
 {
@@ -14,7 +14,7 @@ public class UIAddFriendDlg : UIDisplayBase
 	[SerializeField]UILabel name;
 
 	string targetUid;
-	bool controlable = true;
+	bool controllable = true;
 
 	protected override void Init ()
 	{
@@ -25,7 +25,7 @@ public class UIAddFriendDlg : UIDisplayBase
 
 	public void handleOnClose ()
 	{
-		if (!controlable)
+		if (!controllable)
 			return ;
 		
 		Destroy (gameObject);
@@ -39,11 +39,11 @@ public class UIAddFriendDlg : UIDisplayBase
 		
 		// Cleared here and set again in the callback, so the dialog cannot be closed mid-request.
 		// A request that never calls back leaves it unclosable.
-		controlable = false;
+		controllable = false;
 		StartCoroutine (
 			FriendSystem.instance.QuerySocialInfo_Coroutine (
 				targetId, (res, info) => {
-				controlable = true;
+				controllable = true;
 				
 				if (res == Respond_S2C.Succeeded) {
 					ShowInfo (info);
@@ -58,7 +58,7 @@ public class UIAddFriendDlg : UIDisplayBase
 
 	public void handleOnInvit ()
 	{
-		controlable = false;
+		controllable = false;
 	
 		// Both result panels are hidden before the invite goes out. targetUid is kept, so it still
 		// holds the last user shown by ShowInfo.
@@ -66,7 +66,7 @@ public class UIAddFriendDlg : UIDisplayBase
 
 		StartCoroutine (
 			FriendSystem.instance.InviteFriendRequest_Coroutine (targetUid, res => {
-				controlable = true;
+				controllable = true;
 			
 				if (res == Respond_S2C.Succeeded)
 					UITipMount.ShowTextTip (Localization.Get ("FriendSystem_InvitSuccess"));

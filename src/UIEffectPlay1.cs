@@ -84,12 +84,12 @@ public class UIEffectPlay1 : MonoBehaviour {
     {
         if (root.particleSystem != null)
         {
-            UIParticleSystem uiPartical = root.GetComponent<UIParticleSystem>();
-            if (uiPartical == null)
+            UIParticleSystem uiParticle = root.GetComponent<UIParticleSystem>();
+            if (uiParticle == null)
             {
-                uiPartical = root.AddComponent<UIParticleSystem>();
+                uiParticle = root.AddComponent<UIParticleSystem>();
             }
-            uiPartical.depth = depth;
+            uiParticle.depth = depth;
         }
     }
 

@@ -20,7 +20,7 @@ public class UISelectCarModels : UISelectModels
 			// Entry index is zero-based; car ids are index + 1.
 			model.SetPetIndex (i);
 		}
-		RreshLock ();
+		RefreshLock ();
 	}
 
 	protected override void OnShow()
@@ -38,7 +38,7 @@ public class UISelectCarModels : UISelectModels
 			// Clears every choose marker so no pending selection survives reopening.
 			listModel[i].SetChoose(false);
 		}
-		RreshLock ();
+		RefreshLock ();
 		// The car guide's steps: the cars are shown, then left.
 		GuideMgr.Instance.OnCmdDone(GuideId.BuyCar);
 	}
@@ -78,7 +78,7 @@ public class UISelectCarModels : UISelectModels
 	/// <summary>
 	/// Shows the lock overlay on each of the five entries the player does not own.
 	/// </summary>
-	private void RreshLock()
+	private void RefreshLock()
 	{
 		for (int i=0; i<5; i++) {
 			bool flag=CarManager.Instance.isOwnCar(i+1,1);

@@ -15,7 +15,7 @@ public class UISelectFlyModels : UISelectModels
 			listModel.Add (model);
 			model.SetPetIndex (i);
 		}
-		RreshLock ();
+		RefreshLock ();
 	}
 	
 	protected override void OnShow()
@@ -31,7 +31,7 @@ public class UISelectFlyModels : UISelectModels
 				listModel [i].UnSelected (true);
 			}
 		}
-		RreshLock ();
+		RefreshLock ();
 	}
 	
 	protected override void OnHide()
@@ -64,7 +64,7 @@ public class UISelectFlyModels : UISelectModels
 	/// <summary>
 	/// Locks every one of the five mounts not owned at level 1.
 	/// </summary>
-	private void RreshLock()
+	private void RefreshLock()
 	{
 		for (int i=0; i<5; i++) {
 			bool flag=FlyingMountMgr.Instance.isOwnFlyingMount(i+1,1);

@@ -30,7 +30,7 @@ public class UISelectPetModels : UISelectModels
             uism.SetPetIndex(i);
 
         }
-        RreshLock();
+        RefreshLock();
 
     }
 
@@ -62,7 +62,7 @@ public class UISelectPetModels : UISelectModels
             }
             listModel[i].SetChoose(false);
         }
-        RreshLock();
+        RefreshLock();
         
     }
 
@@ -115,7 +115,7 @@ public class UISelectPetModels : UISelectModels
         }
     }
 
-    void RreshLock()
+    void RefreshLock()
     {
 
         for (int i = 0; i < 3; i++)

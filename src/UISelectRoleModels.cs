@@ -119,10 +119,10 @@ public class UISelectRoleModels : UIDisplayBase, IOnRoleChange
 
     IUISelectRoleModel GetCurModel()
     {
-        UISelectRoleModel uiRoleModle;
-        if(rmDict.TryGetValue(CurPlayerData.Instance.avatarDataId.iRoleIndex, out uiRoleModle))
+        UISelectRoleModel uiRoleModel;
+        if(rmDict.TryGetValue(CurPlayerData.Instance.avatarDataId.iRoleIndex, out uiRoleModel))
         {
-            return uiRoleModle;
+            return uiRoleModel;
         }
         else
         {

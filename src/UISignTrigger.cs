@@ -15,7 +15,7 @@ public class UISignTrigger : UIDisplayBase
 
 	protected override void OnShow ()
 	{
-		DailySignInSystem.Instance.OnNotifySignIn +=  hadleOnNotify;
+		DailySignInSystem.Instance.OnNotifySignIn +=  handleOnNotify;
 		signRoleTip.Regist();
 		if(GuideMgr.Instance.curGuideId == 0)
 			DailySignInSystem.Instance.CheckSign();
@@ -23,11 +23,11 @@ public class UISignTrigger : UIDisplayBase
 
 	protected override void OnHide ()
 	{
-		DailySignInSystem.Instance.OnNotifySignIn -=  hadleOnNotify;
+		DailySignInSystem.Instance.OnNotifySignIn -=  handleOnNotify;
 		signRoleTip.Remove();
 	}
 
-	void hadleOnNotify(bool canSign)
+	void handleOnNotify(bool canSign)
 	{
 
 		if(canSign)

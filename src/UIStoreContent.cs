@@ -24,7 +24,7 @@ public class UIStoreContent : UIDisplayBase,IRePos
     private ShopItem.SubType mSubType;
 
     private List<UIStoreItemHeigh> itemList = new List<UIStoreItemHeigh>();
-    private int totalHeigh = 0;
+    private int totalHeight = 0;
 
     /// <summary>
     /// 根据位置关系，重排，一定要分清楚三个坐标系(localPosition,panel坐标系, scrollview.transform坐标系)的关系
@@ -55,9 +55,9 @@ public class UIStoreContent : UIDisplayBase,IRePos
             // lifting the bottom to -200.
             offset = -bottom - panelSize.y / 2;
         }
-        else if (totalHeigh - sPos.y < panelSize.y / 2 && totalHeigh > panelSize.y)//已经到达最底部了
+        else if (totalHeight - sPos.y < panelSize.y / 2 && totalHeight > panelSize.y)//已经到达最底部了
         {
-            offset = totalHeigh - sPos.y - (panelSize.y/2); //这个得认真推算 上面的offset可以在物体本身的坐标系中推算
+            offset = totalHeight - sPos.y - (panelSize.y/2); //这个得认真推算 上面的offset可以在物体本身的坐标系中推算
         }
 
         scrollView.MoveRelative(Vector3.up * offset);
@@ -207,7 +207,7 @@ public class UIStoreContent : UIDisplayBase,IRePos
     private void ResetPos()
     {
         // Stacks entries downward from y = 0 with a fixed 10-unit gap; the space field is not used
-        // here. E.g. heights 40 and 60 put entries at 0 and -50, and totalHeigh becomes 120.
+        // here. E.g. heights 40 and 60 put entries at 0 and -50, and totalHeight becomes 120.
         float pos = 0;
         for (int i = 0; i < itemList.Count; i++)
         {
@@ -215,7 +215,7 @@ public class UIStoreContent : UIDisplayBase,IRePos
             itemList[i].SetItemActive(true);
             pos += (itemList[i].Heigh + 10);
         }
-        totalHeigh = (int)pos;
+        totalHeight = (int)pos;
     }
 
     /// <summary>

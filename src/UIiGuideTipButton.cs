@@ -74,10 +74,10 @@ public class UIiGuideTipButton : MonoBehaviour
                 break;
         }
 
-        ShowIntroducationUI(entry.uiName, onOk);
+        ShowIntroductionUI(entry.uiName, onOk);
     }
 
-    private void ShowIntroducationUI (string uiName, Action onOK)
+    private void ShowIntroductionUI (string uiName, Action onOK)
     {
         // uiName must match a UIDlgId name exactly, or Enum.Parse throws.
         UIDlgId dialogID = (UIDlgId)Enum.Parse(typeof(UIDlgId), uiName);
