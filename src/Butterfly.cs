@@ -75,9 +75,9 @@ public class Butterfly : MonoBehaviour
 		if((butterfly.transform.position - targetPos).magnitude<0.05f)
 		{
 			mFloat = 0;
-			Vector3 vvv = startPos;
+			Vector3 oldStart = startPos;
 			startPos = targetPos;
-			targetPos = vvv;
+			targetPos = oldStart;
             butterfly.transform.Rotate(Vector3.up * 180);
 		}
 	}

@@ -20,11 +20,11 @@ public class Hlw3_CloudMove : MonoBehaviour {
 	}
 
 	void Update () {
-        float delataTime = Time.deltaTime;
+        float deltaTime = Time.deltaTime;
         Vector3 pos = transform.localPosition;
         if(dir == Dir.toLeft)
         {
-            pos.x -= delataTime * speed;
+            pos.x -= deltaTime * speed;
             // Leaving 250 beyond the screen width on each side lets the cloud pass out of sight
             // before it jumps to the other end.
             if(pos.x < -250 - Screen.width)
@@ -34,7 +34,7 @@ public class Hlw3_CloudMove : MonoBehaviour {
         }
         else
         {
-            pos.x += delataTime * speed;
+            pos.x += deltaTime * speed;
             if(pos.x > Screen.width + 250)
             {
                 pos.x = -250 - Screen.width;

@@ -76,14 +76,14 @@ public class MultipleScoreRate : MonoBehaviour {
 	/// </summary>
 	public void RefreshMutipl (int score) {
 		state = State.Normal;
-		int mutipl = 1;
+		int multiple = 1;
 		if (SceneManager.Instance.PropScoreTimes > 1) {
 			state = State.Double;
-			mutipl = SceneManager.Instance.PropScoreTimes;
+			multiple = SceneManager.Instance.PropScoreTimes;
 		} else if (ExtraScore.Instance.ExtraScoreTimes > 0) {
 			state = State.Append;
 		}
-		score *= mutipl;
+		score *= multiple;
 		scoreLab.SetState(state,score);
 	}
 }

@@ -46,17 +46,17 @@ public class PackRecord
     {
         if (items == null || items.Length == 0) return;
 
-        bool delect = false;
+        bool anyRemoved = false;
         for (int i = 0; i < items.Length; i++)
         {
             if(items[i].repeat && record.Remove(items[i].id))
             {
                 Debugger.Log("reset pack record for pack id : " + items[i].id);
-                delect = true;
+                anyRemoved = true;
             }
         }
 
-        if (delect) Save();
+        if (anyRemoved) Save();
     }
 
     public bool HasRecord(int index)
