@@ -30,11 +30,11 @@ public class Divergence : MonoBehaviour
     {
         // Only the player's driver layer selects a branch; other colliders entering the fork are
         // ignored.
-        if (col.gameObject.layer == (int)Layer.DRIVER)
+        if (col.gameObject.layer == Layer.DRIVER)
         {
             // The three lanes sit at x = -4, 0 and 4; a 0.5 tolerance picks the lane the player is
             // in when the trigger fires.
-            if (Mathf.Abs((float)SimDriving.Position.x - (-4f)) < 0.5f)
+            if (Mathf.Abs(SimDriving.Position.x - (-4f)) < 0.5f)
             {
                 SceneGen.Instance.PrevEndPos = new Vector3(-4f, SceneGen.Instance.PrevEndPos.y, SceneGen.Instance.PrevEndPos.z);
                 int model = 0;
@@ -52,7 +52,7 @@ public class Divergence : MonoBehaviour
                     isFirst = false;
                 }
             }
-            else if (Mathf.Abs((float)SimDriving.Position.x) < 0.5f)
+            else if (Mathf.Abs(SimDriving.Position.x) < 0.5f)
             {
                 // The middle lane leads to the boss road, shifted 5 units forward in z from the
                 // previous end.
@@ -64,7 +64,7 @@ public class Divergence : MonoBehaviour
                     isFirst = false;
                 }
             }
-            else if (Mathf.Abs((float)SimDriving.Position.x - (4f)) < 0.5f)
+            else if (Mathf.Abs(SimDriving.Position.x - (4f)) < 0.5f)
             {
                 SceneGen.Instance.PrevEndPos = new Vector3(4f, SceneGen.Instance.PrevEndPos.y, SceneGen.Instance.PrevEndPos.z);
                 int model = 0;

@@ -62,7 +62,7 @@ public class RoadSetMid : MonoBehaviour {
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.layer == (int)Layer.DRIVER)
+        if (col.gameObject.layer == Layer.DRIVER)
         {
 
             IsTrigger = true;

@@ -10,7 +10,7 @@ public class SubUIInteracStagesResult : SubUIInteract
 
     public override void Init()
     {
-        var subui = this.CreateSubUI<ResultStages>() as ResultStages;
+        var subui = this.CreateSubUI<ResultStages>();
         // Gold and score are narrowed to int here; the result screen only counts up whole numbers.
         subui.refresh((int)SceneManager.Instance.GoldCoinEarned, (int)SceneManager.Instance.StageScore_AfterBuff);
     }

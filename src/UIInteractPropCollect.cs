@@ -14,6 +14,6 @@ public class UIInteractPropCollect : SubUIInteractOnProp
 		{
 			return;
 		}
-		((UIDisplayBase)this.CreateSubUI<UICollectProp>()).gameObject.SetActive(true);
+		this.CreateSubUI<UICollectProp>().gameObject.SetActive(true);
 	}
 }

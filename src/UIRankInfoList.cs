@@ -51,7 +51,7 @@ public class UIRankInfoList : SubUIInteract
 
         for (int i = 0; i < list.Count; i++)
         {
-            SubUIRankInfo info = CreateSubUI<SubUIRankInfo>() as SubUIRankInfo;
+            SubUIRankInfo info = CreateSubUI<SubUIRankInfo>();
             info.SetParam(list[i]);
             uiInfoList.Add(info);
         }
@@ -60,7 +60,7 @@ public class UIRankInfoList : SubUIInteract
     // 设置自己的信息
     void SetSelfParam(int myRole, int myRank, int myScore)
     {
-        SubUIRankInfo info = CreateSubUI<SubUIRankInfo>() as SubUIRankInfo;
+        SubUIRankInfo info = CreateSubUI<SubUIRankInfo>();
         info.SetParam(myRole, myRank, myScore);
         uiInfoList.Add(info);
     }
