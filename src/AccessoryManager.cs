@@ -119,10 +119,9 @@ public class AccessoryManager
 		{
 			';'
 		}, StringSplitOptions.RemoveEmptyEntries);
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			string text = array2[i];
+			string text = array[i];
 			Debug.Log(text);
 			string[] array3 = text.Split(new char[]
 			{
@@ -137,10 +136,9 @@ public class AccessoryManager
 				{
 					','
 				}, StringSplitOptions.RemoveEmptyEntries);
-				string[] array5 = array4;
-				for (int j = 0; j < array5.Length; j++)
+				for (int j = 0; j < array4.Length; j++)
 				{
-					string text2 = array5[j];
+					string text2 = array4[j];
 					if (!list.Contains(int.Parse(text2)))
 					{
 						list.Add(int.Parse(text2));
