@@ -90,9 +90,9 @@ public class AccessoryManager
 		foreach (KeyValuePair<int, List<int>> current in this.dicAcc)
 		{
 			text += string.Format("{0}:", current.Key);
-			foreach (int current2 in current.Value)
+			foreach (int accessoryId in current.Value)
 			{
-				text += string.Format("{0},", current2);
+				text += string.Format("{0},", accessoryId);
 			}
 			// A role with an empty list is written as "role:", which parsing then skips.
 			if (text.EndsWith(","))
@@ -115,33 +115,33 @@ public class AccessoryManager
 		{
 			return;
 		}
-		string[] array = data.Split(new char[]
+		string[] entries = data.Split(new char[]
 		{
 			';'
 		}, StringSplitOptions.RemoveEmptyEntries);
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string text = array[i];
-			Debug.Log(text);
-			string[] array3 = text.Split(new char[]
+			string entry = entries[i];
+			Debug.Log(entry);
+			string[] parts = entry.Split(new char[]
 			{
 				':'
 			}, StringSplitOptions.RemoveEmptyEntries);
 			// Entries without accessories are skipped; int.Parse throws on non-numeric text.
-			if (array3.Length >= 2)
+			if (parts.Length >= 2)
 			{
-				int key = int.Parse(array3[0]);
+				int key = int.Parse(parts[0]);
 				List<int> list = new List<int>();
-				string[] array4 = array3[1].Split(new char[]
+				string[] accessoryIds = parts[1].Split(new char[]
 				{
 					','
 				}, StringSplitOptions.RemoveEmptyEntries);
-				for (int j = 0; j < array4.Length; j++)
+				for (int j = 0; j < accessoryIds.Length; j++)
 				{
-					string text2 = array4[j];
-					if (!list.Contains(int.Parse(text2)))
+					string accessoryId = accessoryIds[j];
+					if (!list.Contains(int.Parse(accessoryId)))
 					{
-						list.Add(int.Parse(text2));
+						list.Add(int.Parse(accessoryId));
 					}
 				}
 				// If a role appears twice, the first entry wins; duplicate accessories are
