@@ -47,9 +47,9 @@ public class jinbichong : MonoBehaviour
 	public Prop CloneGlodBrick( Transform t,Transform propMount )
 	{// instan gold brick and set parent as proMount
 		GameObject brick=Instantiate(goldBrick)as GameObject ;
-		Prop glodB= brick .GetComponent<Prop>( );
+		Prop goldProp= brick .GetComponent<Prop>( );
 		brick.transform.parent=propMount.transform;
 		brick. transform.localPosition=t.localPosition ;
-		return glodB;
+		return goldProp;
     }
 }
