@@ -51,17 +51,17 @@ public class ServerTool:MonoBehaviour
 	public IEnumerator SendToServer(NetworkTask task)
 	{
 		Debug.Log("SendToServer");
-		var hasTimeOunt=false;
+		var hasTimedOut=false;
 		var sch=ScheduleObject.Create();
 			
 		// This flag only ends the wait loop below; it does not abort the request itself.
 		sch.AddSchedule(task.outTime,()=>{
-			hasTimeOunt=true;
+			hasTimedOut=true;
 		});
 			
 		using(var www=new WWW(task.URL,task.wwwForm))
 		{
-			while(!www.isDone&&!hasTimeOunt)
+			while(!www.isDone&&!hasTimedOut)
 			{
 				sch.Update(Time.deltaTime);
 				yield return null;
@@ -72,7 +72,7 @@ public class ServerTool:MonoBehaviour
 
             // On timeout the callback still receives the unfinished www, so its text and error may
             // be empty.
-            if (hasTimeOunt)
+            if (hasTimedOut)
 			{
 				Debugger.Log(string.Format("Send To Server failed from {0} with error : {1}",task.URL,www.error));
 				if(task.TaskCallBack!=null)task.TaskCallBack(Params.Factory.Create(www),ServerResult.TimeOut);
