@@ -21,7 +21,6 @@ public class NetworkTask
 public class ServerTool:MonoBehaviour
 {
 	public static ServerTool Instance;
-	private ScheduleObject msch=ScheduleObject.Create();
 	// The contact service lives on the download server (DownloadHost).
 	public static string setqqPath { get { return DownloadHost.Url("setqq"); } }
 
