@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Daily tasks, score missions and weekly texts as runs move them (D2, D3, D5). Runs before
+// Daily tasks, score missions and weekly texts as runs move them. Runs before
 // DailyTests (name order), so score mission 1 is still the current one.
 public class DailyRunTests : IDisposable
 {

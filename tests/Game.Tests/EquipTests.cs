@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Equipment (H3-H7): buying and choosing costumes, pets, cars and flying mounts from Home's windows.
+// Equipment: buying and choosing costumes, pets, cars and flying mounts from Home's windows.
 public class EquipTests : IDisposable
 {
 	const string Prep = "UIWindowMount/Hlw3_NewPrepareWindow/";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The stage map (R8) and the AI battle (R7), from Home's buttons.
+// The stage map and the AI battle, from Home's buttons.
 public class MapBattleTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);

@@ -8,7 +8,7 @@ using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
-// The online jobs (O1-O5): the game against the game-server stand-in, with other players
+// The online jobs: the game against the game-server stand-in, with other players
 // speaking to the stand-in over their own connections.
 public class OnlineTests : IDisposable
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Home, roles and equipment (H1, H2, H8-H11), from Home's buttons through the prepare window and
+// Home, roles and equipment, from Home's buttons through the prepare window and
 // the player-info dialog.
 public class RolesTests : IDisposable
 {

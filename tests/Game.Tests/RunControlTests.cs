@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Control of a run (R1, R3, M7): steering by swipes, the run on the role chosen in Prepare, the
+// Control of a run: steering by swipes, the run on the role chosen in Prepare, the
 // skill button and the skill-charge dialog.
 public class RunControlTests : IDisposable
 {

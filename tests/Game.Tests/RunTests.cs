@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Running a stage (R1, R2, R4, R5, R6): from the start gate through the run to its end.
+// Running a stage: from the start gate through the run to its end.
 public class RunTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// The pet and car guides that the stage map begins once stages 1 and 2 are won (D4, R8). Runs
+// The pet and car guides that the stage map begins once stages 1 and 2 are won. Runs
 // after the run tests (name order), which win stage 1 on their own.
 public class StageGuideTests : IDisposable
 {

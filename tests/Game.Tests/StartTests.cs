@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The start (S1, S3) and the start flow's screens, driven through the host's frame loop.
+// The start and the start flow's screens, driven through the host's frame loop.
 public class StartTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);

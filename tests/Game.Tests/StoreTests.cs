@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The store and money jobs (M1-M7), from Home through the game's own windows and dialogs.
+// The store and money jobs, from Home through the game's own windows and dialogs.
 public class StoreTests : IDisposable
 {
 	readonly GameServerStandIn server = GameServerStandIn.Start(SocketDriver.Port);

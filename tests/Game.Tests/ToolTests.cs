@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Versioned downloads (S4) and the gift tool (T1) against the download-server stand-in serving a temporary folder.
+// Versioned downloads and the gift tool against the download-server stand-in serving a temporary folder.
 public class ToolTests : IDisposable
 {
 	readonly string root = Path.Combine(Path.GetTempPath(), "dl-" + Guid.NewGuid().ToString("N"));
