@@ -94,6 +94,8 @@ public class DownloadServerStandIn : IDisposable
 			if (File.Exists(file))
 				answer = File.ReadAllBytes(file);
 		}
+		// Each answer closes its connection, so no client keeps one that outlives this server.
+		c.Response.KeepAlive = false;
 		if (answer == null)
 			c.Response.StatusCode = 404;
 		else
