@@ -117,27 +117,25 @@ public class Forge : MonoBehaviour {
 			bool flag = target != Vector3.zero && forgeCars.IsSuccessSpend ();
 			if (flag) {
 				enabled = false;
-				if (target != Vector3.zero) {
-					targetGo.position = target;
-					curForgeCars = forgeCars;
-					
-					CreateComponent (ComponentMgr.ComponentType.Wood);
-					CreateComponent (ComponentMgr.ComponentType.Iron);
-					
-					
-					
-					
-					if (ani == null) {
-						ani = forgeGO.GetComponent<Animation> ();
-					}
-					
-					ani.Play ("open");
-					StartCoroutine (Close ());
-					
-					// The level rises at once; Award then uses carLevel + 1 for the sprite and
-					// part.
-					curForgeCars.AddCarLevel ();
+				targetGo.position = target;
+				curForgeCars = forgeCars;
+				
+				CreateComponent (ComponentMgr.ComponentType.Wood);
+				CreateComponent (ComponentMgr.ComponentType.Iron);
+				
+				
+				
+				
+				if (ani == null) {
+					ani = forgeGO.GetComponent<Animation> ();
 				}
+				
+				ani.Play ("open");
+				StartCoroutine (Close ());
+				
+				// The level rises at once; Award then uses carLevel + 1 for the sprite and
+				// part.
+				curForgeCars.AddCarLevel ();
 			}
 		}
 	}

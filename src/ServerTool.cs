@@ -65,9 +65,6 @@ public class ServerTool:MonoBehaviour
 				sch.Update(Time.deltaTime);
 				yield return null;
 			}
-			// Removes the pending timeout so it cannot fire after this request has finished; this
-			// clears only the schedule held for this request.
-			sch.Clear();
 
             // On timeout the callback still receives the unfinished www, so its text and error may
             // be empty.
