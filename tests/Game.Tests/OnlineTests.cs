@@ -540,20 +540,24 @@ public class OnlineTests : IDisposable
 		}
 	}
 
+	// The rival invites the player, who accepts, and then reaches the score mission.
+	static void FriendAtMission(Rival rival, string id, int missionID)
+	{
+		InviteFriendRequest invite = new InviteFriendRequest();
+		invite.targetUserID = UserInfo.UserID;
+		rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
+		Run(FriendSystem.instance.RespondFriendInvitation_Coroutine(id, true, null));
+		UpdateScoreMissionID mission = new UpdateScoreMissionID();
+		mission.ID = missionID;
+		rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
+	}
+
 	[Fact]
 	public void AFriendsMissionProgressLightsTheFriendTabsRedDotAndPaysItsAwardOnce()
 	{
 		Home();
 		using (Rival rival = new Rival("rival-award", "S-AW", "Climber"))
-		{
-			InviteFriendRequest invite = new InviteFriendRequest();
-			invite.targetUserID = UserInfo.UserID;
-			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
-			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-award", true, null));
-			UpdateScoreMissionID mission = new UpdateScoreMissionID();
-			mission.ID = 6;
-			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
-		}
+			FriendAtMission(rival, "rival-award", 6);
 		string dot = "UIWindowMount/DinDin_UITopRun/Tabs/Friends/Notify  [notify]";
 		Program.Run("click UIWindowMount/Hlw3_UIMainWindow/Ladder");
 		TestSetup.RunUntil(() => Program.Screen().Contains(dot));
@@ -575,13 +579,7 @@ public class OnlineTests : IDisposable
 		Home();
 		using (Rival rival = new Rival("rival-runs", "S-RU", "Runner"))
 		{
-			InviteFriendRequest invite = new InviteFriendRequest();
-			invite.targetUserID = UserInfo.UserID;
-			rival.Ask<InviteFriendRequest>(OptCode.InviteFriendRequest_C2S, invite);
-			Run(FriendSystem.instance.RespondFriendInvitation_Coroutine("rival-runs", true, null));
-			UpdateScoreMissionID mission = new UpdateScoreMissionID();
-			mission.ID = 15;
-			rival.Ask<UpdateScoreMissionID>(OptCode.UpdateScoreMissionID_C2S, mission);
+			FriendAtMission(rival, "rival-runs", 15);
 			for (int tier = 0; tier < 3; tier++)
 				Run(FriendSystem.instance.FetchFriendAward_Coroutine("rival-runs", (res, lev, count) => { }));
 			EndlessScore runs = new EndlessScore();
