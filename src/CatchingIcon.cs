@@ -114,9 +114,12 @@ public class CatchingIcon : MonoBehaviour {
         RoleInfo roleInfo = RoleManager.Instance.GetRoleInfoByIndex(curInfo.info.Role);
         if (roleInfo != null)
         {
+            RoleIcon.spriteName = roleInfo.PicName;
         }
-
-        RoleIcon.spriteName = UserInfo.AvatarHead;
+        else
+        {
+            RoleIcon.spriteName = UserInfo.AvatarHead;
+        }
     }
 
     /// <summary>

@@ -205,9 +205,12 @@ public class OnlineTests : IDisposable
 		{
 			EndlessScore best = new EndlessScore();
 			best.Score = 5000;
+			best.Role = 3;
 			rival.Ask<EndlessScore>(OptCode.UpdateAndRequestEndlessScore_C2S, best);
 		}
-		EndlessRun(() => Program.Screen().Contains("CatchingIcon/Panel/Name  Leader"));
+		// The rival shows with its own role's picture.
+		EndlessRun(() => Program.Screen().Contains("CatchingIcon/Panel/Name  Leader"),
+			() => Assert.Contains("CatchingIcon/Panel/Role  [" + RoleManager.Instance.GetRoleInfo(3).PicName + "]", Program.Screen()));
 
 		// This build's own best is not kept (its package check fails), so the player stands below
 		// the ladder's rows.
