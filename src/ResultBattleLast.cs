@@ -74,16 +74,15 @@ public class ResultBattleLast : MonoBehaviour
 
         if (pro < 10)
         {
-            // Hp_AI comes from curAIInfo, while AIScore comes from lastAIInfo.
-            isSuccess = AIInfo.curAIInfo.Hp_AI / AIInfo.MaxHp * 1.33f * AIInfo.lastAIInfo.AIScore <= score;
+            isSuccess = AIInfo.lastAIInfo.Hp_AI / AIInfo.MaxHp * 1.33f * AIInfo.lastAIInfo.AIScore <= score;
         }
         else if (pro < 20)
         {
-            isSuccess = AIInfo.curAIInfo.Hp_AI / AIInfo.MaxHp * 0.66f * AIInfo.lastAIInfo.AIScore <= score;
+            isSuccess = AIInfo.lastAIInfo.Hp_AI / AIInfo.MaxHp * 0.66f * AIInfo.lastAIInfo.AIScore <= score;
         }
         else
         {
-            isSuccess = AIInfo.curAIInfo.Hp_AI / AIInfo.MaxHp * 1f * AIInfo.lastAIInfo.AIScore <= score;
+            isSuccess = AIInfo.lastAIInfo.Hp_AI / AIInfo.MaxHp * 1f * AIInfo.lastAIInfo.AIScore <= score;
         }
 
 		// A gold-place duel rewards parts; any other duel rewards jewels. Only one of these is

@@ -211,7 +211,10 @@ public class MapBattleTests : IDisposable
 	{
 		Home();
 		LastAIInfo last = AIInfo.lastAIInfo;
-		AIInfo.curAIInfo.Hp_AI = 0;
+		// The waiting duel is judged by its own rival's health, not the next match's.
+		AIInfo.curAIInfo.Reset();
+		last.Hp_AI = 0;
+		last.AIScore = 1000;
 		last.IsGoldPlace = false;
 		last.PlayerScore = 100;
 		last.ButtleGoldCollect = 30;
