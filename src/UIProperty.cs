@@ -30,11 +30,14 @@ public class UIProperty : UIDisplayBase {
     Param mParam;
 
     /// <summary>
-    /// Refreshes only while shown. Otherwise OnShow refreshes later.
+    /// Refreshes only while shown. Otherwise OnShow refreshes later. While shown, the level-up
+    /// handler moves to the new property.
     /// </summary>
     public void SetParam(PropertyData p) {
         if (mParam == null) { mParam = new Param(); }
+        else if (isShowing) { PropertyMgr.Instance.events.RemoveEvent(mParam.property, handleOnLevUp); }
         mParam.property = p;
+        if (isShowing) { PropertyMgr.Instance.events.RegistEvent(p, handleOnLevUp); }
         if (bInited && IsEnable) {
             Refresh();
         }
@@ -43,12 +46,14 @@ public class UIProperty : UIDisplayBase {
     protected override void OnShow() {
         if (mParam != null) {
             Refresh();
+            PropertyMgr.Instance.events.RegistEvent(mParam.property, handleOnLevUp);
         }
-        PropertyMgr.Instance.events.RegistEvent(mParam.property, handleOnLevUp);
     }
 
     protected override void OnHide() {
-        PropertyMgr.Instance.events.RemoveEvent(mParam.property, handleOnLevUp);
+        if (mParam != null) {
+            PropertyMgr.Instance.events.RemoveEvent(mParam.property, handleOnLevUp);
+        }
     }
 
     void Refresh() {
