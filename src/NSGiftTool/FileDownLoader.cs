@@ -35,13 +35,14 @@ namespace NSGiftTool
         {
             return (result) =>
             {
+                WebResponse response = null;
                 try
                 {
                     Debug.Log(murl + " is completed : " + result.IsCompleted);
                     var rq = result.AsyncState as WebRequest;
-                    // Any exception in the request or the callback is logged and swallowed. On
-                    // failure the callback is not invoked.
-                    var response = rq.EndGetResponse(result);
+                    // Any exception in the request or the callback is logged and swallowed. A
+                    // failed request hands the callback an empty stream, so its caller still ends.
+                    response = rq.EndGetResponse(result);
                     //写入文件
                     cb(response.GetResponseStream());
                     //关闭流
@@ -50,6 +51,10 @@ namespace NSGiftTool
                 catch (Exception e)
                 {
                     Debug.LogError(e.ToString());
+                    if (response == null)
+                    {
+                        cb(Stream.Null);
+                    }
                 }
             };
         }

@@ -123,16 +123,18 @@ public class ToolTests : IDisposable
 		Assert.Contains("Gift(Clone)#4/Name  新手礼包", Program.Screen());
 		Assert.Equal("2.0", GiftTools.GiftEditor.Instance.CurrentVersion);
 
-		// A listed file that came empty from the server is fetched again at the next start.
+		// A listed file missing from the server or come empty ends the loading and is fetched again
+		// at the next start.
 		string more = Path.Combine(Application.persistentDataPath, "GiftTools/v1/Dynamic/more.xml");
 		Put("GiftTools/md5.json", "{\"v1/Dynamic/packs.xml\":\"a1\",\"v1/Dynamic/more.xml\":\"b1\"}");
-		foreach (string served in new[] { "", "<more/>" })
+		foreach (string served in new[] { null, "", "<more/>" })
 		{
-			Put("GiftTools/v1/Dynamic/more.xml", served);
+			if (served != null)
+				Put("GiftTools/v1/Dynamic/more.xml", served);
 			Program.StartGiftTool();
 			loading = GameObject.Find("GiftTool/Login/Loading");
 			RunUntil(() => !loading.activeSelf);
-			Assert.Equal(served, File.ReadAllText(more));
+			Assert.Equal(served ?? "", File.ReadAllText(more));
 		}
 	}
 }
