@@ -161,8 +161,7 @@ public class StoreSaleSystem : ISubModule, IPurge, IUpdate
     public ActivityTime GetActivityTime(int purchaseindex)
     {
         ActivityTime time = null;
-        // Times are parsed once per index and cached. The cache survives ReLoad, so reloaded times
-        // apply only to indexes not parsed yet.
+        // Times are parsed once per index and cached until the config is cleared for a reload.
         if (!_timeDict.TryGetValue(purchaseindex, out time))
         {
             StoreSaleItem item = __config[purchaseindex];
@@ -243,6 +242,7 @@ public class StoreSaleSystem : ISubModule, IPurge, IUpdate
     void Clear()
     {
         __config = null;
+        _timeDict.Clear();
     }
 
     void ReLoad()

@@ -201,6 +201,29 @@ public class StoreTests : IDisposable
 		Assert.Equal("storeBox1Sale", box.mainTexture.name);
 	}
 
+	// A sale config fetched at the first start, after the built-in one's times were read, sets
+	// the sale's time left.
+	[Fact]
+	public void ASaleConfigFetchedAtTheStartReplacesTheSaleTimesAlreadyRead()
+	{
+		string bundles = System.IO.Path.Combine(DownloadServerStandIn.Folder, "dalvivo/Dalvivo_Android/AssetBundles/");
+		System.IO.Directory.CreateDirectory(bundles);
+		System.IO.File.WriteAllText(bundles + "version.txt", "ConfigStoreSale=2\n");
+		System.IO.File.WriteAllText(bundles + "ConfigStoreSale", System.IO.File.ReadAllText(
+			System.IO.Path.Combine(Application.resourcesFolder, "ConfigStoreSale.prefab.json")).Replace("2099/12/31", "2098/12/31"));
+		using (Program.StartDownloadServer())
+		{
+			// A new process: no bundle check has run yet.
+			typeof(AssetBundleManager).GetField("s_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			Program.LoadLevel("loading");
+			Program.RunUntilStarted();
+			TestSetup.RunUntil(() => AssetBundleManager.Instance.hasDone);
+			Assert.Equal(2, AssetBundleManager.Instance.GetLocalVersion("ConfigStoreSale"));
+			TestSetup.RunUntil(() => StoreSaleSystem.Instance.LeftTime(2) > TimeSpan.Zero
+				&& StoreSaleSystem.Instance.LeftTime(2) < new DateTime(2099, 1, 1) - DateTime.Now);
+		}
+	}
+
 	[Fact]
 	public void GiftPacksPopOnStoreAndExitAndBuyWithCoinsOrStayUnpaid()
 	{
